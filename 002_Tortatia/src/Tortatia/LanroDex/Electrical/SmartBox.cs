@@ -1,0 +1,16 @@
+using Tortatia.MoMoney;
+using Tortatia.MoMoney.Material;
+using Tortatia.Products.Shared;
+
+namespace Tortatia.LanroDex.Electrical
+{
+    public class SmartBox
+    {
+        public static void Calculate(BOM quote, BaseSystem system)
+        {
+            int masterCount = ElectricalSystemCommand.GetMasterCount(system);
+            // One smart box per master carriage.
+            quote.AddProduct(masterCount, "EUP-B.002", "", "", MaterialEnum.Normal);
+        }
+    }
+}

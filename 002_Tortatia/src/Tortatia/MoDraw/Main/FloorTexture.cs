@@ -1,0 +1,10 @@
+namespace Tortatia.MoDraw.Main
+{
+	/// <summary>
+	/// This type has no members.
+	/// </summary>
+	public class FloorTexture
+	{
+
+	}
+}

@@ -1,0 +1,45 @@
+namespace Tortatia.MoDraw.Menus
+{
+    using System;
+    using Foundation.Canvas;
+    using Foundation.Globalization;
+    using Main;
+    using MoClient;
+    using Utils.Core;
+    using Utils.UI;
+
+    /// <summary>
+    /// Lets the user type an exact angle for the selected object.
+    /// </summary>
+    public class ObjectRotationEditCommand : MenuCommand
+    {
+        public ObjectRotationEditCommand()
+        {
+            this.SetTitle(Globalization.GetText("MoDrawForm.Object.Rotation.Edit"));
+            this.SetEnabled(MoClientAccess.CanEditDocument);
+        }
+
+        protected override void OnAction()
+        {
+            var dialog = new EditAngleForm();
+            var obj = MoDrawMain.Instance.GetSelectedObject();
+            if (obj == null)
+            {
+                return;
+            }
+
+            // The current angle goes through FixAngle before it fills the dialog.
+            dialog.udAngle.DoubleValue = Convert.ToDouble(MathService.FixAngle(obj.Angle));
+
+            if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+            {
+                return;
+            }
+
+            // This assignment goes straight to the object and does not pass through the undo
+            // service.
+            obj.Angle = (float)dialog.udAngle.DoubleValue;
+            CanvasEnvironment.Redraw(false);
+        }
+    }
+}

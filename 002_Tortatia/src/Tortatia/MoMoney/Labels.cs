@@ -1,0 +1,25 @@
+using System;
+
+
+using Serilog;
+
+using Tortatia.MoDesigner.WinForms;
+using Tortatia.MoDesigner.Controls;
+using Utils.Serializer;
+using Utils.Core;
+using Tortatia.MoMoney.Products;
+using Tortatia.MoMoney.Services;
+
+namespace Tortatia.MoMoney
+{
+	/// <summary>
+	/// A serializable list of label strings; it adds nothing to GenericCollection.
+	/// </summary>
+	[Serializable]
+	public class Labels : GenericCollection<string>
+	{
+		public Labels()
+		{
+		}
+	}
+}

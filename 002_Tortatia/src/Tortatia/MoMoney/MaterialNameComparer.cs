@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+
+
+
+using Tortatia.MoDesigner.WinForms;
+using Tortatia.MoDesigner.Controls;
+using Utils.Serializer;
+using Utils.Core;
+using Tortatia.MoMoney;
+using Tortatia.MoDraw.Defaults;
+using Tortatia.MoMoney.Services;
+
+namespace Tortatia.MoMoney
+{
+	/// <summary>
+	/// Orders materials by product code using culture-sensitive string comparison; a null product
+	/// throws.
+	/// </summary>
+	class MaterialNameComparer : System.Collections.Generic.Comparer<Material>
+	{
+		public override int Compare(Material x, Material y)
+		{
+			return x.Product.CompareTo(y.Product);
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using Foundation;
+using Foundation.Configuration;
+using Tortatia.McCommon.Services;
+
+namespace Tortatia.MoMoney {
+    public abstract class MoMoneyProvider {
+        protected MoMoneyProvider() {
+        }
+
+        public static readonly IMoMoneyProvider Default = new ServerMoMoneyProvider();
+
+        public static IMoMoneyProvider Instance = new ServerMoMoneyProvider();
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+using Tortatia.Products.Shared;
+using Tortatia.MoSystems.Electrical;
+
+namespace Tortatia.MoSystems.Telletra
+{
+	public class TelletraElectricalSystemCommand
+    {
+		///////////////////////////////////////////////////////////////////////////////////
+		// STATIC METHODS
+
+		public static List<float> GetAvailableBumpers(BaseSystem system)
+		{
+			// Two filters run in order, mechanical safety brake first and then electrical, so each
+			// works on the output of the one before.
+			List<float> value = system.GetAvailableBumpers();
+
+			value = TelletraSystem.MechnicalSafetyBrakeFilterBumpers(system, value);
+			value = ElectricalSystemCommand.FilterBumpers(system, value);
+
+			return value;
+		}
+	}
+}

@@ -1,0 +1,105 @@
+using Foundation.Canvas;
+using Foundation.Drawing3D;
+using System;
+using System.Collections.Generic;
+using Utils.Core;
+using Tortatia.Products.Shared;
+using Tortatia.MoSystems.WideSpan4Dv2;
+using ProductsNET;
+
+namespace Tortatia.MoSystems.WideSpan4Dv2.Shelves
+{
+    /// <summary>
+    /// Wide Span 4D 500 lb capacity Shelf
+    /// </summary>
+    public class Shelf500 : AbstractShelf
+    {
+        /// <summary>
+        /// Registered in Initialize, so saved or defaulted shelves can resolve it, but
+        /// GetAvailableShelfs does not list it.
+        /// </summary>
+        public const string Id = "WideSpan4D500";
+
+        public Shelf500()
+        {
+            PrivateName = "Capacity 500 lb";
+            PrivateDescription = "ASS'Y 4D-500 SHELVES (WITH DROP PANELS)";
+            // The thickness of 2 sets the height of the drawn rectangles and cube.
+            PrivateThickness = 2;
+            ImageLink = "Tortatia/Resources/Shelves/4D-500.png";
+        }
+
+        public override void Calculate(Tortatia.MoMoney.BOM quote, Section section)
+        {
+            quote.AddProduct(1, ProductCode(), "", section.GetSystem().GetShelvingColor(),
+                Tortatia.MoMoney.Material.MaterialEnum.Normal);
+        }
+
+        public override IProduct2 CreateProduct()
+        {
+            return Product.Create<AlsaRo.WideSpan4D.Shelf500>(Shelf.Width, Shelf.Depth);
+        }
+
+        public override void DrawSide(IGraphics2D drawer, float x, float y, float width, float depth)
+        {
+            drawer.DrawRectangle(x, y, width, Thickness, System.Drawing.Color.Black, System.Drawing.Color.Red);
+        }
+
+        /// <summary>
+        /// Depth choices by role, the same ranges as the other panel shelves.
+        /// </summary>
+        public override IEnumerable<float> GetAvailableDepths()
+        {
+            if (MoClient.MoClientAccess.IsInsideSalesManager())
+            {
+                foreach (float f in GenericService.GetFloats(18, 60, 1))
+                {
+                    yield return f;
+                }
+            }
+            else if (MoClient.MoClientAccess.IsTortatia())
+            {
+                foreach (float f in GenericService.GetFloats(18, 48, 1))
+                {
+                    yield return f;
+                }
+            }
+            else
+            {
+                yield return 24;
+                yield return 30;
+                yield return 36;
+                yield return 42;
+                yield return 48;
+            }
+        }
+
+        public override GenericCollection<ShelfSupportOption> GetAvailableShelfSupportOption()
+        {
+            GenericCollection<ShelfSupportOption> options = new GenericCollection<ShelfSupportOption>();
+            options.Add(WideSpan4Dv2Shelving.DefaultShelfSupportOption());
+            return options;
+        }
+
+        /// <summary>
+        /// The cube starts 1 in and is 2 narrower than the width, the same inset as the other
+        /// shelves.
+        /// </summary>
+        public override void Render(IDrawer3D drawer)
+        {
+            //Base
+            drawer.DrawCube(0, 1, 0, Shelf.Depth, Shelf.Width - 2, Thickness);
+        }
+
+        protected override void DrawFrontStandard(IGraphics2D drawer, float x, float y, float depth)
+        {
+            drawer.DrawRectangle(x, y, depth, Thickness, System.Drawing.Color.Black, System.Drawing.Color.Red);
+        }
+
+        protected override string ProductCode()
+        {
+            // The width in the code is Width - 2; for example, 62 is coded from 60.
+            return ProductAPI.Format("4D.S500DP.{0:0000_8TH}.{1:0000_8TH}", Shelf.Width - 2, Shelf.Depth);
+        }
+    }
+}

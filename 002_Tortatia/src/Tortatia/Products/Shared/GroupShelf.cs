@@ -1,0 +1,1645 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Foundation;
+using Foundation.Canvas;
+using Foundation.UnitSystem;
+using Foundation.Windows;
+using Tortatia.MoDraw.Main;
+using Tortatia.MoSystems.Telletra;
+using Tortatia.MoSystems.SmartShelf;
+using Tortatia.MoSystems.UpFront;
+using Tortatia.Products.Agriculture4D.InfinityTrayComponents;
+using Utils.Core;
+using static Tortatia.Products.Shared.Section;
+
+namespace Tortatia.Products.Shared
+{
+	/// <summary>
+	/// Manage a group shelf. In reality it manages the left and right group shelfs.
+	/// </summary>
+	public class GroupShelf
+	{
+		private static readonly Color[] DefaultColors =
+		{
+			Color.Blue, Color.Green, Color.Orange, Color.Turquoise, Color.Brown,
+			Color.Pink, Color.Magenta, Color.LightGray, Color.Cyan, Color.Azure
+		};
+
+		public Shelf.ShelfSide SelectedSide;
+		protected Section Section;
+		protected BaseSystem System;
+		protected string Title;
+		protected bool Valid;
+		public CustomOption<ShelfSupportOption> ShelfSupportOption;
+		public GenericCollection<Shelf> Shelfs;
+		public System.Action<GroupShelfDimensions, Foundation.Canvas.LinearDimension2D, Shelf, float, float> HookBottomToShelfDimension
+		{
+			get;
+			set;
+		}
+
+		public System.Action<GroupShelfDimensions, Foundation.Canvas.LinearDimension2D, Shelf, float, float> HookShelfTichnessDimension
+		{
+			get; 
+			set; 
+		}
+
+		// shelf currently selected
+		public Shelf SelectedShelf { get; set; }
+
+		#region Properties
+
+		public float MinimumBottomPosition;
+
+		public Color GroupShelfColor = Color.Empty;
+
+		public bool HasUpFront = true;
+		public bool CustomizeRight;
+
+		// position of the group shelf among other group shelfs
+		// [0-9] or a point [A-Z] after the position [2-9]
+		// 1     if any problems when loading file
+		// example: only instance GroupShelf is used, ID is 1.
+		public int ID;
+
+		// generated at the runtime.
+		// describe if this group shelf has two different sides.
+		public bool IsDoubleFace;
+
+		// left group shelf ID stored in xml file.
+		// example: 1-A
+		public string LeftName;
+
+		// if it is false, shelfs on left side are cloned on the right side. 
+		public bool IsModifiable = true;
+		public Color RightColor = Color.Empty;
+
+		// right group shelf ID stored in xml file.
+		// example: 4
+		public string RightName;
+
+		#endregion
+
+		#region Constructor
+
+		public GroupShelf()
+		{
+			Shelfs = new GenericCollection<Shelf>();
+			SelectedSide = Shelf.ShelfSide.Both;
+			ShelfSupportOption = new CustomOption<ShelfSupportOption>();
+		}
+
+		public string UUID;
+
+		public float BaseHeight
+		{
+			get
+			{
+				return 0;
+			}
+		}
+
+
+		public void ResetHooks()
+		{
+			HookBottomToShelfDimension = null;
+			HookShelfTichnessDimension = null; 
+		}
+
+		#endregion
+
+		#region Methods
+
+		public void AddShelf(Shelf shelf)
+		{
+			shelf.SetParent(this);
+			Shelfs.Add(shelf);
+		}
+
+		public void ChangeDoubleFace(bool isDoubleFace)
+		{
+			// Repeating the current state must not clone or remove shelves a second time.
+			if (IsDoubleFace == isDoubleFace)
+			{
+				return;
+			}
+
+			IsDoubleFace = isDoubleFace;
+
+			if (IsDoubleFace)
+			{
+				var clonedShelfs = new GenericCollection<Shelf>();
+
+				// Going double-faced splits each shelf that is not full depth into a Left original
+				// and a Right clone. Full-depth shelves stay as they are. Clones are collected
+				// first and added after the loop, so the collection being enumerated is not
+				// changed.
+				foreach (var shelf in GetAllShelfs())
+				{
+					if (!shelf.GetShelfSupportOption().FullDepth)
+					{
+						clonedShelfs.Add(shelf.Clone());
+						shelf.Side = Shelf.ShelfSide.Left;
+					}
+				}
+
+				foreach (var clonedShelf in clonedShelfs)
+				{
+					clonedShelf.Side = Shelf.ShelfSide.Right;
+					Shelfs.Add(clonedShelf);
+				}
+			}
+			else
+			{
+				// Going back to single face drops every Right shelf and turns Left shelves into
+				// Both. Right-only content is lost, not merged.
+				var removingShelfs = new GenericCollection<Shelf>();
+				foreach (var shelf in GetAllShelfs())
+				{
+					if (shelf.Side == Shelf.ShelfSide.Right)
+					{
+						removingShelfs.Add(shelf);
+					}
+
+					if (shelf.Side == Shelf.ShelfSide.Left)
+					{
+						shelf.Side = Shelf.ShelfSide.Both;
+					}
+				}
+
+				foreach (var removingShelf in removingShelfs)
+				{
+					Shelfs.Remove(removingShelf);
+				}
+			}
+		}
+
+		public bool NeedBaseShelf(Shelf shelf)
+		{
+			return shelf.IsBaseShelf() || (IsFirstShelf(shelf) && IsFixedOnFloor());
+		}
+
+		private bool IsFirstShelf(Shelf shelf)
+		{
+			// The first shelf is judged within its own side's list, so each face has its own first
+			// shelf.
+			return GetShelfsSide(shelf.Side).IndexOf(shelf) == 0;
+		}
+
+		public void Clear()
+		{
+			Shelfs.Clear();
+		}
+
+		// assign an ID, generated by system, to a non-user defined group shelf.
+		public void ConfigureId(Section section)
+		{
+			if (ID == 0)
+			{
+				ID = section.GetSystem().GetNextGroupShelfId();
+			}
+		}
+
+		public void ConfigureShelfs(Section section)
+		{
+			System = section.GetSystem();
+
+			foreach (Shelf shelf in GetShelfs())
+			{
+				shelf.Configure(section);
+			}
+
+			HasUpFront = section.HasUpFront;
+		}
+
+		public void DeleteShelf(Shelf shelf)
+		{
+			if (shelf == null)
+			{
+				return;
+			}
+
+			// A base shelf below position 5 is never deleted. One at 5 or above can be.
+			if (shelf.IsBaseShelf() && shelf.Position < 5f)
+			{
+				return;
+			}
+
+			GroupShelfUndoAction.Do(this,
+				delegate {
+					RemoveShelf(shelf);
+					return true;
+				});
+		}
+
+		public void DownShelf(Section section)
+		{
+			if (SelectedShelf == null)
+			{
+				MessageBox.Show(Globalization.GetText("Shelf not selected"));
+				return;
+			}
+
+			SelectedShelf.SetParent(section);
+
+			if (SelectedShelf.IsBaseShelf())
+			{
+				return;
+			}
+
+			var stepValue = SelectedShelf.GetShelfSupportOption().SlotSize;
+
+			// A move that would take the position below 0 is ignored, not clamped. For example, a
+			// shelf at 2 with a slot size of 3 stays at 2.
+			if (SelectedShelf.Position - stepValue < 0)
+			{
+				return;
+			}
+
+			GroupShelfUndoAction.Do(this,
+				delegate {
+					SelectedShelf.Position -= stepValue;
+					Sort();
+					return true;
+				});
+		}
+
+		public void DrawElevationB(IGraphics2D drawer, BaseSystem system, float x, float y, Section section,
+			Shelf.ShelfSide side, bool isLeft)
+		{
+			SelectedSide = isLeft ? Shelf.ShelfSide.Left : Shelf.ShelfSide.Right;
+
+			foreach (Shelf shelf in GetShelfs())
+			{
+				shelf.DrawFront(drawer, x, y + shelf.Position, section, side);
+			}
+		}
+
+		public void DrawSide(IGraphics2D drawer, ElevationContext context, float x, float y)
+		{
+			SelectedSide = context.SectionLeft ? Shelf.ShelfSide.Left : Shelf.ShelfSide.Right;
+			ConfigureShelfs(context.Section);
+			DrawSideShelfs(drawer, context, x, y);
+			DrawSideShelfsComments(drawer, context, x, y);
+			DrawSideShelfsDimensions(drawer, context, x, y);
+		}
+		public bool Edit()
+		{
+			GroupShelfViewModel vm = new GroupShelfViewModel();
+			vm.Initialize(this);
+			return UIService.OpenWindow(vm);
+		}
+
+		// returns if they are equals
+		public override bool Equals(object obj)
+		{
+			return Equals(obj as GroupShelf);
+		}
+
+		// returns if they are equals
+		public bool Equals(GroupShelf groupShelf)
+		{
+			if (groupShelf == null)
+			{
+				return false;
+			}
+
+			// Equality compares shelves pairwise in list order, so the same shelves in a different
+			// order are not equal. GetHashCode keeps reference identity, so equal groups can hash
+			// differently.
+			if (GetAllShelfs().Count != groupShelf.GetAllShelfs().Count)
+			{
+				return false;
+			}
+
+			for (int i = 0; i <= GetAllShelfs().Count - 1; i++)
+			{
+				if (!GetShelf(i).Equals(groupShelf.GetShelf(i)))
+				{
+					return false;
+				}
+			}
+
+			return true;
+		}
+
+		public List<(Shelf.ShelfSide shelfSide, Shelf shelf)> GetAllDoubleFaceShelfs()
+		{
+			return GetAllDoubleFaceShelfs(false);
+		}
+
+		private List<(Shelf.ShelfSide shelfSide, Shelf shelf)> GetAllDoubleFaceShelfs(bool isDoubleFace)
+		{
+			var shelfs = new List<(Shelf.ShelfSide shelfSide, Shelf shelf)>();
+
+			foreach (Shelf shelf in GetAllShelfs())
+			{
+				// Both shelves that are not full depth, or any Both shelf when isDoubleFace is
+				// set, appear once per face. Everything else is listed once as Left.
+				if (shelf.Side == Shelf.ShelfSide.Both && (!shelf.GetShelfSupportOption().FullDepth || isDoubleFace))
+				{
+					shelfs.Add((Shelf.ShelfSide.Left, shelf));
+					shelfs.Add((Shelf.ShelfSide.Right, shelf));
+				}
+				else
+				{
+					shelfs.Add((Shelf.ShelfSide.Left, shelf));
+				}
+			}
+
+			return shelfs;
+		}
+
+		public List<Shelf> GetAllIndividualShelf(bool isDoubleFace)
+		{
+			//nota: there are two shelfs but they both have an individual shelf
+			var shelfs = new List<Shelf>();
+			foreach (var shelf in GetAllShelfs())
+			{
+				// With isDoubleFace, a Both shelf is listed twice, once for each face.
+				if ((shelf.Side == Shelf.ShelfSide.Both) & isDoubleFace)
+				{
+					shelfs.Add(shelf);
+					shelfs.Add(shelf);
+				}
+				else
+				{
+					shelfs.Add(shelf);
+				}
+			}
+
+			return shelfs;
+		}
+
+		public List<Shelf> GetAllSectionShelfs(Section section, bool isDoubleFace)
+		{
+			if (section.IsDoubleFace())
+			{
+				return GetAllDoubleFaceShelfs(isDoubleFace).Select(x => x.shelf).ToList();
+			}
+
+
+			return GetAllSingleFaceShelfs();
+		}
+
+		public GenericCollection<Shelf> GetAllShelfs(Section section)
+		{
+			ConfigureUpFrontShelf();
+
+			if (section.IsDoubleFace())
+			{
+				return Shelfs;
+			}
+
+			return GetAllSingleFaceShelfs();
+		}
+
+		public GenericCollection<Shelf> GetAllShelfs()
+		{
+			ConfigureUpFrontShelf();
+
+			return Shelfs;
+		}
+
+		public GenericCollection<Shelf> GetAllSingleFaceShelfs()
+		{
+			GenericCollection<Shelf> shelfs = new GenericCollection<Shelf>();
+
+			foreach (Shelf shelf in Shelfs)
+			{
+				if (shelf.Side != Shelf.ShelfSide.Right)
+				{
+					shelfs.Add(shelf);
+				}
+			}
+
+			return shelfs;
+		}
+
+		public Color GetColor()
+		{
+			if (!CanvasEnvironment.ShowColors)
+			{
+				return Color.Empty;
+			}
+			if (GroupShelfColor.A == 0)
+			{
+				GroupShelfColor = GetDefaultColor();
+			}
+
+			return GroupShelfColor;
+		}
+
+        public Color GetLeftColor()
+        {
+            return GetColor();
+        }
+
+		public Color GetRightColor()
+        {
+			// The custom right color is used only when double-faced, when customizing is on, and
+			// when the right color has been set. Otherwise the right side uses the left color.
+			if (IsDoubleFace && CustomizeRight && RightColor.A != 0)
+            {
+				if (!CanvasEnvironment.ShowColors)
+				{
+					return Color.Empty;
+				}
+				return RightColor;
+			}
+
+			return GetColor();
+		}
+
+		public Color GetDefaultColor()
+		{
+			if (ID == 0)
+			{
+				return Color.Empty;
+			}
+
+			// Default colors cycle by ID, so IDs 1 and 11 get the same color. Alpha 128 makes them
+			// half transparent, and alpha 0 in GroupShelfColor means unset.
+			var defaultColor = DefaultColors[ID % DefaultColors.Length];
+
+			return Color.FromArgb(128, defaultColor);
+		}
+
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
+		}
+
+		public string GetLeftName()
+		{
+			if (!string.IsNullOrEmpty(LeftName))
+			{
+				return LeftName;
+			}
+
+			return string.Format("U{0}", ID);
+		}
+
+		public string GetName()
+		{
+			return GetLeftName();
+		}
+
+		public string GetFullName()
+		{
+			if (HasDifferentSide())
+			{
+				return GetLeftName() + " / "+GetRightName();
+			}
+
+			return GetLeftName();
+		}
+
+		private float GetNextPosition(Shelf shelf)
+		{
+			// An empty side starts the new shelf at position 0.
+			if (HighestShelf() == null)
+			{
+				return 0;
+			}
+
+			HighestShelf().Initialize(System);
+
+			// Drawers stack directly, so the next position is the drawer's top with no added
+			// clearance.
+			if (HighestShelf().IsDrawer)
+			{
+				return HighestShelf().Position + HighestShelf().Thickness;
+			}
+
+			// The gap above the highest shelf is the larger of two totals, one from each area
+			// flag. Each adds the highest shelf's height above its own position to how far the new
+			// shelf's area reaches below its own position. The result is rounded up, so a gap of
+			// 10.2 on one side and 9.8 on the other gives 11.
+			float positionNextLeft = HighestShelf().GetArea(false).Height + Math.Abs(shelf.GetArea(false).Y - shelf.Position);
+			float positionNextRight = (HighestShelf().GetArea(true).Y + HighestShelf().GetArea(true).Height -
+			                          HighestShelf().Position);
+
+			positionNextRight += Math.Abs(shelf.GetArea(true).Y - shelf.Position);
+			float shelfDistance = MathService.Ceiling(Math.Max(positionNextLeft, positionNextRight));
+			return HighestShelf().Position + shelfDistance;
+		}
+
+		public Shelf GetNextShelf(Shelf shelf)
+		{
+			return GetShelfs().SkipWhile(x => x != shelf).Skip(1).FirstOrDefault();
+		}
+
+		public string GetRightName()
+		{
+			// A stored RightName is ignored while single-faced, so both sides show the left name.
+			// The default right name is the left one with a trailing "*".
+			if (!string.IsNullOrEmpty(RightName))
+			{
+				if (!IsDoubleFace)
+				{
+					return GetLeftName();
+				}
+
+				return RightName;
+			}
+
+			if (!IsDoubleFace)
+			{
+				// if this is not double side then we return the same as left
+				return string.Format("U{0}", ID);
+			}
+
+			return string.Format("U{0}*", ID);
+		}
+
+		private float GetMinimumBottomPosition(Section section)
+		{
+			return Math.Max(section.KickStrip.Value.GetHeight(), MinimumBottomPosition);
+		}
+
+		public float GetShelfPositionBottom(Section section, Shelf shelf)
+		{
+			// This clamps the shelf's stored position up to the kick strip height or
+			// MinimumBottomPosition, whichever is greater. It is a lasting change made while
+			// drawing, not only for display.
+			shelf.Position = Math.Max(shelf.Position, GetMinimumBottomPosition(section));
+			return shelf.GetPosition();
+		}
+
+		private GenericCollection<Shelf> GetShelfs(Section section)
+		{
+			if (section.IsDoubleFace())
+			{
+				return GetShelfsSide(SelectedSide);
+			}
+
+			return GetAllSingleFaceShelfs();
+		}
+
+		public GenericCollection<Shelf> GetShelfs()
+		{
+			return GetShelfsSide(SelectedSide);
+		}
+
+		public GenericCollection<Shelf> GetShelfsLeft()
+		{
+			var shelfsLeft = new GenericCollection<Shelf>();
+
+			foreach (var shelf in GetAllShelfs())
+			{
+				// Full-depth shelves are assigned by closing side, not by Side. One closed on the
+				// right appears in the left list, and the reverse for the right list.
+				if (shelf.GetShelfSupportOption().FullDepth)
+				{
+					if (shelf.ClosingSide.Value == ClosingSide.Side.Right)
+					{
+						shelfsLeft.Add(shelf);
+					}
+				}
+				else
+				{
+					if (shelf.Side == Shelf.ShelfSide.Left || shelf.Side == Shelf.ShelfSide.Both)
+					{
+						shelfsLeft.Add(shelf);
+					}
+				}
+			}
+
+			return shelfsLeft;
+		}
+
+		public GenericCollection<Shelf> GetShelfsRight()
+		{
+			var shelfsRight = new GenericCollection<Shelf>();
+
+			foreach (var shelf in GetAllShelfs())
+			{
+				if (shelf.GetShelfSupportOption().FullDepth)
+				{
+					if (shelf.ClosingSide.Value == ClosingSide.Side.Left)
+					{
+						shelfsRight.Add(shelf);
+					}
+				}
+				else
+				{
+					if (shelf.Side == Shelf.ShelfSide.Right || shelf.Side == Shelf.ShelfSide.Both)
+					{
+						shelfsRight.Add(shelf);
+					}
+				}
+			}
+
+			return shelfsRight;
+		}
+
+		public GenericCollection<Shelf> GetShelfsSide(Section section, Shelf.ShelfSide side)
+		{
+			GenericCollection<Shelf> shelfs = new GenericCollection<Shelf>();
+			SetParentShelfs();
+			GenericCollection<Shelf> allShelfs = GetAllShelfs(section);
+
+			foreach (Shelf shelf in allShelfs)
+			{
+				// Passing Both as side returns every shelf.
+				if (shelf.Side == side || shelf.Side == Shelf.ShelfSide.Both || side == Shelf.ShelfSide.Both)
+				{
+				    shelfs.Add(shelf);
+                }
+			}
+
+			return shelfs;
+		}
+
+		public GenericCollection<Shelf> GetShelfsSide(Shelf.ShelfSide side)
+		{
+			GenericCollection<Shelf> shelfs = new GenericCollection<Shelf>();
+			SetParentShelfs();
+			GenericCollection<Shelf> allShelfs = GetAllShelfs();
+
+			foreach (Shelf shelf in allShelfs)
+			{
+				if (shelf.Side == side || shelf.Side == Shelf.ShelfSide.Both)
+				{
+					shelfs.Add(shelf);
+				}
+			}
+
+			return shelfs;
+		}
+
+		public string GetTitle(Section section)
+		{
+			string systemName = section.GetSystem() != null ? section.Carriage.System.GetName() : "";
+			return string.Format(Foundation.Globalization.GetText("[System {0} Groupshelf {1}] "), systemName, GetName());
+		}
+
+		public string GetUuid()
+		{
+			// The UUID is created lazily on first request and then kept, so it stays the same once
+			// read.
+			if (string.IsNullOrEmpty(UUID))
+			{
+				UUID = Guid.NewGuid().ToString();
+			}
+
+			return UUID;
+		}
+
+		private bool HasBaseShelf()
+		{
+			return GetShelfs().Any(shelf => shelf.IsBaseShelf());
+		}
+
+		public bool HasDifferentSide()
+		{
+			return IsDoubleFace;
+		}
+
+		private bool HasDrawer()
+		{
+			return GetShelfs().Any(shelf => shelf.IsDrawer);
+		}
+
+		public bool HasWireBookWorV()
+		{
+			return GetAllShelfs().Any(HasWireBookWorV);
+		}
+
+		public void InsertShelf(int index, Shelf shelf)
+		{
+			Shelfs.Insert(index, shelf);
+		}
+
+		public bool IsNameUnique(string name)
+		{
+			return Section.GetSystem().CustomGroupShelfs.Where(x => x!=this).All(x => x.GetLeftName() != name);
+		}
+
+		private bool IsShelfCollision(Shelf shelf, Section section)
+		{
+			return IsShelfCollisionBetween(shelf, section)
+			       || IsShelfCollisionTop(shelf, section)
+			       || IsShelfCollisionBottom(shelf);
+		}
+
+		private bool IsSupportedShelf(Shelf shelf)
+		{
+			return shelf.GetShelfSupportOption().SupportType == ShelfSupport.SupportType.SUPPORTED;
+		}
+
+		public void ModifyShelf(BaseSystem system, Shelf shelf)
+		{
+			GroupShelfUndoAction.Do(this,
+				delegate {
+					ModifyShelfUI(system, shelf);
+					return true;
+				});
+		}
+
+		private bool ModifyShelfUI(BaseSystem system, Shelf shelf)
+		{
+			ShelfViewModel vm = new ShelfViewModel();
+			shelf.CustomOption = true;
+			vm.Initialize(system, this, shelf);
+
+			if (UIService.OpenWindow(vm))
+			{
+				Sort();
+				return true;
+			}
+
+			return false;
+		}
+		public void MoveShelf(Section section, float position)
+		{
+			if (SelectedShelf != null)
+			{
+				SelectedShelf.SetParent(section);
+				// No undo entry is recorded here, unlike UpShelf and DownShelf.
+				if (!SelectedShelf.IsBaseShelf()) // the base shelf cannot be moved since there are infinity rails elements under this same frame
+				{
+					SelectedShelf.Position = position;
+					Sort();
+				}
+			}
+			else
+			{
+				MessageBox.Show(Foundation.Globalization.GetText("Shelf not selected"));
+			}
+		}
+
+		private (Shelf templateShelf,int quantity) NewShelf(BaseSystem system, Shelf shelf)
+		{
+			ShelfViewModel vm = new ShelfViewModel
+			{
+				IsNew = true
+			};
+			vm.Initialize(system, this, shelf);
+
+			if (UIService.OpenWindow(vm))
+			{
+				return (shelf,vm.Quantity.Value);
+			}
+
+			return (null,0);
+		}
+
+		public void NewShelf(BaseSystem system)
+		{
+			var newShelf = NewShelfForEditing(system);
+			var (templateShelf,quantity) = NewShelf(system, newShelf);
+
+			if (templateShelf == null)
+			{
+				return;
+			}
+
+			GroupShelfUndoAction.Do(this,
+				delegate {
+					AppendShelfFromTemplate(templateShelf,quantity);
+					Sort();
+					return true;
+				});
+		}
+
+
+
+		private void AppendShelfFromTemplate(Shelf templateShelf,int quantity)
+		{
+			float shelfPosition = templateShelf.Position;
+			// SelectedSide is switched to the template's side so GetNextPosition stacks on that
+			// side's shelves. It is left changed afterwards.
+			SelectedSide = templateShelf.Side;
+
+			// -1 is the marker NewShelfForEditing sets when the user gave no position; the shelf
+			// is then stacked above the current highest shelf.
+			if (shelfPosition == -1)
+			{
+				shelfPosition = GetNextPosition(templateShelf);
+			}
+
+			// Each copy after the first is stacked above the one just added. This relies on
+			// AddShelf plus CorrectPosition having made it the highest shelf on the selected side.
+			for (int index=1;index<= quantity; index++)
+			{
+				var shelf = new Shelf();
+				shelf.SetParent(Section);
+				shelf.Copy(templateShelf);
+				shelf.CustomOption = true;
+				shelf.Position = shelfPosition;
+
+				// Full-depth shelves span both faces, so they are forced to Both whatever side was
+				// chosen.
+				if (shelf.GetShelfSupportOption().FullDepth)
+				{
+					shelf.Side = Shelf.ShelfSide.Both;
+				}
+
+				AddShelf(shelf);
+				shelf.CorrectPosition();
+
+				shelf.Configure();
+				shelfPosition = GetNextPosition(shelf);
+			}
+		}
+
+		private Shelf NewShelfForEditing(BaseSystem system)
+		{
+			var shelf = new Shelf();
+			shelf.Position = -1;
+			shelf.Initialize(system);
+			shelf.SetParent(Section);
+			shelf.SetParent(this);
+			shelf.ShelfType = system.DefaultOption.ShelfType;
+			shelf.SetSystemDefaultOptions();
+			shelf.SetDefaultOptions();
+
+			return shelf;
+		}
+
+
+		public void RemoveFirst()
+		{
+			Shelfs.Remove(Shelfs.First);
+		}
+
+		public void RemoveShelf(Shelf shelf)
+		{
+			Shelfs.Remove(shelf);
+		}
+
+		public bool SelectShelf(float x, float y)
+		{
+			// The search runs from the last shelf backwards, so where shelves overlap, the later
+			// one in the sorted order wins.
+			foreach (var shelf in GetAllShelfs().RevertedClone())
+			{
+				if (shelf.HitTest(x, y))
+				{
+					SelectShelf(shelf);
+					return true;
+				}
+			}
+
+			return false;
+		}
+
+		public void SetParent(Section section)
+		{
+			Section = section;
+			ShelfSupportOption.SetParent(section.ShelfSupportOption);
+			SetParentShelfs();
+		}
+
+		public void SetParent(BaseSystem system)
+		{
+			System = system;
+			ShelfSupportOption.SetParent(system.DefaultOption.ShelfSupportOption);
+			SetParentShelfs();
+		}
+
+		public void Sort()
+		{
+			Shelfs.Sort();
+		}
+
+		private int SupportedShelfCount()
+		{
+			return GetShelfs().Count(IsSupportedShelf);
+		}
+
+		public bool SwayBraceQualified()
+		{
+			// Fewer than 4 supported shelves on the selected side makes the group qualify for a
+			// sway brace, and it is required only when a drawer is also present.
+			return SupportedShelfCount() < 4;
+		}
+
+		public bool SwayBraceRequired()
+		{
+			return SwayBraceQualified() & HasDrawer();
+		}
+
+		public void UnSelectShelf()
+		{
+			if (SelectedShelf == null)
+			{
+				return;
+			}
+
+			SelectedShelf.IsSelected = false;
+			SelectedShelf = null;
+		}
+
+		public void UpShelf(Section section)
+		{
+			if (SelectedShelf == null)
+			{
+				MessageBox.Show(Foundation.Globalization.GetText("No shelves selected"));
+				return;
+			}
+
+			SelectedShelf.SetParent(section);
+
+			if (SelectedShelf.IsBaseShelf())
+			{
+				return;
+			}
+			
+			// No upper bound is checked here; collisions with the top are reported by Validate.
+			GroupShelfUndoAction.Do(this,
+				delegate {
+					SelectedShelf.Position += SelectedShelf.GetShelfSupportOption().SlotSize;
+					Sort();
+					return true;
+				});
+		}
+
+		public bool Validate(Section section)
+		{
+			// Title prefixes every message added by AddError and AddWarning, so it must be set
+			// before any check runs.
+			Title = GetTitle(section);
+			Valid = true;
+			ConfigureShelfs(section);
+			ValidateSide(section, Shelf.ShelfSide.Left);
+			ValidateSide(section, Shelf.ShelfSide.Right);
+
+			return Valid;
+		}
+
+		private void ValidateSide(Section section, Shelf.ShelfSide shelfSide)
+		{
+			// Each check below reads GetShelfs, which follows SelectedSide. The side is set per
+			// pass and restored afterwards, so validating both sides leaves the caller's selection
+			// unchanged.
+			var oldSelectedSelf = SelectedSide;
+			SelectedSide = shelfSide;
+			ValidateShelfs();
+			ValidateIncompatibleShelfs();
+			ValidateQsTrayStructuralIntegrity();
+			ValidateBaseShelf(section);
+			ValidateShelfUnderQSTP(section);
+			ValidateCollisionBetweenShelfs(section);
+			ValidateCollisionWithTop(section);
+			ValidateCollisionWithBottom();
+			ValidateLockedShelfHasTopShelf(section);
+			ValidateDrawerDepth(section);
+			ValidateReferenceShelfOnFullDepth(section);
+			ValidateIndustrialDrawers(section);
+			SelectedSide = oldSelectedSelf;
+		}
+
+		private void ValidateIndustrialDrawers(Section section)
+		{
+			var service=new IndustrialDrawerService();
+			service.Validate(Title,section,GetShelfs());
+		}
+
+		public enum Side
+		{
+			Left,
+			Right
+		}
+
+		public void DrawTitleWithColor(IGraphics2D drawer, Side side)
+		{
+			var (title, color) = GetSideInfos(side);
+			var size = drawer.GetTextSize(title);
+			drawer.Translate(-(size.Width + 4) / 2, 0);
+			drawer.DrawRectangle(0, 0, 3, 3, Color.Black, color);
+			drawer.DrawText(4, 0, title, false, TextAlign.Start, TextAlign.Center);
+		}
+
+		private (string title, Color color) GetSideInfos(Side side)
+		{
+			var title = side == Side.Left ? GetLeftName() : GetRightName();
+			var color = side == Side.Left ? GetLeftColor() : GetRightColor();
+			return (title,color);
+		}
+
+		private void AddError(string message)
+		{
+			Utils.Core.MessageManager.Instance.AddError(Title + message);
+			Valid = false;
+		}
+		private void AddUpFrontShelf()
+		{
+			Shelf shelf = Shelf.NewShelf("UPFRONT");
+			Shelfs.Add(shelf);
+		}
+
+		private void AddWarning(string message)
+		{
+			Utils.Core.MessageManager.Instance.AddWarning(Title + message);
+			// Warnings also mark the group as invalid.
+			Valid = false;
+		}
+
+		private void ConfigureUpFrontShelf()
+		{
+			if (HasUpFront)
+			{
+				// At most one upfront shelf is kept while HasUpFront is true; with it false, every
+				// upfront shelf is removed. This runs inside GetAllShelfs, so every read of the
+				// full list can add, remove or move the upfront shelf.
+				DeleteExtraUpFrontShelfs(GetUpFrontShelfs(), 1);
+
+				if (GetUpFrontShelfs().Count == 0)
+				{
+					AddUpFrontShelf();
+				}
+
+				// The upfront shelf always sits a quarter unit below the y position given for the
+				// system, and the list is re-sorted because that position can move it anywhere in
+				// the order.
+				GetUpFrontShelfs()[0].Position = UpFrontDrawer2D.GetPositionY(System) - 0.25f;
+				Sort();
+			}
+			else
+			{
+				DeleteExtraUpFrontShelfs(GetUpFrontShelfs(), 0);
+			}
+		}
+
+		private void DeleteExtraUpFrontShelfs(List<Shelf> deletingShelfs, int max)
+		{
+			foreach (Shelf deletingShelf in deletingShelfs)
+			{
+				// The count checked is the list taken before the loop, which never shrinks. So
+				// once it exceeds max, every upfront shelf in it is removed, not only the extra
+				// ones, and the add below then recreates one.
+				if (deletingShelfs.Count > max)
+				{
+					Shelfs.Remove(deletingShelf);
+				}
+			}
+		}
+
+		private void DrawSideShelf(IGraphics2D drawer, ElevationContext context, float x, float y, Shelf shelf)
+		{
+			shelf.Configure(context.Section);
+
+			float positionY = GetShelfPositionBottom(context.Section, shelf);
+
+			shelf.DrawSide(drawer, x, y + positionY, context, context.IsZone);
+
+			if (IsShelfCollision(shelf, context.Section))
+			{
+				DrawSideShelfCollision(drawer, shelf, x, y + positionY);
+			}
+		}
+
+		public static void DrawSideShelfCollision(IGraphics2D drawer, Shelf shelf, float x, float y)
+		{
+			if (!Products.ShowErrors)
+			{
+				return;
+			}
+			string message = Globalization.GetDocumentText("COLLISION");
+			drawer.DrawRectangle(x, y, shelf.Width, shelf.Zone.Height, Color.Red, Color.Transparent);
+			drawer.SetTextColor(Color.Red);
+			drawer.DrawText(x + shelf.Width / 2, y + shelf.Zone.Height / 2, message, false);
+			drawer.SetTextColor(Color.Black);
+		}
+
+		public void DrawSideShelfs(IGraphics2D drawer, ElevationContext context, float x, float y)
+		{
+			foreach (Shelf shelf in GetShelfs(context.Section))
+			{
+				DrawSideShelf(drawer, context, x, y, shelf);
+			}
+		}
+
+		public void DrawSideShelfsComments(IGraphics2D drawer, ElevationContext context, float x, float y)
+		{
+			drawer.Save();
+			drawer.Translate(x, y + BaseHeight);
+
+			// Upfront shelves are drawn but get no comment.
+			foreach (Shelf shelf in GetShelfs().Where(shelf => shelf.ShelfType != "UPFRONT"))
+			{
+				float positionY = GetShelfPositionBottom(context.Section, shelf);
+				shelf.DrawSideComment(drawer, 0, positionY, context.Section);
+			}
+
+			drawer.Restore();
+		}
+
+		private void DrawSideShelfsDimensions(IGraphics2D drawer, ElevationContext context, float x, float y)
+		{
+			if (!CanvasOptions.Main.ShowDimensions)
+			{
+				return;
+			}
+
+			var groupShelfDimensions = GetSideShelfsDimensions(context, x, y);
+			groupShelfDimensions.ShowHideDimensions();
+			groupShelfDimensions.Draw(drawer);
+		}
+
+		public GenericCollection<Shelf> GetRealShelfs()
+		{
+			var realShelfs = new GenericCollection<Shelf>();
+			foreach (var shelf in GetShelfs())
+			{
+				if (!shelf.GetAbstractShelf().IsAdjustableBack() && !shelf.GetAbstractShelf().IsAdjustableFront())
+				{
+					realShelfs.Add(shelf);
+				}
+			}
+			return realShelfs;
+		}
+
+		private Shelf GetShelf(int index)
+		{
+			return GetAllShelfs()[index];
+		}
+
+		public GroupShelfDimensions GetSideShelfsDimensions(ElevationContext context, float x, float y)
+		{
+			var groupShelfDimensions = new GroupShelfDimensions(this, context.Section)
+			{
+				HookBottomToShelfDimension = this.HookBottomToShelfDimension,
+				HookShelfTichnessDimension = this.HookShelfTichnessDimension
+			};
+			var shelfs = GetRealShelfs();
+			// Shelves of this type are left out of the dimension chain, and IsLevel leaves them
+			// out of the level count.
+			string[] invalidIds = new string[] { "GROWRAKBOLTED.SHELF.LOOPAIR" };
+
+			GenericCollection<Shelf> listingShelfs = new GenericCollection<Shelf>();
+			listingShelfs.AddRange(shelfs.Where(a => !invalidIds.Contains(a.ShelfType)));
+
+			foreach (Shelf shelf in listingShelfs)
+            {
+				groupShelfDimensions.IsLeft = context.HasLeft;
+				groupShelfDimensions.Width = shelf.Width;
+
+                // Only the lowest listed shelf gets a dimension from the bottom, and only the
+                // highest gets one to the top.
+                if (listingShelfs.IndexOf(shelf) == 0)
+                {
+                    groupShelfDimensions.AddBottomToShelf(shelf, x, y);
+				}
+
+				var nextShelf = listingShelfs.GetNext(shelf);
+
+				if (shelf.IsDrawer)
+				{
+					groupShelfDimensions.AddDrawerDimension(shelf, x, y);
+				}
+				else
+				{
+					groupShelfDimensions.AddShelfThicknessDimension(shelf, x, y);
+				}
+				
+				if (nextShelf!=null)
+				{
+					// No gap dimension is drawn below a drawer, since the drawer dimension already
+					// covers it.
+					if (!nextShelf.IsDrawer)
+					{
+						groupShelfDimensions.AddBetweenShelfDimension(shelf, nextShelf, x, y);
+					}			
+				}
+				else
+				{
+					groupShelfDimensions.AddShelfToTopDimension(context.Section, shelf, x, y);
+				}
+            }
+
+			AddInfinityTrayDimensions(groupShelfDimensions, shelfs, context, x, y);
+
+			return groupShelfDimensions;
+		}
+
+		private void AddInfinityTrayDimensions(GroupShelfDimensions groupShelfDimensions, GenericCollection<Shelf> shelfs, ElevationContext context, float x, float y)
+        {
+			AddInfinityTrayDimensionBottom(groupShelfDimensions, shelfs, x, y);
+			AddInfinityTrayDimensionTop(groupShelfDimensions, shelfs, context, x, y);
+		}
+
+		private void AddInfinityTrayDimensionTop(GroupShelfDimensions groupShelfDimensions, GenericCollection<Shelf> shelfs, ElevationContext context, float x, float y)
+        {
+			var topShelf = shelfs.LastOrDefault();
+
+			if (topShelf == null)
+            {
+				return;
+            }
+
+			if (topShelf.ShelfType != "AGRICULTURE4D.SHELF.INFINITYTRAY")
+			{
+				return;
+			}
+
+            // The infinity tray dimensions are drawn on the opposite side and then switched back,
+            // so the main dimensions keep their side.
+            groupShelfDimensions.InvertSide();
+            LinearDimension2D infinityTrayTopDimension = groupShelfDimensions.AddShelfToTopDimension(context.Section, topShelf, x, y);
+
+            infinityTrayTopDimension.PtB.Y += InfinityTray.GetDiffY(topShelf.Width);
+
+            // The top infinity tray dimension is drawn 8 units nearer than the usual offset, and
+            // the bottom one 5 units farther with its text moved 2 units left, so the two do not
+            // overlap the regular dimensions.
+            infinityTrayTopDimension.Distance = infinityTrayTopDimension.Distance - 8;
+
+            groupShelfDimensions.InvertSide();
+        }
+
+        private void AddInfinityTrayDimensionBottom(GroupShelfDimensions groupShelfDimensions, GenericCollection<Shelf> shelfs, float x, float y)
+        {
+			var firstShelf = shelfs.FirstOrDefault();
+
+			if (firstShelf == null)
+            {
+				return;
+            }
+
+			if (firstShelf.ShelfType!= "AGRICULTURE4D.SHELF.INFINITYTRAY")
+            {
+				return;
+            }
+
+			groupShelfDimensions.InvertSide();
+
+			LinearDimension2D infinityTrayBottomDimension = groupShelfDimensions.AddShelfThicknessDimension(firstShelf, x, y);
+
+			infinityTrayBottomDimension.PtB.Y += InfinityTray.GetDiffY(firstShelf.Width);
+
+			infinityTrayBottomDimension.PtText.X -= 2;
+			infinityTrayBottomDimension.Distance = infinityTrayBottomDimension.Distance + 5;
+
+			groupShelfDimensions.InvertSide();
+		}
+
+		private List<Shelf> GetUpFrontShelfs()
+		{
+			List<Shelf> upFrontShelfs = new List<Shelf>();
+
+			foreach (Shelf shelf in Shelfs)
+			{
+				if (shelf.ShelfType == "UPFRONT")
+				{
+					upFrontShelfs.Add(shelf);
+				}
+			}
+
+			return upFrontShelfs;
+		}
+
+		private bool HasWireBookWorV(Shelf shelf)
+		{
+			if (!shelf.WireBookSupportOption.Checked)
+			{
+				return false;
+			}
+
+			if (shelf.WireBookSupportOption.Count <= 0)
+			{
+				return false;
+			}
+
+			return shelf.WireBookSupportOption.Choice == "W" || shelf.WireBookSupportOption.Choice == "V";
+		}
+
+		private Shelf HighestShelf()
+		{
+			return GetShelfs().Last;
+		}
+
+		private static bool IsShelfCollisionBetween(Shelf shelfA, Shelf shelfB)
+		{
+			// Adjustable front shelves never collide. Adjustable back shelves are checked only on
+			// the area that GetArea(false) returns, not the second one.
+			if (shelfA.GetAbstractShelf().IsAdjustableFront())
+			{
+				return false;
+			}
+
+			if (shelfB.GetAbstractShelf().IsAdjustableFront())
+			{
+				return false;
+			}
+
+			RectangleF rectA = shelfA.GetArea(false);
+			RectangleF rectB = shelfB.GetArea(false);
+
+			if (rectA.IntersectsWith(rectB))
+			{
+				return true;
+			}
+
+			if (shelfA.GetAbstractShelf().IsAdjustableBack())
+			{
+				return false;
+			}
+
+			if (shelfB.GetAbstractShelf().IsAdjustableBack())
+			{
+				return false;
+			}
+
+			rectA = shelfA.GetArea(true);
+			rectB = shelfB.GetArea(true);
+
+			if (rectA.IntersectsWith(rectB))
+			{
+				return true;
+			}
+
+			return false;
+		}
+
+		private bool IsShelfCollisionBetween(Shelf shelf, Section section)
+		{
+			foreach (Shelf other in GetShelfs(section))
+			{
+				if (other != shelf && IsShelfCollisionBetween(shelf, other))
+				{
+					return true;
+				}
+			}
+
+			return false;
+		}
+
+		private static bool IsShelfCollisionBottom(Shelf shelf)
+		{
+			// A shelf collides with the bottom when its base area starts below y 0.
+			return shelf.GetBaseArea(false).Y < 0;
+		}
+
+		private static bool IsShelfCollisionTop(Shelf shelf, Section section)
+		{
+			Shelf top = section.GetTopShelf();
+
+			if (top == null)
+			{
+				return false;
+			}
+
+			return IsShelfCollisionBetween(shelf, top);
+		}
+
+		private void SelectShelf(Shelf shelf)
+		{
+			UnSelectShelf();
+
+			SelectedShelf = shelf;
+			SelectedShelf.IsSelected = true;
+		}
+
+		private void SetParentShelfs()
+		{
+			foreach (Shelf shelf in GetAllShelfs())
+			{
+				shelf.SetParent(this);
+			}
+		}
+
+		private void ValidateBaseShelf(Section section)
+		{
+			if (!TelletraSystem.IsTelletra(section.GetSystem()))
+			{
+				return;
+			}
+
+			if (!section.IsFixedOnFloor())
+			{
+				return;
+			}
+
+			// The base shelf rule applies only to Telletra systems fixed on the floor with this
+			// shelving id.
+			if (section.Carriage.ShelvingId != "Galrotor")
+			{
+				return;
+			}
+
+			if (section.GetGroupShelf().HasBaseShelf())
+			{
+				return;
+			}
+
+			AddError(Globalization.GetText("A base shelf is needed on carriages fixed on floor"));
+		}
+
+		private void ValidateCollisionBetweenShelfs(Section section)
+		{
+			foreach (Shelf shelf in GetShelfs(section))
+			{
+				if (IsShelfCollisionBetween(shelf, section))
+				{
+					AddError(Globalization.GetText("Collision between two shelves"));
+				}
+			}
+		}
+
+		private void ValidateCollisionWithBottom()
+		{
+			foreach (Shelf shelf in GetShelfs())
+			{
+				if (IsShelfCollisionBottom(shelf))
+				{
+					AddError(Globalization.GetText("Collision between a reference shelf and the carriage"));
+				}
+			}
+		}
+
+		private void ValidateCollisionWithTop(Section section)
+		{
+			foreach (Shelf shelf in GetShelfs())
+			{
+				if (IsShelfCollisionTop(shelf, section))
+				{
+					AddError(Globalization.GetText("Collision between a shelf and the top"));
+				}
+			}
+		}
+
+		private void ValidateDrawerDepth(Section section)
+		{
+			foreach (Shelf shelf in GetShelfs())
+			{
+				if (!shelf.ValidateDepth(shelf.Depth))
+				{
+					AddError(string.Format(Globalization.GetText("{0} does not exist in {1} depth"), shelf.ShelfType, Measure.Format(MathService.Floor(section.GetShelfDepth()))));
+				}
+			}
+		}
+
+		private void ValidateLockedShelfHasTopShelf(Section section)
+		{
+			foreach (Shelf shelf in GetShelfs())
+			{
+				switch (shelf.ShelfType)
+				{
+					case "QSTPFD":
+					case "QSTPFI":
+					case "QSTPFBD":
+					case "QSTPFBI":
+						var nextShelf = GetShelfs().GetNext(shelf);
+						ValidateLockedShelfHasTopShelf(section, shelf, nextShelf);
+						break;
+				}
+			}
+		}
+
+		private void ValidateLockedShelfHasTopShelf(Section section, Shelf shelf, Shelf nextShelf)
+		{
+			var message = Globalization.GetText("The drawer {0} needs a shelf above");
+			var shelfTopPosition = BaseHeight + shelf.GetTopPosition();
+
+			if (nextShelf == null)
+			{
+				var hasTop = HasTop(section);
+				// With no shelf above, the section top, one unit below the shelving height, must
+				// be present and within the same 0.25 gap.
+				var nextBottomPosition = (float)section.ShelvingHeight.Value - 1f;
+				var hasTopShelf = LockedShelfHasTopShelf(shelfTopPosition, nextBottomPosition);
+
+				if (!(hasTop && hasTopShelf))
+				{
+					AddError(string.Format(message, shelf.ShelfType));
+				}
+				return;
+			}
+
+			if (!LockedShelfHasTopShelf(shelfTopPosition, nextShelf.Position))
+			{
+				AddError(string.Format(message, shelf.ShelfType));
+			}
+		}
+
+		static bool LockedShelfHasTopShelf(float shelfTopPosition, float nextBottomPosition)
+		{
+			// A locked drawer counts as covered when the next shelf's bottom is at most 0.25 above
+			// the drawer's top. Overlap is clamped to 0 and so also passes.
+			return Math.Max(0, nextBottomPosition - shelfTopPosition) <= 0.25;
+		}
+
+		private void ValidateQsTrayStructuralIntegrity()
+		{
+			if (Section==null)
+			{
+				return;
+			}
+
+			var shelfs = GetShelfs();
+
+			//intersection
+			var shelfCodes = shelfs.Select(x => x.ShelfType).Distinct();
+			var qsTrayShelfIds = new[] { QSTrayDrawerShelf.ID, QSTrayNoLockDrawerShelf.ID };
+			if (!shelfCodes.Intersect(qsTrayShelfIds).Any())
+			{
+				return;
+			}
+
+			var supportedShelfs = shelfs.Where(x => x.IsSupported).ToList();
+
+			var shelvingHeight = Section.ShelvingHeight.Value;
+			// The shelving height is split into spans of 60. A warning is added for each span with
+			// no supported shelf, so one layout can produce several copies of the same warning.
+			var ranges = VRange.GetSectionsOf(0, shelvingHeight, 60);
+			foreach (var range in ranges)
+			{
+				if (!supportedShelfs.Any(x => range.IsBetween(x.Position)))
+				{
+					AddWarning(Globalization.GetText("Sections with a QS.TRAY needs at least one supported shelf for each 60\""));
+				}
+			}
+		}
+
+		private void ValidateReferenceShelfOnFullDepth(Section section)
+		{
+			AbstractShelving shelving = GetShelving(section);
+
+			foreach (Shelf shelf in GetShelfs())
+			{
+				if (ShelfCommand.GetReferenceShelf(shelf) && !shelving.ValidateReferenceShelf(section.GetShelfDepth()))
+				{
+					AddError(string.Format(Globalization.GetText("You cannot put a reference shelf on a {0}\" depth shelf"), section.Carriage.System.GetShelfDepth()));
+				}
+			}
+		}
+
+		private void ValidateShelfs()
+		{
+			foreach (Shelf shelf in GetShelfs())
+			{
+				shelf.Validate();
+			}
+		}
+
+		private void ValidateIncompatibleShelfs()
+		{
+			var shelving = Section.Shelving;
+			var availableShelves = shelving.GetAvailableShelfs().Select(x => x.ShelfType).ToList();
+			var availableBackShelves = shelving.GetAvailableShelfs().Select(x => x.GetBaseShelf(0));
+			availableShelves.AddRange(availableBackShelves);
+
+			// This reads every shelf on both sides, so the same errors are added on both the Left
+			// and Right passes.
+			var incompatibleShelves = Shelfs.Where(x => !availableShelves.Contains(x.ShelfType)).ToList();
+
+			foreach (var shelf in incompatibleShelves)
+			{
+				AddError(shelf.ShelfType + " is incompatible with the " + shelving.GetName() + " shelving");
+			}
+		}
+
+		private void ValidateShelfUnderQSTP(Section section)
+		{
+			Shelf shelf = GetShelfs().First;
+
+			if (shelf == null)
+			{
+				return;
+			}
+
+			// Systems marked Stationary are not checked for a QSTP as the lowest shelf.
+			if (section.GetSystem()?.GetBoolean("Stationary") ?? false)
+			{
+				return;
+			}
+
+			if (shelf.ShelfType == "QSTP")
+			{
+				AddWarning(Globalization.GetText("A QSTP cannot be used to hide the rails at the bottom"));
+			}
+		}
+
+		private bool IsFixedOnFloor()
+		{
+			return Section?.Carriage?.IsFixedOnFloor == true;
+		}
+
+		public int GetLevels()
+		{
+			var left = GetShelfsLeft().Count(IsLevel);
+			var right = GetShelfsRight().Count(IsLevel);
+			// Levels are the larger of the left and right counts, so shelves shared by both sides
+			// are counted only once.
+			return Math.Max(left, right);
+		}
+
+		private bool IsLevel(Shelf shelf)
+		{
+			if (shelf.ShelfType == "GROWRAKBOLTED.SHELF.LOOPAIR")
+			{
+				return false;
+			}
+
+			return true;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,15 @@
+namespace Tortatia.MoDraw.Wpf.Controls
+{
+	using System.Windows.Controls;
+
+	public partial class ShelfChoiceOptionControl : UserControl
+	{
+		/// <summary>
+		/// Layout and bindings are defined in XAML.
+		/// </summary>
+		public ShelfChoiceOptionControl()
+		{
+			InitializeComponent();
+		}
+	}
+}

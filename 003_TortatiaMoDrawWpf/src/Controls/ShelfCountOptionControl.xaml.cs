@@ -1,0 +1,15 @@
+namespace Tortatia.MoDraw.Wpf.Controls
+{
+	using System.Windows.Controls;
+
+	public partial class ShelfCountOptionControl : UserControl
+	{
+		/// <summary>
+		/// Layout and bindings are defined in XAML.
+		/// </summary>
+		public ShelfCountOptionControl()
+		{
+			InitializeComponent();
+		}
+	}
+}

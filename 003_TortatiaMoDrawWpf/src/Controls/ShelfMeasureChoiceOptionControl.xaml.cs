@@ -1,0 +1,15 @@
+namespace Tortatia.MoDraw.Wpf.Controls
+{
+	using System.Windows.Controls;
+
+	public partial class ShelfMeasureChoiceOptionControl : UserControl
+	{
+		/// <summary>
+		/// Layout and bindings are defined in XAML.
+		/// </summary>
+		public ShelfMeasureChoiceOptionControl()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using System.Data;
+
+namespace Foundation.Data
+{
+    public class CustomTable : DataTable
+    {
+        /// <summary>
+        /// Tab-separated text. The first line holds the column names and each later line holds one
+        /// row.
+        /// </summary>
+        public void Import(string input)
+        {
+            // Clear drops rows only, so importing twice into the same table adds the header names
+            // again as columns.
+            Clear();
+            string[] lines = input.Split('\n');
+            foreach (string column in Trim(lines[0].Split('\t')))
+            {
+                Columns.Add(column);
+            }
+            // The last line is always skipped, on the assumption that the text ends with a
+            // newline. Without one, the final row is lost.
+            for (int i = 1; i < lines.Length - 1; i++)
+            {
+                Rows.Add(Trim(lines[i].Split('\t')));
+            }
+        }
+
+        private string[] Trim(string[] lines)
+        {
+            for (int i = 0; i < lines.Length; i++)
+            {
+                // Removes the carriage return left by CRLF line breaks and a leading byte-order
+                // mark.
+                lines[i] = lines[i].Trim(' ', '\t', '\r', '\n', '\uFEFF');
+            }
+            return lines;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Utils.Model
+{
+  /// <summary>
+  /// A Shape with no added members.
+  /// </summary>
+  public class Rectangle : Shape
+  {
+    public Rectangle()
+    {
+    }
+  }
+}
