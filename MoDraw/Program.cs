@@ -1,0 +1,30 @@
+using System;
+using System.Windows.Forms;
+using Foundation.Windows;
+using Tortatia.MoDraw.Main;
+using Tortatia.MoDraw.Wpf;
+
+namespace MoDraw;
+
+internal static class Program
+{
+    [STAThread]
+    private static void Main()
+    {
+        Application.EnableVisualStyles();
+        Application.SetCompatibleTextRenderingDefault(false);
+        Foundation.Platform.Factory.Initialize(new Foundation.Platform.Windows.Factory());
+        // WPF does not load under Mono: the program then goes on without the WPF UI service.
+        if (Type.GetType("Mono.Runtime") == null)
+        {
+            InitializeWpf();
+        }
+        MoDrawMain.Instance.Main();
+    }
+
+    // Kept apart so that the WPF assemblies load only where this is called.
+    private static void InitializeWpf()
+    {
+        UIService.Initialize(new WpfService());
+    }
+}
