@@ -3,7 +3,7 @@ using Foundation.WebServices;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoMoney;
 using Tortatia.MoMoney.Products;
-using Tortatia.MoMoney.Products.MoProductDB;
+using static Tortatia.MoMoney.Products.MoProductDB;
 using Tortatia.MoMoney2;
 using Tortatia.MoNet;
 

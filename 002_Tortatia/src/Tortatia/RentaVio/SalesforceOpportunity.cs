@@ -1,7 +1,7 @@
 using Tortatia.MoNet;
 using System;
 
-namespace Tortatia.RentaVio
+namespace Tortatia.MoDraw
 {
     /// <summary>
     /// Mirrors a CRM opportunity record; property names such as ID_Number__c and the __r suffixes

@@ -1,7 +1,7 @@
 namespace Tortatia.MoDraw.Menus
 {
     using Foundation.Canvas;
-    using Foundation.Globalization;
+    using Globalization = Foundation.Globalization;
     using Main;
     using Utils.UI;
 

@@ -3,7 +3,7 @@ namespace Tortatia.MoDraw.Menus
     using System;
     using System.Windows.Forms;
     using Foundation.Canvas;
-    using Foundation.Globalization;
+    using Globalization = Foundation.Globalization;
     using Main;
     using MoDesigner.Shared;
     using Utils.UI;

@@ -2,7 +2,7 @@ namespace Tortatia.MoDraw.Menus
 {
     using System;
     using Foundation.Canvas;
-    using Foundation.Globalization;
+    using Globalization = Foundation.Globalization;
     using Main;
     using MoClient;
     using Utils.Core;

@@ -1,6 +1,6 @@
 namespace Tortatia.MoDraw.Menus
 {
-    using Foundation.Globalization;
+    using Globalization = Foundation.Globalization;
     using Main;
     using MoClient;
     using Products.Shared;

@@ -1,5 +1,5 @@
 using Foundation;
-using Tortatia.MoMoney.Products.MoProductDB;
+using static Tortatia.MoMoney.Products.MoProductDB;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
