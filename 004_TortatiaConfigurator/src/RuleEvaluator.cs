@@ -98,7 +98,7 @@ namespace Tortatia.Configurator
       }
     }
 
-    private static Engine NewEngine(Inputs inputs)
+    internal static Engine NewEngine(Inputs inputs)
     {
       // A new engine per evaluation, so state or variables from one expression never leak into
       // another.
