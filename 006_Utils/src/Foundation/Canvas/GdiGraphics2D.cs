@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Linq;
-using Foundation.Utils.Core;
+using Utils.Core;
 
 namespace Foundation.Canvas
 {

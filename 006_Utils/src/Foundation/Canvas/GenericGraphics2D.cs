@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Foundation.Utils.Core;
+using Utils.Core;
 
 namespace Foundation.Canvas
 {

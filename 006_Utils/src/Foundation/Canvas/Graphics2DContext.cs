@@ -1,5 +1,5 @@
 using System.Drawing;
-using Foundation.Utils.Core;
+using Utils.Core;
 
 namespace Foundation.Canvas
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
-using Foundation.Utils.Core;
-using Foundation.Utils.Core3D;
+using Utils.Core;
+using Utils.Core3D;
 using Matrix = System.Drawing.Drawing2D.Matrix;
 
 namespace Foundation.Canvas

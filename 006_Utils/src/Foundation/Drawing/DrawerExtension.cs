@@ -1,5 +1,4 @@
 using Foundation.Drawing;
-using Foundation.Foundation;
 
 namespace Foundation.Drawing;
 

@@ -1,7 +1,6 @@
 namespace Foundation.Drawing3D;
 
 using Foundation.Drawing;
-using Foundation.Foundation;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

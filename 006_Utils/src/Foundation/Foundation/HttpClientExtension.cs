@@ -1,4 +1,4 @@
-namespace Foundation.Foundation;
+namespace Foundation;
 
 using Newtonsoft.Json;
 using System;

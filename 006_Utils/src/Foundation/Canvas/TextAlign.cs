@@ -1,0 +1,19 @@
+namespace Foundation.Canvas
+{
+    /// <summary>
+    /// Side of the text box that sits on the anchor point; the other names are the same sides as
+    /// the CAD and designer drawings call them.
+    /// </summary>
+    public enum TextAlign
+    {
+        Left,
+        Center,
+        Right,
+        Top,
+        Bottom,
+        Begin = Left,
+        Middle = Center,
+        End = Right,
+        Baseline = Bottom
+    }
+}
