@@ -25,7 +25,7 @@ using Tortatia.Products.Shared;
 using Tortatia.Products.SmartSpace;
 using Utils.Core;
 
-namespace Tortatia.RentaVio
+namespace Tortatia.MoDraw.Main
 {
     /// <summary>
     /// Factory of preset starting configurations, one per product line; each call returns a new,
