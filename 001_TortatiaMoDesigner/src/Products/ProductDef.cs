@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Tortatia.MoDesigner.Drawing;
 using Tortatia.MoDesigner.Helpers;
@@ -46,6 +47,36 @@ namespace Tortatia.MoDesigner.Products
         public Drawing2D Isometric { get; set; }
 
         public Drawing3D ThreeD { get; set; }
+
+        /// <summary>
+        /// Adds a property whose default is value written as a script literal: a string is quoted,
+        /// so "Closed" evaluates back to Closed, and numbers use a dot.
+        /// </summary>
+        public PropertyDef AddPropertyDef<T>(string name, T value)
+        {
+            var propertyDef = new PropertyDef { Name = name };
+            switch (value)
+            {
+                case string text:
+                    propertyDef.DefaultValue = $"\"{text}\"";
+                    propertyDef.PropertyType = PropertyType.String;
+                    break;
+                case bool flag:
+                    propertyDef.DefaultValue = flag ? "true" : "false";
+                    propertyDef.PropertyType = PropertyType.Boolean;
+                    break;
+                case int integer:
+                    propertyDef.DefaultValue = integer.ToString(CultureInfo.InvariantCulture);
+                    propertyDef.PropertyType = PropertyType.Integer;
+                    break;
+                default:
+                    propertyDef.DefaultValue = Convert.ToString(value, CultureInfo.InvariantCulture);
+                    propertyDef.PropertyType = PropertyType.Number;
+                    break;
+            }
+            Properties.Add(propertyDef);
+            return propertyDef;
+        }
 
         /// <summary>
         /// Virtual, so a product type can emit quote lines some other way. Components are quoted by
