@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Tortatia.MoDesigner;
 using Tortatia.MoDesigner.Drawing;
 using Tortatia.MoDesigner.Geometry;
 using Tortatia.MoDesigner.Products;
 using Tortatia.MoDesigner.Scripting;
+using Tortatia.MoDesigner.WinForms.Extensions;
 using Xunit;
 using Json = Tortatia.MoDesigner.Serializer.Serializer;
 
@@ -74,6 +76,19 @@ public class DesignerTests
         var drawer = new RectangleRecorder();
         product.DrawTop(drawer);
         Assert.Equal(new[] { (0.0, 96.0), (0.0, 48.0), (48.0, 48.0) }, drawer.Rectangles);
+    }
+
+    [Fact]
+    public void EditorWritesTheChosenValueIntoTheProduct()
+    {
+        var product = CreateUnit();
+        var editor = product.CreateControl();
+        editor.Initialize();
+
+        var choices = editor.Control.Controls.OfType<ComboBox>().Single();
+        Assert.Equal("Closed", ((Choice)choices.SelectedItem).Description);
+        choices.SelectedIndex = 1;
+        Assert.Equal("\"Opened\"", product.GetProperty("Base"));
     }
 
     [Fact]
