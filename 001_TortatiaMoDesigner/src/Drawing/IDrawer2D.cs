@@ -1,5 +1,3 @@
-using Tortatia.MoDesigner.Geometry;
-
 namespace Tortatia.MoDesigner.Drawing
 {
     /// <summary>

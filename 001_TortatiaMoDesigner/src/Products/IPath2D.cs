@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Tortatia.MoDesigner.Geometry;
 
 namespace Tortatia.MoDesigner.Products
 {
