@@ -5,7 +5,7 @@ using Utils.Core;
 
 namespace Foundation
 {
-    public static class Extension
+    public static partial class Extension
     {
         /// <summary>
         /// Returns the items between the first skipFirst and last skipLast; overlapping counts

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Foundation
 {
-    public static class Extension
+    public static partial class Extension
     {
         /// <summary>
         /// Builds a check box that stays in two-way sync with the view: value, visibility and

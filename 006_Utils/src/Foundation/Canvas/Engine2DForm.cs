@@ -67,9 +67,9 @@ namespace Foundation.Canvas
             // cmdOK
             // 
             cmdOK.DialogResult = DialogResult.OK;
-            cmdOK.Location = new Point(12, 55);
+            cmdOK.Location = new System.Drawing.Point(12, 55);
             cmdOK.Name = "cmdOK";
-            cmdOK.Size = new Size(84, 24);
+            cmdOK.Size = new System.Drawing.Size(84, 24);
             cmdOK.TabIndex = 0;
             cmdOK.Text = "OK";
             cmdOK.UseVisualStyleBackColor = true;
@@ -78,9 +78,9 @@ namespace Foundation.Canvas
             // cmdCancel
             // 
             cmdCancel.DialogResult = DialogResult.Cancel;
-            cmdCancel.Location = new Point(141, 55);
+            cmdCancel.Location = new System.Drawing.Point(141, 55);
             cmdCancel.Name = "cmdCancel";
-            cmdCancel.Size = new Size(84, 24);
+            cmdCancel.Size = new System.Drawing.Size(84, 24);
             cmdCancel.TabIndex = 1;
             cmdCancel.Text = "Cancel";
             cmdCancel.UseVisualStyleBackColor = true;
@@ -89,17 +89,17 @@ namespace Foundation.Canvas
             // 
             cbEngine2D.DropDownStyle = ComboBoxStyle.DropDownList;
             cbEngine2D.FormattingEnabled = true;
-            cbEngine2D.Location = new Point(85, 20);
+            cbEngine2D.Location = new System.Drawing.Point(85, 20);
             cbEngine2D.Name = "cbEngine2D";
-            cbEngine2D.Size = new Size(143, 21);
+            cbEngine2D.Size = new System.Drawing.Size(143, 21);
             cbEngine2D.TabIndex = 2;
             // 
             // Label1
             // 
             Label1.AutoSize = true;
-            Label1.Location = new Point(12, 20);
+            Label1.Location = new System.Drawing.Point(12, 20);
             Label1.Name = "Label1";
-            Label1.Size = new Size(63, 13);
+            Label1.Size = new System.Drawing.Size(63, 13);
             Label1.TabIndex = 3;
             Label1.Text = "2D Engine :";
             // 
@@ -107,7 +107,7 @@ namespace Foundation.Canvas
             // 
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(237, 91);
+            ClientSize = new System.Drawing.Size(237, 91);
             Controls.Add(Label1);
             Controls.Add(cbEngine2D);
             Controls.Add(cmdCancel);

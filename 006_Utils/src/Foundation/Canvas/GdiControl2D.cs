@@ -53,7 +53,7 @@ namespace Foundation.Canvas
             BorderStyle = BorderStyle.Fixed3D;
             DoubleBuffered = true;
             Name = "GdiControl2D";
-            Size = new Size(399, 205);
+            Size = new System.Drawing.Size(399, 205);
             Paint += new PaintEventHandler(GdiControl2D_Paint);
             ResumeLayout(false);
         }

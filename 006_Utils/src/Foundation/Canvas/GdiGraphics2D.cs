@@ -107,7 +107,7 @@ namespace Foundation.Canvas
             }
             else
             {
-                absoluteOffset = GetAbsoluteOffset(new PointF(0, text.GetLineCount()*TextHeight));
+                absoluteOffset = GetAbsoluteOffset(new PointF(0, StringService.GetLineCount(text)*TextHeight));
                 offset = new PointF(x + absoluteOffset.X, y + absoluteOffset.Y);
             }
             offset = ConvertPoint(offset);

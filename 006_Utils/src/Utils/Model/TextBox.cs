@@ -1,11 +1,7 @@
 using System;
 
 using Utils.Model;
-using Foundation.Canvas.Abstractions;
 using Foundation.Canvas;
-using Foundation.Canvas.Geometries;
-using Foundation.Canvas.Drag;
-using Foundation.Canvas.Drag.UIEditors;
 using Foundation;
 
 namespace Utils.Model

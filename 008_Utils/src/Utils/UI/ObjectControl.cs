@@ -32,6 +32,26 @@ public partial class ObjectControl : BaseControl
     }
 
     /// <summary>
+    /// One editor per public field of Type, named after the field and stacked in the group box.
+    /// </summary>
+    private void CreateUIControl()
+    {
+        var top = 20;
+        foreach (var Descriptor in new ClassDescriptor(Type).Fields)
+        {
+            var control = CreateItem(Descriptor.FieldName, Descriptor.Type, EmbeddedLevel);
+            control.Name = Descriptor.FieldName;
+            control.Left = 10;
+            control.Top = top;
+            top += control.Height + 4;
+            grpDescription.Controls.Add(control);
+            FieldControls.Add(control);
+        }
+        ControlService.ResizeToMinimum(grpDescription);
+        cmdSave.Top = grpDescription.Bottom + 8;
+    }
+
+    /// <summary>
     /// Reading Data first writes every field control back into CurrentObject, so this getter has
     /// side effects.
     /// </summary>

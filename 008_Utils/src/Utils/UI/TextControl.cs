@@ -31,12 +31,12 @@ public class TextControl : BaseControl
         if (Type == typeof(float))
         {
             valData.Type = ValueControl.TypeEnum.Single;
-            valData.Format = ValueControl.FormatEnum.Fixed;
+            valData.Format = ValueControl.FormatEnum.FloatingPoint;
         }
         else
         {
             valData.Type = ValueControl.TypeEnum.String;
-            valData.Format = ValueControl.FormatEnum.String;
+            valData.Format = ValueControl.FormatEnum.Text;
         }
     }
 
@@ -73,7 +73,7 @@ public class TextControl : BaseControl
         // valData
         //
         valData.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Right;
-        valData.Format = ValueControl.FormatEnum.String;
+        valData.Format = ValueControl.FormatEnum.Text;
         valData.Location = new Point(104, 0);
         valData.Maximum = 3.402823E+38F;
         valData.Minimum = -3.402823E+38F;

@@ -1,0 +1,7 @@
+namespace Foundation.Windows
+{
+    /// <summary>
+    /// Raised when a button is clicked.
+    /// </summary>
+    public delegate void ClickHandler();
+}
