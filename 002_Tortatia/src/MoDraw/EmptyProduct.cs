@@ -1,7 +1,6 @@
 using Foundation;
 using Foundation.Drawing;
 using Foundation.Drawing3D;
-using Foundation.Database;
 
 namespace MoDraw
 {

@@ -10,11 +10,8 @@ namespace MoDraw
     using System;
     using Foundation.Drawing;
     using OpenTK.Graphics.ES20;
-    using Foundation.Database;
     using Foundation;
     using Foundation.Drawing3D;
-    using Foundation.Drawing3D.ThreeD;
-    using Foundation.Drawing3D.TwoD;
     using Vertex3 = Foundation.Drawing3D.Vertex3;
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
-using MoDraw.Utils.UI;
 using Tortatia.MoClient;
 using Tortatia.Products.Shared;
 

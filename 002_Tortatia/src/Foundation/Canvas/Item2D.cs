@@ -1,10 +1,9 @@
 using Foundation;
 using Foundation.Canvas;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Utils.Extensions;
 using Utils.Serializer;
 
 namespace Foundation.Canvas

@@ -6,6 +6,7 @@ using Tortatia.MoMoney.Products;
 using static Tortatia.MoMoney.Products.MoProductDB;
 using Tortatia.MoMoney2;
 using Tortatia.MoNet;
+using Material = Tortatia.MoMoney.Material;
 
 namespace Tortatia.MoClient
 {

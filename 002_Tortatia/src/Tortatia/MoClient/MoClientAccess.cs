@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using Tortatia.MoConfigurator;
 using Tortatia.MoDraw.Main;
 using static Tortatia.MoDraw.Main.QuoteProcess;
-using Tortatia.Products.Drawing;
 
 namespace Tortatia.MoClient
 {

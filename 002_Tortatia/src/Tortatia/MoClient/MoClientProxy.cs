@@ -15,6 +15,8 @@ using Foundation.WebServices;
 using Foundation;
 using Tortatia.Config;
 using Utils.Core;
+using Material = Tortatia.MoMoney.Material;
+using Quote = Tortatia.MoMoney2.Quote;
 #pragma warning disable CS0618 // Type or member is obsolete
 
 namespace Tortatia.MoClient

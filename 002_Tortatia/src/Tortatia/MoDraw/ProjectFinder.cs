@@ -8,7 +8,6 @@ using Foundation;
 using Foundation.Windows;
 using Tortatia.MoClient;
 using Tortatia.MoMoney;
-using Tortatia.Products.Core;
 using Utils.Core;
 
 namespace Tortatia.MoDraw 

@@ -1,4 +1,3 @@
-using Tortatia.Extensions;
 using Foundation.Windows;
 using Tortatia.Config;
 using Tortatia.MoClient;
@@ -12,7 +11,6 @@ using System.Net.Http;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Utils.Extensions;
 using Utils.UI;
 
 namespace Tortatia.MoNet

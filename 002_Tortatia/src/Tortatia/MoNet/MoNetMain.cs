@@ -1,6 +1,4 @@
-using Foundation.Logs;
 using Tortatia.MoClient;
-using MySqlConnectorClient;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;

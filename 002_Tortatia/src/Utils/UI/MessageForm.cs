@@ -8,6 +8,8 @@ using Foundation;
 using Foundation.Windows;
 using MoDraw;
 using Utils.Core;
+using Button = System.Windows.Forms.Button;
+using Label = System.Windows.Forms.Label;
 
 namespace Utils.UI {
     public class MessageForm : Form {

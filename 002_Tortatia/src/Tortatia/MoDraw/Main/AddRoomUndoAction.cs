@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Foundation.Canvas;
 
 using Utils.Core;
-using Utils.UI.Controls;
 
 namespace Tortatia.MoDraw.Main
 {

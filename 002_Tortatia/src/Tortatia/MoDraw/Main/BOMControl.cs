@@ -1,6 +1,6 @@
 using Foundation;
 using Foundation.Windows;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Tortatia.MoClient;
 using Tortatia.MoMoney;
 using Tortatia.MoNet;
@@ -12,7 +12,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Tortatia.XsdDatabase;
+using ColumnStyle = Utils.UI.ColumnStyle;
 
 namespace Tortatia.MoDraw.Main
 {

@@ -13,6 +13,10 @@ using Tortatia.AddIns.GSA;
 using System.Linq;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoMoney.Products;
+using Button = System.Windows.Forms.Button;
+using Label = System.Windows.Forms.Label;
+using TextBox = System.Windows.Forms.TextBox;
+using Material = Tortatia.MoMoney.Material;
 
 namespace Tortatia.MoDraw.Main
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Foundation;
 using Tortatia.MoClient;
-using Tortatia.MoDraw.Properties;
 
 namespace Tortatia.MoDraw.Main
 {

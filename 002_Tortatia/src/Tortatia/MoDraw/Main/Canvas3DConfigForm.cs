@@ -9,6 +9,10 @@ using Foundation.Platform;
 using Foundation.Windows;
 using Microsoft.Win32;
 using Utils.Core;
+using Button = System.Windows.Forms.Button;
+using CheckBox = System.Windows.Forms.CheckBox;
+using ComboBox = System.Windows.Forms.ComboBox;
+using GroupBox = System.Windows.Forms.GroupBox;
 
 namespace Tortatia.MoDraw.Main;
 

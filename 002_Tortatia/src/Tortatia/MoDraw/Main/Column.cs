@@ -5,7 +5,6 @@ using Foundation.Drawing3D;
 using Tortatia.Products.Shared;
 using Utils.UI;
 
-using Orientation = Foundation.Drawing3D.Orientation;
 
 namespace Tortatia.MoDraw.Main
 {

@@ -2,6 +2,7 @@ using System.Drawing;
 using Foundation;
 using Foundation.Canvas;
 using Tortatia.Products.Shared;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace Tortatia.MoDraw.Main
 {

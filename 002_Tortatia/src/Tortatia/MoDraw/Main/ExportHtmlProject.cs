@@ -1,14 +1,12 @@
 using Foundation.Canvas;
 using Tortatia.Config;
 using Tortatia.MoMoney;
-using Products;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
 using Utils.Core;
-using Point = Utils.Core.Point;
 
 namespace Tortatia.MoDraw.Main
 {

@@ -1,12 +1,7 @@
 using Foundation;
-using Foundation.Main;
 using Foundation.Windows;
-using Tortatia.Core.Utils.Exceptions;
 using Tortatia.LoadComputation;
-using Tortatia.MoDesigner.Command;
-using Tortatia.MoDesigner.Controller;
-using Tortatia.Utils.Main;
-using Tortatia.Utils.UI;
+using Utils.UI;
 
 namespace Tortatia.MoDraw.Main
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Xml;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Components.Shelves;
-using Tortatia.Products.Shared.Options;
 using Utils.Core;
 using Utils.Serializer;
 

@@ -7,6 +7,7 @@ using Utils.Core;
 using Utils.Geometry;
 using Tortatia.Products.Shared;
 using System.Drawing.Printing;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace Tortatia.MoDraw.Main
 {

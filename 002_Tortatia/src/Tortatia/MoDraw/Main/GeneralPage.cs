@@ -6,6 +6,7 @@ using Foundation.Canvas;
 using Utils.Core;
 using Utils.Geometry;
 using Tortatia.Products.Shared;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace Tortatia.MoDraw.Main
 {

@@ -6,7 +6,7 @@ using Foundation.Windows;
 using Foundation.Canvas;
 using Utils.Core;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.Storages;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace Tortatia.MoDraw.Main
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Tortatia.Products;
 using Tortatia.Products.Shared;
-using Utils.DataAccess;
 using static Tortatia.Products.Shared.ElevationContext;
 
 namespace Tortatia.MoDraw.Main

@@ -3,6 +3,7 @@ using Tortatia.Products.Shared;
 using Utils.Core;
 using Foundation.Canvas;
 using DrawingNET;
+using Rectangle = System.Drawing.Rectangle;
 using GDIDrawer = DrawingNET.GDIDrawer;
 
 namespace Tortatia.MoDraw.Main

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Tortatia.MoDraw.Graphicals;
 using Tortatia.Products;
 
 namespace Tortatia.MoDraw.Main

@@ -4,11 +4,6 @@ using Foundation;
 using Foundation.Canvas;
 using Tortatia.MoClient;
 using Tortatia.MoDraw.Menus;
-using Tortatia.MoDraw.Messages;
-using Tortatia.MoDraw.Module;
-using Tortatia.MoDraw.Tools;
-using Tortatia.Samples.WinForms;
-using Utils.Logging;
 using Utils.UI;
 
 namespace Tortatia.MoDraw.Main

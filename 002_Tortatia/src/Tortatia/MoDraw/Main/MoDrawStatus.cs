@@ -4,12 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Foundation;
 using Foundation.Canvas;
-using Foundation.DataModel.Association;
-using Tortatia.MoDraw.Commands;
 using Tortatia.MoDraw.Menus;
-using Utils.File;
 using Utils.UI;
-using Foundation.DataModel.Persistence;
 
 namespace Tortatia.MoDraw.Main
 {

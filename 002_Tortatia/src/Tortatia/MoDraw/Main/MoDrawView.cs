@@ -1,9 +1,6 @@
 using Foundation;
 using Foundation.Canvas;
-using Foundation.Number.QuantitiesValues;
 using Foundation.Windows;
-using Foundation.Windows.Clipboard;
-using Tortatia.MoDraw.Serializer;
 using Tortatia.Products.Shared;
 using System;
 using System.Collections.Generic;

@@ -1,13 +1,6 @@
 using Foundation;
 using Foundation.Canvas;
-using Foundation.Canvas.Tool;
-using Foundation.Canvas.Undo;
-using Foundation.Collections;
-using Foundation.Math;
-using Foundation.Number.QuantitiesValues;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.Tool;
-using Tortatia.Products.Shared.Undo;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

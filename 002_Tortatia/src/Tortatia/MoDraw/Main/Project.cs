@@ -11,16 +11,12 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Foundation;
 using Foundation.Canvas;
-using Foundation.Extensions;
-using Foundation.Serializer;
 using Tortatia.AddIns.GSA;
 using Tortatia.MoClient;
 using Tortatia.MoMoney;
 using Tortatia.MoMoney2;
-using Tortatia.MoMoneyServices;
 using Tortatia.MoNet;
 using Tortatia.MoSystems.Electrical;
-using Tortatia.MoSystems.GrowRak;
 using Tortatia.Products;
 using Tortatia.Products.GrowRak;
 using Tortatia.Products.Shared;
@@ -28,11 +24,9 @@ using Utils.Core;
 using Utils.RegistryOptions;
 using Utils.UI;
 using Foundation.Windows;
-using Tortatia.MoDraw.Serialization;
-using Tortatia.MoNet.Common;
 using Tortatia.MoSystems.Telletra;
 using Tortatia.MoSystems.Stationary;
-using Tortatia.Products.Telletra;
+using Quote = Tortatia.MoMoney2.Quote;
 
 namespace Tortatia.MoDraw.Main
 {

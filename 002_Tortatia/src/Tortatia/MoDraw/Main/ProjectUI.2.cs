@@ -1,15 +1,12 @@
 using Foundation;
 using Foundation.Windows;
 using Tortatia.MoClient;
-using Tortatia.MoDraw.Main.Utils;
-using Tortatia.MoDraw.Main.Utils.Serialization;
 using Tortatia.MoMoney;
 using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Utils.Core;
-using Utils.Fonts;
 using Utils.UI;
 
 namespace Tortatia.MoDraw.Main

@@ -1,9 +1,6 @@
 using Foundation.Windows;
-using Tortatia.MoDraw.Main.Utils;
-using Tortatia.MoDraw.Main.Utils.Serialization;
 using Tortatia.MoMoney;
 using System.Data;
-using Utils.Fonts;
 
 using Utils.Core;
 

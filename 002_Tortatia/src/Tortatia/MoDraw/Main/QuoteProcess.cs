@@ -1,7 +1,5 @@
 using Tortatia.MoClient;
-using Tortatia.MoDraw.Core;
 using Tortatia.MoDraw.Main;
-using Tortatia.Utils.Core;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

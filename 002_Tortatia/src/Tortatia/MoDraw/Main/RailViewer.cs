@@ -1,5 +1,4 @@
 using Foundation.Canvas;
-using Foundation.Canvas.Common;
 using Tortatia.Products.Shared;
 
 namespace Tortatia.MoDraw.Main

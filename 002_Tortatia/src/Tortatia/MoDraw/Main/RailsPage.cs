@@ -1,11 +1,9 @@
 using System.Drawing;
 using Foundation;
 using Foundation.Canvas;
-using Foundation.Canvas.Common;
-using Tortatia.MoDesigner.Spotfire.Report.Order;
-using Tortatia.MoDesigner.Spotfire.Report.Order.Extentions;
 using Tortatia.Products.Shared;
 using Utils.Geometry;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace Tortatia.MoDraw.Main
 {

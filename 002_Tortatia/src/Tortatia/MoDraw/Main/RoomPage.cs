@@ -3,6 +3,7 @@ using Foundation.Canvas;
 using System.Drawing;
 using Utils.Core;
 using Utils.Geometry;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace Tortatia.MoDraw.Main
 {

@@ -10,9 +10,7 @@ namespace Tortatia.MoDraw.Main
 	using Foundation.Drawing3D;
 	using Tortatia.MoClient;
 	using Tortatia.MoDraw.Menus;
-	using Tortatia.Products.Basics;
 	using Tortatia.Products.Shared;
-	using Serializer;
 	using Utils.Core;
 	using Utils.UI;
 	using RoomView = Tortatia.Products.Shared.RoomView;

@@ -1,4 +1,3 @@
-using Foundation.Addons;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -2,6 +2,7 @@ using System.Drawing;
 using Foundation.Canvas;
 using Utils.Core;
 using Utils.Geometry;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace Tortatia.MoDraw.Main
 {

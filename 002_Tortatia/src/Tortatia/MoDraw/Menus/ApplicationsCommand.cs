@@ -1,8 +1,6 @@
 using Tortatia.MoDraw.Wizards.Archive;
 using Tortatia.MoDraw.Wizards.Golf;
 using Tortatia.MoDraw.Wizards.Tire;
-using Tortatia.MoDraw.XElectron;
-using Tortatia.Products.Conveyance;
 using Utils.UI;
 
 namespace Tortatia.MoDraw.Menus;

@@ -1,7 +1,5 @@
-using Exports.SVG;
 using Foundation;
 using Foundation.Canvas;
-using Foundation.Core;
 using static Foundation.Globalization;
 using Foundation.Windows;
 using Tortatia.MoClient;

@@ -5,7 +5,6 @@ namespace Tortatia.MoDraw.Menus
     using Foundation.Canvas;
     using Globalization = Foundation.Globalization;
     using Main;
-    using MoDesigner.Shared;
     using Utils.UI;
 
     /// <summary>

@@ -4,7 +4,6 @@ namespace Tortatia.MoDraw.Menus
     using Globalization = Foundation.Globalization;
     using Main;
     using MoClient;
-    using MoDesigner.Shared;
     using System.Linq;
     using Utils.Core;
     using Utils.UI;

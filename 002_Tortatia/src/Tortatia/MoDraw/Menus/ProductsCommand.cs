@@ -1,6 +1,4 @@
-using Tortatia.MoDesigner.WinForms.Product;
 using Tortatia.MoDraw.Main;
-using Tortatia.MoDraw.WinForms.Shared;
 using Tortatia.Products.BudCart;
 using Tortatia.Products.CloneVegCart;
 using Tortatia.Products.Shared;

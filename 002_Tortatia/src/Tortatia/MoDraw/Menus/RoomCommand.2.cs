@@ -2,7 +2,6 @@ using Tortatia.MoClient;
 using Utils.UI;
 using Foundation;
 using Foundation.Canvas;
-using Foundation.Core.Config;
 using Tortatia.MoDraw.Main;
 
 namespace Tortatia.MoDraw.Menus

@@ -1,5 +1,4 @@
 using Utils.UI;
-using Tortatia.Publish;
 using Tortatia.MoDraw.Main;
 using Globalization = Foundation.Globalization;
 

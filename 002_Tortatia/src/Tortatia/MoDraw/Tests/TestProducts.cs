@@ -3,7 +3,6 @@ using Foundation.Canvas;
 using Foundation.Windows;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoMoney;
-using Tortatia.Products.Moficontrol;
 using Tortatia.Products.Shared;
 using Tortatia.Utilities;
 using Newtonsoft.Json;

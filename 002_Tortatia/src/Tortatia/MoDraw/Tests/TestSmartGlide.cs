@@ -1,5 +1,4 @@
 using Tortatia.Products.Shared;
-using Tortatia.Products.SmartGlide;
 using System.Collections.Generic;
 using System.Text;
 using Tortatia.MoDraw.Main;
