@@ -1,9 +1,9 @@
 using Foundation.Canvas;
 using Foundation.Drawing3D;
-using Tortatia.LanroDex.ModulArt;
+using Tortatia.MoSystems.ModulArt;
 using System.Drawing;
 
-namespace Tortatia.LanroDex.ArtPanels
+namespace Tortatia.MoSystems.ArtPanels
 {
     public class ArtPanel
     {

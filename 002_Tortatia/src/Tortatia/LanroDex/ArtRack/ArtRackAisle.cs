@@ -2,9 +2,9 @@ using System.Drawing;
 using ClipperNET;
 using Foundation;
 using Foundation.Canvas;
-using Tortatia.LanroDex.ModulArt;
+using Tortatia.MoSystems.ModulArt;
 
-namespace Tortatia.LanroDex.ArtRack {
+namespace Tortatia.MoSystems.ArtRack {
     public class ArtRackAisle : ArtRackRow {
 
         public ArtRackAisle() {

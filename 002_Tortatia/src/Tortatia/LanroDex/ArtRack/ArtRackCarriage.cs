@@ -3,10 +3,10 @@ using System.Drawing;
 using ClipperNET;
 using Foundation;
 using Foundation.Canvas;
-using Tortatia.LanroDex.ModulArt;
+using Tortatia.MoSystems.ModulArt;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.ArtRack {
+namespace Tortatia.MoSystems.ArtRack {
 
     public class ArtRackCarriage : ArtRackRow {
         public bool Even;

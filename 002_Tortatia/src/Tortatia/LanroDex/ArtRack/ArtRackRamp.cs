@@ -4,13 +4,13 @@ using Foundation.Canvas;
 using Foundation.Data;
 using Foundation.Drawing3D;
 using Tortatia.MoMoney;
-using Tortatia.LanroDex.ModulArt;
+using Tortatia.MoSystems.ModulArt;
 using Tortatia.Products.Shared;
 using ProductsNET;
 using Utils.Core;
 using WindowsNET;
 
-namespace Tortatia.LanroDex.ArtRack {
+namespace Tortatia.MoSystems.ArtRack {
 
     /// <summary>
     /// A ramp at one end of the racking, up to a fixed rise of 1.375; it adds its product, tape and

@@ -1,4 +1,4 @@
-namespace Tortatia.LanroDex.ArtRack {
+namespace Tortatia.MoSystems.ArtRack {
 
     /// <summary>
     /// One ramp type; Depth is the sloped length in the same units as the rack drawings.

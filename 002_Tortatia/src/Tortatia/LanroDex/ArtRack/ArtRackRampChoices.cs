@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Tortatia.LanroDex.ArtRack {
+namespace Tortatia.MoSystems.ArtRack {
 
     /// <summary>
     /// Catalogue of ramp types shared through Instance; keys double as product codes in the bill.

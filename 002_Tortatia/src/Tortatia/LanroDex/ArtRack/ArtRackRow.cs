@@ -1,6 +1,6 @@
 using Foundation.Canvas;
 
-namespace Tortatia.LanroDex.ArtRack {
+namespace Tortatia.MoSystems.ArtRack {
 
     public abstract class ArtRackRow {
 

@@ -2,7 +2,7 @@ using Tortatia.Products.Shared;
 using Utils.Data;
 using Utils.Windows;
 
-namespace Tortatia.LanroDex.Electrical
+namespace Tortatia.MoSystems.Electrical
 {
     /// <summary>
     /// Builds the electrical options panel as a notebook with General and Extra pages, bound to the

@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.Electrical
+namespace Tortatia.MoSystems.Electrical
 {
     /// <summary>
     /// Holds the scissor-arm power links of one system, works them out once on construction and

@@ -2,7 +2,7 @@ using Tortatia.MoMoney;
 using Tortatia.MoMoney.Material;
 using Tortatia.Products.Shared;
 
-namespace Tortatia.LanroDex.Electrical
+namespace Tortatia.MoSystems.Electrical
 {
     public class SmartBox
     {

@@ -2,7 +2,7 @@ using Tortatia.Electrical;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 
-namespace Tortatia.LanroDex.Electrical
+namespace Tortatia.MoSystems.Electrical
 {
 
     public class UPS

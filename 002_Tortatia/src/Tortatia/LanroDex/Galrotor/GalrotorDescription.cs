@@ -1,6 +1,6 @@
 using Foundation;
 
-namespace Tortatia.LanroDex.Galrotor
+namespace Tortatia.MoSystems.Galrotor
 {
     public struct GalrotorDescription
     {

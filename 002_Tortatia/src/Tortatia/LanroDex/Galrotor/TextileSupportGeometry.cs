@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.Galrotor
+namespace Tortatia.MoSystems.Galrotor
 {
     /// <summary>
     /// Creates the textile wall-support part entirely in vector space; no images are used.

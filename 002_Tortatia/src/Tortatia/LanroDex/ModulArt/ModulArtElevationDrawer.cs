@@ -5,7 +5,7 @@ using Tortatia.Products.Shared;
 using Utils.Core;
 using F = Foundation.Canvas.Graphics2DExtensions;
 
-namespace Tortatia.LanroDex.ModulArt
+namespace Tortatia.MoSystems.ModulArt
 {
     public class ModulArtElevationDrawer
     {

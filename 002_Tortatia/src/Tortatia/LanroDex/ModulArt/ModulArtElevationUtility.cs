@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Tortatia.LanroDex.ModulArt
+namespace Tortatia.MoSystems.ModulArt
 {
     /// <summary>
     /// Associación entre tipo de sistema y vista

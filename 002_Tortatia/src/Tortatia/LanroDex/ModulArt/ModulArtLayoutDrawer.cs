@@ -2,7 +2,7 @@ using Foundation.Canvas;
 using Utils.Core;
 using F = Foundation.Canvas.Graphics2DExtensions;
 
-namespace Tortatia.LanroDex.ModulArt
+namespace Tortatia.MoSystems.ModulArt
 {
     public class ModulArtLayoutDrawer
     {

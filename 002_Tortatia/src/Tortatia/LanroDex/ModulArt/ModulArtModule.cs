@@ -2,7 +2,7 @@ using Foundation.Canvas;
 using Foundation;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.ModulArt
+namespace Tortatia.MoSystems.ModulArt
 {
     /// <summary>
     /// Define un modulo del Sistema ModulArt

@@ -9,7 +9,7 @@ using ProductsNET;
 using System.Drawing;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
     /// <summary>
     /// Adjustable front stop accessory; it is its own IProduct2, so CreateProduct hands back this
@@ -168,4 +168,4 @@ namespace Tortatia.LanroDex.SmartShelf
         }
         #endregion
     }
-} // Tortatia.LanroDex.SmartShelf
+} // Tortatia.MoSystems.SmartShelf

@@ -9,7 +9,7 @@ using ProductsNET;
 using System.Drawing;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
     /// <summary>
     /// Long gun support: a 0.25 thick back plate 1.25 in from the edge, then 4 high foam behind it.
@@ -142,4 +142,4 @@ namespace Tortatia.LanroDex.SmartShelf
         }
         #endregion
     }
-} // Tortatia.LanroDex.SmartShelf
+} // Tortatia.MoSystems.SmartShelf

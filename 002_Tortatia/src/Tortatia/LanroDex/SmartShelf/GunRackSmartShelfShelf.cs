@@ -9,7 +9,7 @@ using ProductsNET;
 using System.Drawing;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
     /// <summary>
     /// Weapon shelf: a plain shelf with a back stop, side dividers and foam resting on top of its
@@ -153,4 +153,4 @@ namespace Tortatia.LanroDex.SmartShelf
         }
         #endregion
     }
-} // Tortatia.LanroDex.SmartShelf
+} // Tortatia.MoSystems.SmartShelf

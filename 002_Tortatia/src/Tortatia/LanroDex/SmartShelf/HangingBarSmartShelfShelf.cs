@@ -12,7 +12,7 @@ using System.Drawing;
 using System.Linq;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
     /// <summary>
     /// Garment rod: two 0.75 end brackets 3 high with a 1.163 rod between them.
@@ -180,4 +180,4 @@ namespace Tortatia.LanroDex.SmartShelf
         }
         #endregion
     }
-} // Tortatia.LanroDex.SmartShelf
+} // Tortatia.MoSystems.SmartShelf

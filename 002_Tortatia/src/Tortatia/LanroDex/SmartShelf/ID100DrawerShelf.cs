@@ -3,7 +3,7 @@ using Tortatia.MoMoney.Material;
 using Tortatia.Products.Shared;
 using ProductsNET;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
     /// <summary>
     /// Plain industrial drawer with no dividers; its zero offset and zero thickness come from the
@@ -47,4 +47,4 @@ namespace Tortatia.LanroDex.SmartShelf
         }
         #endregion
     }
-} // Tortatia.LanroDex.SmartShelf
+} // Tortatia.MoSystems.SmartShelf

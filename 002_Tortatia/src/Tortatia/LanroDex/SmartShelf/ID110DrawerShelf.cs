@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
     /// <summary>
     /// Industrial drawer with slots. It accepts divider kits and adds their parts to the BOM.
@@ -172,4 +172,4 @@ namespace Tortatia.LanroDex.SmartShelf
             return res;
         }
     }
-} // Tortatia.LanroDex.SmartShelf
+} // Tortatia.MoSystems.SmartShelf

@@ -8,7 +8,7 @@ using Tortatia.MoMoney;
 using ProductsNET;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
 	/// <summary>
 	/// Industrial drawer with slots; adds the divider kit to the bill of materials when a supported

@@ -6,7 +6,7 @@ using Tortatia.MoMoney;
 using ProductsNET;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
 	/// <summary>
 	/// Industrial drawer without slots; the bill of materials has only the drawer and its bottom,

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using ProductsNET;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
 	/// <summary>
 	/// Top shelf for industrial drawers. Every optional feature is hidden, and one product is

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using ProductsNET;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
 	/// <summary>
 	/// Locking top shelf; its ID holds the full product code prefix instead of a short name.

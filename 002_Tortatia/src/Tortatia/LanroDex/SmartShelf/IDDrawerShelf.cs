@@ -6,7 +6,7 @@ using System.Drawing;
 using Foundation.Drawing3D;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
 	/// <summary>
 	/// Base class for industrial drawers: fixed support type, allowed footprint, a height warning

@@ -11,7 +11,7 @@ using Foundation;
 using Foundation.Drawing3D;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
 	/// <summary>
 	/// X-ray shelf with slotted dividers spread across the section width, and an optional front

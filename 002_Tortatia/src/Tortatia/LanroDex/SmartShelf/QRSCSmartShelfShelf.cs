@@ -4,7 +4,7 @@ using Tortatia.Products.Shared;
 using ProductsNET;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
 	/// <summary>
 	/// Heavy duty slotted box shelf that uses only hooked supports and codes sizes in eighths.

@@ -3,12 +3,12 @@ using Foundation.Canvas;
 using Foundation.Drawing3D;
 using Tortatia.MoClient;
 using Tortatia.MoMoney;
-using Tortatia.LanroDex.WideSpan4D.Shelves;
+using Tortatia.MoSystems.WideSpan4D.Shelves;
 using Tortatia.Products.Shared;
 using Utils.Core;
-using Frame = Tortatia.LanroDex.WideSpan4D.Parts.Frame;
+using Frame = Tortatia.MoSystems.WideSpan4D.Parts.Frame;
 
-namespace Tortatia.LanroDex.WideSpan4D
+namespace Tortatia.MoSystems.WideSpan4D
 {
 	/// <summary>
 	/// Older wide-span line: lists the allowed sizes per client, draws one frame with its shelves

@@ -8,7 +8,7 @@ using Tortatia.Products.Agriculture4D;
 using Tortatia.Products.Shared;
 using ProductsNET;
 
-namespace Tortatia.LanroDex.WideSpan4Dv3
+namespace Tortatia.MoSystems.WideSpan4Dv3
 {
 	public class ChannelBeamShelf : AgricultureChannelBeamShelf
 	{

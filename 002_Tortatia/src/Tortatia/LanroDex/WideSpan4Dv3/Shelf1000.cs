@@ -1,6 +1,6 @@
 using ProductsNET;
 
-namespace Tortatia.LanroDex.WideSpan4Dv3
+namespace Tortatia.MoSystems.WideSpan4Dv3
 {
 	public class Shelf1000 : WideSpan4Dv2.Shelves.Shelf1000
 	{

@@ -3,7 +3,7 @@ using Tortatia.Products.Agriculture4D;
 using Tortatia.Products.Shared;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.WideSpan4Dv3
+namespace Tortatia.MoSystems.WideSpan4Dv3
 {
 	public class WideSpan4Dv3Shelving : Agriculture4DShelving
 	{

@@ -6,7 +6,7 @@ using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.WideSpan4D.Parts
+namespace Tortatia.MoSystems.WideSpan4D.Parts
 {
 	/// <summary>
 	/// Frame of two posts, horizontal crosses and diagonal braces; Width here holds the section

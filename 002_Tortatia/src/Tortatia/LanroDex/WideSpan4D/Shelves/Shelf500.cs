@@ -8,7 +8,7 @@ using Tortatia.Products.Shared;
 using ProductsNET;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.WideSpan4D.Shelves
+namespace Tortatia.MoSystems.WideSpan4D.Shelves
 {
 	public class Shelf500 : AbstractShelf
 	{
