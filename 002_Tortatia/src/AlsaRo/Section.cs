@@ -1,5 +1,5 @@
 using DrawingNET;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using ProductsNET;
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,9 @@
 using Foundation;
 using Foundation.Canvas;
 using Foundation.Drawing3D;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.Products.Shared;
 using ProductsNET;
 using System.Drawing;

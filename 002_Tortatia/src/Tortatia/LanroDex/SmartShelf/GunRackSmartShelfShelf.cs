@@ -3,7 +3,7 @@ using Foundation.Canvas;
 using Foundation.Drawing3D;
 using AlsaRo.SmartShelf;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.Products.Shared;
 using ProductsNET;
 using System.Drawing;

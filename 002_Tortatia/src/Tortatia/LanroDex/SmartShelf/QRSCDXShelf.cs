@@ -1,6 +1,6 @@
 using Foundation.Canvas;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using AlsaRo.SmartShelf;
 using ProductsNET;
 using Tortatia.Products.Shared;

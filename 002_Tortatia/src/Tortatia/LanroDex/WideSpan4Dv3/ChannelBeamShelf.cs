@@ -3,7 +3,7 @@ using System.Linq;
 using Foundation.Drawing3D;
 using MoDraw;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.Products.Agriculture4D;
 using Tortatia.Products.Shared;
 using ProductsNET;

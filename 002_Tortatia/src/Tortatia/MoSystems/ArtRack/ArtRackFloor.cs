@@ -5,7 +5,7 @@ using Foundation.Canvas;
 using Foundation.Data;
 using Foundation.Drawing3D;
 
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 
 using Utils.Core;
 

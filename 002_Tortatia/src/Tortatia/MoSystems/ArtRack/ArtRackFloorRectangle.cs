@@ -1,6 +1,6 @@
 using Foundation;
 using Foundation.Canvas;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using System;
 using System.Collections.Generic;
 using Utils.Core;

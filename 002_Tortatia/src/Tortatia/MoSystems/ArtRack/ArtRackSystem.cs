@@ -3,7 +3,7 @@ using Foundation;
 using Foundation.Data;
 using Foundation.Canvas;
 using Foundation.Drawing3D;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Foundation.Units;
 using Utils.Core;
 using Utils.Core3D;

@@ -1,6 +1,6 @@
 using Foundation.Data;
 using Foundation.Drawing3D;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Utils.Core;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;

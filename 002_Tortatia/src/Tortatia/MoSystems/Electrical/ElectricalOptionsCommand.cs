@@ -4,7 +4,7 @@ using System.Linq;
 using Foundation;
 using Tortatia.MoSystems.Core;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.Handle;
+using static Tortatia.Products.Shared.Handle;
 using Tortatia.Serialization;
 using Utils.Core;
 using Utils.Data;

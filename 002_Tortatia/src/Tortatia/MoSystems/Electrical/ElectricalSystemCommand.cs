@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Foundation;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Tortatia.MoClient;
 using Tortatia.MoSystems.Core;
 using Tortatia.MoSystems.Telletra;

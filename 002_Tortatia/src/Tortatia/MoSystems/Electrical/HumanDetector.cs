@@ -14,7 +14,7 @@ using System.Drawing;
 using System.Windows.Media.Media3D;
 using Utils.Core;
 using Utils.Core3D;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 
 namespace Tortatia.MoSystems.Electrical
 {

@@ -6,7 +6,7 @@ using Tortatia.MoParts;
 using Tortatia.Config;
 using ProductsNET;
 using Tortatia.MoDraw;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.MoSystems.Telletra;
 using Tortatia.MoSystems.QuadraMobile;
 

@@ -2,7 +2,7 @@ using Foundation;
 using Foundation.Canvas;
 using Foundation.Drawing3D;
 using Foundation.Platform;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using AlsaRo;
 using AlsaRo.Galrotor;
 using System;

@@ -4,7 +4,7 @@ using System.Linq;
 using Foundation;
 using Foundation.Canvas;
 using Foundation.Drawing3D;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;

@@ -1,7 +1,7 @@
 using Tortatia.MoDesigner.WinForms;
 using Tortatia.Products.Shared;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.MoSystems.SmartShelf;
 
 namespace Tortatia.MoSystems.QuadraL

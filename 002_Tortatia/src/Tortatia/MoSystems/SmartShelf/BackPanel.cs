@@ -1,6 +1,6 @@
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.FullBack;
+using static Tortatia.Products.Shared.FullBack;
 using System.Collections.Generic;
 
 namespace Tortatia.MoSystems.SmartShelf

@@ -1,7 +1,7 @@
 using ProductsNET;
 using Foundation;
 using System.Collections.Generic;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Foundation.Canvas;
 using Foundation.Drawing3D;
 using MoDraw;
@@ -13,7 +13,7 @@ using System;
 using MoDrawEditor.Customization;
 using System.Linq;
 using System.Drawing;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Utils.Core;
 using Foundation.Interoperability;
 using Tortatia.MoClient;

@@ -20,7 +20,7 @@ using Form = Foundation.Canvas.Form;
 using SystemColors = System.Drawing.SystemColors;
 using ToolTip = System.Windows.Forms.ToolTip;
 using DialogResult = System.Windows.Forms.DialogResult;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using static Foundation.Globalization;
 
 namespace Tortatia.MoSystems.Telletra

@@ -1,6 +1,6 @@
 using Foundation.Extensions;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.Products.Shared;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,7 @@ using Tortatia.MoDraw;
 using Tortatia.MoMessages;
 using Tortatia.MoMoney;
 using Tortatia.MoMoney.Core;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.MoMoney.Products.Telletra;
 using Tortatia.MoMoney.Target;
 using Tortatia.MoSystems.Electrical;

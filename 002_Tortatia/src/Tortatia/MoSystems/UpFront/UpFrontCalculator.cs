@@ -1,5 +1,5 @@
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.MoMoney.Products;
 using Tortatia.MoSystems.Telletra;
 using Tortatia.MoSystems.QuadraMobile;

@@ -5,7 +5,7 @@ using Tortatia.MoClient;
 using Tortatia.MoDesigner.WPF;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.MoSystems.ArtPanels;
 using Tortatia.MoSystems.ModulArt;
 using Tortatia.Products.Shared;
@@ -13,7 +13,7 @@ using System.Drawing;
 using ProductsNET;
 using Utils.Core;
 using WindowsNET;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 
 namespace Tortatia.MoSystems.WallMounted
 {
