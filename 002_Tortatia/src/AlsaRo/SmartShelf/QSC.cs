@@ -1,5 +1,4 @@
 using ProductsNET;
-using ProductsNET.Enums;
 using DrawingNET;
 using OpenTK;
 

@@ -1,5 +1,4 @@
 using Foundation.Geometry;
-using ProductsNET.Wood;
 using System.Collections.Generic;
 namespace Tortatia.MoSystems.Galrotor
 {

@@ -1,7 +1,6 @@
 using Foundation.Geometry;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
-using ProductsNET.Wood;
 using System.Collections.Generic;
 using System.Drawing;
 namespace Tortatia.MoSystems.Galrotor

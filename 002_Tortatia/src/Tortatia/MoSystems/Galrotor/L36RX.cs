@@ -1,7 +1,6 @@
 using Foundation.Canvas;
 using Foundation.Geometry;
 using AlsaRo.Galrotor;
-using ProductsNET.Wood;
 namespace Tortatia.MoSystems.Galrotor
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using Foundation.Geometry;
 using AlsaRo.Galrotor;
-using ProductsNET.Wood;
 using System.Drawing;
 namespace Tortatia.MoSystems.Galrotor
 {

@@ -1,7 +1,6 @@
 using Foundation.Geometry;
 using Tortatia.MoSystems;
 using AlsaRo.Galrotor;
-using ProductsNET.Wood;
 using System.Collections.Generic;
 using System.Drawing;
 namespace Tortatia.MoSystems.Galrotor

@@ -1,5 +1,4 @@
 using Foundation.Geometry;
-using ProductsNET.Wood;
 namespace Tortatia.MoSystems.Galrotor
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using Foundation.Geometry;
-using ProductsNET.Wood;
 using System.Drawing;
 namespace Tortatia.MoSystems.Galrotor
 {

@@ -1,6 +1,5 @@
 using Foundation.Geometry;
 using AlsaRo.Galrotor;
-using ProductsNET.Wood;
 using System.Collections.Generic;
 namespace Tortatia.MoSystems.Galrotor
 {

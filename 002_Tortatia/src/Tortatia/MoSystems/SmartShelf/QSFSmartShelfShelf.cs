@@ -5,7 +5,7 @@ using Foundation.Drawing3D;
 using AlsaRo.SmartShelf;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
-using Tortatia.ProductsNET;
+using ProductsNET;
 using Utils.Core;
 
 namespace Tortatia.MoSystems.SmartShelf

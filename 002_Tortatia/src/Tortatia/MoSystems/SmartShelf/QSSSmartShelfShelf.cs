@@ -4,7 +4,7 @@ using Foundation.Drawing3D;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using AlsaRo.SmartShelf;
-using Tortatia.ProductsNET;
+using ProductsNET;
 using Tortatia.Utils.CommonNET;
 
 using ShelfSupport = Tortatia.Products.Shared.ShelfSupport;

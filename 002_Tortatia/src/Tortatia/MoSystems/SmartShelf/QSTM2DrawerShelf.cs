@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Tortatia.Products.Shared;
 using AlsaRo.SmartShelf;
-using Tortatia.ProductsNET;
+using ProductsNET;
 using Utils.Core;
 
 namespace Tortatia.MoSystems.SmartShelf

@@ -1,6 +1,6 @@
 using Tortatia.Products.Shared;
 using AlsaRo.SmartShelf;
-using Tortatia.ProductsNET;
+using ProductsNET;
 using Utils.Core;
 
 namespace Tortatia.MoSystems.SmartShelf

@@ -3,7 +3,7 @@ using Foundation.Drawing3D;
 using AlsaRo.SmartShelf;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
-using Tortatia.ProductsNET;
+using ProductsNET;
 using Tortatia.Utils.CommonNET;
 using Utils.Core;
 
