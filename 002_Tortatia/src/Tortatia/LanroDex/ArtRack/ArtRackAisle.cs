@@ -1,5 +1,4 @@
 using System.Drawing;
-using ClipperNET;
 using Foundation;
 using Foundation.Canvas;
 using Tortatia.MoSystems.ModulArt;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using ClipperNET;
 using Foundation;
 using Foundation.Canvas;
 using Tortatia.MoSystems.ModulArt;

@@ -8,6 +8,7 @@ using Tortatia.Products.Shared;
 using ProductsNET;
 using System.Drawing;
 using Utils.Core;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

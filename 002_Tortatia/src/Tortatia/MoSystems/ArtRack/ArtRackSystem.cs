@@ -4,7 +4,6 @@ using Foundation.Data;
 using Foundation.Canvas;
 using Foundation.Drawing3D;
 using static Foundation.UnitSystem;
-using Foundation.Units;
 using Utils.Core;
 using Utils.Core3D;
 using Utils.UI;

@@ -5,7 +5,6 @@ using Foundation;
 using Tortatia.MoSystems.Core;
 using Tortatia.Products.Shared;
 using static Tortatia.Products.Shared.Handle;
-using Tortatia.Serialization;
 using Utils.Core;
 using Utils.Data;
 

@@ -6,7 +6,6 @@ using static Foundation.UnitSystem;
 using Tortatia.MoClient;
 using Tortatia.MoSystems.Core;
 using Tortatia.MoSystems.Telletra;
-using Tortatia.O2.Serialization.Proposals;
 using Tortatia.Products.Shared;
 using Utils.Core;
 

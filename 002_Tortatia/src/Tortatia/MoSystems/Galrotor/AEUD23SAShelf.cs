@@ -1,10 +1,6 @@
-using Foundation.Core;
-using Foundation.Graphics;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.ConfigElements;
 using Tortatia.MoParts;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.Dividers;
 using AlsaRo.Galrotor;
 using ProductsNET;
 using System;

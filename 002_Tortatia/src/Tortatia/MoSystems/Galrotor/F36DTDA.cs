@@ -1,4 +1,3 @@
-using Foundation.Graphics;
 using Tortatia.MoMoney;
 using Tortatia.MoParts;
 using Tortatia.Products.Shared;
@@ -7,6 +6,7 @@ using ProductsNET;
 using System.Collections.Generic;
 using DrawingNET;
 using Drawing = DrawingNET.Drawing;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.Galrotor
 {

@@ -1,7 +1,7 @@
 using Tortatia.MoMoney;
 using Tortatia.MoParts;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.ShelfSupport;
+using static Tortatia.Products.Shared.ShelfSupport;
 using AlsaRo.Galrotor;
 using ProductsNET;
 using System.Collections.Generic;

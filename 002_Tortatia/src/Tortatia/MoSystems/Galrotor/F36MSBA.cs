@@ -1,4 +1,3 @@
-using Foundation.Core;
 using Tortatia.MoMoney;
 using Tortatia.MoParts;
 using Tortatia.Products.Shared;

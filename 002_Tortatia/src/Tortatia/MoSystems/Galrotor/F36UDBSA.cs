@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using DrawingNET;
-using FUDBSA = AlsaRo.Galrotor.FUDBSA;
 
 namespace Tortatia.MoSystems.Galrotor
 {

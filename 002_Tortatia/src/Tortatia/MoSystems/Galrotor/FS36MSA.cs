@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using FSSNSA = AlsaRo.Galrotor.FSSNSA;
 using AlsaRo.Galrotor;
 
 namespace Tortatia.MoSystems.Galrotor

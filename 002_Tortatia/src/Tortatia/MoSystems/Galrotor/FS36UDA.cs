@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using DrawingNET;
-using FSUDA = AlsaRo.Galrotor.FSUDA;
 
 namespace Tortatia.MoSystems.Galrotor
 {

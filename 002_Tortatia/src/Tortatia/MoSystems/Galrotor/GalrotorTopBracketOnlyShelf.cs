@@ -12,6 +12,7 @@ using ProductsNET;
 using DrawingNET;
 
 using Utils.Core;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.Galrotor
 {

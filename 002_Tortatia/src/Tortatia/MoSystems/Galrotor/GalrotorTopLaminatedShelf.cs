@@ -16,6 +16,7 @@ using DrawingNET;
 using AlsaRo.Galrotor;
 
 using Utils.Core;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.Galrotor
 {

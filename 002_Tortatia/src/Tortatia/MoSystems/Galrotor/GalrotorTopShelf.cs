@@ -13,6 +13,7 @@ using AlsaRo.Galrotor;
 using Utils.Core;
 
 using DrawingNET;
+using Section = Tortatia.Products.Shared.Section;
 
 /// <summary>
 /// Canopy top built from a plain shelf between two UA brackets. It serves as its own IProduct2.

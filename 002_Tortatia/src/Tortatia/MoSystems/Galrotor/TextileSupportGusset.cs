@@ -1,6 +1,5 @@
 using Foundation.Canvas;
 using Foundation.Drawing3D;
-using MoSystems.Tortatia.MoSystems.Old.Infrastructure.Cuts;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using System.Collections.Generic;

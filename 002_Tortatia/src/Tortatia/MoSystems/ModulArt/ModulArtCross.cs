@@ -1,5 +1,4 @@
 using Foundation.Drawing3D;
-using Tortatia.MoParts.Support.ArtRack;
 
 namespace Tortatia.MoSystems.ModulArt
 {

@@ -5,7 +5,6 @@ namespace Tortatia.MoSystems.Pullout
     using Foundation.Drawing3D;
     using Tortatia.MoDraw;
     using MoMoney;
-    using MoMoney.Ordering;
     using Tortatia.Products.Shared;
     using ModulArt;
     using ArtPanels;

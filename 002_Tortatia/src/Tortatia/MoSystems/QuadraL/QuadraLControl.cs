@@ -1,5 +1,4 @@
 using Foundation;
-using Tortatia.Extensions.ColorPicker;
 using Tortatia.MoSystems.SmartShelf;
 using Tortatia.Products.Shared;
 using Utils;

@@ -1,5 +1,4 @@
 using Tortatia.Products.Shared;
-using Tortatia.Unit.Common;
 using Utils.Core;
 
 namespace Tortatia.MoSystems.QuadraL

@@ -1,5 +1,4 @@
 using Tortatia.Products.Shared;
-using Tortatia.Unit.Common;
 using Utils.Data;
 using static Tortatia.MoSystems.QuadraL.QuadraLSystem;
 

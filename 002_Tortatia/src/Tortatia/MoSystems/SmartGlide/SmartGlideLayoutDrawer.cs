@@ -1,18 +1,12 @@
 using System;
 
 using Tortatia.MoDesigner;
-using Tortatia.Interfaces;
 using Tortatia.Products;
 using Tortatia.Config;
 
 using Tortatia.Products.Shared;
-using Tortatia.Products.MoDesigner;
-using Tortatia.Products.MoSystems.Rails;
 
-using Utils.Hardware;
-using Utils.XML;
 using Utils.Core;
-using Utils.Draw;
 using Utils.Data;
 using Utils.Windows;
 

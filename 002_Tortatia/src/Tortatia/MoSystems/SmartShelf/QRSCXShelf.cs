@@ -8,6 +8,7 @@ using Foundation.Canvas;
 using Foundation.Drawing3D;
 using Tortatia.Products.Shared;
 using Utils.Core;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

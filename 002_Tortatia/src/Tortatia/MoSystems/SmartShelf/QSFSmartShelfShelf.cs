@@ -7,6 +7,7 @@ using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using ProductsNET;
 using Utils.Core;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

@@ -5,8 +5,8 @@ using AlsaRo.SmartShelf;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using ProductsNET;
-using Tortatia.Utils.CommonNET;
 using Utils.Core;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

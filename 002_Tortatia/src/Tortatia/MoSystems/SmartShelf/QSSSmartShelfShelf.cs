@@ -5,9 +5,9 @@ using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using AlsaRo.SmartShelf;
 using ProductsNET;
-using Tortatia.Utils.CommonNET;
 
 using ShelfSupport = Tortatia.Products.Shared.ShelfSupport;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

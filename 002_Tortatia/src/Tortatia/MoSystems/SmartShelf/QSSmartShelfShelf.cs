@@ -5,8 +5,8 @@ using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using AlsaRo.SmartShelf;
 using ProductsNET;
-using Tortatia.Utils.CommonNET;
 using Utils.Core;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

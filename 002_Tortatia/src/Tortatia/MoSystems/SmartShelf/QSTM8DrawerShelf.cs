@@ -4,7 +4,6 @@ using AlsaRo.SmartShelf;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using ProductsNET;
-using Tortatia.Utils.CommonNET;
 using Utils.Core;
 
 namespace Tortatia.MoSystems.SmartShelf

@@ -5,6 +5,7 @@ using ProductsNET;
 using System;
 using Utils.Core;
 using Tortatia.Products.Shared;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

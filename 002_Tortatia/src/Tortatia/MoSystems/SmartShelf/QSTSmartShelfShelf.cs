@@ -7,7 +7,6 @@ using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using ProductsNET;
-using ProductsNET.Drawing;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

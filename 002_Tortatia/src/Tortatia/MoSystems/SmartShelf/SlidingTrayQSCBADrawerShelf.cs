@@ -1,6 +1,5 @@
 using Tortatia.MoSystems.Core;
 using Tortatia.Products.Shared;
-using ProductsNET.Drawing;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

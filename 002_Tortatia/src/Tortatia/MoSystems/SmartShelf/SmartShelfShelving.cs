@@ -7,20 +7,17 @@ using Foundation.Drawing3D;
 using MoDraw;
 using Tortatia.MoSystems.Electrical;
 using Tortatia.MoSystems.SmartGlide;
-using Tortatia.MoSystems.Edublocklab;
 using Utils.UI;
 using System;
-using MoDrawEditor.Customization;
 using System.Linq;
 using System.Drawing;
 using static Tortatia.MoMoney.Material;
 using Utils.Core;
-using Foundation.Interoperability;
 using Tortatia.MoClient;
 using Tortatia.MoMoney;
-using Tortatia.MoSystems.SmartCharging;
 using Tortatia.MoSystems.SmartShelf.Parts;
 using Tortatia.Products.Shared;
+using Quote = MoDraw.Quote;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

@@ -2,7 +2,6 @@ using Foundation;
 using Utils.Windows;
 using Tortatia.Products.Shared;
 using Tortatia.MoSystems.Electrical;
-using Tortatia.MoSystems.Electrical.Exceptions;
 using static Foundation.Globalization;
 
 namespace Tortatia.MoSystems.Telletra

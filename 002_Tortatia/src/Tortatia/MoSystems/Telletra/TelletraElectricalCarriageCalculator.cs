@@ -2,6 +2,7 @@ using Tortatia.MoMoney;
 using Tortatia.MoMoney.Products.Telletra;
 using Tortatia.MoSystems.Electrical;
 using Tortatia.Products.Shared;
+using Carriage = Tortatia.Products.Shared.Carriage;
 
 namespace Tortatia.MoSystems.Telletra
 {

@@ -1,10 +1,7 @@
 using Foundation;
 using Foundation.Drawing3D;
-using Foundation.Graphics;
 using Tortatia.MoSystems.Electrical;
 using Tortatia.Products.Shared;
-using Tortatia.MoSystems.Electrical.Exceptions;
-using Tortatia.MoSystems.Electrical.Validator;
 using System;
 using System.Drawing;
 using Foundation.Canvas;
@@ -16,12 +13,12 @@ using Tortatia.MoMoney;
 using Tortatia.MoMoney.Products.Telletra;
 using ProductsNET;
 using System.Linq;
-using Form = Foundation.Canvas.Form;
 using SystemColors = System.Drawing.SystemColors;
 using ToolTip = System.Windows.Forms.ToolTip;
 using DialogResult = System.Windows.Forms.DialogResult;
 using static Tortatia.MoMoney.Material;
 using static Foundation.Globalization;
+using Carriage = Tortatia.Products.Shared.Carriage;
 
 namespace Tortatia.MoSystems.Telletra
 {

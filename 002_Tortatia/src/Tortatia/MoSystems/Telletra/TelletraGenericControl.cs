@@ -1,5 +1,4 @@
 using Foundation;
-using Foundation.Extensions;
 using Tortatia.MoClient;
 using Tortatia.Products.Shared;
 using Utils.Data;

@@ -1,4 +1,3 @@
-using Foundation.Extensions;
 using Tortatia.MoMoney;
 using static Tortatia.MoMoney.Material;
 using Tortatia.Products.Shared;

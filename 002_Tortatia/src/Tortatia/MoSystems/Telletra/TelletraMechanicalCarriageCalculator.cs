@@ -1,7 +1,5 @@
-using Foundation.Extensions;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
-using Tortatia.MoSystems.Telletra.Parts;
 
 namespace Tortatia.MoSystems.Telletra {
     /// <summary>

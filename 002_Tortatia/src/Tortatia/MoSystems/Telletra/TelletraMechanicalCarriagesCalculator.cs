@@ -1,5 +1,4 @@
 using Tortatia.MoMoney;
-using Tortatia.MoSystems.Telletra.Extensions;
 using Tortatia.Products.Shared;
 using static Tortatia.MoMoney.Material.MaterialEnum;
 using static Tortatia.MoMoney.BOM;

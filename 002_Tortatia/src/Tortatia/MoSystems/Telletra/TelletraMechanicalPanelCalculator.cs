@@ -1,5 +1,4 @@
 using Tortatia.MoMoney;
-using Tortatia.MoSystems.Telletra.Parts.Panel;
 using Tortatia.Products.Shared;
 
 namespace Tortatia.MoSystems.Telletra {

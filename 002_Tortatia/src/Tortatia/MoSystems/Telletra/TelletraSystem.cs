@@ -3,14 +3,11 @@ using Foundation.Canvas;
 using Foundation.Drawing3D;
 using Tortatia.LoadComputation;
 using Tortatia.MoDraw;
-using Tortatia.MoMessages;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Core;
 using static Tortatia.MoMoney.Material;
 using Tortatia.MoMoney.Products.Telletra;
 using Tortatia.MoMoney.Target;
 using Tortatia.MoSystems.Electrical;
-using Tortatia.MoSystems.PowerTrack;
 using Tortatia.Products.Shared;
 using Tortatia.Products.Target;
 using ProductsNET;
@@ -22,8 +19,8 @@ using System.Windows.Forms;
 using Utils.Core;
 using Utils.RegistryOptions;
 using CardHolderCalculator = Tortatia.Products.Shared.CardHolderCalculator;
-using TargetExtraRail = Tortatia.MoMoney.Target.TargetExtraRail;
 using Utility = Tortatia.Utilities.Utility;
+using Carriage = Tortatia.Products.Shared.Carriage;
 
 namespace Tortatia.MoSystems.Telletra
 {

@@ -1,4 +1,3 @@
-using Foundation.Collections;
 using Tortatia.Products.Shared;
 using Utils.Data;
 

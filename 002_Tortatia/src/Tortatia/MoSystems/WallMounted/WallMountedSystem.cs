@@ -2,7 +2,6 @@ using Foundation.Canvas;
 using Foundation.Data;
 using Foundation.Drawing3D;
 using Tortatia.MoClient;
-using Tortatia.MoDesigner.WPF;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using static Tortatia.MoMoney.Material;

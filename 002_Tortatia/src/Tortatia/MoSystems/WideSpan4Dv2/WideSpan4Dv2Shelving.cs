@@ -1,5 +1,4 @@
 using Foundation.Canvas;
-using Tortatia.MoDesigner.Config;
 using Tortatia.Products.Shared;
 using System.Collections.Generic;
 using Utils.Core;

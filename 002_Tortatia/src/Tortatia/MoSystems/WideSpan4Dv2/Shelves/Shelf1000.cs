@@ -8,6 +8,7 @@ using Tortatia.MoSystems.WideSpan4Dv2;
 using AlsaRo.WideSpan4D;
 using Tortatia.MoMoney;
 using ProductsNET;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.WideSpan4Dv2.Shelves
 {
