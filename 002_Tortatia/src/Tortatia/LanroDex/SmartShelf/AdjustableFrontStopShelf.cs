@@ -1,15 +1,15 @@
 using Foundation;
 using Foundation.Canvas;
 using Foundation.Drawing3D;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.Products.Shared;
 using ProductsNET;
 using System.Drawing;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
     /// <summary>
     /// Adjustable front stop accessory; it is its own IProduct2, so CreateProduct hands back this
@@ -168,4 +168,4 @@ namespace Tortatia.LanroDex.SmartShelf
         }
         #endregion
     }
-} // Tortatia.LanroDex.SmartShelf
+} // Tortatia.MoSystems.SmartShelf

@@ -3,12 +3,12 @@ using System.Linq;
 using Foundation.Drawing3D;
 using MoDraw;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.Products.Agriculture4D;
 using Tortatia.Products.Shared;
 using ProductsNET;
 
-namespace Tortatia.LanroDex.WideSpan4Dv3
+namespace Tortatia.MoSystems.WideSpan4Dv3
 {
 	public class ChannelBeamShelf : AgricultureChannelBeamShelf
 	{

@@ -4,10 +4,10 @@ using Foundation.Drawing3D;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using AlsaRo.SmartShelf;
-using Tortatia.ProductsNET;
-using Tortatia.Utils.CommonNET;
+using ProductsNET;
 
 using ShelfSupport = Tortatia.Products.Shared.ShelfSupport;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

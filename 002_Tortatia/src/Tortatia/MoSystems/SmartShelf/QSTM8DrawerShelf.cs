@@ -3,8 +3,7 @@ using Foundation.Drawing3D;
 using AlsaRo.SmartShelf;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
-using Tortatia.ProductsNET;
-using Tortatia.Utils.CommonNET;
+using ProductsNET;
 using Utils.Core;
 
 namespace Tortatia.MoSystems.SmartShelf
