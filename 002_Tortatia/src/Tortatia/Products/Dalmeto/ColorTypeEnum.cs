@@ -1,0 +1,8 @@
+namespace Tortatia.Products.Dalmeto;
+
+public enum ColorTypeEnum
+{
+    BlueMercury,
+    LightGray,
+    Orange,
+}

@@ -1,0 +1,7 @@
+namespace Tortatia.Products.Dalmeto;
+
+public enum ConnectorTypeEnum
+{
+    Redirack,
+    Teardrop,
+}

@@ -1,0 +1,8 @@
+namespace Tortatia.Products.Dalmeto;
+
+public enum RackingSupplierEnum
+{
+    None,
+    Others,
+    Tortatia,
+}

@@ -1,0 +1,8 @@
+namespace Tortatia.Products.Shared
+{
+    public enum FrontRearEnum
+    {
+        Front,
+        Rear,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Tortatia.Products.Shared
+{
+    public enum RowTypeEnum
+    {
+        SFF,
+        SFM,
+        DFF,
+        DFM,
+    }
+}
