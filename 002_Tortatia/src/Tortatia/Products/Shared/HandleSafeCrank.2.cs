@@ -10,18 +10,8 @@ namespace Tortatia.Products.Shared
   /// <summary>
   /// This is a class defining rendering of the Handle Safe Crank. 
   /// </summary>
-  public class HandleSafeCrank : HandleBlackProw
+  public partial class HandleSafeCrank : HandleBlackProw
 	{
-    /// <summary>
-    /// Name of the item, also used as the key of its 3D block.
-    /// </summary>
-    public const string Name = "HSC";
-
-    /// <summary>
-    /// Legend and comment text of the item.
-    /// </summary>
-    public const string LegendText = "AISLE SAFETY\r\nPUSH-BUTTON LOCK";
-
     /// <summary>
     /// This function is responsible for rendering the 2D side view of the part.
     /// </summary>

@@ -9,7 +9,7 @@ using Utils.Imaging;
 
 namespace Tortatia.Products.Shared;
 
-public class HandleSafeCrank : HandleBlackProw
+public partial class HandleSafeCrank : HandleBlackProw
 {
     /// <summary>
     /// Hides the base FrontDWG so this handle loads the large-handle front drawing once, on first

@@ -12,7 +12,7 @@ namespace Tortatia.Products.Shared
 	/// <summary>
 	/// Reuses the short Black Prow behaviour and only supplies its own front drawing.
 	/// </summary>
-	public class HandleShortSafeCrank : HandleShortBlackProw
+	public partial class HandleShortSafeCrank : HandleShortBlackProw
 	{
 		/// <summary>
 		/// Loaded lazily on first use, so the embedded DWG is parsed once and shared by every
