@@ -176,6 +176,16 @@ namespace Tortatia.Products
             choices.Add(choice);
         }
 
+        public static void Add(this IList<IChoiceSelector> choices, Action<Choice> predicate)
+        {
+            Add<Choice>(choices, predicate);
+        }
+
+        public static void Add(this IList<Choice> choices, Action<Choice> predicate)
+        {
+            Add<Choice>(choices, predicate);
+        }
+
         public static PropertyRef AddPropertyRef(this IList<PropertyRef> propertyRefs, Action<PropertyRef> predicate)
         {
             var propertyRef = new PropertyRef();
