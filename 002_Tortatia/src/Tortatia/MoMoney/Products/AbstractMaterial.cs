@@ -6,7 +6,7 @@ namespace Tortatia.MoMoney.Products {
 	/// HasExtra.
 	/// </summary>
 	[System.Serializable]
-	public class AbstractMaterial {
+	public partial class AbstractMaterial {
 		public string Code;
 		public string DescriptionEN;
 		public string DescriptionFR;
@@ -27,12 +27,5 @@ namespace Tortatia.MoMoney.Products {
 
 		}
 
-		public AbstractMaterial(string code, string format, string en, string fr) {
-			Code = code;
-			Format = format;
-			DescriptionEN = en;
-			DescriptionFR = fr;
-
-		}
 	}
 }

@@ -1,4 +1,4 @@
-using MoProductDB;
+using static Tortatia.MoMoney.Products.MoProductDB;
 using System;
 using System.Collections.Generic;
 using System.Linq;
