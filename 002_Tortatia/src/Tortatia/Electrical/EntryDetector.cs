@@ -5,6 +5,7 @@ using MoDraw;
 using Tortatia.MoMoney;
 using Tortatia.Mobile;
 using Tortatia.Utilities;
+using Utility = Tortatia.Utilities.Utility;
 
 namespace Tortatia.Electrical
 {

@@ -10,7 +10,7 @@ namespace Tortatia.Electrical
     /// Builds the aisle safety lighting kit for a mobile system; every product it holds is rebuilt
     /// from MobileSystem on each Configure, so hand-made edits to Products do not survive.
     /// </summary>
-    public class LEDGuard : MoDraw.Product
+    public class LEDGuard : global::MoDraw.Product
     {
         public override void Calculate(Quote quote)
         {

@@ -4,6 +4,7 @@ using Foundation.Drawing3D;
 using Tortatia.Configurator;
 using MoDraw;
 using Tortatia.Utilities;
+using Utility = Tortatia.Utilities.Utility;
 
 namespace Tortatia.Electrical
 {

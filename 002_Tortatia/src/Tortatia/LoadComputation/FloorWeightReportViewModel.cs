@@ -1,7 +1,6 @@
 namespace Tortatia.LoadComputation
 {
     using Foundation;
-    using Foundation.Globalization;
     using Foundation.Windows;
     using System;
     using System.Collections.ObjectModel;

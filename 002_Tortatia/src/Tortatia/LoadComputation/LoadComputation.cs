@@ -1,5 +1,4 @@
 using Foundation;
-using Foundation.Globalization;
 using System;
 using System.Collections.Generic;
 using Utils.Core;

@@ -1,7 +1,6 @@
 namespace Tortatia.LoadComputation
 {
     using Foundation;
-    using Foundation.Globalization;
     using System.Data;
 
     /// <summary>

@@ -1,5 +1,4 @@
 using Foundation;
-using Foundation.Globalization;
 using Foundation.Platform;
 using System.Data;
 

@@ -1,7 +1,6 @@
 namespace Tortatia.LoadComputation
 {
     using Foundation;
-    using Foundation.Globalization;
     using Tortatia.MoClient;
     using System.Data;
     using Utils.Core;

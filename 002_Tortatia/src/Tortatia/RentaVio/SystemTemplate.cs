@@ -22,6 +22,7 @@ using Tortatia.Products.RackNRoll;
 using Tortatia.Products.SafeRAK2;
 using Tortatia.Products.SafeRAK60Gen2;
 using Tortatia.Products.Shared;
+using Carriage = Tortatia.Products.Shared.Carriage;
 using Tortatia.Products.SmartSpace;
 using Utils.Core;
 

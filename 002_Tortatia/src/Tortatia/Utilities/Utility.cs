@@ -102,7 +102,7 @@ namespace Tortatia.Utilities
         /// Returns the first entry that is at least length, so values must be in ascending order to
         /// get the smallest fit. When nothing fits, length comes back unchanged.
         /// </summary>
-        public static double GetIncrementalValue(double length, double[] values)
+        public static double GetIncrementalValue(double length, params double[] values)
         {
             foreach (var value in values)
             {
