@@ -10,9 +10,9 @@ namespace Tortatia.MoMoney {
 			quote.Finish();
 			foreach(QuoteLine line in quote.NonUniqueLines) {
 				mainQuote.SetSystemName(line.System);
-				// AllowZero lines are added as Zero material instead of Normal; quantity is
-				// truncated to int.
-				mainQuote.AddProduct((int)line.Quantity, line.Product, "", line.Color, line.AllowZero ? Material.MaterialEnum.Zero: Material.MaterialEnum.Normal);
+				// AllowZero lines are added as NoCharge material instead of Normal, which the BOM
+				// keeps even at a zero count; quantity is truncated to int.
+				mainQuote.AddProduct((int)line.Quantity, line.Product, "", line.Color, line.AllowZero ? Material.MaterialEnum.NoCharge: Material.MaterialEnum.Normal);
 			}
 			foreach(QuoteLine line in quote.UniqueLines) {
 				// Unique lines never reach the bill of materials; they go to the shared

@@ -17,7 +17,7 @@ namespace Tortatia.AddIns.GSA
     /// </summary>
     public class GSA2Module
     {
-        MoDraw.Main.Project Project { get; }
+        Tortatia.MoDraw.Main.Project Project { get; }
 
         public GSA2Module(Tortatia.MoDraw.Main.Project project)
         {

@@ -1,6 +1,6 @@
 namespace Tortatia.MoMoney.Products.Telletra
 {
-    using Utils.Serializer;
+    using global::Utils.Serializer;
     using System.Collections.Generic;
 
     /// <summary>
