@@ -1,6 +1,7 @@
 using Foundation;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using DrawingNET;
+using Utils.Core3D;
 using System;
 
 namespace ProductsNET

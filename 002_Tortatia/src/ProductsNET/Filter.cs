@@ -1,5 +1,5 @@
 using Foundation;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using DrawingNET;
 using System;
 using System.Collections.Generic;

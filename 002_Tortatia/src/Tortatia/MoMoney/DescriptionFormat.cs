@@ -1,6 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Utils.Core;
 
 namespace Tortatia.MoMoney

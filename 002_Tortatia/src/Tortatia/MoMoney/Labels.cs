@@ -4,11 +4,9 @@ using System;
 using Serilog;
 
 using Tortatia.MoDesigner.WinForms;
-using Tortatia.MoDesigner.Controls;
 using Utils.Serializer;
 using Utils.Core;
 using Tortatia.MoMoney.Products;
-using Tortatia.MoMoney.Services;
 
 namespace Tortatia.MoMoney
 {

@@ -1,7 +1,6 @@
 using Foundation;
 using Tortatia.MoDesigner.WinForms;
 using Tortatia.MoMoney.Products;
-using Tortatia.MoMoney.Services;
 using System;
 using System.Collections.Generic;
 

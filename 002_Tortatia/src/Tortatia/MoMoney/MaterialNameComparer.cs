@@ -4,12 +4,9 @@ using System.Collections.Generic;
 
 
 using Tortatia.MoDesigner.WinForms;
-using Tortatia.MoDesigner.Controls;
 using Utils.Serializer;
 using Utils.Core;
 using Tortatia.MoMoney;
-using Tortatia.MoDraw.Defaults;
-using Tortatia.MoMoney.Services;
 
 namespace Tortatia.MoMoney
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Foundation;
 using Foundation.Windows;
 using Tortatia.MoMoney.Products;
-using Tortatia.MoDraw.Shared;
 
 namespace Tortatia.MoMoney
 {

@@ -1,6 +1,4 @@
 using Foundation;
-using Foundation.Configuration;
-using Tortatia.McCommon.Services;
 
 namespace Tortatia.MoMoney {
     public abstract class MoMoneyProvider {

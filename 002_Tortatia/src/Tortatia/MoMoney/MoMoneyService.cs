@@ -1,8 +1,6 @@
 using System;
 using Foundation;
 using Tortatia.MoClient;
-using Tortatia.MoClient.Proxy;
-using Tortatia.McCommon.Services;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoMoney.Products;
 using Products_Material = Tortatia.MoMoney.Products.Material;

@@ -1,5 +1,5 @@
 using Dapper;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,7 +1,7 @@
 using Foundation.Canvas;
 using Foundation.Drawing3D;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 
 namespace Tortatia.MoParts
 {

@@ -1,7 +1,6 @@
 using System;
 using Tortatia.MoDesigner.Geometry;
 using Tortatia.MoDraw.Main;
-using Tortatia.MoDraw.Products.ProductsAgriculture;
 using Tortatia.MoMoney;
 
 namespace Tortatia.MoStats

@@ -1,6 +1,6 @@
 using Foundation.Drawing;
 using Foundation.Drawing3D;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using MoDraw;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using Tortatia.Config;
 using Tortatia.Electrical;
 using Tortatia.MoDraw;
-using Tortatia.MoDraw.WinForms;
 using Tortatia.SafeRAK;
 using MoDraw.Sessions;
 using System;

@@ -1,4 +1,3 @@
-using Tortatia.MoDesigner.DataTypes;
 using System;
 
 namespace Tortatia.MoMoney.Products

@@ -1,4 +1,3 @@
-using Tortatia.MoDesigner.DataTypes;
 using Utils.Core;
 
 namespace Tortatia.MoMoney.Products

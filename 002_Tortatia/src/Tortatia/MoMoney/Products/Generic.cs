@@ -6,7 +6,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Tortatia.MoDesigner.Scripting;
 using Tortatia.MoDesigner.Serializer;
-using Tortatia.MoDesigner.Tools;
 using Newtonsoft.Json;
 using Serilog;
 using Utils.Core;

@@ -8,7 +8,7 @@ namespace Tortatia.MoMoney.Products
 		{
 		}
 
-		public GenericValue(FormatEnum format, Tortatia.MoDesigner.Serializer.Variant value)
+		public GenericValue(FormatEnum format, Variant value)
 		{
 			this.Format = format;
 
@@ -18,7 +18,7 @@ namespace Tortatia.MoMoney.Products
 			}
 			else
 			{
-				this.Value = new Tortatia.MoDesigner.Serializer.Variant(value.floatValue);
+				this.Value = new Variant(value.floatValue);
 			}
 		}
 
@@ -49,7 +49,7 @@ namespace Tortatia.MoMoney.Products
 
 		public FormatEnum Format;
 
-		public Tortatia.MoDesigner.Serializer.Variant Value;
+		public Variant Value;
 
 		/// <summary>
 		/// Value is stored parsed. Text parses on set and formats on get through the formatter for

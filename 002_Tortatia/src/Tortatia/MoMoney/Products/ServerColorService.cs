@@ -1,5 +1,4 @@
 using Tortatia.Config;
-using Tortatia.Products.Colors;
 using System.Net.Http;
 
 namespace Tortatia.MoMoney.Products

@@ -1,5 +1,4 @@
 using Foundation;
-using Foundation.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;

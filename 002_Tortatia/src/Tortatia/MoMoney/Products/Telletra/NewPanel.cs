@@ -1,5 +1,4 @@
 using Foundation;
-using Foundation.Core;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
