@@ -7,8 +7,6 @@ using System.Data;
 using System.Text;
 using System.Diagnostics;
 using Newtonsoft.Json;
-using Syncfusion.Windows.Forms;
-using Tortatia.MoDesigner.Resource;
 using Tortatia.MoDesigner.Scripting;
 using Foundation;
 using System.Linq;
