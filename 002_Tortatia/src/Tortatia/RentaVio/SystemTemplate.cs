@@ -26,7 +26,7 @@ using Carriage = Tortatia.Products.Shared.Carriage;
 using Tortatia.Products.SmartSpace;
 using Utils.Core;
 
-namespace Tortatia.RentaVio
+namespace Tortatia.MoDraw.Main
 {
     /// <summary>
     /// Factory of preset starting configurations, one per product line; each call returns a new,
