@@ -1,8 +1,8 @@
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.Products.Shared;
 
-namespace Tortatia.LanroDex.Electrical
+namespace Tortatia.MoSystems.Electrical
 {
     public class SmartBox
     {

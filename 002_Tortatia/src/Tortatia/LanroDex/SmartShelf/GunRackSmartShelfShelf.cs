@@ -3,13 +3,14 @@ using Foundation.Canvas;
 using Foundation.Drawing3D;
 using AlsaRo.SmartShelf;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.Products.Shared;
 using ProductsNET;
 using System.Drawing;
 using Utils.Core;
+using Section = Tortatia.Products.Shared.Section;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
     /// <summary>
     /// Weapon shelf: a plain shelf with a back stop, side dividers and foam resting on top of its
@@ -153,4 +154,4 @@ namespace Tortatia.LanroDex.SmartShelf
         }
         #endregion
     }
-} // Tortatia.LanroDex.SmartShelf
+} // Tortatia.MoSystems.SmartShelf

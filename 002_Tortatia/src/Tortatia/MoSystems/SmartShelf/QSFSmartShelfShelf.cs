@@ -5,8 +5,9 @@ using Foundation.Drawing3D;
 using AlsaRo.SmartShelf;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
-using Tortatia.ProductsNET;
+using ProductsNET;
 using Utils.Core;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.SmartShelf
 {
