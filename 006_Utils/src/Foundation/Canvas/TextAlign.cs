@@ -14,6 +14,7 @@ namespace Foundation.Canvas
         Begin = Left,
         Middle = Center,
         End = Right,
-        Baseline = Bottom
+        Baseline = Bottom,
+        MiddleCenter = Center
     }
 }
