@@ -793,8 +793,7 @@ namespace Tortatia.MoClient
 
 		public SalesforceOpportunity[] GetOpportunitiesRecentPO()
 		{
-			// This sends the literal operation name "NotImplementedException" to the service.
-			return Invoke<SalesforceOpportunity[]>("NotImplementedException");
+			return Invoke<SalesforceOpportunity[]>("GetOpportunitiesRecentPO");
 		}
 
 		public string[] GetRolePermissions(string roleName)
