@@ -4,7 +4,6 @@ using Foundation.Canvas;
 using Foundation.Drawing;
 using Foundation.Drawing3D;
 using Utils.Core;
-using Utils.Models;
 using Math = System.Math;
 using Tortatia.Products.Shared;
 using Color = MoDraw.Color;

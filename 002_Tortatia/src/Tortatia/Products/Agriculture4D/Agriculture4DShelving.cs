@@ -8,7 +8,7 @@ using Tortatia.Products.Agriculture4D.InfinityTrayComponents;
 using Tortatia.Products.Shared;
 using Utils.Core;
 using Foundation.Canvas;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Foundation.Drawing;
 using Foundation.Drawing3D;
 

@@ -2,13 +2,10 @@ using Foundation.Canvas;
 using Foundation.Drawing;
 using Tortatia.MoClient;
 using Tortatia.MoMoney;
-using Tortatia.Products.Special;
 using MoDraw;
 using Tortatia.Products.Shared;
 using Tortatia.Products.Agriculture4D.InfinityTrayComponents;
 using Utils.Core;
-using Utils.Core.Collections;
-using Utils.Drawing;
 using Utils.Localization;
 
 namespace Tortatia.Products.Agriculture4D

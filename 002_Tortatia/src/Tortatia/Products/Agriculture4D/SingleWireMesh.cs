@@ -4,7 +4,6 @@ using Foundation.Drawing3D;
 using Tortatia.MoDesigner;
 using Tortatia.MoDesigner.Products;
 using MoDraw;
-using MoDraw.Win;
 using Tortatia.MoMoney;
 
 namespace Tortatia.Products.Agriculture4D

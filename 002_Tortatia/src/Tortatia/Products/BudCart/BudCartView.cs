@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Foundation;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Foundation.Windows;
 using Tortatia.MoClient;
 using Tortatia.Products.Shared;

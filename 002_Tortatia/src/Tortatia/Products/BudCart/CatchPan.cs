@@ -1,16 +1,13 @@
 using MoDraw;
-using MoDraw.Drawing3D;
 using Utils;
 using Utils.Core;
-using Utils.Drawing;
-using Utils.Drawing3D;
 using Tortatia.MoMoney;
 using System.Drawing.Drawing2D;
 using Foundation.Drawing;
 using Utils.Localization;
 using Foundation;
 using Foundation.Drawing3D;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Foundation.Windows;
 using Tortatia.Products;
 

@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Tortatia.Products.BulkNRoll.Components;
 using ColorPath = Tortatia.Products.Shared.ColorPath;
-using Tortatia.Products.CloneVegCart.Components;
-using Tortatia.Products.Shared.Component.Tray;
 
 namespace Tortatia.Products.BulkNRoll
 {

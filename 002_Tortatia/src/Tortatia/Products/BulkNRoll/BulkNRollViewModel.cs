@@ -1,8 +1,5 @@
 using Foundation;
-using Foundation.Core;
-using Foundation.Desktop;
 using Foundation.Drawing;
-using Foundation.Text.CsvHelper;
 using Tortatia.MoClient;
 using Tortatia.MoMoney;
 using Tortatia.Products.GreenRak2;
@@ -14,7 +11,6 @@ using System.Linq;
 using System.Windows.Input;
 using Utils.Core;
 using Foundation.Windows;
-using MoDesigner.WinForms;
 
 namespace Tortatia.Products.BulkNRoll
 {

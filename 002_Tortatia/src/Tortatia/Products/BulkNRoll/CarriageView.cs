@@ -1,5 +1,4 @@
 using Foundation;
-using Foundation.Desktop;
 using Foundation.Windows;
 using Tortatia.Products.Shared;
 using System.Collections.Generic;

@@ -2,7 +2,7 @@ using MoDraw;
 using Tortatia.MoMoney;
 using Foundation.Drawing;
 using Foundation.Drawing3D;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using System.Collections.Generic;
 
 using Tortatia.Products.Agriculture4D;

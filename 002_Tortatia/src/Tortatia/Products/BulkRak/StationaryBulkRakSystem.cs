@@ -1,5 +1,5 @@
 using Foundation.Canvas;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Foundation.Windows;
 using Tortatia.MoDesigner;
 using Tortatia.MoMoney;

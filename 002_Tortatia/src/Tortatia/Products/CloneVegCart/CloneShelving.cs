@@ -5,7 +5,6 @@ using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using System.Collections.Generic;
 using System.Linq;
-using Utils.Collection;
 using Utils.Core;
 using static Foundation.Canvas.Dimension2D;
 using static Foundation.Canvas.LinearDimension2D;

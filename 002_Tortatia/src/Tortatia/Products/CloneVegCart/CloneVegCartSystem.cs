@@ -5,7 +5,6 @@ using Foundation.Drawing3D;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.Component;
 using MoDraw;
 using System;
 using System.Collections.Generic;

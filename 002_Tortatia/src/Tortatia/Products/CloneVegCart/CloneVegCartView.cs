@@ -2,7 +2,6 @@ using Foundation;
 using Foundation.Windows;
 using Tortatia.Configurator;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.Component;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -6,7 +6,6 @@ using Foundation.Drawing3D;
 using Tortatia.MoDraw;
 using Tortatia.Products.Agriculture4D;
 using MoDraw;
-using MoDraw.Types;
 
 namespace Tortatia.Products.Dalmeto
 {

@@ -1,4 +1,3 @@
-using DraftsmanDrawings;
 using Tortatia.Products.Shared;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Tortatia.Products.Catalog;
 using Tortatia.Products.Shared;
 using System.Collections.Generic;
 

@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using Utils.Core;
 using Utils.Core3D;
-using Utils.Text;
 
 namespace Tortatia.Products.FlatFileCabinet
 {

@@ -1,7 +1,6 @@
 using Tortatia.MoDesigner;
 using Tortatia.MoDesigner.Products;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Programs;
 using Tortatia.Products.Shared;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +10,7 @@ using System.Drawing;
 using Foundation.Drawing3D;
 using static Tortatia.Products.Shared.Choices;
 using ProductType = Tortatia.MoMoney.Program.ProductType;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 
 namespace Tortatia.Products.GreenRak
 {

@@ -2,7 +2,7 @@ using Foundation.Canvas;
 using Foundation.Drawing3D;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using System.Collections.Generic;
 
 namespace Tortatia.Products.GreenRak2

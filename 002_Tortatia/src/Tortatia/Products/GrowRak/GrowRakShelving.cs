@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using Foundation.Canvas;
-using Tortatia.Products.Printing;
 using Tortatia.Products.GreenRak;
 using Tortatia.Products.Shared;
 using Utils.Core;

@@ -11,7 +11,7 @@ using Tortatia.Products.Agriculture4D;
 using Tortatia.Products.GrowRakBolted;
 using Tortatia.Products.LoopAirs;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.ShelfSupport;
+using static Tortatia.Products.Shared.ShelfSupport;
 using Utils.Core;
 
 namespace Tortatia.Products.GrowRak

@@ -1,5 +1,4 @@
 using Foundation.Canvas;
-using Foundation.Core;
 using Foundation.Drawing3D;
 using Tortatia.MoClient;
 using Tortatia.Products.Shared;

@@ -3,7 +3,6 @@ using Foundation.Drawing3D;
 using Foundation.Windows;
 using Tortatia.MoDraw;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.UserInterface;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

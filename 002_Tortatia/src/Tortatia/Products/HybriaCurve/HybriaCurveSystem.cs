@@ -6,7 +6,6 @@ using Foundation.Drawing3D;
 using Foundation.Windows;
 using Tortatia.MoDesigner.Helpers;
 using Tortatia.MoDraw;
-using Tortatia.MoDraw.Interfaces;
 using Tortatia.MoMoney;
 using Tortatia.Products.HybriaCurve;
 using Tortatia.Products.Shared;

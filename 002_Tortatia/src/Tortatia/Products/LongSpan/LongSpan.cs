@@ -3,7 +3,7 @@ using Foundation.Canvas;
 using Foundation.Drawing3D;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using ProductsNET;
 
 namespace Tortatia.Products.LongSpan

@@ -3,7 +3,6 @@ using Foundation.Drawing3D;
 using Tortatia.MoClient;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
-using Tortatia.MoSystems.Common;
 using Tortatia.Products.Agriculture4D;
 using Tortatia.Products.Shared;
 using System;

@@ -3,7 +3,6 @@ using Foundation.Drawing3D;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using ProductsNET;
-using RackNRoll16System;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,7 +1,5 @@
 using Foundation.Drawing;
 using MoDraw;
-using MoDraw.DataModels;
-using MoDraw.Snapshots;
 
 
 namespace Tortatia.Products.SafeRAK

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Foundation.Drawing;
-using Foundation.Drawing.Extensions;
 using Foundation.Drawing3D;
 using MoDraw;
 

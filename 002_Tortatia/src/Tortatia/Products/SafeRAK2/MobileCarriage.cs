@@ -1,11 +1,9 @@
 using Foundation.Canvas;
 using Foundation.Drawing;
 using Foundation.Drawing3D;
-using Tortatia.Logics;
 using Tortatia.Products.Dalmeto;
 using Tortatia.Products.Imaginary;
 using MoDraw;
-using MoDraw.Logics;
 using Newtonsoft.Json;
 using System.Linq;
 

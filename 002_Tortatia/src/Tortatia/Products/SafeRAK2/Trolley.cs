@@ -1,6 +1,5 @@
 using Foundation.Drawing;
 using Foundation.Drawing3D;
-using RentaVio;
 
 namespace Tortatia.Products.SafeRAK2
 {

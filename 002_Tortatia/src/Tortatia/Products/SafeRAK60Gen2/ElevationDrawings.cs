@@ -1,7 +1,6 @@
 using MoDraw;
 
 using Foundation.Drawing;
-using Foundation.Mathematics;
 
 namespace Tortatia.Products.SafeRAK60Gen2
 {

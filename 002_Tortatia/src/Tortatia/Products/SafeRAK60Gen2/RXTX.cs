@@ -1,5 +1,4 @@
 using Tortatia.MoDraw;
-using Tortatia.Products.Aisle;
 using Tortatia.Utilities;
 using MoDraw;
 using Newtonsoft.Json;

@@ -1,11 +1,7 @@
 using Foundation.Drawing;
 using Foundation.Drawing3D;
 using MoDraw;
-using Tortatia.Products.SafeRAK60Gen2.Drawers2D;
-using Tortatia.Products.SafeRAK60Gen2.Drawers3D;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.ExceptionsValidation;
-using Tortatia.Products.Shared.Extension;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -2,7 +2,7 @@ using System;
 using Tortatia.MoDraw;
 using MoDraw;
 using Tortatia.Products.Shared;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 
 namespace Tortatia.Products.SafeRAK60Gen2
 {

@@ -5,20 +5,16 @@ using System.Text;
 using Foundation;
 using Foundation.Canvas;
 using Foundation.Drawing3D;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Tortatia.MoDesigner;
 using Tortatia.MoMoney;
 using MoDraw;
 using Newtonsoft.Json;
 using Utils.AddIns;
-using Utils.Color;
 using Utils.Core;
 using Utils.Data;
-using Utils.Math;
-using Utils.Options;
 using Utils.RegistryOptions;
 using Utils.UI;
-using Utils.UI.RegistryViews;
 
 namespace Tortatia.Products.Shared
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using Foundation;
 using Foundation.Canvas;
 using Foundation.Drawing3D;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using MoDraw.Core;
 using Tortatia.MoClient;
 using Tortatia.MoDraw.Main;

@@ -4,7 +4,6 @@ using Foundation.Drawing3D;
 using Tortatia.MoDesigner;
 using Tortatia.MoDesigner.Serializer;
 using Tortatia.MoMoney;
-using Tortatia.Products.Shared.Components;
 using System.Drawing;
 
 namespace Tortatia.Products.Shared

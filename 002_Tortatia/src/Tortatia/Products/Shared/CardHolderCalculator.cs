@@ -1,7 +1,5 @@
 using Foundation;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Gui;
-using Tortatia.Products.Shared.Components;
 
 namespace Tortatia.Products.Shared
 {

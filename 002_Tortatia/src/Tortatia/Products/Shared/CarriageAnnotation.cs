@@ -1,11 +1,7 @@
 using Foundation.Canvas;
-using Foundation.Resources;
 using Tortatia.Products.Shared;
-using Utils.Canvas;
 using Utils.Core;
 using Utils.Data;
-using Utils.Drawing;
-using Utils.Printing;
 using Utils.Serializer;
 using Utils.Windows;
 namespace Tortatia.Products.Shared

@@ -6,7 +6,6 @@ using Foundation.Canvas;
 using Tortatia.Products.Shared;
 using Utils.Core;
 using Utils.Data;
-using Utils.Drawing;
 using Utils.Windows;
 namespace Tortatia.Products.Shared
 {

@@ -1,12 +1,10 @@
-using Foundation.Resources;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Utils.Core;
 using Utils.Data;
-using Utils.Data.ChangeSettings;
 using Utils.Windows;
 using Label = Utils.Windows.Label;
 using Math = System.Math;

@@ -1,6 +1,5 @@
 using Foundation;
-using Foundation.Resources;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Utils.Core;
 using Utils.Data;
 using Utils.Windows;

@@ -3,14 +3,12 @@ using Foundation.Canvas;
 using Foundation.Drawing3D;
 using Tortatia.MoDesigner.Serializer;
 using Tortatia.MoDraw.Main;
-using Tortatia.MoDraw.MoDesignerEntities;
 using Tortatia.MoMoney;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Utils.AddIns;
-using Utils.Constants;
 using Utils.Core;
 using Utils.UI;
 

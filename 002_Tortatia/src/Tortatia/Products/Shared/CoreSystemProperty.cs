@@ -1,4 +1,3 @@
-using Utils.AddIns.API.DomainProperty;
 using Utils.Windows;
 
 namespace Tortatia.Products.Shared

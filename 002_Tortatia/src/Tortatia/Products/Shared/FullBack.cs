@@ -1,16 +1,12 @@
 using ProductsNET;
-using ProductsNET.Constraints;
-using ProductsNET.Json;
 using Tortatia.MoMoney;
 using Tortatia.Config;
-using Tortatia.MoSystems.Processor;
 using Utils.Core;
 using Utils.AddIns;
 using Foundation.Canvas;
 using Tortatia.MoSystems;
 using Tortatia.MoDraw;
 using Tortatia.MoSystems.Stationary;
-using Tortatia.MoSystems.ProductsNET;
 
 namespace Tortatia.Products.Shared
 {

@@ -1,12 +1,9 @@
 using Foundation.Canvas;
 using Tortatia.MoMoney;
 using Tortatia.MoSystems.Galrotor;
-using Tortatia.MoSystems.AmsStructures;
-using Tortatia.MoSystems.CustomFactory;
 using RampOption = Tortatia.MoSystems.AmsStructures.RampOption;
 using Tortatia.MoSystems.Stationary;
 using ProductsNET;
-using ProductsNET.Constraints;
 using Utils.AddIns;
 using Utils.Core;
 

@@ -3,7 +3,6 @@ using Tortatia.MoDesigner;
 using Tortatia.MoMoney;
 using Tortatia.MoSystems.Galrotor;
 using Tortatia.MoSystems.UpFront;
-using Tortatia.Serializer;
 using AlsaRo.Generic;
 using ProductsNET;
 using Syncfusion.XlsIO;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Foundation;
 using Foundation.Canvas;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Foundation.Windows;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoSystems.Telletra;

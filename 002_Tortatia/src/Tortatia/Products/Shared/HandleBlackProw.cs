@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using Foundation.Canvas;
-using Foundation.Collections;
 using Foundation.Drawing3D;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using Utils.Core;
 using Utils.Core3D;
-using Utils.Drawing;
 using Utils.Model;
 
 namespace Tortatia.Products.Shared

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Utils.AddIns;
-using Utils.Config;
 using Utils.Core;
 using Tortatia.MoMoney;
 

@@ -1,5 +1,4 @@
 using Utils.Data;
-using Utils.Collections;
 using Utils.Core;
 using Tortatia.MoMoney;
 

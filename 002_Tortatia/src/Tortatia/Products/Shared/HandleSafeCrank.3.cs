@@ -5,7 +5,6 @@ using Foundation.Drawing3D;
 using Foundation.Platform;
 using Tortatia.MoDraw;
 using Utils.Core3D;
-using Utils.Imaging;
 
 namespace Tortatia.Products.Shared;
 

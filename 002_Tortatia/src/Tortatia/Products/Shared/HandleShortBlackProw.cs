@@ -4,7 +4,6 @@ using Foundation.Drawing;
 using Foundation.Drawing3D;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
-using Tortatia.Products.ProductComponents;
 using Utils.Core3D;
 using Utils.Model;
 

@@ -1,23 +1,10 @@
 using System.Collections.Generic;
-using Tortatia.MoDesigner.Serializer.Components;
 using Foundation.Drawing3D;
-using Tortatia.MoList;
-using Tortatia.MoBlocks;
 using Tortatia.MoMoney;
 using Foundation.Drawing;
-using Tortatia.MoPurse;
-using Foundation.Extensions;
-using Tortatia.MoDesigner.Serializer.Components.Support;
-using Tortatia.MoProject.InternalData.ValueTypes;
 using Foundation;
 using Tortatia.MoDesigner.Serializer;
 using Tortatia.Config;
-using Tortatia.MoDrawings;
-using Foundation.Conversions;
-using Tortatia.MoDraw.MacroRenderers;
-using Tortatia.MoProject.Util;
-using Foundation.Interfaces;
-using Tortatia.Products.DefinitionDrawings;
 using Foundation.Canvas;
 
 namespace Tortatia.Products.Shared

@@ -5,7 +5,6 @@ using Tortatia.Config;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using Utils.Core3D;
-using Utils.Drawing;
 using Utils.Model;
 
 namespace Tortatia.Products.Shared

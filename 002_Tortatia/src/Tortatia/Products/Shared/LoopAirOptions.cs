@@ -1,5 +1,5 @@
 using Tortatia.Products.LoopAirs;
-using Tortatia.Products.LoopAirs.LoopAirShelf;
+using static Tortatia.Products.LoopAirs.LoopAirShelf;
 using Utils.Data;
 
 namespace Tortatia.Products.Shared

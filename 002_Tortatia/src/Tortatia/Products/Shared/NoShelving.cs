@@ -1,9 +1,7 @@
 using Foundation;
 using Foundation.Canvas;
-using Foundation.Canvas.Extensions;
 using Foundation.Drawing3D;
 using Tortatia.MoClient;
-using Tortatia.MoPlans.View;
 using System.Collections.Generic;
 using System.Linq;
 using Utils.Core;

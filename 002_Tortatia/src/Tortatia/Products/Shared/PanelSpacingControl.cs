@@ -1,4 +1,3 @@
-using Tortatia.MoPlans.Generics;
 using Utils.Core;
 using Utils.Data;
 using Utils.Windows;

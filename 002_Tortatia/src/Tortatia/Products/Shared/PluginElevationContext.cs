@@ -1,4 +1,3 @@
-using DrawingExtensions;
 using DrawingNET;
 using Foundation.Canvas;
 using Utils.Core3D;

@@ -1,7 +1,6 @@
 using DrawingNET;
 using Foundation.Canvas;
 using System.Drawing;
-using Utils.Sql;
 
 namespace Tortatia.Products.Shared
 {

@@ -1,18 +1,8 @@
 using Tortatia.MoClient;
-using Tortatia.MoClient.UI;
 using Tortatia.MoDraw;
-using Tortatia.MoDraw.Shared;
 using Tortatia.MoParts;
-using Tortatia.MoPlans.View.Aisles;
-using Tortatia.MoPlans.View.Generics;
-using Tortatia.MoPlans.View.Shared;
-using Tortatia.MoQuote;
-using Tortatia.MoSqlite;
 using Serilog;
-using Tortatia.MoPlans.Generics;
-using Utils.Api;
 using Utils.Model;
-using Utils.Tools;
 
 namespace Tortatia.Products.Shared
 {

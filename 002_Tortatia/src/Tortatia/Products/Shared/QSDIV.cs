@@ -1,7 +1,6 @@
 using Tortatia.MoParts;
 using Foundation.Canvas;
 using Foundation.Drawing3D;
-using Tortatia.MoPlans.View.Imaginary;
 using Utils.Core3D;
 
 namespace Tortatia.Products.Shared

@@ -1,6 +1,5 @@
 using Foundation.Canvas;
 using Foundation.Drawing3D;
-using Tortatia.MoConfig;
 using Tortatia.MoDraw;
 using System.Drawing;
 using Utils.Serializer;

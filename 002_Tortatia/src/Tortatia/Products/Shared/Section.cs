@@ -7,7 +7,6 @@ using Foundation.Canvas;
 using Foundation.Drawing3D;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoMoney;
-using Tortatia.Products.Hybria;
 using Utils.AddIns;
 using Utils.Core;
 using Utils.Serializer;

@@ -1,8 +1,6 @@
 using System.Collections.ObjectModel;
 using Foundation;
 using static Foundation.Globalization;
-using Tortatia.Products.Core;
-using Tortatia.Products.Core.Model;
 
 namespace Tortatia.Products.Shared {
     /// <summary>

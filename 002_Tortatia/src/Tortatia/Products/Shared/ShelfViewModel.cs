@@ -8,25 +8,12 @@ using Tortatia.MoDesigner.Serializer;
 using Tortatia.MoDesigner.WinForms;
 using Tortatia.Products;
 using Tortatia.Products.Shared;
-using Tortatia.UI.Windows;
 using MoDraw.Core;
 using Foundation;
 using static Foundation.Globalization;
 using Foundation.Windows;
-using Utils.IO;
 using Utils.Windows;
-using Tortatia.MoMetalSerieSystem;
-using Tortatia.Products.Metalix;
-using Tortatia.MoSystems.Generic;
-using Tortatia.MoRedlineSystem;
-using Tortatia.MoFabSeriesSystem;
-using Tortatia.MoMelimallSystem;
-using Tortatia.Reporting;
-using Reporting.Common;
 using Tortatia.MoSystems.Galrotor;
-using Tortatia.MoSystems.Galrotor.Utils;
-using Tortatia.Products.ClosingPartitions;
-using Tortatia.MoSystems.Generic.Shelves;
 
 namespace Tortatia.Products.Shared
 {

@@ -1,7 +1,6 @@
 using Tortatia.Products;
 using Utils.Data;
 using Utils.Windows;
-using Tortatia.MoSystems.Generic.Options;
 
 namespace Tortatia.Products.Shared
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Utils.Data;
 using Utils.Windows;
-using Tortatia.MoSystems.Generic;
 
 namespace Tortatia.Products.Shared
 {

@@ -1,4 +1,3 @@
-using Tortatia.MoSystems.Generic;
 using Utils.Windows;
 using Utils.Data;
 

@@ -1,8 +1,6 @@
 using static Foundation.Globalization;
 using Tortatia.MoClient;
 using Tortatia.MoSystems.Galrotor;
-using Tortatia.MoSystems.Generic;
-using Tortatia.Products.ClosingPartitions;
 using MoDraw.Core;
 using System.Collections.Generic;
 using System.Linq;

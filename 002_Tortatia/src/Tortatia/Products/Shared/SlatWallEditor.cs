@@ -1,26 +1,8 @@
-using MoDesigner.Plugin.Common.SprinklerSystem.Property;
-using Tortatia.Config.ClientProfile;
-using Tortatia.Config.ClientProfile.Json;
-using Tortatia.MoAssistant.Interactive;
-using Tortatia.MoDesigner.Core.DesignItems.Panels;
-using Tortatia.MoDesigner.Core.MoDrawItems;
-using Tortatia.MoDesigner.Core.MoDrawItems.Presenters;
 using Tortatia.MoDesigner.Serializer;
-using Tortatia.MoDraw.Core.CalculationHandlers.Base;
-using Tortatia.MoDraw.Core.Interfaces;
-using Tortatia.MoDraw.Core.Services.Shelving;
-using Tortatia.MoDraw.Core.Services.Shelving.Shelf;
-using Tortatia.MoDraw.Core.Services.Shelving.Shelf.MetalDeck;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.ConfiguratorProducts;
-using Tortatia.MoPacks.BAHS;
 using Tortatia.MoParts;
 using Tortatia.MoSystems;
-using Tortatia.MoSystems.ApplicationProgram;
-using Tortatia.Products.Interface;
-using Tortatia.Products.Products;
 using MoDraw;
-using MoDraw.Core.Dialog.SprinklerOption;
 using Serilog;
 using System;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using Foundation;
 using Tortatia.MoClient;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.ConfiguratorProducts;
 using Tortatia.MoSystems.Electrical;
 using MoDraw.Core;
 

@@ -1,4 +1,3 @@
-using Tortatia.Config.ClientProfile;
 using Tortatia.MoClient;
 using Tortatia.MoMoney;
 using Utils.Windows;

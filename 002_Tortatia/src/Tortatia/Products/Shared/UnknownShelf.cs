@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Foundation.Canvas;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Tortatia.MoMoney;
 namespace Tortatia.Products.Shared
 {

@@ -1,7 +1,6 @@
 using Foundation.Canvas;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Tortatia.MoMoney;
-using Utils.Data.Geometry;
 namespace Tortatia.Products.Shared
 {
     /// <summary>

@@ -1,5 +1,5 @@
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using System;
 using System.Collections.Generic;
 

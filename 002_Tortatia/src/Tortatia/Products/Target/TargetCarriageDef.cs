@@ -1,4 +1,4 @@
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;

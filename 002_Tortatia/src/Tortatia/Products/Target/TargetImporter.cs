@@ -1,5 +1,5 @@
 using Foundation;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using MoDraw;
 using System;
 using System.Collections.Generic;

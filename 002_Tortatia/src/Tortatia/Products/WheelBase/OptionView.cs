@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Foundation;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Foundation.Windows;
 using Tortatia.Products.Shared;
 using Tortatia.Products.WheelBase;

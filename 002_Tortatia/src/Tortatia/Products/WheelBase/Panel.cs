@@ -1,7 +1,6 @@
 using System;
 using Foundation.Drawing;
 using Foundation.Drawing3D;
-using Tortatia.MoDraw.Model;
 using Tortatia.MoMoney;
 
 

@@ -1,6 +1,5 @@
 using Foundation.Drawing;
 using Foundation.Drawing3D;
-using MoDesigner;
 using MoDraw;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;

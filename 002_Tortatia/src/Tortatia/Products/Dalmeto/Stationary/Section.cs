@@ -1,4 +1,4 @@
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using MoDraw;
 using Tortatia.Products.Shared;
 using System;

@@ -1,7 +1,6 @@
 using Foundation.Drawing;
 using Foundation.Drawing3D;
 using MoDraw;
-using Tortatia.Products.Dalmeto.Racking.Frames;
 using Tortatia.SafeRAK;
 using IDrawer = Foundation.Drawing.IDrawer;
 

@@ -1,5 +1,4 @@
 using Tortatia.MoMoney;
-using Tortatia.Products.Dalmeto.Racking.Frames;
 using Tortatia.Products.Shared;
 
 namespace Tortatia.Products.Dalmeto.Stationary

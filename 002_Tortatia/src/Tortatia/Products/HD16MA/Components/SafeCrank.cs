@@ -4,7 +4,7 @@ using Tortatia.Products.Shared;
 using Foundation.Drawing;
 using Foundation.Drawing3D;
 using MoDraw;
-using Tortatia.Products.Shared.HandleCollection;
+using static Tortatia.Products.Shared.HandleCollection;
 
 namespace Tortatia.Products.HD16MA.Components
 {
