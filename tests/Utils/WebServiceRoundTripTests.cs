@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Foundation.WebServices;
+using Xunit;
+
+namespace Tests.Utils;
+
+/// <summary>
+/// A proxy call goes through a real HttpListener on this machine to an HttpServiceProvider.
+/// </summary>
+public class WebServiceRoundTripTests : IDisposable
+{
+    public class Found
+    {
+        public string User;
+        public string Query;
+        public string Name;
+        public int Count;
+        public string[] Tags;
+    }
+
+    public class ProjectService : HttpServiceProvider<ProjectService>
+    {
+        protected override void Authorize(HttpListenerContext context)
+        {
+            var header = context.Request.Headers["Authorization"].Substring("Basic ".Length);
+            var pair = Encoding.UTF8.GetString(Convert.FromBase64String(header)).Split(':');
+            if (pair[1] != "secret")
+                throw new HttpException(HttpError.InvalidPassword);
+            SetCredentials(context, new HttpCredentials(pair[0], pair[1], context.Request.Headers["SecretKey"]));
+        }
+
+        [HttpRoute("/projects/find")]
+        public Found Find(string name, int count, string[] tags)
+        {
+            return new Found
+            {
+                User = GetCurrentCredentials().User,
+                Query = GetCurrentHttpListenerContext().Request.Url.Query,
+                Name = name,
+                Count = count,
+                Tags = tags
+            };
+        }
+    }
+
+    public class ProjectProxy : HttpServiceProxy<ProjectService>
+    {
+        public ProjectProxy(string baseUrl, string password) : base(baseUrl)
+        {
+            User = "anna";
+            Password = password;
+            SecretKey = "key";
+            CurrentVersion = "1";
+        }
+
+        public Found Find(string name, int count, string[] tags) => Invoke<Found>("Find", name, count, tags);
+
+        protected override Dictionary<string, string> GetExtraQueryArguments() => new() { ["culture"] = "fr-CA" };
+
+        // The program asks the user to retry; here the failure ends the call.
+        protected override void ManageException(HttpException ex, string url, string json) => throw ex;
+    }
+
+    private readonly HttpListener Listener = new();
+    private readonly string BaseUrl;
+
+    public WebServiceRoundTripTests()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+
+        BaseUrl = $"http://127.0.0.1:{port}";
+        Listener.Prefixes.Add(BaseUrl + "/");
+        Listener.Start();
+        var service = new ProjectService();
+        new Thread(() =>
+        {
+            try
+            {
+                while (Listener.IsListening)
+                {
+                    var context = Listener.GetContext();
+                    ThreadPool.QueueUserWorkItem(_ => service.Process(context));
+                }
+            }
+            catch (Exception)
+            {
+                // the listener was closed
+            }
+        }) { IsBackground = true }.Start();
+    }
+
+    public void Dispose() => Listener.Close();
+
+    [Fact]
+    public void ArgumentsTravelAsJsonAndStringsAlsoInTheQuery()
+    {
+        var found = new ProjectProxy(BaseUrl, "secret").Find("a b&c", 3, new[] { "x", "y" });
+
+        Assert.Equal("anna", found.User);
+        Assert.Equal("?name=a%20b%26c&culture=fr-CA", found.Query);
+        Assert.Equal("a b&c", found.Name);
+        Assert.Equal(3, found.Count);
+        Assert.Equal(new[] { "x", "y" }, found.Tags);
+    }
+
+    [Fact]
+    public void ServerErrorReachesTheCallerWithItsCode()
+    {
+        var ex = Assert.Throws<HttpException>(() => new ProjectProxy(BaseUrl, "wrong").Find("a", 1, null));
+
+        Assert.Equal(401, ex.Error.Code);
+        Assert.Equal("Authentication failed", ex.Error.Message);
+    }
+}
