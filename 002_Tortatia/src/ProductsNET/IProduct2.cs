@@ -3,7 +3,7 @@ using DrawingNET;
 namespace ProductsNET
 {
   /// <summary>
-  /// A product seen from outside: its size and its default drawing.
+  /// A sized product that can build its own drawing.
   /// </summary>
   public interface IProduct2
   {
