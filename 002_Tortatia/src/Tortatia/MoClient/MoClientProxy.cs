@@ -4,10 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using Tortatia.MoDraw;
 using Tortatia.MoDraw.Main;
-using Tortatia.MoDraw.Main.QuoteProcess;
+using static Tortatia.MoDraw.Main.QuoteProcess;
 using Tortatia.MoMoney;
 using Tortatia.MoMoney.Products;
-using Tortatia.MoMoney.Products.MoProductDB;
+using static Tortatia.MoMoney.Products.MoProductDB;
 using Tortatia.MoMoney2;
 using Tortatia.MoNet;
 using Newtonsoft.Json;
@@ -15,6 +15,8 @@ using Foundation.WebServices;
 using Foundation;
 using Tortatia.Config;
 using Utils.Core;
+using Material = Tortatia.MoMoney.Material;
+using Quote = Tortatia.MoMoney2.Quote;
 #pragma warning disable CS0618 // Type or member is obsolete
 
 namespace Tortatia.MoClient

@@ -22,10 +22,11 @@ using Tortatia.Products.RackNRoll;
 using Tortatia.Products.SafeRAK2;
 using Tortatia.Products.SafeRAK60Gen2;
 using Tortatia.Products.Shared;
+using Carriage = Tortatia.Products.Shared.Carriage;
 using Tortatia.Products.SmartSpace;
 using Utils.Core;
 
-namespace Tortatia.RentaVio
+namespace Tortatia.MoDraw.Main
 {
     /// <summary>
     /// Factory of preset starting configurations, one per product line; each call returns a new,
