@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Utils.UI;
@@ -7,67 +9,53 @@ using Utils.UI;
 namespace Foundation.Data
 {
     /// <summary>
-    /// A list of codes with their descriptions (markets, chances of success, cultures), read from
-    /// an XML table whose rows hold a Code and a Description.
+    /// A list of codes with their descriptions, read from an XML table with Code and Description
+    /// columns, that fills combo boxes and looks descriptions up.
     /// </summary>
     public class EnumManager
     {
-        private DataTable Table = new DataTable();
-
-        public IEnumerable<EnumItem> Items
-        {
-            get { return Table.Rows.Cast<DataRow>().Select(row => new EnumItem(row)); }
-        }
+        private readonly List<EnumItem> Items = new List<EnumItem>();
 
         public void Initialize(string xml)
         {
             var dataSet = new DataSet();
             dataSet.ReadXml(new StringReader(xml));
-            Table = dataSet.Tables[0];
+            Items.Clear();
+            foreach (DataRow row in dataSet.Tables[0].Rows)
+                Items.Add(new EnumItem(row));
         }
 
         /// <summary>
-        /// Fills the combo box with the codes as keys and the translated descriptions as texts.
+        /// The box's values are the codes as text.
         /// </summary>
         public void Initialize(ComboBoxControl comboBox)
         {
             comboBox.Clear();
-            foreach (EnumItem item in Items)
-            {
-                comboBox.AddItem(item.Code, Globalization.GetText(item.Description));
-            }
+            foreach (var item in Items)
+                comboBox.AddItem(item.Code, item.Description);
             comboBox.Fill();
+            comboBox.SelectValidItem();
         }
 
         /// <summary>
-        /// Same as Initialize, with the codes read as numbers.
+        /// The box's values are the codes as numbers.
         /// </summary>
         public void InitializeNum(ComboBoxControl comboBox)
         {
             comboBox.Clear();
-            foreach (EnumItem item in Items)
-            {
-                comboBox.AddItem(item.Num, Globalization.GetText(item.Description));
-            }
+            foreach (var item in Items)
+                comboBox.AddItem(item.Num, item.Description);
             comboBox.Fill();
+            comboBox.SelectValidItem();
         }
 
         /// <summary>
-        /// The item of the code; an unknown code gives an item whose texts are empty.
+        /// Empty text when no item has the code.
         /// </summary>
-        public EnumItem GetItem(string code)
+        public string GetDescriptionFromCode(object code)
         {
-            return new EnumItem(Table.Rows.Cast<DataRow>().FirstOrDefault(row => row["Code"].ToString() == code));
-        }
-
-        public string GetDescriptionFromCode(string code)
-        {
-            return GetItem(code).Description;
-        }
-
-        public string GetDescriptionFromCode(int code)
-        {
-            return GetDescriptionFromCode(code.ToString());
+            var text = Convert.ToString(code, CultureInfo.InvariantCulture);
+            return Items.FirstOrDefault(item => item.Code == text)?.Description ?? "";
         }
     }
 }
