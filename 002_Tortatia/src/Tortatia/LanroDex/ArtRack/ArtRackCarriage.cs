@@ -1,12 +1,11 @@
 using System.Collections.Generic;
 using System.Drawing;
-using ClipperNET;
 using Foundation;
 using Foundation.Canvas;
-using Tortatia.LanroDex.ModulArt;
+using Tortatia.MoSystems.ModulArt;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.ArtRack {
+namespace Tortatia.MoSystems.ArtRack {
 
     public class ArtRackCarriage : ArtRackRow {
         public bool Even;

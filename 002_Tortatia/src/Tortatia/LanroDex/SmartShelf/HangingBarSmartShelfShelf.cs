@@ -3,7 +3,7 @@ using Foundation.Canvas;
 using Foundation.Drawing3D;
 using AlsaRo.SmartShelf;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.Products.Shared;
 using ProductsNET;
 using System;
@@ -11,8 +11,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Utils.Core;
+using Section = Tortatia.Products.Shared.Section;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
     /// <summary>
     /// Garment rod: two 0.75 end brackets 3 high with a 1.163 rod between them.
@@ -180,4 +181,4 @@ namespace Tortatia.LanroDex.SmartShelf
         }
         #endregion
     }
-} // Tortatia.LanroDex.SmartShelf
+} // Tortatia.MoSystems.SmartShelf

@@ -4,9 +4,9 @@ using Foundation.Drawing3D;
 using AlsaRo.SmartShelf;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
-using Tortatia.ProductsNET;
-using Tortatia.Utils.CommonNET;
+using ProductsNET;
 using Utils.Core;
+using Section = Tortatia.Products.Shared.Section;
 
 namespace Tortatia.MoSystems.SmartShelf
 {
