@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Foundation.Canvas;
+using Utils.Core;
 
 namespace Utils.Model
 {
@@ -9,11 +10,32 @@ namespace Utils.Model
   /// </summary>
   public class Component : IEnumerable<Primitive>
   {
-    public List<Primitive> Primitives = new List<Primitive>();
+    public string Name = "";
+    public GenericCollection<Primitive> Primitives = new GenericCollection<Primitive>();
+    public GenericCollection<Property> Properties = new GenericCollection<Property>();
 
     public void Add(Primitive primitive)
     {
       Primitives.Add(primitive);
+    }
+
+    /// <summary>
+    /// Sets the named property, adding it when the component has none of that name.
+    /// </summary>
+    public void SetProperty(string name, object value)
+    {
+      var property = Properties.Find(x => x.Name == name);
+      if (property == null)
+      {
+        property = new Property { Name = name };
+        Properties.Add(property);
+      }
+      property.Value = value;
+    }
+
+    public void Draw(IGraphics2D G)
+    {
+      Draw(G, 0, 0);
     }
 
     /// <summary>
@@ -33,19 +55,7 @@ namespace Utils.Model
 
     private static Drawer CreateDrawer(Primitive primitive)
     {
-      switch (primitive)
-      {
-        case Line line:
-          return new LineDrawer(line);
-        case Arc arc:
-          return new ArcDrawer(arc);
-        case Ellipse ellipse:
-          return new EllipseDrawer(ellipse);
-        case Polygon polygon:
-          return new PolygonDrawer(polygon);
-        default:
-          return null;
-      }
+      return Factory.CreateDrawer(primitive);
     }
 
     public IEnumerator<Primitive> GetEnumerator()

@@ -1,0 +1,10 @@
+namespace Utils.Model
+{
+  public class ArcEditor : Editor
+  {
+    public ArcEditor(Primitive Primitive)
+      : base(Primitive)
+    {
+    }
+  }
+}

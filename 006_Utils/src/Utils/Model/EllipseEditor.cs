@@ -1,0 +1,10 @@
+namespace Utils.Model
+{
+  public class EllipseEditor : Editor
+  {
+    public EllipseEditor(Primitive Primitive)
+      : base(Primitive)
+    {
+    }
+  }
+}

@@ -1,0 +1,10 @@
+namespace Utils.Model
+{
+  public class LineEditor : Editor
+  {
+    public LineEditor(Primitive Primitive)
+      : base(Primitive)
+    {
+    }
+  }
+}

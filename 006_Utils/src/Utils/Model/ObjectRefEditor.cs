@@ -1,0 +1,10 @@
+namespace Utils.Model
+{
+  public class ObjectRefEditor : Editor
+  {
+    public ObjectRefEditor(Primitive Primitive)
+      : base(Primitive)
+    {
+    }
+  }
+}

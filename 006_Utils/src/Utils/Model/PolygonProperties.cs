@@ -1,0 +1,9 @@
+namespace Utils.Model
+{
+  /// <summary>
+  /// The property panel of a polygon.
+  /// </summary>
+  public class PolygonProperties : Properties
+  {
+  }
+}

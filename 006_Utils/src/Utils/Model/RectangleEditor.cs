@@ -1,0 +1,10 @@
+namespace Utils.Model
+{
+  public class RectangleEditor : Editor
+  {
+    public RectangleEditor(Primitive Primitive)
+      : base(Primitive)
+    {
+    }
+  }
+}

@@ -1,0 +1,10 @@
+namespace Utils.Model
+{
+  public class ShapeEditor : Editor
+  {
+    public ShapeEditor(Primitive Primitive)
+      : base(Primitive)
+    {
+    }
+  }
+}
