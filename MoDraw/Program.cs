@@ -4,6 +4,8 @@ using Foundation.Windows;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoDraw.Wpf;
 
+[assembly: System.Reflection.AssemblyVersion("1.0.0.0")]
+
 namespace MoDraw;
 
 internal static class Program
@@ -19,6 +21,8 @@ internal static class Program
         {
             InitializeWpf();
         }
+        // The version shown in the titles and checked against the minimal version of the service.
+        MoDrawMain.Instance.Version = typeof(Program).Assembly.GetName().Version.ToString();
         MoDrawMain.Instance.Main();
     }
 

@@ -22,6 +22,7 @@ using Tortatia.Products.Shared;
 using Utils.Core;
 using Utils.Model;
 using Utils.UI;
+using Library = Utils.Model.Library;
 
 namespace Tortatia.MoDraw.Main
 {
