@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Net;
+using System.Text;
+using Foundation.WebServices;
+using Newtonsoft.Json.Linq;
+
+namespace MoClientServer
+{
+    /// <summary>
+    /// The routes of the MoClient web service that MoDraw calls, served from the data folder. Every
+    /// request is signed in with the Basic credentials of a user of the data folder.
+    /// </summary>
+    public class MoClientService : HttpServiceProvider<MoClientService>
+    {
+        private readonly DataStore Store;
+        private readonly ConcurrentDictionary<string, JObject> Locks = new ConcurrentDictionary<string, JObject>();
+
+        public MoClientService(DataStore store)
+        {
+            Store = store;
+        }
+
+        /// <summary>
+        /// Reads "Basic base64(login:password)"; an unknown login or a wrong password is refused
+        /// with 401.
+        /// </summary>
+        protected override void Authorize(HttpListenerContext context)
+        {
+            var (login, password) = ReadBasic(context.Request.Headers["Authorization"]);
+            if (Store.GetUserInfos(login) == null)
+                throw new HttpException(HttpError.InvalidUser);
+            if (!Store.CheckPassword(login, password))
+                throw new HttpException(HttpError.InvalidPassword);
+            SetCredentials(context, new HttpCredentials(login, password, context.Request.Headers["SecretKey"]));
+        }
+
+        public static (string, string) ReadBasic(string header)
+        {
+            if (header == null || !header.StartsWith("Basic "))
+                return ("", "");
+            var pair = Encoding.UTF8.GetString(Convert.FromBase64String(header.Substring("Basic ".Length)));
+            int colon = pair.IndexOf(':');
+            return colon < 0 ? (pair, "") : (pair.Substring(0, colon), pair.Substring(colon + 1));
+        }
+
+        private string ConnectedUser => GetCurrentCredentials().User;
+
+        [HttpRoute("/api/get-user-infos")]
+        public JObject GetUserInfos(string user)
+        {
+            return Store.GetUserInfos(user) ?? throw new HttpException(HttpError.InvalidUser);
+        }
+
+        [HttpRoute("/api/get-friends-descriptions")]
+        public JArray GetFriendsDescriptions()
+        {
+            return new JArray(Store.GetUsers().Select(infos => new JObject
+            {
+                ["Active"] = true,
+                ["Dealership"] = infos["Group"],
+                ["EMail"] = infos["EMail"],
+                ["FullName"] = infos["Fullname"],
+                ["UserName"] = infos["User"],
+            }));
+        }
+
+        [HttpRoute("/api/minimal-version")]
+        public string MinimalVersion()
+        {
+            return Store.GetSetting("minimal-version", "0.0.0.0");
+        }
+
+        [HttpRoute("/api/countries")]
+        public JArray Countries() => Store.GetTable("countries");
+
+        [HttpRoute("/api/states")]
+        public JArray States() => Store.GetTable("states");
+
+        [HttpRoute("/api/discount-infos")]
+        public JArray DiscountInfos() => Store.GetTable("discount-infos");
+
+        [HttpRoute("/api/get-color-lists")]
+        public JArray GetColorLists() => Store.GetTable("color-lists");
+
+        [HttpRoute("/api/get-color-list-items")]
+        public JArray GetColorListItems() => Store.GetTable("color-list-items");
+
+        [HttpRoute("/api/get-colors")]
+        public JArray GetColors() => Store.GetTable("colors");
+
+        [HttpRoute("/api/get-role-permissions")]
+        public JArray GetRolePermissions(string roleName) => Store.GetTable("role-permissions-" + roleName);
+
+        [HttpRoute("/api/log-message")]
+        public void LogMessage(string user, string group, string message)
+        {
+            Store.Log(user, group, message);
+        }
+
+        [HttpRoute("/api/exit")]
+        public void Exit()
+        {
+            // The locks the user holds are given back when MoDraw closes.
+            foreach (var key in Locks.Where(x => (string)x.Value["UserLock"] == ConnectedUser).Select(x => x.Key).ToList())
+                Locks.TryRemove(key, out _);
+        }
+
+        /// <summary>
+        /// "Project N" with the first N that the user's projects do not use.
+        /// </summary>
+        [HttpRoute("/api/get-next-project-name")]
+        public string GetNextProjectName(string user)
+        {
+            var names = Store.GetProjectNames(user);
+            int n = 1;
+            while (names.Contains("Project " + n, StringComparer.OrdinalIgnoreCase))
+                n++;
+            return "Project " + n;
+        }
+
+        [HttpRoute("/api/get-projects")]
+        public JArray GetProjects(string user)
+        {
+            return new JArray(Store.GetProjectNames(user).Where(p => Store.ProjectExists(user, p))
+                .Select(p => Describe(user, p, Store.GetCurrentVersion(user, p))));
+        }
+
+        [HttpRoute("/api/get-versions")]
+        public JArray GetVersions(string user, string project)
+        {
+            return new JArray(Store.GetVersionNumbers(user, project).Select(v => Describe(user, project, v)));
+        }
+
+        private JObject Describe(string user, string project, int version)
+        {
+            var description = Store.GetDescription(user, project, version);
+            description["Current"] = version == Store.GetCurrentVersion(user, project);
+            return description;
+        }
+
+        [HttpRoute("/api/project-exists")]
+        public bool ProjectExists(string user, string project) => Store.ProjectExists(user, project);
+
+        [HttpRoute("/api/save-project")]
+        public void SaveProject(string user, string project, JArray parameters, byte[] data)
+        {
+            Store.SaveProject(user, project, parameters, data);
+        }
+
+        /// <summary>
+        /// Opening takes the lock of the project for the connected user.
+        /// </summary>
+        [HttpRoute("/api/open-project")]
+        public byte[] OpenProject(string user, string project)
+        {
+            var data = Open(user, project, Store.GetCurrentVersion(user, project));
+            Locks[LockKey(user, project)] = new JObject { ["UserLock"] = ConnectedUser, ["LastDate"] = DateTime.Now };
+            return data;
+        }
+
+        [HttpRoute("/api/open-project-readonly")]
+        public byte[] OpenProjectReadOnly(string user, string project) => Open(user, project, Store.GetCurrentVersion(user, project));
+
+        [HttpRoute("/api/open-project-version")]
+        public byte[] OpenProjectVersion(string user, string project, int version) => Open(user, project, version);
+
+        private byte[] Open(string user, string project, int version)
+        {
+            return Store.OpenProject(user, project, version) ?? throw new HttpException(404, "Not found", $"No project {project} of {user}");
+        }
+
+        [HttpRoute("/api/select-project-version")]
+        public void SelectProjectVersion(string user, string project, int version)
+        {
+            Store.SelectVersion(user, project, version);
+        }
+
+        [HttpRoute("/api/delete-projects")]
+        public void DeleteProjects(string user, string[] projects)
+        {
+            foreach (var project in projects)
+                Store.DeleteProject(user, project);
+        }
+
+        [HttpRoute("/api/get-project-lock")]
+        public JObject GetProjectLock(string user, string project)
+        {
+            Locks.TryGetValue(LockKey(user, project), out var held);
+            return new JObject
+            {
+                ["ConnectedUser"] = ConnectedUser,
+                ["User"] = user,
+                ["Project"] = project,
+                ["UserLock"] = held?["UserLock"] ?? "",
+                ["LastDate"] = held?["LastDate"] ?? DateTime.Now,
+                ["Locked"] = held != null,
+                ["Opened"] = held != null,
+                ["Saved"] = Store.ProjectExists(user, project),
+            };
+        }
+
+        private static string LockKey(string user, string project) => (user + "/" + project).ToLowerInvariant();
+
+        [HttpRoute("/api/get-templates")]
+        public string[] GetTemplates(string user) => Store.GetTemplateNames(user);
+
+        [HttpRoute("/api/open-template")]
+        public byte[] OpenTemplate(string user, string templateName) => Store.OpenTemplate(user, templateName);
+
+        [HttpRoute("/api/save-template")]
+        public void SaveTemplate(string user, string templateName, byte[] data) => Store.SaveTemplate(user, templateName, data);
+
+        [HttpRoute("/api/delete-template")]
+        public void DeleteTemplate(string user, string templateName) => Store.DeleteTemplate(user, templateName);
+    }
+}
