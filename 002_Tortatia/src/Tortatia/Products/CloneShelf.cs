@@ -5,6 +5,7 @@ using Foundation.Drawing;
 using Foundation.Drawing3D;
 using Utils.Core;
 using Math = System.Math;
+using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using Color = MoDraw.Color;
 

@@ -7,7 +7,6 @@ using Tortatia.Products.Shared;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Tortatia.Products.BulkNRoll.Components;
-using ColorPath = Tortatia.Products.Shared.ColorPath;
 
 namespace Tortatia.Products.BulkNRoll
 {

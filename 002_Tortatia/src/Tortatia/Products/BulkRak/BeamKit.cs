@@ -46,13 +46,13 @@ namespace Tortatia.Products.BulkRak
         public override void DrawSide(IDrawer drawer)
         {
             drawer.Save();
-            drawer.SetColor(MoDraw.Color.Black);
-            drawer.SetBackColor(MoDraw.Color.White);
+            drawer.SetColor(global::MoDraw.Color.Black);
+            drawer.SetBackColor(global::MoDraw.Color.White);
 
             // Beam body is drawn BeamPosition up from the hook base; hooks are 0.2 wide, 1 in from
             // each end.
             drawer.DrawRectangle(0, BeamPosition, Width, BeamHeight);
-            drawer.SetBackColor(MoDraw.Color.Black);
+            drawer.SetBackColor(global::MoDraw.Color.Black);
             drawer.DrawRectangle(1, 0, 0.2, HookHeight);
             drawer.DrawRectangle(Width - 1 - 0.2, 0, 0.2, HookHeight);
 

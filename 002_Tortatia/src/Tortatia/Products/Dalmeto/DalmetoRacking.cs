@@ -9,7 +9,7 @@ using MoDraw;
 
 namespace Tortatia.Products.Dalmeto
 {
-    public class DalmetoRacking : IProduct, IRenderProduct
+    public class DalmetoRacking
     {
         public const string Id = "DalmetoRacking";
         public const string Title = "Pallet Racking";

@@ -9,7 +9,6 @@ using Foundation.Canvas;
 using System.Drawing;
 using Foundation.Drawing3D;
 using static Tortatia.Products.Shared.Choices;
-using ProductType = Tortatia.MoMoney.Program.ProductType;
 using static Tortatia.MoMoney.Material;
 
 namespace Tortatia.Products.GreenRak

@@ -7,6 +7,7 @@ using Foundation.Canvas;
 using Utils.Core;
 using Tortatia.MoDraw.Main;
 using Foundation.Drawing;
+using Foundation.Drawing3D;
 
 namespace Tortatia.Products.GrowNRoll
 {

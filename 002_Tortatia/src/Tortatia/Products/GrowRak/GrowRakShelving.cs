@@ -6,7 +6,6 @@ using Tortatia.Products.Shared;
 using Utils.Core;
 using static Foundation.Canvas.Graphics2DExtensions;
 using static Utils.Core.GenericService;
-using static Tortatia.Configurator.Config;
 
 
 namespace Tortatia.Products.GrowRak {

@@ -40,7 +40,7 @@ namespace Tortatia.Products.GrowRakBolted
             }
         }
 
-        public override IEnumerable<MoDraw.Product> GetProducts()
+        public override IEnumerable<global::MoDraw.Product> GetProducts()
         {
             foreach (var shelf in base.GetProducts())
             {
@@ -55,8 +55,8 @@ namespace Tortatia.Products.GrowRakBolted
             // offset by Shelf.Depth.
             yield return new GrowRakBoltedDryRak
             {
-                Location = new MoDraw.Point(Shelf.Depth, 0.0, panelZ-2.79),
-                Orientation = new MoDraw.Orientation(0, 0, 90),
+                Location = new global::MoDraw.Point(Shelf.Depth, 0.0, panelZ-2.79),
+                Orientation = new global::MoDraw.Orientation(0, 0, 90),
                 Width = Shelf.Width,
                 Depth = Shelf.Depth,
                 Color = Shelf.GetColor()

@@ -11,7 +11,7 @@ namespace Tortatia.Products.GrowRakBolted
     /// Upright frame. Heights up to 120 use one standard frame; taller ones use a base frame plus
     /// an extension stacked on top.
     /// </summary>
-    public class GrowRakBoltedFrame : MoDraw.Product
+    public class GrowRakBoltedFrame : global::MoDraw.Product
     {
         public double Width { get; set; }
 

@@ -6,6 +6,7 @@ using MoDraw;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using Utils.Core;
+using Choice = Foundation.Choice;
 
 namespace Tortatia.Products.HD16MA
 {

@@ -6,6 +6,7 @@ using ProductsNET;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using static Tortatia.Products.RackNRoll.RackNRoll16System;
 
 namespace Tortatia.Products.RackNRoll
 {

@@ -1,6 +1,6 @@
 namespace Tortatia.Products.SafeRAK
 {
-    using MoDraw;
+    using global::MoDraw;
 
     /// <summary>
     /// Front view of the joint drawn from fixed coordinates, spanning x from -3 to 3, with y = 0 as

@@ -1,6 +1,6 @@
 namespace Tortatia.Products.SafeRAK
 {
-    using MoDraw;
+    using global::MoDraw;
 
     public class FestoonTube : Product
     {

@@ -4,7 +4,7 @@ namespace Tortatia.Products.SafeRAK2
     /// <summary>
     /// Product with one fixed quote line and one fixed drawing; nothing set on it changes either.
     /// </summary>
-    public class FestoonSaddleFixe : MoDraw.Product
+    public class FestoonSaddleFixe : global::MoDraw.Product
     {
         /// <summary>
         /// Set only as a side effect of DrawFront and holds the anchor of the last front view
@@ -16,7 +16,7 @@ namespace Tortatia.Products.SafeRAK2
         /// Adds the saddle to the quote. It reads nothing from the object, Vector included, so it
         /// gives the same result before or after drawing.
         /// </summary>
-        public override void Calculate(MoDraw.Quote quote)
+        public override void Calculate(global::MoDraw.Quote quote)
         {
             // Each call adds quantity 1 of this fixed part number.
             quote.AddProduct(1, "D36.815.001");

@@ -6,7 +6,7 @@ namespace Tortatia.Products.SafeRAK2
     /// Flue spacer seen from the front, drawn in local units with its left edge at x = 0 and
     /// centred on y = 0.
     /// </summary>
-    public class FlueSpacer : MoDraw.Product
+    public class FlueSpacer : global::MoDraw.Product
     {
         #region Methods
 

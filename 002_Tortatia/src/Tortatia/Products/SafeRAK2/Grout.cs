@@ -2,7 +2,7 @@ using System;
 
 namespace Tortatia.Products.SafeRAK2
 {
-    public class Grout : MoDraw.Product
+    public class Grout : global::MoDraw.Product
     {
         #region Methods
 
@@ -14,7 +14,7 @@ namespace Tortatia.Products.SafeRAK2
             };
         }
 
-        public override void Calculate(MoDraw.Quote quote)
+        public override void Calculate(global::MoDraw.Quote quote)
         {
             switch (SafeRAK.RailType)
             {
@@ -33,7 +33,7 @@ namespace Tortatia.Products.SafeRAK2
         /// Adds ceil(total rail width / length per bag) + 2 bags. For example, 400 of embedded rail
         /// gives ceil(2.03) = 3, plus 2, so 5 bags. With no rails it still adds 2.
         /// </summary>
-        private void CalculateBag(MoDraw.Quote quote, double lengthBag)
+        private void CalculateBag(global::MoDraw.Quote quote, double lengthBag)
         {
             if (SafeRAK.NoGrout)
             {

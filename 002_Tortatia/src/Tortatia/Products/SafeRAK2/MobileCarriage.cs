@@ -52,7 +52,7 @@ namespace Tortatia.Products.SafeRAK2
         /// Configure must run first, because the sensor, control box, RX/TX and motor products are
         /// only created there. Until then they are null.
         /// </summary>
-        public override void Calculate(MoDraw.Quote quote)
+        public override void Calculate(global::MoDraw.Quote quote)
         {
             base.Calculate(quote);
             TandemCarriage?.Calculate(quote);
@@ -380,7 +380,7 @@ namespace Tortatia.Products.SafeRAK2
             drawer.DrawFillRectangle((CarriageWidth2 - width) / 2, -6.5, width, 6.5);
         }
 
-        protected override void CalculateBumpers(MoDraw.Quote quote)
+        protected override void CalculateBumpers(global::MoDraw.Quote quote)
         {
             CalculateBumpersCorners(quote);
             quote.Paint("", new System.Action(() =>
@@ -511,7 +511,7 @@ namespace Tortatia.Products.SafeRAK2
             }
         }
 
-        protected void CalculateDualAccessWires(MoDraw.Quote quote)
+        protected void CalculateDualAccessWires(global::MoDraw.Quote quote)
         {
             if (DualAccess == false)
             {
@@ -533,7 +533,7 @@ namespace Tortatia.Products.SafeRAK2
             quote.Restore();
         }
 
-        private void CalculateRacking(MoDraw.Quote quote)
+        private void CalculateRacking(global::MoDraw.Quote quote)
         {
             quote.Save();
             quote.SetCategory("Racking");

@@ -3,11 +3,11 @@ namespace Tortatia.Products.SafeRAK2
     /// <summary>
     /// Adds one motor cable per section flagged with a motor, numbered in order.
     /// </summary>
-    public class Motor : MoDraw.Product
+    public class Motor : global::MoDraw.Product
     {
         #region Methods
 
-        public override void Calculate(MoDraw.Quote quote)
+        public override void Calculate(global::MoDraw.Quote quote)
         {
             var diste = 36.0;
             // distd is half the carriage width.

@@ -2,7 +2,7 @@ using MoDraw;
 
 namespace Tortatia.Products.SafeRAK2
 {
-    public class Power : MoDraw.Product
+    public class Power : global::MoDraw.Product
     {
         public SafeRAKGen2 SafeRAK { get; set; }
 

@@ -7,7 +7,7 @@ using System.IO;
 
 namespace Tortatia.Products.SafeRAK2
 {
-    public class PowerBox : MoDraw.Product
+    public class PowerBox : global::MoDraw.Product
     {
         /// <summary>
         /// Loaded once on first access from the embedded resource and then shared by every

@@ -4,7 +4,7 @@ using Tortatia.Utilities;
 
 namespace Tortatia.Products.SafeRAK2
 {
-    public class RXTX : MoDraw.Product
+    public class RXTX : global::MoDraw.Product
     {
         public MobileCarriage MobileCarriage { get; set; }
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Tortatia.Products.SafeRAK2
 {
-    public class Rail : MoDraw.Product
+    public class Rail : global::MoDraw.Product
     {
         public enum RailTypeEnum
         {
@@ -28,7 +28,7 @@ namespace Tortatia.Products.SafeRAK2
         public override void Draw(IDrawer drawer)
         {
             drawer.Save();
-            drawer.SetColor(MoDraw.Color.Black, 2);
+            drawer.SetColor(global::MoDraw.Color.Black, 2);
             drawer.DrawLine(0, Rectangle.Y, Width, Rectangle.Y);
             drawer.Restore();
         }

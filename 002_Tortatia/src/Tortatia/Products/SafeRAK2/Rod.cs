@@ -6,7 +6,7 @@ using Tortatia.Utilities;
 
 namespace Tortatia.Products.SafeRAK2
 {
-    public class Rod : MoDraw.Product
+    public class Rod : global::MoDraw.Product
     {
         public Section Section { get; set; }
 

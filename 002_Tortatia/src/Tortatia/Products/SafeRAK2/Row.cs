@@ -3,7 +3,7 @@ using MoDraw;
 
 namespace Tortatia.Products.SafeRAK2
 {
-    public class Row : MoDraw.Product
+    public class Row : global::MoDraw.Product
     {
         /// <summary>
         /// Rows start unselected.

@@ -14,6 +14,7 @@ using Newtonsoft.Json;
 using Utils.Core;
 using Color = MoDraw.Color;
 using Rectangle = MoDraw.Rectangle;
+using Size = System.Drawing.Size;
 
 // ReSharper disable AccessToModifiedClosure
 // ReSharper disable LocalizableElement

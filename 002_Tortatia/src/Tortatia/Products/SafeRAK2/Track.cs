@@ -4,11 +4,11 @@ using System.Linq;
 
 namespace Tortatia.Products.SafeRAK2
 {
-	public class Track : RentaVio.Product
+	public class Track : global::MoDraw.Product
 	{
 		protected double TrackTotalLength;
 
-		public List<RentaVio.Product> Products = new List<RentaVio.Product>();
+		public List<global::MoDraw.Product> Products = new List<global::MoDraw.Product>();
 
 		public SafeRAKGen2 SafeRAK { get; set; }
 		protected double HangingRodHeight
@@ -20,7 +20,7 @@ namespace Tortatia.Products.SafeRAK2
 		{
 			get => SafeRAK.DimF() + 36;
 		}
-		public override void Calculate(RentaVio.Quote quote)
+		public override void Calculate(global::MoDraw.Quote quote)
 		{
 			foreach(var product in Products)
 			{
@@ -72,7 +72,7 @@ namespace Tortatia.Products.SafeRAK2
 		{
 			Products.Add(new FestoonCeilingHanger
 			{
-				Location = new RentaVio.Point(24, 0, TrackZ),
+				Location = new global::MoDraw.Point(24, 0, TrackZ),
 				Height = HangingRodHeight
 			});
 
@@ -82,7 +82,7 @@ namespace Tortatia.Products.SafeRAK2
 			{
 				Products.Add(new FestoonCeilingHanger
 				{
-					Location = new RentaVio.Point(product.Location.X - 12,
+					Location = new global::MoDraw.Point(product.Location.X - 12,
 						product.Location.Y, product.Location.Z),
 					Height = HangingRodHeight
 				});
@@ -92,7 +92,7 @@ namespace Tortatia.Products.SafeRAK2
 			// which is 24 in from the end and mirrors the first hanger at 24.
 			Products.Add(new FestoonCeilingHanger
 			{
-				Location = new RentaVio.Point(TrackTotalLength * 12 - 24, 0, TrackZ),
+				Location = new global::MoDraw.Point(TrackTotalLength * 12 - 24, 0, TrackZ),
 				Height = HangingRodHeight
 			});
 		}
@@ -106,7 +106,7 @@ namespace Tortatia.Products.SafeRAK2
 		{
 			Products.Add(new FestoonSaddleFixe
 			{
-				Location = new RentaVio.Point(4, 0, TrackZ) 
+				Location = new global::MoDraw.Point(4, 0, TrackZ) 
 			});
 		}
 
@@ -142,7 +142,7 @@ namespace Tortatia.Products.SafeRAK2
 					Products.Add(new FestoonSaddleMobile
 					{
 						Carriage = mobileCarriage,
-						Location = new RentaVio.Point(location + ((i + 1) * saddleDist), 0, TrackZ)
+						Location = new global::MoDraw.Point(location + ((i + 1) * saddleDist), 0, TrackZ)
 					});
 				}
 
@@ -168,7 +168,7 @@ namespace Tortatia.Products.SafeRAK2
 			{
 				Products.Add(new FestoonTrack
 				{
-					Location = new RentaVio.Point(i * 120, 0, TrackZ)
+					Location = new global::MoDraw.Point(i * 120, 0, TrackZ)
 				});
 			}
 
@@ -178,7 +178,7 @@ namespace Tortatia.Products.SafeRAK2
 				// number of tracks.
 				Products.Add(new FestoonTrackJoint
 				{
-					Location = new RentaVio.Point((i+1) * 120, 0, TrackZ)
+					Location = new global::MoDraw.Point((i+1) * 120, 0, TrackZ)
 				});
 			}
 		}

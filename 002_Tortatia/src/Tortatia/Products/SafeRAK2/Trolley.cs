@@ -1,5 +1,6 @@
 using Foundation.Drawing;
 using Foundation.Drawing3D;
+using MoDraw;
 
 namespace Tortatia.Products.SafeRAK2
 {
@@ -152,8 +153,8 @@ namespace Tortatia.Products.SafeRAK2
         {
             drawer.Save();
             drawer.Translate(0, Rectangle.Y);
-            drawer.SetBackColor(RentaVio.Color.White);
-            drawer.SetColor(RentaVio.Color.Black);
+            drawer.SetBackColor(global::MoDraw.Color.White);
+            drawer.SetColor(global::MoDraw.Color.Black);
             // The rails are inset 4.25 on each side, which is why the length is Width - 8.5. They
             // are drawn above and below the trolley's Y line.
             drawer.DrawFillRectangle(4 + 0.25, 1.5, Width - 8.5, 1.5);
@@ -161,7 +162,7 @@ namespace Tortatia.Products.SafeRAK2
 
             if (HasMotor)
             {
-                drawer.SetBackColor(RentaVio.Color.Black);
+                drawer.SetBackColor(global::MoDraw.Color.Black);
                 // The marker's left edge is Width - 8.25. With a width of 5 it ends 3.25 inside
                 // the right edge.
                 drawer.FillRectangle(Width - 8 - 0.25, 0, 5, 10);   //fake  a small rect to indicate Motor
@@ -182,7 +183,7 @@ namespace Tortatia.Products.SafeRAK2
                 // Save and Restore keep the black colour from leaking into anything drawn after
                 // this trolley.
                 drawer.Save(); //black on the motor
-                drawer.SetColor(RentaVio.Color.Black);
+                drawer.SetColor(global::MoDraw.Color.Black);
                 drawer.DrawCube(Width - 8.25, 0, 0, 5, 10, 5);
                 drawer.Restore();
             }

@@ -1,7 +1,7 @@
 namespace Tortatia.Products.SafeRAK60Gen2
 {
     using System;
-    using MoDraw;
+    using global::MoDraw;
 
     /// <summary>
     /// Prices emergency stops, safety jumpers and side cable runs for every carriage of the linked

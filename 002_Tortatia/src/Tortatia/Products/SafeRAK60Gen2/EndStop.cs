@@ -1,6 +1,6 @@
 namespace Tortatia.Products.SafeRAK60Gen2
 {
-    using MoDraw;
+    using global::MoDraw;
 
     public class EndStop : Product
     {

@@ -3,7 +3,7 @@
 namespace Tortatia.Products.SafeRAK60Gen2
 {
     using Foundation.Drawing;
-    using MoDraw;
+    using global::MoDraw;
 
     #line 48 "Product.md"
     /// <summary>

@@ -13,7 +13,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
 {
     using MoDraw = global::MoDraw;
 
-    public class SafeRAK60Gen2 : MoDraw.Product, Tortatia.IMobile, Tortatia.ISystem, IExtensionProduct
+    public class SafeRAK60Gen2 : global::MoDraw.Product, Tortatia.IMobile, Tortatia.ISystem, IExtensionProduct
     {
         public const string Title = "SAFERAK ® 60";
         protected const string LayoutPrefix = "Layout";
@@ -39,15 +39,15 @@ namespace Tortatia.Products.SafeRAK60Gen2
         };
         protected static readonly System.Drawing.Size FormSize = new System.Drawing.Size(600, 610);
 
-        protected MoDraw.Product EmergencyStopProduct;
+        protected global::MoDraw.Product EmergencyStopProduct;
 
-        protected MoDraw.Product EndStopProduct;
+        protected global::MoDraw.Product EndStopProduct;
 
-        protected MoDraw.Product GroutProduct;
+        protected global::MoDraw.Product GroutProduct;
 
-        protected MoDraw.Product PowerProduct;
+        protected global::MoDraw.Product PowerProduct;
 
-        protected MoDraw.Product SecurityProduct;
+        protected global::MoDraw.Product SecurityProduct;
 
         protected Track TrackProduct;
         [Newtonsoft.Json.JsonIgnore]
@@ -105,11 +105,11 @@ namespace Tortatia.Products.SafeRAK60Gen2
 
         public WizardInfo WizardInfo { get; set; }
 
-        public override MoDraw.Rectangle Zone
+        public override global::MoDraw.Rectangle Zone
         {
             // The zone extends 30 above and 30 below the layout, so its height is the layout
             // height plus 60.
-            get { return new MoDraw.Rectangle(Rectangle.X, Rectangle.Y - 30, Rectangle.Width, Rectangle.Height + 60); }
+            get { return new global::MoDraw.Rectangle(Rectangle.X, Rectangle.Y - 30, Rectangle.Width, Rectangle.Height + 60); }
         }
 
         public SafeRAK60Gen2()
@@ -149,7 +149,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             Rows.Add(carriage);
         }
 
-        public override void Calculate(MoDraw.Quote quote)
+        public override void Calculate(global::MoDraw.Quote quote)
         {
             // Configure rebuilds rails, rows and sub-products from the current state. Grout,
             // EndStop, Track, Power and EmergencyStop are null until it has run once.
@@ -196,12 +196,12 @@ namespace Tortatia.Products.SafeRAK60Gen2
             quote.AllLines.Sort(CompareCategory);
         }
 
-       private void CalculateFirmware(MoDraw.Quote quote)
+       private void CalculateFirmware(global::MoDraw.Quote quote)
        {
           quote.AddProduct0("W300.3.XX");
        }
 
-       protected int CompareCategory(MoDraw.QuoteLine line1, MoDraw.QuoteLine line2)
+       protected int CompareCategory(global::MoDraw.QuoteLine line1, global::MoDraw.QuoteLine line2)
         {
             var index1 = CategoryOrder.IndexOf(line1.Category);
             var index2 = CategoryOrder.IndexOf(line2.Category);
@@ -500,7 +500,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             {
                 System.Drawing.PointF[] path = dPath.Points.ToArray();
                 drawer.Save();
-                drawer.SetColor(MoDraw.Color.Black);
+                drawer.SetColor(global::MoDraw.Color.Black);
                 drawer.SetPenSize(3);
                 drawer.SetPenStyle(Foundation.Drawing.PenStyle.NONE);
                 drawer.DrawPath(path.Select(v => new Foundation.Drawing.Vector2(v.X, v.Y)).ToArray());
@@ -515,7 +515,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
 
         public override bool Edit()
         {
-            var form = new MoDraw.UIForm();
+            var form = new global::MoDraw.UIForm();
             var viewModel = new SafeRAK60Gen2ViewModel();
             viewModel.Load(WizardInfo);
 
@@ -535,7 +535,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             return false;
         }
 
-        private void ConfigureUI(MoDraw.UIForm form, SafeRAK60Gen2ViewModel viewModel, bool isWizard)
+        private void ConfigureUI(global::MoDraw.UIForm form, SafeRAK60Gen2ViewModel viewModel, bool isWizard)
         {
             form.SetSize(FormSize.Width, FormSize.Height);
 
@@ -617,7 +617,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
 
        
 
-        private void EditAddBays(MoDraw.UIForm form, SafeRAK60Gen2ViewModel viewModel)
+        private void EditAddBays(global::MoDraw.UIForm form, SafeRAK60Gen2ViewModel viewModel)
         {
             // The bays grid needs current extra lengths and width choices before the grid is
             // shown.
@@ -629,31 +629,31 @@ namespace Tortatia.Products.SafeRAK60Gen2
             {
                 case Dalmeto.RackingSupplierEnum.None:
                     form.AddGridView(new BindingList<Section>(Sections), "", "Bays", "Bays",
-                        new[] { new MoDraw.FieldUIItem("Length", "", "Racking Width") },
-                        new MoDraw.Choice(Section.Create(72), "72\""));
+                        new[] { new global::MoDraw.FieldUIItem("Length", "", "Racking Width") },
+                        new global::MoDraw.Choice(Section.Create(72), "72\""));
                     break;
                 case Dalmeto.RackingSupplierEnum.Tortatia:
                     Sections.ForEach(x => { x.SetBeamCapacity(viewModel.GetBeamCapacity); });
-                    var list = new List<MoDraw.FieldUIItem>()
+                    var list = new List<global::MoDraw.FieldUIItem>()
                     {
-                        new MoDraw.FieldUIItem("Length", "", "Racking Width")
+                        new global::MoDraw.FieldUIItem("Length", "", "Racking Width")
                     };
                     if (Tortatia.MoClient.MoClientAccess.ShowDalmetoCapacity())
                     {
-                        list.Add(new MoDraw.FieldUIItem("Capacity", "", "Beam Capacity"));
+                        list.Add(new global::MoDraw.FieldUIItem("Capacity", "", "Beam Capacity"));
                     }
                     form.AddGridView(new BindingList<Section>(Sections), "", "Bays", "Bays", list.ToArray(),
-                            new MoDraw.Choice(Section.Create(72), "72\""));
+                            new global::MoDraw.Choice(Section.Create(72), "72\""));
                     break;
             }
         }
 
-        private void EditAddRows(MoDraw.UIForm form)
+        private void EditAddRows(global::MoDraw.UIForm form)
         {
             form.AddGridView(new BindingList<Row>(Rows), "", "Rows", "Rows",
-                new[] { new MoDraw.FieldUIItem("Description", "", "Description") },
-                new MoDraw.Choice(new MobileCarriage(this), CarriageCategory),
-                new MoDraw.Choice(new Aisle(), "Aisle")
+                new[] { new global::MoDraw.FieldUIItem("Description", "", "Description") },
+                new global::MoDraw.Choice(new MobileCarriage(this), CarriageCategory),
+                new global::MoDraw.Choice(new Aisle(), "Aisle")
             );
         }
 
@@ -672,92 +672,92 @@ namespace Tortatia.Products.SafeRAK60Gen2
             return Rows.OfType<Carriage>().Select(row => row).ToList();
         }
 
-        public static List<MoDraw.Choice> GetChoicesAisleWidth()
+        public static List<global::MoDraw.Choice> GetChoicesAisleWidth()
         {
             // Aisle widths run from 60 to 504 in steps of 6. Tortatia clients also get 122,
             // re-sorted into place among the others.
-            var choices = MoDraw.Choice.CreateDimensions(60, 504, 6);
+            var choices = global::MoDraw.Choice.CreateDimensions(60, 504, 6);
             if (!Tortatia.MoClient.MoClientAccess.IsTortatia())
             {
                 return choices;
             }
-            choices.Add(MoDraw.Choice.CreateDimension(122));
+            choices.Add(global::MoDraw.Choice.CreateDimension(122));
             choices = choices.OrderBy(x => x.Value).ToList();
             return choices;
         }
 
-        public static List<MoDraw.Choice> GetChoicesCarriageWidth()
+        public static List<global::MoDraw.Choice> GetChoicesCarriageWidth()
         {
-            return MoDraw.Choice.CreateDimensions(30, MoDraw.MoDrawClient.Instance.IsISC ? 220 : 60, 1);
+            return global::MoDraw.Choice.CreateDimensions(30, global::MoDraw.MoDrawClient.Instance.IsISC ? 220 : 60, 1);
         }
 
-        public static List<MoDraw.Choice> GetChoicesFlueSpacer()
+        public static List<global::MoDraw.Choice> GetChoicesFlueSpacer()
         {
             // A flue spacer of 0 is offered first as a cantilever-only choice.
-            var list = new List<MoDraw.Choice>()
+            var list = new List<global::MoDraw.Choice>()
                        {
-                           new MoDraw.Choice(
+                           new global::MoDraw.Choice(
                                0.0,
-                               string.Format("{0} (Cantilever Only)", MoDraw.Measure.FormatInches(0)))
+                               string.Format("{0} (Cantilever Only)", global::MoDraw.Measure.FormatInches(0)))
                        };
 
             list.AddRange(MoClient.MoClientAccess.IsTortatia()
-                              ? MoDraw.Choice.CreateDimensions(6, 18, 1)
-                              : MoDraw.Choice.CreateDimensions(6, 12, 1));
+                              ? global::MoDraw.Choice.CreateDimensions(6, 18, 1)
+                              : global::MoDraw.Choice.CreateDimensions(6, 12, 1));
 
             return list;
         }
 
-        public static List<MoDraw.Choice> GetChoicesQuantityOfSections()
+        public static List<global::MoDraw.Choice> GetChoicesQuantityOfSections()
         {
-            if (MoDraw.MoDrawClient.Instance.IsISC)
-                return MoDraw.Choice.CreateIntegers(1, 20);
-            return MoDraw.Choice.CreateIntegers(1, 11);
+            if (global::MoDraw.MoDrawClient.Instance.IsISC)
+                return global::MoDraw.Choice.CreateIntegers(1, 20);
+            return global::MoDraw.Choice.CreateIntegers(1, 11);
         }
 
-        public static List<MoDraw.Choice> GetChoicesRackingDepth()
+        public static List<global::MoDraw.Choice> GetChoicesRackingDepth()
         {
-            if (!MoDraw.MoDrawClient.Instance.IsISC)
-                return MoDraw.Choice.CreateDimensions(36, 60, 1);
-            return MoDraw.Choice.CreateDimensions(30, 220, 1);
+            if (!global::MoDraw.MoDrawClient.Instance.IsISC)
+                return global::MoDraw.Choice.CreateDimensions(36, 60, 1);
+            return global::MoDraw.Choice.CreateDimensions(30, 220, 1);
         }
 
-        public static List<MoDraw.Choice> GetChoicesRackingHeight()
+        public static List<global::MoDraw.Choice> GetChoicesRackingHeight()
         {
-            if (MoDraw.MoDrawClient.Instance.IsISC)
-                return MoDraw.Choice.CreateDimensions(76, 420, 1);
-            return MoDraw.Choice.CreateDimensions(76, 240, 1);
+            if (global::MoDraw.MoDrawClient.Instance.IsISC)
+                return global::MoDraw.Choice.CreateDimensions(76, 420, 1);
+            return global::MoDraw.Choice.CreateDimensions(76, 240, 1);
         }
 
-        public static List<MoDraw.Choice> GetChoicesRackingWidth()
+        public static List<global::MoDraw.Choice> GetChoicesRackingWidth()
         {
-            if (MoDraw.MoDrawClient.Instance.IsISC)
-                return MoDraw.Choice.CreateDimensions(36, 205, 1);
-            return MoDraw.Choice.CreateDimensions(36, 148, 1);
+            if (global::MoDraw.MoDrawClient.Instance.IsISC)
+                return global::MoDraw.Choice.CreateDimensions(36, 205, 1);
+            return global::MoDraw.Choice.CreateDimensions(36, 148, 1);
         }
 
-        public override List<MoDraw.Command> GetCommands()
+        public override List<global::MoDraw.Command> GetCommands()
         {
-            var commands = new List<MoDraw.Command>();
+            var commands = new List<global::MoDraw.Command>();
             if (GetSelectedAisles().Count > 0)
-                commands.Add(new MoDraw.Command("Aisle Properties ...", EditAisles));
+                commands.Add(new global::MoDraw.Command("Aisle Properties ...", EditAisles));
             if (GetSelectedCarriages().Count > 0)
-                commands.Add(new MoDraw.Command("Carriage Properties ...", EditCarriages));
-            commands.Add(new MoDraw.Command("-", () => { }));
-            commands.Add(new MoDraw.Command("Properties ...", EditSafeRAK));
+                commands.Add(new global::MoDraw.Command("Carriage Properties ...", EditCarriages));
+            commands.Add(new global::MoDraw.Command("-", () => { }));
+            commands.Add(new global::MoDraw.Command("Properties ...", EditSafeRAK));
             return commands;
         }
 
-        public static List<MoDraw.Choice> GetCurtainPostsChoices()
+        public static List<global::MoDraw.Choice> GetCurtainPostsChoices()
         {
-            return new List<MoDraw.Choice>()
+            return new List<global::MoDraw.Choice>()
             {
-                new MoDraw.Choice(-1, "Default"),
-                new MoDraw.Choice(0, "0"),
-                new MoDraw.Choice(1, "1"),
-                new MoDraw.Choice(2, "2"),
-                new MoDraw.Choice(3, "3"),
-                new MoDraw.Choice(4, "4"),
+                new global::MoDraw.Choice(-1, "Default"),
+                new global::MoDraw.Choice(0, "0"),
+                new global::MoDraw.Choice(1, "1"),
+                new global::MoDraw.Choice(2, "2"),
+                new global::MoDraw.Choice(3, "3"),
+                new global::MoDraw.Choice(4, "4"),
             };
         }
 
@@ -895,7 +895,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
         /// </summary>
         public override bool Select(double x, double y)
         {
-            var rowRectangle = new MoDraw.Rectangle(Rectangle.X, Rectangle.Y, 0, Rectangle.Height);
+            var rowRectangle = new global::MoDraw.Rectangle(Rectangle.X, Rectangle.Y, 0, Rectangle.Height);
             foreach (var row in Rows)
             {
                 rowRectangle.Width = row.Rectangle.Width;
@@ -908,7 +908,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             return base.Select(x, y);
         }
 
-        public override void Validate(MoDraw.Validation validation)
+        public override void Validate(global::MoDraw.Validation validation)
         {
             Configure();
             validation.AddImportant("Message.Warning.HD32K.Hardware");
@@ -1026,7 +1026,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
 
         public override bool Wizard()
         {
-            var form = new MoDraw.UIForm();
+            var form = new global::MoDraw.UIForm();
             var viewModel = new SafeRAK60Gen2ViewModel() as SafeRAK60Gen2ViewModel;
 
             form.SetTitle("SAFERAK® 60 Gen2 Wizard");
@@ -1040,7 +1040,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             return true;
         }
 
-        protected static void CalculateSmartBox(MoDraw.Quote quote)
+        protected static void CalculateSmartBox(global::MoDraw.Quote quote)
         {
             quote.AddProduct(1.0, "EUP-B.001");
             quote.AddProduct(1.0, "SR32.UP-B.002");
@@ -1141,7 +1141,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             return extraLenght;
         }
 
-        protected void CalculateAlarm(MoDraw.Quote quote)
+        protected void CalculateAlarm(global::MoDraw.Quote quote)
         {
             quote.BeginOption(SafeRAKOpts.OptAlarmInterface);
 
@@ -1152,7 +1152,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             quote.EndOption();
         }
 
-        protected void CalculateAttach(MoDraw.Quote quote)
+        protected void CalculateAttach(global::MoDraw.Quote quote)
         {
             quote.Paint("", () =>
             {
@@ -1164,7 +1164,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             });
         }
 
-        protected void CalculateCurtain(MoDraw.Quote quote)
+        protected void CalculateCurtain(global::MoDraw.Quote quote)
         {
             quote.BeginOption(SafeRAKOpts.OptCurtain);
 
@@ -1186,7 +1186,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             quote.EndOption();
         }
 
-        protected void CalculateEPulse(MoDraw.Quote quote)
+        protected void CalculateEPulse(global::MoDraw.Quote quote)
         {
             quote.BeginOption(SafeRAKOpts.OptEPulseSoftware);
 
@@ -1199,13 +1199,13 @@ namespace Tortatia.Products.SafeRAK60Gen2
             quote.EndOption();
         }
 
-        protected void CalculateEPulseMobile(MoDraw.Quote quote)
+        protected void CalculateEPulseMobile(global::MoDraw.Quote quote)
         {
             if (!EPulseMobile) return;
             quote.AddProduct(1, "EPULSE.MOBILE");
         }
 
-        protected void CalculateExtra(MoDraw.Quote quote)
+        protected void CalculateExtra(global::MoDraw.Quote quote)
         {
             quote.Save();
             var carriageCount = GetCarriages().Count;
@@ -1250,12 +1250,12 @@ namespace Tortatia.Products.SafeRAK60Gen2
             quote.Restore();
         }
 
-        protected void CalculateFees(MoDraw.Quote quote)
+        protected void CalculateFees(global::MoDraw.Quote quote)
         {
             quote.AddProduct(10, "TECH.000");
         }
 
-        protected void CalculateLasertAlignment(MoDraw.Quote quote)
+        protected void CalculateLasertAlignment(global::MoDraw.Quote quote)
         {
             if (LaserAlignment)
             {
@@ -1264,7 +1264,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             }
         }
 
-        protected void CalculateLEDGuard(MoDraw.Quote quote)
+        protected void CalculateLEDGuard(global::MoDraw.Quote quote)
         {
             quote.BeginOption(SafeRAKOpts.OptLedGuardSafety);
 
@@ -1288,7 +1288,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             quote.EndOption();
         }
 
-        protected void CalculatePlaqueAncrage(MoDraw.Quote quote)
+        protected void CalculatePlaqueAncrage(global::MoDraw.Quote quote)
         {
             quote.Paint("", () =>
             {
@@ -1303,7 +1303,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             });
         }
 
-        protected void CalculateRails(MoDraw.Quote quote)
+        protected void CalculateRails(global::MoDraw.Quote quote)
         {
             foreach (var rail in Rails)
             {
@@ -1311,7 +1311,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             }
         }
 
-        protected static void CalculateRatchet(MoDraw.Quote quote)
+        protected static void CalculateRatchet(global::MoDraw.Quote quote)
         {
             quote.BeginOption(SafeRAKOpts.OptRatchet);
 
@@ -1322,7 +1322,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             quote.EndOption();
         }
 
-        protected void CalculateSecurityPerimeter(MoDraw.Quote quote)
+        protected void CalculateSecurityPerimeter(global::MoDraw.Quote quote)
         {
             if (!SecurityPerimeter)
             {
@@ -1463,7 +1463,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
 
             if (WizardInfo.RackingSupplier == Dalmeto.RackingSupplierEnum.None)
             {
-                drawer.SetFont("Arial", 32, MoDraw.Color.FromArgb(100, MoDraw.Color.Red));
+                drawer.SetFont("Arial", 32, global::MoDraw.Color.FromArgb(100, global::MoDraw.Color.Red));
                 drawer.DrawString("Racking not Included", Rectangle.Width / 2, Rectangle.Height / 2);
             }
         }
@@ -1486,7 +1486,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             {
                 if (!row.Selected) continue;
                 row.Edit();
-                MoDraw.MoDrawApp.Update();
+                global::MoDraw.MoDrawApp.Update();
                 break;
             }
         }
@@ -1497,7 +1497,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             {
                 if (!row.Selected) continue;
                 row.Edit();
-                MoDraw.MoDrawApp.Update();
+                global::MoDraw.MoDrawApp.Update();
                 break;
             }
         }
@@ -1505,7 +1505,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
         protected void EditSafeRAK()
         {
             Edit();
-            MoDraw.MoDrawApp.Update();
+            global::MoDraw.MoDrawApp.Update();
         }
 
         protected double GetBeamsWeight(MobileCarriage mobileCarriage)
@@ -1559,7 +1559,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
         protected void RenderRails(Foundation.Drawing3D.IDrawer3D drawer)
         {
             drawer.Save();
-            drawer.SetColor(MoDraw.Color.Black);
+            drawer.SetColor(global::MoDraw.Color.Black);
             foreach (var section in Sections)
             {
                 // One rail bar is drawn at each frame line, with the last one drawn after the

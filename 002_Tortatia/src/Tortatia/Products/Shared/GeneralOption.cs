@@ -1,7 +1,6 @@
 using Foundation.Canvas;
 using Tortatia.MoMoney;
 using Tortatia.MoSystems.Galrotor;
-using RampOption = Tortatia.MoSystems.AmsStructures.RampOption;
 using Tortatia.MoSystems.Stationary;
 using ProductsNET;
 using Utils.AddIns;

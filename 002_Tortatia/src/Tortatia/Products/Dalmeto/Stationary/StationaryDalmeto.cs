@@ -16,6 +16,9 @@ using MoDraw;
 using Rectangle = System.Drawing.Rectangle;
 using Utils.Core;
 using Choice = MoDraw.Choice;
+using Rail = Tortatia.SafeRAK.Rail;
+using Row = Tortatia.SafeRAK.Row;
+using Size = System.Drawing.Size;
 
 namespace Tortatia.Products.Dalmeto.Stationary
 {

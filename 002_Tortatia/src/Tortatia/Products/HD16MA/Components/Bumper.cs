@@ -32,7 +32,7 @@ namespace Tortatia.Products.HD16MA.Components
 		{
 			drawer.Save();
 			PlaceLayout(drawer);
-			drawer.SetBackColor(MoDraw.Color.Black);
+			drawer.SetBackColor(global::MoDraw.Color.Black);
 			// Drawn to the left of the origin and centred on it vertically, from minus Radius to
 			// plus Radius.
 			drawer.DrawFillRectangle(-Width, -Radius, Width, Diameter);
@@ -47,7 +47,7 @@ namespace Tortatia.Products.HD16MA.Components
 			drawer.Save();
 			drawer.Rotate(-90, 0, 0, 1);
 			drawer.Rotate(90, 1, 0, 0);
-			drawer.SetColor(MoDraw.Color.Black);
+			drawer.SetColor(global::MoDraw.Color.Black);
 			drawer.DrawCylinder(Radius, Width);
 			drawer.Restore();
 

@@ -856,7 +856,7 @@ namespace Tortatia.Products.HD16MA.Components
 			if (!(drawer is Foundation.Canvas.IGraphics2D g))
 				return;
 
-			drawer.SetBackColor(MoDraw.Color.White);
+			drawer.SetBackColor(global::MoDraw.Color.White);
 			g.TextHeight = 5;
 			var section = 0.0;
 

@@ -95,7 +95,7 @@ namespace Tortatia.Products.HD16MA.Components
 			// one's FullWidth ends.
 			foreach ((Row row, double position) in GetRowPositions())
             {
-                row.Location = new MoDraw.Point(position, 0, 0);
+                row.Location = new global::MoDraw.Point(position, 0, 0);
             }
 		}
 
@@ -120,7 +120,7 @@ namespace Tortatia.Products.HD16MA.Components
 			{
 				Rails.Add(new Rail()
 				{
-					Location = new MoDraw.Point(-bumper.Width, position, 0),
+					Location = new global::MoDraw.Point(-bumper.Width, position, 0),
 					RailType = RailType,
 					Length = bumper.Width + Length + bumper.Width
 				});
@@ -131,7 +131,7 @@ namespace Tortatia.Products.HD16MA.Components
 			// Last rail
 			Rails.Add(new Rail()
 			{
-				Location = new MoDraw.Point(-bumper.Width, position, 0),
+				Location = new global::MoDraw.Point(-bumper.Width, position, 0),
 				RailType = RailType,
 				Length = bumper.Width + Length + bumper.Width
 			});
@@ -152,14 +152,14 @@ namespace Tortatia.Products.HD16MA.Components
 				Ramps.Add(new Ramp()
 				{
 					Location = rail.Location,
-					Orientation = new MoDraw.Orientation(0, 0, 0),
+					Orientation = new global::MoDraw.Orientation(0, 0, 0),
 					Length = rail.Length,
 
 				});
 				Ramps.Add(new Ramp()
 				{
-					Location = new MoDraw.Point(rail.Location.X + rail.Length, rail.Location.Y, rail.Location.Z),
-					Orientation = new MoDraw.Orientation(0, 0, 180),
+					Location = new global::MoDraw.Point(rail.Location.X + rail.Length, rail.Location.Y, rail.Location.Z),
+					Orientation = new global::MoDraw.Orientation(0, 0, 180),
 					Length = rail.Length,
 
 				});
@@ -176,13 +176,13 @@ namespace Tortatia.Products.HD16MA.Components
 			{
 				EndStops.Add(new EndStop()
 				{
-					Location = new MoDraw.Point(rail.Location.X + rail.Length, rail.Location.Y, rail.Location.Z),
+					Location = new global::MoDraw.Point(rail.Location.X + rail.Length, rail.Location.Y, rail.Location.Z),
 					Color = Color,
 				});
 				EndStops.Add(new EndStop()
 				{
-					Location = new MoDraw.Point(rail.Location.X, rail.Location.Y, rail.Location.Z),
-					Orientation = new MoDraw.Orientation(0, 0, 180),
+					Location = new global::MoDraw.Point(rail.Location.X, rail.Location.Y, rail.Location.Z),
+					Orientation = new global::MoDraw.Orientation(0, 0, 180),
 					Color = Color,
 				});
 			}
