@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using Utils.Windows;
 using dd = devDept;
+using Color = System.Drawing.Color;
 
 namespace Foundation.Platform.Windows
 {
