@@ -6,7 +6,8 @@
 //   TEXT, meshes as 3DFACE; block references are written as their blocks' moved entities; solids
 //   and dimensions are left out;
 // - the hidden-lines view writes the outlines seen from the top, projected flat, without hiding
-//   the lines that others cover.
+//   the lines that others cover;
+// - STEP files hold exact solids, which the stand-in cannot turn into faces: ReadSTEP refuses them.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -76,6 +77,18 @@ namespace devDept.Eyeshot.Translators
     {
         public ReadDWG(string fileName, string options, bool flag1, bool flag2) : base(fileName, options, flag1, flag2)
         {
+        }
+    }
+
+    public class ReadSTEP : ReadFileAsyncWithBlocks
+    {
+        public ReadSTEP(Stream stream)
+        {
+        }
+
+        public override void DoWork()
+        {
+            throw new InvalidDataException("The Eyeshot stand-in reads no STEP geometry.");
         }
     }
 
