@@ -234,7 +234,9 @@ namespace devDept.Eyeshot.Translators
                         block = new Block(record.Get(2)) { BasePoint = record.Point(10) };
                         continue;
                     case "ENDBLK":
-                        if (block != null && !target.Blocks.Contains(block.Name))
+                        // the model and paper space blocks hold no block of their own
+                        var space = block != null && (block.Name.StartsWith("*Model_Space", StringComparison.OrdinalIgnoreCase) || block.Name.StartsWith("*Paper_Space", StringComparison.OrdinalIgnoreCase));
+                        if (block != null && !space && !target.Blocks.Contains(block.Name))
                             target.Blocks.Add(block);
                         block = null;
                         continue;
