@@ -11,6 +11,9 @@ namespace Foundation.Platform.Windows
     {
         public Factory()
         {
+            // A shader cache clear asked for in the 3D settings happens here, at the start, before
+            // any canvas makes the graphics engine read the cache.
+            Canvas3D.ClearD3DSCacheIfPending();
             // The Eyeshot license must be unlocked before any canvas or model is created through
             // this factory.
             EyeshotHelper.Unlock();
