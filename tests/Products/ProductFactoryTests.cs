@@ -7,7 +7,6 @@ using Tortatia.MoDesigner.Products;
 using Tortatia.Products;
 using Xunit;
 
-
 namespace Tests.Products;
 
 public class ProductFactoryTests
