@@ -1,3 +1,4 @@
+using Foundation;
 using Foundation.Windows;
 using System;
 using System.Collections.Generic;

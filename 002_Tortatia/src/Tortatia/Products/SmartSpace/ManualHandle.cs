@@ -2,6 +2,7 @@ using Foundation.Canvas;
 using Foundation.Drawing;
 using Foundation.Drawing3D;
 using MoDraw;
+using Rectangle = MoDraw.Rectangle;
 using Tortatia.MoDesigner;
 using Tortatia.MoSystems.ModulArt;
 

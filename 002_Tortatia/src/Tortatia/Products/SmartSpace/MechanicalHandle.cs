@@ -3,6 +3,7 @@ using Foundation.Canvas;
 using Foundation.Drawing;
 using Foundation.Drawing3D;
 using MoDraw;
+using Rectangle = MoDraw.Rectangle;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 

@@ -3,6 +3,7 @@ using Tortatia.MoClient;
 using Tortatia.MoMoney;
 using MoDraw;
 using ProductsNET;
+using Product = MoDraw.Product;
 
 namespace Tortatia.Products.WheelBase
 {
