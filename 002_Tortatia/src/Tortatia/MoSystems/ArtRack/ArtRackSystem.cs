@@ -19,7 +19,6 @@ using System.Drawing;
 using Tortatia.MoClient;
 using Tortatia.MoDesigner;
 using ProductsNET;
-using Foundation.Geometry;
 
 namespace Tortatia.MoSystems.ArtRack
 {

@@ -1,4 +1,3 @@
-using Foundation.Geometry;
 using System.Collections.Generic;
 namespace Tortatia.MoSystems.Galrotor
 {

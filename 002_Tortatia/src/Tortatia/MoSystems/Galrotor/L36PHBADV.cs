@@ -1,4 +1,3 @@
-using Foundation.Geometry;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using System.Collections.Generic;

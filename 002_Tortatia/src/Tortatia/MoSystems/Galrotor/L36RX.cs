@@ -1,5 +1,4 @@
 using Foundation.Canvas;
-using Foundation.Geometry;
 using AlsaRo.Galrotor;
 namespace Tortatia.MoSystems.Galrotor
 {

@@ -1,4 +1,3 @@
-using Foundation.Geometry;
 using AlsaRo.Galrotor;
 namespace Tortatia.MoSystems.Galrotor
 {

@@ -1,4 +1,3 @@
-using Foundation.Geometry;
 using AlsaRo.Galrotor;
 using System.Drawing;
 namespace Tortatia.MoSystems.Galrotor

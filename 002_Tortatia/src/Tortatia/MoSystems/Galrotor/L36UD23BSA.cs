@@ -1,4 +1,3 @@
-using Foundation.Geometry;
 using Tortatia.MoSystems;
 using AlsaRo.Galrotor;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Foundation.Geometry;
 using System.Drawing;
 namespace Tortatia.MoSystems.Galrotor
 {

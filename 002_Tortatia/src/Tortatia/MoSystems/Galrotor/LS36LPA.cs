@@ -1,4 +1,3 @@
-using Foundation.Geometry;
 
 namespace Tortatia.MoSystems.Galrotor
 {

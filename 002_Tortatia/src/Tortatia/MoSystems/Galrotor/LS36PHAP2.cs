@@ -1,4 +1,3 @@
-using Foundation.Geometry;
 using AlsaRo.Galrotor;
 using System.Collections.Generic;
 namespace Tortatia.MoSystems.Galrotor

@@ -47,7 +47,7 @@ namespace Tortatia.MoSystems.Stationary
         {
             foreach (Carriage carriage in system.GetAllCarriages())
             {
-                FrameSectionCollection frameSections = FrameService.Build(carriage);
+                FrameCollection frameSections = FrameService.Build(carriage);
                 foreach (FrameSection frameSection in frameSections)
                 {
                     foreach (Frame frame in frameSection.Frames)

@@ -231,7 +231,7 @@ namespace Tortatia.MoSystems.Stationary
 
         private static int GetFrameCount(Carriage carriage)
         {
-            FrameSectionCollection frameSections = FrameService.Build(carriage);
+            FrameCollection frameSections = FrameService.Build(carriage);
 
             return frameSections.Count;
         }

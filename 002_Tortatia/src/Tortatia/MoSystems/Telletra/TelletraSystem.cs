@@ -6,7 +6,6 @@ using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using static Tortatia.MoMoney.Material;
 using Tortatia.MoMoney.Products.Telletra;
-using Tortatia.MoMoney.Target;
 using Tortatia.MoSystems.Electrical;
 using Tortatia.Products.Shared;
 using Tortatia.Products.Target;
