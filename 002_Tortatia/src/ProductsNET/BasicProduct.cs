@@ -75,8 +75,8 @@ namespace ProductsNET
     /// <param name="xsize">Width</param>
     /// <param name="ysize">Depth</param>
     /// <param name="zsize">Height</param>
-    /// <returns>IProduct2 object</returns>
-    public static IProduct2 Create<T>(float xsize, float ysize, float zsize) where T : Product
+    /// <returns>Product object</returns>
+    public static Product Create<T>(float xsize, float ysize, float zsize = 0) where T : Product
     {
       // Activator needs a public parameterless constructor on T and throws at run time without
       // one. CustomProduct has none, so it cannot be created this way.
@@ -111,6 +111,14 @@ namespace ProductsNET
       Size.Width = xsize;
       Size.Depth = ysize;
       Size.Height = zsize;
+    }
+
+    /// <summary>
+    /// Change width and depth of product; the height is 0.
+    /// </summary>
+    public void SetSize(float xsize, float ysize)
+    {
+      SetSize(xsize, ysize, 0);
     }
 
     /// <summary>

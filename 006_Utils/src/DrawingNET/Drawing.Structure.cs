@@ -28,7 +28,7 @@ namespace DrawingNET {
             AddNode(drawing);
         }
 
-        public void AddDrawing(Drawing drawing, float x, float y, float z) {
+        public void AddDrawing(Drawing drawing, float x, float y = 0, float z = 0) {
             PushContext();
             Translate(x, y, z);
             AddDrawing(drawing);

@@ -14,7 +14,7 @@ using Utils.Core;
 using MoDraw;
 using Carriage = Tortatia.SafeRAK.Carriage;
 using Rectangle = MoDraw.Rectangle;
-using Color = MoDraw.Color;
+using Color = System.Drawing.Color;
 namespace Tortatia.SafeRAK
 {
     /// <summary>

@@ -2,7 +2,7 @@ using Foundation.Drawing;
 using Foundation.Drawing3D;
 using static Foundation.UnitSystem;
 using MoDraw;
-using Color = MoDraw.Color;
+using Color = System.Drawing.Color;
 
 namespace Tortatia.SafeRAK
 {

@@ -1,6 +1,6 @@
 using Foundation.Drawing3D;
 using MoDraw;
-using Color = MoDraw.Color;
+using Color = System.Drawing.Color;
 
 namespace Tortatia.SafeRAK
 {

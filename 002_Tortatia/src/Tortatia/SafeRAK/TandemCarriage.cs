@@ -1,7 +1,7 @@
 using Foundation.Drawing;
 using Foundation.Drawing3D;
 using MoDraw;
-using Color = MoDraw.Color;
+using Color = System.Drawing.Color;
 
 namespace Tortatia.SafeRAK
 {

@@ -98,7 +98,7 @@ namespace Foundation.Canvas
             drawer.Restore();
         }
 
-        public static void TranslateRotate(this IGraphics2D drawer, float x, float y, float angle)
+        public static void TranslateRotate(this IGraphics2D drawer, float x, float y, float angle = 0)
         {
             drawer.Translate(x, y);
             drawer.Rotate(angle);

@@ -280,7 +280,7 @@ public class GalrotorShelf : AbstractShelf
       return KickStrip.CurrentMaterial = ColorChart.Black.Name;
    }
 
-   public void SetSize(float width, float depth, float height)
+   public void SetSize(float width, float depth, float height = 0)
    {
       this.Width = width;
       this.Depth = depth;
