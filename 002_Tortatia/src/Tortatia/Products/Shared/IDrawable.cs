@@ -3,7 +3,7 @@ using Foundation.Canvas;
 namespace Tortatia.Products.Shared
 {
     /// <summary>
-    /// Something drawn in the three 2D views: from the top, from the front and from the side.
+    /// An object that draws its own top, front and side views.
     /// </summary>
     public interface IDrawable
     {

@@ -3,7 +3,7 @@ using Foundation.Drawing3D;
 namespace Tortatia.Products.Shared
 {
     /// <summary>
-    /// Something drawn in the 3D view.
+    /// An object that renders itself in 3D.
     /// </summary>
     public interface IRenderer
     {
