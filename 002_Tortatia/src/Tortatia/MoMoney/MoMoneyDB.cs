@@ -243,6 +243,11 @@ namespace Tortatia.MoMoney
 		public static void Initialize(string directory, bool isReadonly)
 		{
 			MoProjectsDB.Instance.Initialize(directory, isReadonly);
+			// The V2 generics come from the Configurator's file beside the data, loaded once and
+			// then reloaded whenever that file changes.
+			var configuratorFile = System.IO.Path.Combine(directory, "V2Product.configurator");
+			Products.V2.GenericV2Resolver.LoadFromFile(configuratorFile);
+			Products.V2.ConfiguratorFileMonitor.Start(configuratorFile);
 			Serilog.Log.Information("Loading MoUsers ...");
 			Products.Factory.Initialize();
 		}
