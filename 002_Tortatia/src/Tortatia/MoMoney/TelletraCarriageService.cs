@@ -191,7 +191,7 @@ namespace Tortatia.MoMoney
                 // Length field is not used here.
                 return Utils.Core.MeasureService.FormatMeasureMetric(nbSec1 * Utils.Core.MeasureService.ForceMeterValue(Sec1) + nbSec2 * Utils.Core.MeasureService.ForceMeterValue(Sec2));
             }
-            return Utils.Core.ImperialMeasureSystem.Create(Utils.Core.ImperialMeasureSystem.MeasureUnitEnum.INCH, 16).Format(Length);
+            return Utils.Core.ImperialMeasureSystem.Create(Utils.Core.ImperialMeasureSystem.MeasureUnitEnum.Inch, 16).Format(Length);
         }
 
         string GetLookupCode()

@@ -61,7 +61,7 @@ namespace Utils.Core
         /// <summary>
         /// Output always uses a dot as the decimal separator, whatever the culture.
         /// </summary>
-        private static string SingleToString(float value) => value.ToString().Replace(",", ".").Trim();
+        internal static string SingleToString(float value) => value.ToString().Replace(",", ".").Trim();
         private static string SingleToString(string format, float value) => value.ToString(format).Replace(",", ".").Trim();
         private static void ShowException(Exception ex, params object[] args)
         {

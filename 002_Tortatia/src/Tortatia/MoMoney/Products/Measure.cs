@@ -12,7 +12,7 @@ namespace Tortatia.MoMoney.Products
         /// </summary>
         public static string Format(float Value)
         {
-            MeasureSystem measureSystem = ImperialMeasureSystem.Create(ImperialMeasureSystem.MeasureUnitEnum.OneSixteenth, 16);
+            MeasureSystem measureSystem = ImperialMeasureSystem.Create(ImperialMeasureSystem.MeasureUnitEnum.Inch, 16);
             return measureSystem.Format(Value);
         }
 
