@@ -7,10 +7,6 @@ using Tortatia.MoDesigner.Products;
 using Tortatia.Products;
 using Xunit;
 
-// The designer's script engine (EngineContext.Current) is one for the process, as in the program:
-// tests that evaluate products must not run side by side.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Tests.Products;
 
 public class ProductFactoryTests
