@@ -25,12 +25,12 @@ namespace ProductsNET
     /// <summary>
     /// Positon X, Y, Z of product.
     /// </summary>
-    public Position3D Position;
+    public Position3D Position = new Position3D();
 
     /// <summary>
     /// Size width, depth, height of product.
     /// </summary>
-    public Size3D Size;
+    public Size3D Size = new Size3D();
 
     /// <summary>
     /// Width of product.
