@@ -14,9 +14,9 @@ namespace Utils.Windows {
 			return CreateCustomComboBox (title, customProperty, true);
 		}
 
-		public static CustomLabeledControl CreateCustomComboBox<T> (string title, CustomOptionProperty<T> customProperty, bool translate) {
-			var defaultValue = Factory.Current.CreateComboBox (customProperty.DefaultValue, translate);
-			var customValue = Factory.Current.CreateComboBox (customProperty.CustomValue, translate);
+		public static CustomLabeledControl CreateCustomComboBox<T> (string title, CustomOptionProperty<T> customProperty, bool fit) {
+			var defaultValue = Factory.Current.CreateComboBox (customProperty.DefaultValue, fit);
+			var customValue = Factory.Current.CreateComboBox (customProperty.CustomValue, fit);
 			return CreateCustomOption (customProperty, title, defaultValue, customValue);
 		}
 

@@ -31,6 +31,11 @@ namespace Utils.Windows {
 
 		public abstract ComboBox<T> CreateComboBox<T> (Property<T> value, bool translate);
 
+		/// <summary>
+		/// A combo box that shows the image of each choice beside its text.
+		/// </summary>
+		public abstract ComboBox<T> CreateImageChooser<T> (Property<T> value);
+
 		public abstract Label CreateLabel (string title, bool translate);
 
 		public abstract Control CreateControl ();

@@ -1124,7 +1124,7 @@ namespace Tortatia.MoSystems.ArtRack
                 Build();
             }
             CanvasEnvironment.Redraw();
-            return Form.Result ? System.Windows.Forms.DialogResult.OK : System.Windows.Forms.DialogResult.Cancel;
+            return Form.Result ? global::System.Windows.Forms.DialogResult.OK : global::System.Windows.Forms.DialogResult.Cancel;
         }
 
         private void CancelButtonClick()

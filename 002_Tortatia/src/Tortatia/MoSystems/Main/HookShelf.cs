@@ -26,8 +26,8 @@ namespace Tortatia.MoSystems.Main
         public override void DrawSide(IGraphics2D G, float X, float Y, float Width, float Depth)
         {
             // Draws two 2 by 0.25 blocks just above Y, one at each end of the width.
-            G.DrawRectangle(X, Y - 0.25f, 2f, 0.25f, System.Drawing.Color.Black, System.Drawing.Color.Black);
-            G.DrawRectangle(X + Width - 2f, Y - 0.25f, 2f, 0.25f, System.Drawing.Color.Black, System.Drawing.Color.Black);
+            G.DrawRectangle(X, Y - 0.25f, 2f, 0.25f, global::System.Drawing.Color.Black, global::System.Drawing.Color.Black);
+            G.DrawRectangle(X + Width - 2f, Y - 0.25f, 2f, 0.25f, global::System.Drawing.Color.Black, global::System.Drawing.Color.Black);
         }
 
         public override System.Drawing.PointF GetCommentPoint()
@@ -43,8 +43,8 @@ namespace Tortatia.MoSystems.Main
 
         protected override void DrawFrontStandard(IGraphics2D G, float X, float Y, float Depth)
         {
-            G.DrawRectangle(X, Y - 0.25f, 2f, 0.25f, System.Drawing.Color.Black, System.Drawing.Color.Black);
-            G.DrawRectangle(X + Depth - 2f, Y - 0.25f, 2f, 0.25f, System.Drawing.Color.Black, System.Drawing.Color.Black);
+            G.DrawRectangle(X, Y - 0.25f, 2f, 0.25f, global::System.Drawing.Color.Black, global::System.Drawing.Color.Black);
+            G.DrawRectangle(X + Depth - 2f, Y - 0.25f, 2f, 0.25f, global::System.Drawing.Color.Black, global::System.Drawing.Color.Black);
         }
 
         protected override string ProductCode()

@@ -154,7 +154,7 @@ namespace Tortatia.MoSystems.ModulArt {
 		private void CalculateAdder(Tortatia.MoMoney.BOM BOM, ModulArtModule ModulArtModule) {
 			// Part number is built from the floored height, depth and module width, padded to
 			// three digits, e.g. 96, 72, 48 gives MODKA.096.072.048.
-			BOM.AddProduct(1, string.Format("MODKA.{0:000}.{1:000}.{2:000}", System.Math.Floor(SystemHeight), System.Math.Floor(SystemDepth), System.Math.Floor(ModulArtModule.Width)), "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
+			BOM.AddProduct(1, string.Format("MODKA.{0:000}.{1:000}.{2:000}", global::System.Math.Floor(SystemHeight), global::System.Math.Floor(SystemDepth), global::System.Math.Floor(ModulArtModule.Width)), "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
 		}
 
 		private void CalculateCardHolder(Tortatia.MoMoney.BOM BOM) {
@@ -169,7 +169,7 @@ namespace Tortatia.MoSystems.ModulArt {
 		private void CalculateCardPacket(Tortatia.MoMoney.BOM BOM, int countCardHolder) {
 			// Card packets come in tens, rounded up: 0 holders give 0 packets, 1 to 10 give 1, 11
 			// give 2.
-			int countCardPacket = (int)(System.Math.Ceiling(countCardHolder / 10.0));
+			int countCardPacket = (int)(global::System.Math.Ceiling(countCardHolder / 10.0));
 			BOM.AddProduct(countCardPacket, "C38.686.002", "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
 		}
 
@@ -194,30 +194,30 @@ namespace Tortatia.MoSystems.ModulArt {
 		}
 
 		private void CalculateMeshPanel(Tortatia.MoMoney.BOM BOM, ModulArtModule module) {
-			BOM.AddProduct(module.MeshCount, string.Format("MODP.{0:000}.{1:000}.02", System.Math.Floor(SystemHeight), System.Math.Floor(SystemDepth)), "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
+			BOM.AddProduct(module.MeshCount, string.Format("MODP.{0:000}.{1:000}.02", global::System.Math.Floor(SystemHeight), global::System.Math.Floor(SystemDepth)), "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
 			CalculateGuidanceSystem(BOM, module);
 		}
 
 		private void CalculateSidePanel(Tortatia.MoMoney.BOM BOM, PanelType Panel) {
 			switch (Panel) {
 				case PanelType.Plain:
-					BOM.AddProduct(1, string.Format("MODFP.{0:000}.{1:000}", System.Math.Floor(SystemHeight), System.Math.Floor(SystemDepth)), "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
+					BOM.AddProduct(1, string.Format("MODFP.{0:000}.{1:000}", global::System.Math.Floor(SystemHeight), global::System.Math.Floor(SystemDepth)), "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
 					break;
 
 				case PanelType.Mesh:
-					BOM.AddProduct(1, string.Format("MODFM.{0:000}.{1:000}", System.Math.Floor(SystemHeight), System.Math.Floor(SystemDepth)), "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
+					BOM.AddProduct(1, string.Format("MODFM.{0:000}.{1:000}", global::System.Math.Floor(SystemHeight), global::System.Math.Floor(SystemDepth)), "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
 					break;
 			}
 		}
 
 		private void CalculateStarter(Tortatia.MoMoney.BOM BOM, ModulArtModule ModulArtModule) {
-			BOM.AddProduct(1, string.Format("MODKS.{0:000}.{1:000}.{2:000}", System.Math.Floor(SystemHeight), System.Math.Floor(SystemDepth), System.Math.Floor(ModulArtModule.Width)), "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
+			BOM.AddProduct(1, string.Format("MODKS.{0:000}.{1:000}.{2:000}", global::System.Math.Floor(SystemHeight), global::System.Math.Floor(SystemDepth), global::System.Math.Floor(ModulArtModule.Width)), "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
 		}
 
 		private void CalculateTop(Tortatia.MoMoney.BOM BOM, ModulArtModule ModulArtModule) {
 			// A top is sized by module width and system depth, not by height.
 			if (ModulArtModule.Top)
-				BOM.AddProduct(1, string.Format("MODT.{0:000}.{1:000}", System.Math.Floor(ModulArtModule.Width), System.Math.Floor(SystemDepth)), "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
+				BOM.AddProduct(1, string.Format("MODT.{0:000}.{1:000}", global::System.Math.Floor(ModulArtModule.Width), global::System.Math.Floor(SystemDepth)), "", "", Tortatia.MoMoney.Material.MaterialEnum.Normal);
 		}
 
 		private int GetMeshCount() {

@@ -239,7 +239,7 @@ namespace Tortatia.MoSystems.QuadraL
 			// including the overhang at both ends.
 			height = fullHeight;
 			drawerQuadraL?.DrawFront_Base_Concrete(drawer, -GetDistance(), 0, height + GetDistance() * 2);
-			drawer.DrawRectangle(-4 - GetDistance(), -0.5, height + 8 + GetDistance() * 2, 0.5, System.Drawing.Color.Black, System.Drawing.Color.Black);
+			drawer.DrawRectangle(-4 - GetDistance(), -0.5, height + 8 + GetDistance() * 2, 0.5, global::System.Drawing.Color.Black, global::System.Drawing.Color.Black);
 			// The last row starts drawing at minus the overhang so that it lines up with the
 			// extended rails.
 			height = -GetDistance();

@@ -242,7 +242,7 @@ namespace Tortatia.MoSystems.WallMounted
 
       CanvasEnvironment.Redraw(false);
 
-      return Form.Result ? System.Windows.Forms.DialogResult.OK : System.Windows.Forms.DialogResult.Cancel;
+      return Form.Result ? global::System.Windows.Forms.DialogResult.OK : global::System.Windows.Forms.DialogResult.Cancel;
     }
 
     private void CancelButtonClick()

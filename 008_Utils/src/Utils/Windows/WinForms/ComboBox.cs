@@ -6,17 +6,21 @@ namespace Utils.Windows.WinForms
 
 	/// <summary>
 	/// A drop-down list of the property's choices; picking one sets the property's value. It
-	/// follows later changes of the value, the choices and the visible and enabled state.
+	/// follows later changes of the value, the choices and the visible and enabled state. With
+	/// images, each choice is drawn with its image before its text.
 	/// </summary>
 	class ComboBox<T> : Utils.Windows.ComboBox<T>, IWinFormsControl
 	{
+		private const int ImageSize = 32;
 		private readonly bool translate;
+		private readonly bool images;
 		private System.Windows.Forms.ComboBox comboBox;
 		private bool updating;
 
-		public ComboBox(Property<T> value, bool translate) : base(value)
+		public ComboBox(Property<T> value, bool translate, bool images = false) : base(value)
 		{
 			this.translate = translate;
+			this.images = images;
 			Visible = value.Visible;
 			Enabled = value.Enable;
 			value.Changed += property => Update();
@@ -31,6 +35,12 @@ namespace Utils.Windows.WinForms
 
 			comboBox = new System.Windows.Forms.ComboBox();
 			comboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			if (images)
+			{
+				comboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+				comboBox.ItemHeight = ImageSize;
+				comboBox.DrawItem += DrawItem;
+			}
 			comboBox.SelectedIndexChanged += (sender, args) =>
 			{
 				if (!updating && comboBox.SelectedItem is ComboBoxItem<T> item) Value.Value = item.Value;
@@ -39,6 +49,23 @@ namespace Utils.Windows.WinForms
 		}
 
 		Control IWinFormsControl.GetControl() { return comboBox; }
+
+		private void DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
+		{
+			e.DrawBackground();
+			if (e.Index >= 0 && comboBox.Items[e.Index] is ComboBoxItem<T> item)
+			{
+				var textLeft = e.Bounds.Left;
+				if (Value.Choices.TryGetValue(item.Value, out var choice) && choice.GetImage() is System.Drawing.Image image)
+				{
+					e.Graphics.DrawImage(image, e.Bounds.Left, e.Bounds.Top, ImageSize, ImageSize);
+					textLeft += ImageSize + 4;
+				}
+				System.Windows.Forms.TextRenderer.DrawText(e.Graphics, item.Name, e.Font,
+					new System.Drawing.Point(textLeft, e.Bounds.Top + (e.Bounds.Height - e.Font.Height) / 2), e.ForeColor);
+			}
+			e.DrawFocusRectangle();
+		}
 
 		void IControl.Load()
 		{

@@ -24,6 +24,11 @@ namespace Utils.Windows.WinForms
 			return new ComboBox<T>(value, translate);
 		}
 
+		public override Utils.Windows.ComboBox<T> CreateImageChooser<T>(Property<T> value)
+		{
+			return new ComboBox<T>(value, true, true);
+		}
+
 		public override Utils.Windows.Label CreateLabel(string title, bool translate)
 		{
 			return new Label(translate ? Globalization.GetText(title) : title);

@@ -53,7 +53,7 @@ namespace Tortatia.MoSystems.WideSpan4Dv2.Shelves
 
         public override void DrawSide(IGraphics2D drawer, float x, float y, float width, float depth)
         {
-            drawer.DrawRectangle(x, y + BeamBase, width, BeamHeight, System.Drawing.Color.Black, System.Drawing.Color.Red);
+            drawer.DrawRectangle(x, y + BeamBase, width, BeamHeight, global::System.Drawing.Color.Black, global::System.Drawing.Color.Red);
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace Tortatia.MoSystems.WideSpan4Dv2.Shelves
 
         protected override void DrawFrontStandard(IGraphics2D drawer, float x, float y, float depth)
         {
-            drawer.DrawRectangle(x, y + BeamBase, depth, BeamHeight, System.Drawing.Color.Black, System.Drawing.Color.Red);
+            drawer.DrawRectangle(x, y + BeamBase, depth, BeamHeight, global::System.Drawing.Color.Black, global::System.Drawing.Color.Red);
         }
 
         protected override string ProductCode()

@@ -41,7 +41,7 @@ namespace Tortatia.MoSystems.WideSpan4Dv2.Shelves
 
         public override void DrawSide(IGraphics2D drawer, float x, float y, float width, float depth)
         {
-            drawer.DrawRectangle(x, y, width, Thickness, System.Drawing.Color.Black, System.Drawing.Color.Red);
+            drawer.DrawRectangle(x, y, width, Thickness, global::System.Drawing.Color.Black, global::System.Drawing.Color.Red);
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace Tortatia.MoSystems.WideSpan4Dv2.Shelves
 
         protected override void DrawFrontStandard(IGraphics2D drawer, float x, float y, float depth)
         {
-            drawer.DrawRectangle(x, y, depth, Thickness, System.Drawing.Color.Black, System.Drawing.Color.Red);
+            drawer.DrawRectangle(x, y, depth, Thickness, global::System.Drawing.Color.Black, global::System.Drawing.Color.Red);
         }
 
         protected override string ProductCode()
