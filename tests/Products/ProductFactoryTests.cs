@@ -7,6 +7,7 @@ using Tortatia.MoDesigner.Products;
 using Tortatia.Products;
 using Xunit;
 
+
 namespace Tests.Products;
 
 public class ProductFactoryTests
