@@ -90,7 +90,7 @@ namespace MoDraw
 
         public static void SetColor(this IDrawer3D drawer, System.Drawing.Color color)
         {
-            drawer.SetMaterial(Foundation.Drawing3D.Material3D.GetFromColor(color.ToColor()));
+            drawer.SetMaterial(Foundation.Drawing3D.Material3D.GetFromColor(color));
         }
 
         public static void SetColor(this IDrawer3D drawer, Color4 color)

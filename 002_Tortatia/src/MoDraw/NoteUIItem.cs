@@ -12,7 +12,7 @@ namespace MoDraw
 			Control = new Label
 			{
 				Text = text,
-				BackColor = Color.Beige,
+				BackColor = System.Drawing.Color.Beige,
 				TextAlign = ContentAlignment.MiddleLeft,
 				AutoSize = true,
                 Padding = new Padding(8)

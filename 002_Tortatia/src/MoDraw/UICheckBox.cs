@@ -125,7 +125,7 @@ namespace MoDraw
             // checkBox
             checkBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             checkBox.AutoSize = true;
-            checkBox.Location = new Point(21, 3);
+            checkBox.Location = new System.Drawing.Point(21, 3);
             checkBox.Name = "checkBox";
             checkBox.Size = new Size(566, 14);
             checkBox.TabIndex = 1;
@@ -136,7 +136,7 @@ namespace MoDraw
             customCheckBox.AutoSize = true;
             customCheckBox.BackColor = SystemColors.ActiveCaption;
             customCheckBox.FlatStyle = FlatStyle.Flat;
-            customCheckBox.Location = new Point(3, 3);
+            customCheckBox.Location = new System.Drawing.Point(3, 3);
             customCheckBox.Name = "customCheckBox";
             customCheckBox.Size = new Size(12, 11);
             customCheckBox.TabIndex = 3;
@@ -151,7 +151,7 @@ namespace MoDraw
             tableLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             tableLayout.Controls.Add(customCheckBox, 0, 0);
             tableLayout.Controls.Add(checkBox, 1, 0);
-            tableLayout.Location = new Point(0, 0);
+            tableLayout.Location = new System.Drawing.Point(0, 0);
             tableLayout.Name = "tableLayout";
             tableLayout.RowCount = 1;
             tableLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 24F));

@@ -114,7 +114,7 @@ namespace MoDraw
 
             // labelTitle
             labelTitle.Dock = DockStyle.Fill;
-            labelTitle.Location = new Point(21, 0);
+            labelTitle.Location = new System.Drawing.Point(21, 0);
             labelTitle.Name = "labelTitle";
             labelTitle.Size = new Size(580, 20);
             labelTitle.TabIndex = 0;
@@ -124,7 +124,7 @@ namespace MoDraw
             comboBox.Dock = DockStyle.Fill;
             comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBox.FormattingEnabled = true;
-            comboBox.Location = new Point(21, 23);
+            comboBox.Location = new System.Drawing.Point(21, 23);
             comboBox.Name = "comboBox";
             comboBox.Size = new Size(580, 21);
             comboBox.TabIndex = 1;
@@ -133,7 +133,7 @@ namespace MoDraw
             customCheckBox.AutoSize = true;
             customCheckBox.BackColor = SystemColors.ActiveCaption;
             customCheckBox.FlatStyle = FlatStyle.Flat;
-            customCheckBox.Location = new Point(3, 3);
+            customCheckBox.Location = new System.Drawing.Point(3, 3);
             customCheckBox.Name = "customCheckBox";
             customCheckBox.Size = new Size(12, 11);
             customCheckBox.TabIndex = 2;
@@ -147,7 +147,7 @@ namespace MoDraw
             tableLayout.Controls.Add(labelTitle, 1, 0);
             tableLayout.Controls.Add(comboBox, 1, 1);
             tableLayout.Controls.Add(customCheckBox, 0, 0);
-            tableLayout.Location = new Point(0, 0);
+            tableLayout.Location = new System.Drawing.Point(0, 0);
             tableLayout.Name = "tableLayout";
             tableLayout.RowCount = 2;
             tableLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 20F));

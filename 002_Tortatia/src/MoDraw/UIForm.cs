@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using Tortatia.MoClient;
+using Utils.UI;
 using Tortatia.Products.Shared;
 
 namespace MoDraw

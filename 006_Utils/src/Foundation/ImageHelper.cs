@@ -9,7 +9,7 @@ namespace Foundation
         /// Returns a new 32-bit ARGB copy of the image with a gold star drawn in the top-right
         /// corner; the source is not changed.
         /// </summary>
-        public static Image WithNewBadge(Image source)
+        public static Image WithNewBadge(this Image source)
         {
             var badged = new Bitmap(source.Width, source.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 

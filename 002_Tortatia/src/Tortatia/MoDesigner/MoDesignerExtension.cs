@@ -5,6 +5,7 @@ using Tortatia.MoDesigner.Drawing;
 using Tortatia.MoDesigner.Products;
 using Tortatia.MoMoney;
 using ProductsNET;
+using Quote = Tortatia.MoDesigner.Products.Quote;
 
 
 namespace Tortatia.MoDesigner

@@ -14,33 +14,33 @@ namespace Tortatia.MoDraw
         /// <summary>
         /// Defers to the parent object's material instead of supplying a colour.
         /// </summary>
-        public static Material3D ByParent = Material3D.GetFromColor(Color.Empty, uv: false, isParent: true);
+        public static Material3D ByParent = Material3D.GetFromColor(Color.Empty, transparency: false, isParent: true);
 
-        public static Material3D MetalBlack = Material3D.GetFromColor(Color.Black, uv: false, isParent: false);
-        public static Material3D Black = Material3D.GetFromColor(Color.Black, uv: false, isParent: false);
-        public static Material3D White = Material3D.GetFromColor(Color.White, uv: false, isParent: false);
-        public static Material3D LightGray = Material3D.GetFromColor(Color.LightGray, uv: false, isParent: false);
-        public static Material3D DarkGray = Material3D.GetFromColor(Color.DarkGray, uv: false, isParent: false);
-        public static Material3D Gray = Material3D.GetFromColor(Color.Gray, uv: false, isParent: false);
-        public static Material3D Yellow = Material3D.GetFromColor(Color.Yellow, uv: false, isParent: false);
-        public static Material3D DarkGreen = Material3D.GetFromColor(Color.DarkGreen, uv: false, isParent: false);
-        public static Material3D GolfDivider = Material3D.GetFromColor(Color.FromArgb(24, 24, 24), uv: false, isParent: false);
+        public static Material3D MetalBlack = Material3D.GetFromColor(Color.Black, transparency: false, isParent: false);
+        public static Material3D Black = Material3D.GetFromColor(Color.Black, transparency: false, isParent: false);
+        public static Material3D White = Material3D.GetFromColor(Color.White, transparency: false, isParent: false);
+        public static Material3D LightGray = Material3D.GetFromColor(Color.LightGray, transparency: false, isParent: false);
+        public static Material3D DarkGray = Material3D.GetFromColor(Color.DarkGray, transparency: false, isParent: false);
+        public static Material3D Gray = Material3D.GetFromColor(Color.Gray, transparency: false, isParent: false);
+        public static Material3D Yellow = Material3D.GetFromColor(Color.Yellow, transparency: false, isParent: false);
+        public static Material3D DarkGreen = Material3D.GetFromColor(Color.DarkGreen, transparency: false, isParent: false);
+        public static Material3D GolfDivider = Material3D.GetFromColor(Color.FromArgb(24, 24, 24), transparency: false, isParent: false);
         /// <summary>
         /// White at alpha 100 of 255, so partly see-through.
         /// </summary>
-        public static Material3D Plexiglass = Material3D.GetFromColor(Color.FromArgb(100, 255, 255, 255), uv: false, isParent: false);
-        public static Material3D Transparent = Material3D.GetFromColor(Color.Transparent, uv: false, isParent: false);
-        public static Material3D PlasticWhite = Material3D.GetFromColor(Color.White, uv: false, isParent: false);
-        public static Material3D Floor = Material3D.GetFromColor(Color.White, uv: false, isParent: false);
-        public static Material3D Tire = Material3D.GetFromColor(Color.Black, uv: false, isParent: false);
-        public static Material3D Box = Material3D.GetFromColor(Color.SandyBrown, uv: false, isParent: false);
-        public static Material3D DalmetoBlue = Material3D.GetFromColor(Color.Blue, uv: false, isParent: false);
-        public static Material3D DalmetoOrange = Material3D.GetFromColor(Color.DarkOrange, uv: false, isParent: false);
-        public static Material3D RailsMaterial = Material3D.GetFromColor(Color.Black, uv: false, isParent: false);
+        public static Material3D Plexiglass = Material3D.GetFromColor(Color.FromArgb(100, 255, 255, 255), transparency: false, isParent: false);
+        public static Material3D Transparent = Material3D.GetFromColor(Color.Transparent, transparency: false, isParent: false);
+        public static Material3D PlasticWhite = Material3D.GetFromColor(Color.White, transparency: false, isParent: false);
+        public static Material3D Floor = Material3D.GetFromColor(Color.White, transparency: false, isParent: false);
+        public static Material3D Tire = Material3D.GetFromColor(Color.Black, transparency: false, isParent: false);
+        public static Material3D Box = Material3D.GetFromColor(Color.SandyBrown, transparency: false, isParent: false);
+        public static Material3D DalmetoBlue = Material3D.GetFromColor(Color.Blue, transparency: false, isParent: false);
+        public static Material3D DalmetoOrange = Material3D.GetFromColor(Color.DarkOrange, transparency: false, isParent: false);
+        public static Material3D RailsMaterial = Material3D.GetFromColor(Color.Black, transparency: false, isParent: false);
         /// <summary>
         /// Opaque colour with RGB 201, 186, 156.
         /// </summary>
-        public static Material3D FloorMaterial = Material3D.GetFromColor(Color.FromArgb(0xff, 0xc9, 0xba, 0x9c), uv: false, isParent: false);
+        public static Material3D FloorMaterial = Material3D.GetFromColor(Color.FromArgb(0xff, 0xc9, 0xba, 0x9c), transparency: false, isParent: false);
         /// <summary>
         /// Image-based texture with UV mapping on.
         /// </summary>

@@ -16,6 +16,7 @@ namespace Foundation.Canvas
             Up,
             Down,
             Custom,
+            Double,
         }
 
         /// <summary>

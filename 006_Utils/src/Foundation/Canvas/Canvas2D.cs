@@ -118,7 +118,7 @@ namespace Foundation.Canvas
             }
         }
 
-        public void ZoomIn(float Factor)
+        public void ZoomIn(float Factor = 1.2f)
         {
             // Dividing the size by Factor zooms in. The offset then moves by half the size change,
             // which keeps the centre fixed. For width 400 and factor 2, the width becomes 200 and
@@ -130,7 +130,7 @@ namespace Foundation.Canvas
             Redraw(true);
         }
 
-        public void ZoomOut(float Factor)
+        public void ZoomOut(float Factor = 1.2f)
         {
             ViewArea.Width *= Factor;
             ViewArea.Height *= Factor;

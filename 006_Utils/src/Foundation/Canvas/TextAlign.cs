@@ -15,6 +15,10 @@ namespace Foundation.Canvas
         Middle = Center,
         End = Right,
         Baseline = Bottom,
-        MiddleCenter = Center
+        MiddleCenter = Center,
+        TopLeft = Left,
+        BottomLeft = Bottom,
+        Minimum = Left,
+        Maximum = Top
     }
 }

@@ -40,24 +40,24 @@ namespace Foundation.Windows
             return CurrentService?.PickColor(current);
         }
 
-        public static UIServiceResult ShowInformation(string message, string caption, UIServiceButtons? buttons = null)
+        public static UIServiceResult ShowInformation(string message, string caption = "", UIServiceButtons? buttons = null)
         {
             // Without a service, the message methods return OK, so code run without a UI continues
             // as if confirmed.
             return CurrentService?.ShowInformation(message, caption, buttons) ?? UIServiceResult.OK;
         }
 
-        public static UIServiceResult ShowWarning(string message, string caption, UIServiceButtons? buttons = null)
+        public static UIServiceResult ShowWarning(string message, string caption = "", UIServiceButtons? buttons = null)
         {
             return CurrentService?.ShowWarning(message, caption, buttons) ?? UIServiceResult.OK;
         }
 
-        public static UIServiceResult ShowError(string message, string caption, UIServiceButtons? buttons = null)
+        public static UIServiceResult ShowError(string message, string caption = "", UIServiceButtons? buttons = null)
         {
             return CurrentService?.ShowError(message, caption, buttons) ?? UIServiceResult.OK;
         }
 
-        public static UIServiceResult ShowQuestion(string message, string caption, UIServiceButtons? buttons = null)
+        public static UIServiceResult ShowQuestion(string message, string caption = "", UIServiceButtons? buttons = null)
         {
             return CurrentService?.ShowQuestion(message, caption, buttons) ?? UIServiceResult.OK;
         }

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace Utils.Core
 {
-    public class FileService
+    public static class FileService
     {
         /// <summary>
         /// Errors such as a locked file are swallowed, and a missing file is not an error.
@@ -50,7 +50,7 @@ namespace Utils.Core
         /// Each invalid file-name character is replaced by "%" plus its code, for example ':'
         /// becomes "%58".
         /// </summary>
-        public static string GetValidFileName(string path)
+        public static string GetValidFileName(this string path)
         {
             if (path != null)
             {

@@ -15,13 +15,19 @@ namespace Utils.UI
             FloatingPoint = 1,
             Percent = 2,
             Measure = 3,
-            Dollar = 4
+            Dollar = 4,
+            Default = 5,
+            TwoDigits = 6,
+            Dimension = Measure,
+            Length = Measure,
+            Currency = Dollar
         }
 
         public enum TypeEnum
         {
             Single = 0,
-            String = 1
+            String = 1,
+            Float = Single
         }
 
         public delegate void ValueChangedEventHandler();

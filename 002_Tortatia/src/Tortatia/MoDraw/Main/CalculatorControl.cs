@@ -13,10 +13,12 @@ using Tortatia.AddIns.GSA;
 using System.Linq;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoMoney.Products;
+using Tortatia.MoDraw.Views.Shared;
 using Button = System.Windows.Forms.Button;
 using Label = System.Windows.Forms.Label;
 using TextBox = System.Windows.Forms.TextBox;
 using Material = Tortatia.MoMoney.Material;
+using ColumnStyle = System.Windows.Forms.ColumnStyle;
 
 namespace Tortatia.MoDraw.Main
 {

@@ -13,6 +13,8 @@ using Button = System.Windows.Forms.Button;
 using CheckBox = System.Windows.Forms.CheckBox;
 using ComboBox = System.Windows.Forms.ComboBox;
 using GroupBox = System.Windows.Forms.GroupBox;
+using Label = System.Windows.Forms.Label;
+using Control = System.Windows.Forms.Control;
 
 namespace Tortatia.MoDraw.Main;
 

@@ -109,7 +109,7 @@ namespace Tortatia.MoDraw.Main
                     break;
             }
             // même si la dimension ne s'affichent pas, on veut pouvoir les changer again and again !
-            if (RoomView.Current == RoomView.Plan)
+            if (RoomView.Current == RoomView.View.Room)
             {
                 Dimension.eDimension = Dimension2D.EnumDimension.Horizontal;
                 Dimension.PtA.Create(0, 0);
@@ -205,7 +205,7 @@ namespace Tortatia.MoDraw.Main
             if (Nearest == null)
                 return;
             OnWall = Nearest;
-            Nearest.GetDistance(ref p, Width);
+            Nearest.GetDistance(ref p, Width, true, 0f);
             switch (Orientation)
             {
                 case DoorOrientation.Indoor:

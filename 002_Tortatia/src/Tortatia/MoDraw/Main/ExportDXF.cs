@@ -42,7 +42,7 @@ namespace Tortatia.MoDraw.Main
 				// remaining pages are still exported.
 				MoDrawMain.Instance.Output.Pages.Page = page;
 				graphics.NewDocument();
-				page.Print(graphics, new Matrix3x3(), Rectangle.Empty, false);
+				page.Print(graphics, new Matrix3x3(), Rectangle.Empty, false, false);
 				var filename = (projectName + " - " + page.GetName() + ".dxf").GetValidFileName();
 				if (!graphics.Save(Path.Combine(path, filename)))
 				{

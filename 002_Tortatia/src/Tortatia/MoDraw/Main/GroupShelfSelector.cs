@@ -1,6 +1,7 @@
 using System.Linq;
 using Foundation.Windows;
 using Tortatia.Products.Shared;
+using Tortatia.MoDraw.Views.Shared;
 
 namespace Tortatia.MoDraw.Main
 {

@@ -120,6 +120,32 @@ namespace Tortatia.MoDraw.Main {
 			return button;
 		}
 
+		/// <summary>
+		/// Saves a picture of every room, rendered in turn, in the chosen folder; the current room
+		/// is shown again afterwards.
+		/// </summary>
+		void ExportRoomsClick(object sender, EventArgs e)
+		{
+			using (var dialog = new FolderBrowserDialog())
+			{
+				if (dialog.ShowDialog() != DialogResult.OK)
+					return;
+				var project = MoDrawMain.Instance.Project;
+				var current = project.CurrentRoom;
+				var usedNames = new HashSet<string>();
+				var size = GetExportSize();
+				foreach (Room room in project.Rooms)
+				{
+					project.CurrentRoom = room;
+					EnterGraphics();
+					var image = Canvas3D.GetImage(size);
+					image.Save(Path.Combine(dialog.SelectedPath, GetUniqueFileName(usedNames, room.Name ?? "")), System.Drawing.Imaging.ImageFormat.Png);
+				}
+				project.CurrentRoom = current;
+				EnterGraphics();
+			}
+		}
+
 		Size GetExportSize()
 		{
 			var size = control3D.ClientSize;
@@ -186,7 +212,7 @@ namespace Tortatia.MoDraw.Main {
 
 		void PhotoToolStripButtonClick(object sender, EventArgs e) {
 			var image = Canvas3D.GetImage(control3D.ClientSize);
-			image = Utility.AutoCropImage(image);
+			image = Utils.Core.Utility.AutoCropImage(image);
 
 			var title = $"Photo #{MoDrawMain.Instance.Project.Contents.Count + 1}";
 			title = InputForm.Show("Photo", "Name", title);

@@ -23,6 +23,7 @@ using Utils.Core;
 using Utils.Model;
 using Utils.UI;
 using Library = Utils.Model.Library;
+using Account = Tortatia.MoDraw.Login.Account;
 
 namespace Tortatia.MoDraw.Main
 {

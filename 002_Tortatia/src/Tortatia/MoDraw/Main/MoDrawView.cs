@@ -319,7 +319,7 @@ namespace Tortatia.MoDraw.Main
 
         private void SelectViewRoom()
         {
-            Tortatia.Products.Shared.Wall.Editing = true;
+            Wall.Editing = true;
             Tortatia.Products.Shared.RoomView.Current = Tortatia.Products.Shared.RoomView.View.Room;
             CanvasEnvironment.Canvas = CanvasRoom;
         }

@@ -600,11 +600,9 @@ namespace Tortatia.MoDraw.Main
             var status = statusDetail?.Status ?? QuoteProcess.StatusEnum.New;
             switch (status)
             {
-                case QuoteProcess.StatusEnum.Committed:
-                case QuoteProcess.StatusEnum.Ordered:
-                case QuoteProcess.StatusEnum.Shipped:
-                case QuoteProcess.StatusEnum.Delivered:
-                case QuoteProcess.StatusEnum.Expired:
+                case QuoteProcess.StatusEnum.Commitment:
+                case QuoteProcess.StatusEnum.POSentToAMD:
+                case QuoteProcess.StatusEnum.POSentToTortatia:
                     return true;
                 default:
                     return false;

@@ -56,8 +56,8 @@ namespace Tortatia.MoDraw.Main
 
         private void SaveState(State state)
         {
-            // With no main form the view reads as None, and LoadState does nothing.
-            state.View = MoDrawMain.Instance.FormMain?.GetView() ?? MoDrawViewEnum.None;
+            // With no main form the view reads as Unknown, and LoadState does nothing.
+            state.View = MoDrawMain.Instance.FormMain?.GetView() ?? MoDrawViewEnum.Unknown;
         }
 
         private bool HasChanges()

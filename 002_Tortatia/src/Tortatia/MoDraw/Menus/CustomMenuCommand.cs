@@ -26,6 +26,11 @@ public class CustomMenuCommand : MenuCommand
         this.Action?.Invoke();
     }
 
+    public void SetChecked(bool isChecked)
+    {
+        this.Checked = isChecked;
+    }
+
     public override void UpdateUI()
     {
         base.UpdateUI();

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Tortatia.MoClient;

@@ -17,7 +17,7 @@ namespace Tortatia.MoDraw.Menus
 
         protected override void OnAction()
         {
-            MoDrawMain main = MoDrawMain.Instance;
+            IMoDrawMain main = MoDrawMain.Instance;
             
             // Lead info is refreshed first so the label shows the current stage.
             main.Project.UpdateLeadInfo();

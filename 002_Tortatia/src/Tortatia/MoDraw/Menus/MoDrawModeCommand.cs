@@ -3,6 +3,7 @@ using Tortatia.MoDraw.Main;
 using Utils.UI;
 using Foundation;
 using Foundation.Windows;
+using Tortatia.MoDraw.Views.Shared;
 
 namespace Tortatia.MoDraw.Menus
 {
