@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Linq;
 using Tortatia.MoClient;
 using Utils.UI;
+using ColumnStyle = System.Windows.Forms.ColumnStyle;
 using Tortatia.Products.Shared;
 
 namespace MoDraw

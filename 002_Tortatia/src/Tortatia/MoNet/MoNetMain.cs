@@ -1,3 +1,4 @@
+using Foundation;
 using Tortatia.MoClient;
 using Newtonsoft.Json.Linq;
 using System;

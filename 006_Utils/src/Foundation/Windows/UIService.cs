@@ -25,9 +25,9 @@ namespace Foundation.Windows
             return CurrentService?.OpenWindow(viewModel, true) ?? false;
         }
 
-        public static bool OpenWindow(object viewModel, bool modal)
+        public static bool OpenWindow(object viewModel, bool asDialog)
         {
-            return CurrentService?.OpenWindow(viewModel, modal) ?? false;
+            return CurrentService?.OpenWindow(viewModel, asDialog) ?? false;
         }
 
         public static void CloseWindow(object viewModel, bool? result)

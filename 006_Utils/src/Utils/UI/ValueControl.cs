@@ -20,14 +20,16 @@ namespace Utils.UI
             TwoDigits = 6,
             Dimension = Measure,
             Length = Measure,
-            Currency = Dollar
+            Currency = Dollar,
+            Decimal2 = TwoDigits
         }
 
         public enum TypeEnum
         {
             Single = 0,
             String = 1,
-            Float = Single
+            Float = Single,
+            Feet = Single
         }
 
         public delegate void ValueChangedEventHandler();

@@ -43,15 +43,15 @@ namespace Tortatia.MoDraw.Views.Shared
         /// The current color is selected after loading, so it shows as selected when it is in the
         /// list.
         /// </summary>
-        public SelectColorViewModel(IEnumerable<int> colorListIds, string currentColor, bool includeFollow = true)
+        public SelectColorViewModel(IEnumerable<int> colorListIds, string currentColorText, bool allowNoSelection = true)
         {
             SaveCommand = new DelegateCommand(Save);
             CancelCommand = new DelegateCommand(Cancel);
 
             Items = new ObservableCollection<Choice>();
-            LoadColors(colorListIds, currentColor, includeFollow);
+            LoadColors(colorListIds, currentColorText, allowNoSelection);
 
-            SelectedValue = currentColor;
+            SelectedValue = currentColorText;
         }
 
         /// <summary>

@@ -40,7 +40,11 @@ namespace Tortatia.MoDraw.Wizards.Tire
 			// floor(349.75/98.25) = 3 sections.
 			var sectionCount = (int)Math.Floor((choice.SpaceLength - 50.25f) / 98.25f);
 			system.SetSections(sectionCount, 98.25f, 1, 50.25f, 0, 0);
-			system.AddCarriages(carriageCount);
+			system.AddCarriages(carriageCount, new Tortatia.Products.Shared.Carriage
+			{
+				IsMobile = true,
+				IsDoubleFace = true,
+			});
 			system.AddAisle(48);
 			// Initialize runs before Configure, after all parts have been added.
 			system.Initialize();
