@@ -16,6 +16,14 @@ namespace Foundation
         }
 
         /// <summary>
+        /// The interface text (Globalization.SysString).
+        /// </summary>
+        public static string SysString(this string text)
+        {
+            return Globalization.SysString(text);
+        }
+
+        /// <summary>
         /// Returns the items between the first skipFirst and last skipLast; overlapping counts
         /// yield nothing, e.g. 5 items, skip 3 and 3 gives 0.
         /// </summary>
