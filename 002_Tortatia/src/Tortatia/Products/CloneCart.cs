@@ -7,6 +7,7 @@ using MoDraw;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
+using Point = MoDraw.Point;
 
 namespace Tortatia.Products
 {

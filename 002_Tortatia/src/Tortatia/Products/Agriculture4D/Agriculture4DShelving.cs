@@ -11,6 +11,7 @@ using Foundation.Canvas;
 using static Foundation.UnitSystem;
 using Foundation.Drawing;
 using Foundation.Drawing3D;
+using Point = MoDraw.Point;
 
 namespace Tortatia.Products.Agriculture4D
 {

@@ -1,5 +1,7 @@
 using Foundation;
 using Foundation.Windows;
+using ComboBoxExtension = Foundation.Extension;
+using LabelExtension = Foundation.Extension;
 using Tortatia.Configurator;
 using Tortatia.Products.Shared;
 using System.Collections.Generic;

@@ -19,6 +19,7 @@ using Tortatia.Objects;
 using Foundation.Windows;
 using LoopAir = Tortatia.Products.LoopAirs.LoopAir;
 using DialogResult = System.Windows.Forms.DialogResult;
+using Color = System.Drawing.Color;
 
 namespace Tortatia.Products.GrowNRoll
 {

@@ -22,6 +22,7 @@ using System.Windows.Forms;
 using Utils.Core;
 using Utils.UI;
 using Dalmeto = Tortatia.Products.Dalmeto;
+using Color = System.Drawing.Color;
 
 namespace Tortatia.Products.HD16MA
 {

@@ -16,6 +16,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Utils.Core;
+using Color = System.Drawing.Color;
 
 namespace Tortatia.Products.PersonalLocker
 {

@@ -17,6 +17,7 @@ using Tortatia.Utilities;
 using ProductsNET;
 using Utils.Core;
 using Annotations = Tortatia.Products.Shared.Annotations;
+using Utility = Tortatia.Utilities.Utility;
 
 namespace Tortatia.Products.RackNRoll
 {

@@ -15,6 +15,8 @@ using Utils.Core;
 using Utils.Data;
 using Utils.RegistryOptions;
 using Utils.UI;
+using Color = System.Drawing.Color;
+using Choice = Foundation.Choice;
 
 namespace Tortatia.Products.Shared
 {

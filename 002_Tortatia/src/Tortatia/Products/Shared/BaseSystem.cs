@@ -22,6 +22,7 @@ using Utils.Core;
 using Utils.RegistryOptions;
 using Utils.Serializer;
 using static Foundation.Globalization;
+using Utility = Utils.Core.Utility;
 
 namespace Tortatia.Products.Shared
 {

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using Utils.Windows;
 using Utils.Windows.WinForms;
+using Factory = Utils.Windows.Factory;
 
 namespace Tortatia.Products.Shared
 {

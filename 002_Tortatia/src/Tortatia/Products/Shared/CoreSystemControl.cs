@@ -1,5 +1,6 @@
 using Utils.Windows;
 using Utils.Windows.WinForms;
+using Factory = Utils.Windows.Factory;
 using WinForms = System.Windows.Forms;
 
 namespace Tortatia.Products.Shared

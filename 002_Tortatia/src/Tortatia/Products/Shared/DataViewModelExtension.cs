@@ -96,6 +96,37 @@ namespace Tortatia.Products.Shared
 			return dataView.CreateCheckBox(dataView.Title);
 		}
 		/// <summary>
+		/// Binds a combo box both ways: it shows the view model's choices and value, follows its
+		/// visibility and enabled state, and writes the selected value back.
+		/// </summary>
+		public static ComboBox CreateComboBox<T>(this DataViewModel<T> dataView)
+		{
+			var comboBox = new ComboBox
+			{
+				Visible = dataView.Visible ?? true,
+				Enabled = dataView.Enabled
+			};
+			comboBox.SetChoices(dataView.GetChoices());
+			comboBox.SelectedValue = dataView.Value;
+			dataView.ValueChanged += () => {
+				comboBox.SelectedValue = dataView.Value;
+			};
+			dataView.ChoicesChanged += () => {
+				comboBox.SetChoices(dataView.GetChoices());
+				comboBox.SelectedValue = dataView.Value;
+			};
+			dataView.VisibilityChanged += () => {
+				comboBox.Visible = dataView.Visible ?? true;
+			};
+			dataView.EnabledChanged += () => {
+				comboBox.Enabled = dataView.Enabled;
+			};
+			comboBox.ValueChanged += () => {
+				dataView.Value = (T)comboBox.SelectedValue;
+			};
+			return comboBox;
+		}
+		/// <summary>
 		/// The label text is fixed at creation; only visibility and enabled state follow the view
 		/// model.
 		/// </summary>

@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Utils.Core;
+using DataViewExtension = Foundation.Extension;
 using MessageBox = System.Windows.Forms.MessageBox;
 using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
 using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
@@ -1505,6 +1506,11 @@ namespace Tortatia.Products.SmartSpace
 			GroupBox groupBox = new GroupBox(title);
 			groupBox.AddControl(layout);
 			return groupBox;
+		}
+
+		private static Label CreateLabel(string text)
+		{
+			return new Label(text);
 		}
 	}
 }

@@ -1306,7 +1306,7 @@ namespace Tortatia.Products.WheelBase
             bool withPanel)
         {
             return DrawElevationFront(
-                new ExtensionDrawer(
+                (IDrawer)new ExtensionDrawer(
                     drawer,
                     this),
                 context,
