@@ -1,4 +1,4 @@
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using System;
 using System.Globalization;
 using System.Windows.Data;

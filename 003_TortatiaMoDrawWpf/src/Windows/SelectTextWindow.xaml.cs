@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Foundation.Windows;
+using Window = System.Windows.Window;
 
 namespace Tortatia.MoDraw.Wpf.Windows
 {
@@ -29,7 +30,7 @@ namespace Tortatia.MoDraw.Wpf.Windows
 
             switch (Context.Casing)
             {
-                case SelectTextViewModel.CasingEnum.Any:
+                case SelectTextViewModel.CasingEnum.Normal:
                     TextBox.CharacterCasing = System.Windows.Controls.CharacterCasing.Normal;
                     break;
 
