@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Foundation.Windows;
 using Microsoft.Xaml.Behaviors;
+using Tortatia.RentaVio;
 
 namespace Tortatia.MoDraw.Wpf.Controls
 {
