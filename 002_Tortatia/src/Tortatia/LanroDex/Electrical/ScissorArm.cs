@@ -3,7 +3,7 @@ using Foundation.Canvas;
 using Foundation.Drawing3D;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.Products.Shared;
 using ProductsNET;
 using System;
@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using Utils.Core;
 
-namespace Tortatia.LanroDex.Electrical
+namespace Tortatia.MoSystems.Electrical
 {
     /// <summary>
     /// Holds the scissor-arm power links of one system, works them out once on construction and

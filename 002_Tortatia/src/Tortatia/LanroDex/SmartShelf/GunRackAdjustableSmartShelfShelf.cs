@@ -3,13 +3,14 @@ using Foundation.Canvas;
 using Foundation.Drawing3D;
 using AlsaRo.SmartShelf;
 using Tortatia.MoMoney;
-using Tortatia.MoMoney.Material;
+using static Tortatia.MoMoney.Material;
 using Tortatia.Products.Shared;
 using ProductsNET;
 using System.Drawing;
 using Utils.Core;
+using Section = Tortatia.Products.Shared.Section;
 
-namespace Tortatia.LanroDex.SmartShelf
+namespace Tortatia.MoSystems.SmartShelf
 {
     /// <summary>
     /// Long gun support: a 0.25 thick back plate 1.25 in from the edge, then 4 high foam behind it.
@@ -142,4 +143,4 @@ namespace Tortatia.LanroDex.SmartShelf
         }
         #endregion
     }
-} // Tortatia.LanroDex.SmartShelf
+} // Tortatia.MoSystems.SmartShelf

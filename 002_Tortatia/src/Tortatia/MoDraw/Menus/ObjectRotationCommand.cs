@@ -1,10 +1,9 @@
 namespace Tortatia.MoDraw.Menus
 {
     using Foundation.Canvas;
-    using Foundation.Globalization;
+    using Globalization = Foundation.Globalization;
     using Main;
     using MoClient;
-    using MoDesigner.Shared;
     using System.Linq;
     using Utils.Core;
     using Utils.UI;

@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Foundation;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using Tortatia.MoClient;
 using Tortatia.MoSystems.Core;
 using Tortatia.MoSystems.Telletra;
-using Tortatia.O2.Serialization.Proposals;
 using Tortatia.Products.Shared;
 using Utils.Core;
 

@@ -5,11 +5,10 @@ using Foundation.Drawing3D;
 using Foundation.Platform;
 using Tortatia.MoDraw;
 using Utils.Core3D;
-using Utils.Imaging;
 
 namespace Tortatia.Products.Shared;
 
-public class HandleSafeCrank : HandleBlackProw
+public partial class HandleSafeCrank : HandleBlackProw
 {
     /// <summary>
     /// Hides the base FrontDWG so this handle loads the large-handle front drawing once, on first
