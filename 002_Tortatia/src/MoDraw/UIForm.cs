@@ -111,7 +111,7 @@ namespace MoDraw
 			Items.Add(item);
 		}
 
-		public void AddGridView(object reference, string fieldName, string section, string title, FieldUIItem[] fields, Choice[] choices)
+		public void AddGridView(object reference, string fieldName, string section, string title, FieldUIItem[] fields, params Choice[] choices)
 		{
 			AddGridView<object>(reference, fieldName, section, title, fields, choices);
 		}

@@ -21,7 +21,7 @@ namespace Tortatia.Products.SafeRAK2
 
         public override void Calculate(Quote quote)
         {
-            foreach (var c in SafeRAK.GetCarriages())
+            foreach (var c in SafeRAK.GetMobileCarriages())
             {
                 CalculateCarriage(quote, c);
             }

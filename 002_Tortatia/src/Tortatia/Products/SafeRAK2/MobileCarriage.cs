@@ -6,6 +6,7 @@ using Tortatia.Products.Imaginary;
 using MoDraw;
 using Newtonsoft.Json;
 using System.Linq;
+using Tortatia.Products.SafeRAK;
 
 namespace Tortatia.Products.SafeRAK2
 {

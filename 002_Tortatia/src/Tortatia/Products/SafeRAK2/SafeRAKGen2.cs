@@ -15,6 +15,7 @@ using Utils.Core;
 using Color = MoDraw.Color;
 using Rectangle = MoDraw.Rectangle;
 using Size = System.Drawing.Size;
+using Tortatia.Products.SafeRAK;
 
 // ReSharper disable AccessToModifiedClosure
 // ReSharper disable LocalizableElement

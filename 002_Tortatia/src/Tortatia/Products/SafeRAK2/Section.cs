@@ -78,7 +78,7 @@ namespace Tortatia.Products.SafeRAK2
 
         private void DrawDimension(Foundation.Drawing.IDrawer drawer)
         {
-            string text = Measure.Format(this.FullLength)
+            string text = Foundation.UnitSystem.Measure.Format(this.FullLength)
                         + "\nc/c";
 
             drawer.Save();

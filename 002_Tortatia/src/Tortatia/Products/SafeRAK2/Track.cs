@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Tortatia.Products.SafeRAK;
 
 namespace Tortatia.Products.SafeRAK2
 {

@@ -20,7 +20,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
         }
         public override void Calculate(Quote quote)
         {
-            foreach (var cart in SafeRAK.GetCarriages())
+            foreach (var cart in SafeRAK.GetMobileCarriages())
             {
                 CalculateCarriage(quote, cart);
             }

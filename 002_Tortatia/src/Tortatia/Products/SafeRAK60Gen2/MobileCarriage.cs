@@ -8,6 +8,7 @@ using Tortatia.Products.Imaginary;
 using MoDraw;
 using Newtonsoft.Json;
 using IDrawer = Foundation.Drawing.IDrawer;
+using Tortatia.Products.SafeRAK;
 
 namespace Tortatia.Products.SafeRAK60Gen2
 {

@@ -8,6 +8,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Tortatia.Products.SafeRAK;
+using FestoonSaddleFixe = Tortatia.Products.SafeRAK2.FestoonSaddleFixe;
+using FestoonSaddleMobile = Tortatia.Products.SafeRAK2.FestoonSaddleMobile;
+using Floor = Tortatia.Products.SafeRAK2.Floor;
 
 namespace Tortatia.Products.SafeRAK60Gen2
 {

@@ -117,7 +117,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
 
         private void DrawDimension(IDrawer drawer)
         {
-            string str = Measure.Format(FullLength);
+            string str = Foundation.UnitSystem.Measure.Format(FullLength);
 
             drawer.Save();
             drawer.SetFont("Arial", 4, Foundation.Drawing.Color4.Black);

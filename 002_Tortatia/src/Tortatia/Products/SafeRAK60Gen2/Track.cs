@@ -3,6 +3,9 @@ using MoDraw;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Tortatia.Products.SafeRAK;
+using FestoonSaddleFixe = Tortatia.Products.SafeRAK2.FestoonSaddleFixe;
+using FestoonSaddleMobile = Tortatia.Products.SafeRAK2.FestoonSaddleMobile;
 
 namespace Tortatia.Products.SafeRAK60Gen2
 {

@@ -493,7 +493,7 @@ namespace Tortatia.Products.Shared
 
         protected static string GetDimensionText(float value)
         {
-            return Measure.Format(value);
+            return Foundation.UnitSystem.Measure.Format(value);
         }
 
         /// <summary>
@@ -504,7 +504,7 @@ namespace Tortatia.Products.Shared
         {
             return MeasureService.IsMeter(value)
                 ? MeasureService.GetFixedMeasureString(value)
-                : Measure.Format(GenericService.Fix(value));
+                : Foundation.UnitSystem.Measure.Format(GenericService.Fix(value));
         }
 
         public virtual void Validate(GenericSystem system)

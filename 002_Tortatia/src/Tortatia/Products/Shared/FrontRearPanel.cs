@@ -166,7 +166,7 @@ namespace Tortatia.Products.Shared
             Handle.DrawElevationA(G, Carriage, X + GetWidth() / 2, Y + GetHandleHeight(), IsDoubleFace);
         }
 
-        public void DrawPlan(IGraphics2D drawer, float x, float y, bool isFront, float extra)
+        public void DrawPlan(IGraphics2D drawer, float x, float y, bool isFront = true, float extra = 0)
         {
             if (!HasPanel()) return;
 

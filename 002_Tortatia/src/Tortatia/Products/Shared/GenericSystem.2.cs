@@ -1,3 +1,4 @@
+using Foundation.Canvas;
 using Foundation.Drawing3D;
 using Tortatia.MoDesigner;
 using Tortatia.MoMoney;
@@ -889,7 +890,7 @@ namespace Tortatia.Products.Shared
 
 			foreach (var position in positions)
 			{
-				frame.Render(G3D, 0.25f, 0.625f + position);
+				frame.Render(G3D, 0.25f, 0.625f + position, 0);
 			}
 		}
 

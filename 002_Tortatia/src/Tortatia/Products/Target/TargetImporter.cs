@@ -36,7 +36,7 @@ namespace Tortatia.Products.Target
 
                     var carriage = new TargetCarriageDef
                     {
-                        Length = Measure.Parse(length),
+                        Length = Foundation.UnitSystem.Measure.Parse(length),
                         BumperCount = int.Parse(bumperqty),
                         BumperProduct = bumpercode.Trim(),
                         Sections = GetSections(sections).ToArray(),
@@ -128,7 +128,7 @@ namespace Tortatia.Products.Target
             var list = rails.Split('-');
             foreach (var item in list)
             {
-                yield return Measure.Parse(item.Trim());
+                yield return Foundation.UnitSystem.Measure.Parse(item.Trim());
             }
         }
 

@@ -112,7 +112,7 @@ namespace Tortatia.Products.Dalmeto.Stationary
 
         private void DrawDimension(Foundation.Drawing.IDrawer drawer)
         {
-            string text = Measure.Format(FullLength)+"\nc/c";
+            string text = Foundation.UnitSystem.Measure.Format(FullLength)+"\nc/c";
 
             drawer.Save();
             drawer.SetFont("Arial", 4d, Foundation.Drawing.Color4.Black);
