@@ -36,7 +36,7 @@ namespace MoDraw
         /// <summary>
         /// Creates the list of choices with values and indexes.
         /// </summary>
-        public static List<Choice> CreateChoices(Choice[] values)
+        public static List<Choice> CreateChoices(params Choice[] values)
         {
             // Copies the array into a new list, keeping order and duplicates; a null array throws.
             var choices = new List<Choice>();

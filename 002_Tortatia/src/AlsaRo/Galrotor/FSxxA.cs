@@ -35,7 +35,7 @@ namespace AlsaRo.Galrotor {
 			
 			// Divider positions come from the full Size.Width, while the shelf and back stop use
 			// GetShelfWidth and GetLeftOffset.
-			ArrayList dividerPositions=ShelfService.GetDividerPositions(Size.Width, DividerCount);
+			var dividerPositions = ShelfService.GetDividerPositions(Size.Width, DividerCount);
 			foreach(float dividerPosition in dividerPositions) {
 				Product divider=Create<Divider>(0.0f, Size.Depth, DividerHeight);
 				// Dividers stand on the shelf's top surface across the full depth.

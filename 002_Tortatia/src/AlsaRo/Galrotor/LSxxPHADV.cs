@@ -47,7 +47,7 @@ namespace AlsaRo.Galrotor {
 
             // Divider positions come from the full Size.Width, not GetShelfWidth(), so they are
             // spaced over the whole product width.
-            float[] dividerPositions = ShelfService.GetDividerPositions(Size.Width, DividerCount);
+            var dividerPositions = ShelfService.GetDividerPositions(Size.Width, DividerCount);
 
             foreach (float dividerPosition in dividerPositions) {
                 // A new divider is created for each position; dividers have zero width and stand

@@ -55,7 +55,7 @@ namespace AlsaRo.Galrotor {
                 0);
 
             // Positions span Size.Width, not the shelf width between brackets.
-            float[] dividerPositions = ShelfService.GetDividerPositions(Size.Width, DividerCount);
+            var dividerPositions = ShelfService.GetDividerPositions(Size.Width, DividerCount);
 
             foreach (float dividerPosition in dividerPositions) {
                 // A new zero-width divider per position, at the rear edge on the shelf top.

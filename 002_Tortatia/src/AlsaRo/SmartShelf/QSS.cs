@@ -132,7 +132,7 @@ namespace AlsaRo.SmartShelf {
 		/// surface.
 		/// </summary>
 		private void CreateDefaultDrawingBackToBackDividers(Drawing drawing){ 
-			ArrayList dividerPositions=ShelfService.GetDividerPositions(Size.Width, dividerCount);
+			var dividerPositions = ShelfService.GetDividerPositions(Size.Width, dividerCount);
 			foreach(float dividerPosition in dividerPositions) {
 				Product divider=Create<Divider>(0.0f, Size.Depth, dividerHeight);
 				drawing.AddDrawing(divider.CreateDefaultDrawing(), dividerPosition, 0.0f,Size.Height);
@@ -142,7 +142,7 @@ namespace AlsaRo.SmartShelf {
 		/// Dividers for the rear half, offset to start at mid-depth.
 		/// </summary>
 		private void CreateDefaultDrawingFullDepthDividersBack(Drawing drawing){ 
-			ArrayList dividerPositions=ShelfService.GetDividerPositions(Size.Width, dividerCount);
+			var dividerPositions = ShelfService.GetDividerPositions(Size.Width, dividerCount);
 			foreach(float dividerPosition in dividerPositions) {
 				Product divider=Create<Divider>(0.0f, Size.Depth/2, dividerHeight);
 				drawing.AddDrawing(divider.CreateDefaultDrawing(), dividerPosition, Size.Depth/2, Size.Height);
@@ -152,7 +152,7 @@ namespace AlsaRo.SmartShelf {
 		/// Dividers for the front half, from the front edge to mid-depth.
 		/// </summary>
 		private void CreateDefaultDrawingFullDepthDividersFront(Drawing drawing){ 
-			ArrayList dividerPositions=ShelfService.GetDividerPositions(Size.Width, dividerCount);
+			var dividerPositions = ShelfService.GetDividerPositions(Size.Width, dividerCount);
 			foreach(float dividerPosition in dividerPositions) {
 				Product divider=Create<Divider>(0.0f, Size.Depth/2, dividerHeight);
 				drawing.AddDrawing(divider.CreateDefaultDrawing(), dividerPosition, 0.0f, Size.Height);

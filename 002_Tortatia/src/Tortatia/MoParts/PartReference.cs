@@ -21,7 +21,7 @@ namespace Tortatia.MoParts
 
         #region Public Constructors
 
-        public PartReference(Part part, float width, float depth, float height, float x, float y, float z, float xrot, float yrot, float zrot)
+        public PartReference(Part part, float width, float depth, float height, float x, float y, float z, float xrot = 0, float yrot = 0, float zrot = 0)
         {
             Part = part;
 

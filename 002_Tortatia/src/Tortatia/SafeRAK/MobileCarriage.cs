@@ -10,6 +10,7 @@ using MoDraw;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
+using ElevationDrawings = Tortatia.Products.SafeRAK2.ElevationDrawings;
 
 namespace Tortatia.SafeRAK
 {

@@ -28,7 +28,7 @@ namespace Tortatia.SafeRAK
             // All light-curtain parts and wires are quoted inside the floor-level option, which is
             // marked as included.
             quote.BeginOption(SafeRAKOpts.OptFloorLevel);
-            quote.SetIncluded(flag: true);
+            quote.SetIncluded(true);
             quote.AddProduct(1.0, "SR32.CAT2.FLS.RX.LEFT");
             quote.AddProduct(1.0, "SR32.CAT2.FLS.RX.RIGHT");
             quote.AddProduct(1.0, "SR32.CAT2.FLS.TX.LEFT");

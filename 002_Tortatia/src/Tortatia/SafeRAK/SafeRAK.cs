@@ -14,7 +14,7 @@ using Utils.Core;
 using MoDraw;
 using Carriage = Tortatia.SafeRAK.Carriage;
 using Rectangle = MoDraw.Rectangle;
-using Color = System.Drawing.Color;
+using Color = MoDraw.Color;
 namespace Tortatia.SafeRAK
 {
     /// <summary>

@@ -2,7 +2,7 @@ using Foundation.Drawing;
 using Foundation.Drawing3D;
 using static Foundation.UnitSystem;
 using MoDraw;
-using Color = System.Drawing.Color;
+using Color = MoDraw.Color;
 
 namespace Tortatia.SafeRAK
 {
@@ -85,7 +85,7 @@ namespace Tortatia.SafeRAK
 
         private void DrawDimension(IDrawer drawer)
         {
-            string other = Measure.Format(Length) + "\nc/c";
+            string other = Foundation.UnitSystem.Measure.Format(Length) + "\nc/c";
             drawer.Save();
             drawer.SetFont("Arial", 4, Color4.Black);
             drawer.DrawString(other, 12, 14);

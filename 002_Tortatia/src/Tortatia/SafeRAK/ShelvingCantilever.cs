@@ -1,6 +1,6 @@
 using Foundation.Drawing3D;
 using MoDraw;
-using Color = System.Drawing.Color;
+using Color = MoDraw.Color;
 
 namespace Tortatia.SafeRAK
 {

@@ -1,7 +1,7 @@
 using Foundation.Drawing;
 using Foundation.Drawing3D;
 using MoDraw;
-using Color = System.Drawing.Color;
+using Color = MoDraw.Color;
 
 namespace Tortatia.SafeRAK
 {

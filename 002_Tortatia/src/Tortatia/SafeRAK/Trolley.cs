@@ -125,15 +125,15 @@ namespace Tortatia.SafeRAK
         {
             drawer.Save();
             drawer.Translate(0d, Rectangle.Y);
-            drawer.SetBackColor(System.Drawing.Color.White);
-            drawer.SetColor(System.Drawing.Color.Black);
+            drawer.SetBackColor(global::MoDraw.Color.White);
+            drawer.SetColor(global::MoDraw.Color.Black);
             // Two rails inset 4.25 from each end, so the drawn length is Width - 8.5.
             drawer.DrawFillRectangle(4.25, 1.5, Width - 8.5, 1.5);
             drawer.DrawFillRectangle(4.25, -3d, Width - 8.5, 1.5);
 
             if (HasMotor)
             {
-                drawer.SetBackColor(System.Drawing.Color.Black);
+                drawer.SetBackColor(global::MoDraw.Color.Black);
                 // The motor block is drawn near the right end, 8.25 in from Width.
                 drawer.FillRectangle(Width - 8.25, 0d, 5d, 10d);
             }
@@ -150,7 +150,7 @@ namespace Tortatia.SafeRAK
             if (HasMotor)
             {
                 drawer.Save();
-                drawer.SetColor(System.Drawing.Color.Black);
+                drawer.SetColor(global::MoDraw.Color.Black);
                 drawer.DrawCube(Width - 8.25, 0d, 0d, 5d, 10d, 5d);
                 drawer.Restore();
             }

@@ -16,6 +16,7 @@ namespace Foundation.Canvas
             Up,
             Down,
             Custom,
+            UpLeft,
         }
 
         /// <summary>
@@ -55,6 +56,10 @@ namespace Foundation.Canvas
 
                 case Direction.Down:
                     angle = 90;
+                    break;
+
+                case Direction.UpLeft:
+                    angle = 315;
                     break;
 
                 case Direction.Custom:

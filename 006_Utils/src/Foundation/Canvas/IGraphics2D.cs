@@ -37,7 +37,7 @@ namespace Foundation.Canvas
 
         void FillPolygon(GenericCollection<PointF> points);
 
-        void DrawText(float x, float y, string text, bool hasBackGround);
+        void DrawText(float x, float y, string text, bool hasBackGround = false);
 
         void DrawText(float x, float y, string text, bool hasBackGround, TextAlign horzAlign, TextAlign vertAlign);
 

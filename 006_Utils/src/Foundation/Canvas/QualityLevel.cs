@@ -6,6 +6,11 @@ namespace Foundation.Canvas
     public enum QualityLevel
     {
         Normal,
-        High
+        High,
+        // The same two levels under the names the shelving drawings use.
+        Draft = Normal,
+        Simplified = Normal,
+        Final = High,
+        Detailed = High
     }
 }

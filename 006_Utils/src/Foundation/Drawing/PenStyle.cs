@@ -8,5 +8,10 @@ public enum PenStyle
     SOLID,
     DASH,
     DOT,
-    NONE
+    NONE,
+    // The same styles under the other names the drawings use.
+    Solid = SOLID,
+    Dash = DASH,
+    Dashed = DASH,
+    Dotted = DOT
 }

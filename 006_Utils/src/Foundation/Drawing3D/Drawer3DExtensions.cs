@@ -193,8 +193,8 @@ public static class Drawer3DExtensions
         drawer.Restore();
     }
 
-    public static void DrawFace(this IDrawer3D drawer, Utils.Core3D.Face face, bool doubleFace,
-      bool textured)
+    public static void DrawFace(this IDrawer3D drawer, Utils.Core3D.Face face, bool doubleFace = false,
+      bool textured = false)
     {
         var vertices = face.Vertices.Select(v => new Vertex3(v.V.x, v.V.y, v.V.z));
 
@@ -329,7 +329,7 @@ public static class Drawer3DExtensions
         drawer.DrawMesh(vertices.ToArray(), edges.ToArray(), edgesFace.ToArray());
     }
 
-    public static void DrawFace(this IDrawer3D drawer, Vertex3[] points)
+    public static void DrawFace(this IDrawer3D drawer, params Vertex3[] points)
     {
         // With ExactFaceTriangulation the triangulator is used; a null result, or the setting
         // being off, falls back to a fan.

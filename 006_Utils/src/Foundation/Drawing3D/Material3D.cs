@@ -71,7 +71,7 @@ namespace Foundation.Drawing3D
             return FromMaterial(new Material3D(color, image, false, repeatDistance, false));
         }
 
-        public static Material3D GetFromImage(Image image, int repeatDistance, bool transparency)
+        public static Material3D GetFromImage(Image image, int repeatDistance = 0, bool transparency = false)
         {
             return FromMaterial(new Material3D(Color.Empty, image, transparency, repeatDistance, false));
         }

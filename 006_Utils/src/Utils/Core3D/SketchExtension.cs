@@ -13,5 +13,13 @@ namespace Utils.Core3D
         {
             return sketch.Vertices.Select(v => new Vertex2(v.x, v.y));
         }
+
+        /// <summary>
+        /// The flat face of the outline, as Extrusion.Create(path).
+        /// </summary>
+        public static Mesh CreateMesh(this SketchPath sketch)
+        {
+            return Extrusion.Create(sketch);
+        }
     }
 }

@@ -5,7 +5,14 @@ namespace Utils.Windows {
 	public class FlowLayout : Container {
 		public enum DirectionEnum {
 			LeftRight,
-			TopBottom
+			TopBottom,
+			// The same two directions under the other names the option pages use.
+			Horizontal = LeftRight,
+			HORIZONTAL = LeftRight,
+			Right = LeftRight,
+			Vertical = TopBottom,
+			VERTICAL = TopBottom,
+			TopToBottom = TopBottom
 		}
 
 		public DirectionEnum Direction;

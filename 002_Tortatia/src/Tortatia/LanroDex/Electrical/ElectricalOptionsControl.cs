@@ -97,7 +97,7 @@ namespace Tortatia.MoSystems.Electrical
             flowLayout.Add(controltypeGroupBox);
             flowLayout.Add(safetyGroupBox);
             // Power transmission, meaning the scissor arm, is shown only for GROUND systems.
-            if (ElectricalSystem == ElectricalOptionsEx.SystemEnum.GROUND)
+            if (ElectricalSystem == ElectricalOptionsEx.SystemEnum.SafeAisle)
             {
                 flowLayout2.Add(powertransGroupBox);
             }
@@ -137,7 +137,7 @@ namespace Tortatia.MoSystems.Electrical
             alarminterfaceCheckBox = Factory.Current.CreateCheckBox("Alarm Interface", OptionsProperty.AlarmInterface);
             // GROUND systems show the floor locking pin, others the mechanical floor locking
             // device; the other checkbox is still created but never added.
-            securityLayout.Add(ElectricalSystem == ElectricalOptionsEx.SystemEnum.GROUND ? floorlockingpinCheckBox : mechanicallockingCheckBox);
+            securityLayout.Add(ElectricalSystem == ElectricalOptionsEx.SystemEnum.SafeAisle ? floorlockingpinCheckBox : mechanicallockingCheckBox);
             securityLayout.Add(alarminterfaceCheckBox);
             securityGroupBox.Add(securityLayout);
         }
@@ -149,7 +149,7 @@ namespace Tortatia.MoSystems.Electrical
             ratchetCheckBox = Factory.Current.CreateCheckBox("Ratchet", OptionsProperty.Ratchet);
             upsCheckBox = Factory.Current.CreateCheckBox("UPS", OptionsProperty.UPS);
             // The ratchet applies only to GROUND systems, while UPS is offered for every system.
-            if (ElectricalSystem == ElectricalOptionsEx.SystemEnum.GROUND)
+            if (ElectricalSystem == ElectricalOptionsEx.SystemEnum.SafeAisle)
             {
                 auxiliaryPowerLayout.Add(ratchetCheckBox);
             }

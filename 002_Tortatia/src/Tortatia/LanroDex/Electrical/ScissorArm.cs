@@ -116,7 +116,7 @@ namespace Tortatia.MoSystems.Electrical
             // Only the front section carries the arm in the side view; back sections draw nothing.
             if (section.IsFront())
             {
-                if (section.Carriage.System.ElevationSide == BaseSystem.ElevationSideEnum.FRONT)
+                if (section.Carriage.System.ElevationSide == BaseSystem.SideEnum.SIDE_A)
                     DrawElevationSide(drawer, x + width - offsetX, y + height, true);
                 else
                     DrawElevationSide(drawer, x + offsetX, y + height, false);

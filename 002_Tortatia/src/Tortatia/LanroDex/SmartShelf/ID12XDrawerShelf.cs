@@ -7,6 +7,7 @@ using Foundation;
 using Tortatia.MoMoney;
 using ProductsNET;
 using Utils.Core;
+using Foundation.Drawing3D;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

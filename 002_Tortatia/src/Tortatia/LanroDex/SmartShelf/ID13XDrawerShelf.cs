@@ -5,6 +5,7 @@ using System.Drawing;
 using Tortatia.MoMoney;
 using ProductsNET;
 using Utils.Core;
+using Foundation.Drawing3D;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

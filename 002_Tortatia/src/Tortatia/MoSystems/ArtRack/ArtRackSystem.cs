@@ -944,8 +944,8 @@ namespace Tortatia.MoSystems.ArtRack
             DrawPlanFloor(G, true);
             switch(RoomView.Current)
             {
-                case RoomView.View.Wall:
-                case RoomView.View.Preview:
+                case RoomView.View.Rails:
+                case RoomView.View.Plywood:
                     DrawPlanRailsDimensions(G);
                     break;
             }
@@ -1095,8 +1095,8 @@ namespace Tortatia.MoSystems.ArtRack
                     }
                     break;
 
-                case RoomView.View.Wall:
-                case RoomView.View.Preview:
+                case RoomView.View.Rails:
+                case RoomView.View.Plywood:
                     for (int i = 0; i < GetAllRails().Count - 1; i++)
                     {
                         string name = string.Format("RailDim{0}", i);

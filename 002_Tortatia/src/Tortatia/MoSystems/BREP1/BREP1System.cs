@@ -192,7 +192,7 @@ namespace Tortatia.MoSystems.BREP1
 
 			shelf.Position = position;
 			// The 0.5 shift matches the 0.5 taken off the shelf depth in RenderShelf.
-			shelf.DrawSide(G, x - .5f, y + shelf.Position, context);
+			shelf.DrawSide(G, x - .5f, y + shelf.Position, context, false);
 			shelf.DrawSideComment(G, x - .5f, y + shelf.Position, context.Section);
 		}
 

@@ -8,6 +8,7 @@ using Utils;
 using Utils.Core;
 
 using MD = MoDraw;
+using Color = System.Drawing.Color;
 
 namespace Tortatia.MoSystems.Electrical
 {

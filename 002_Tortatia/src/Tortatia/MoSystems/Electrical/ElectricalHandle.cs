@@ -3,6 +3,7 @@ using Tortatia.Products.Shared;
 using Tortatia.Utilities;
 using Utils.Core;
 using Utils.Core3D;
+using Utility = Tortatia.Utilities.Utility;
 
 namespace Tortatia.MoSystems.Electrical
 {

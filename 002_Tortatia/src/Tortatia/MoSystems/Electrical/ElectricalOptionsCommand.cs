@@ -55,12 +55,12 @@ namespace Tortatia.MoSystems.Electrical
         /// Choices are added in a fixed order (PIN/LCD, touchscreen, LCD, standard, none), filtered
         /// by the master or secondary list. The masterControl argument is not read.
         /// </summary>
-        public static Dictionary<ElectricalOptionsEx.ControlEnum, PropertyChoice> GetControlChoices(ElectricalOptionsEx.ControlEnum masterControl, bool master)
+        public static Dictionary<ElectricalOptionsEx.ControlEnum, PropertyChoice> GetControlChoices(ElectricalOptionsEx.ControlEnum masterControl, bool isMaster)
         {
             Dictionary<ElectricalOptionsEx.ControlEnum, PropertyChoice> choices = new Dictionary<ElectricalOptionsEx.ControlEnum, PropertyChoice>();
 
             // Master keypads only offer PIN/LCD, while secondary keypads offer PIN/LCD or LCD.
-            List<ElectricalOptionsEx.ControlEnum> available = master ? ElectricalOptionsCommand.GetMasterControlChoices() : ElectricalOptionsCommand.GetSecondaryControlChoices();
+            List<ElectricalOptionsEx.ControlEnum> available = isMaster ? ElectricalOptionsCommand.GetMasterControlChoices() : ElectricalOptionsCommand.GetSecondaryControlChoices();
 
             if (available.Contains(ElectricalOptionsEx.ControlEnum.PIN_LCD))
             {

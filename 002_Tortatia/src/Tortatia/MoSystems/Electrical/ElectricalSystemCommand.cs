@@ -8,6 +8,7 @@ using Tortatia.MoSystems.Core;
 using Tortatia.MoSystems.Telletra;
 using Tortatia.Products.Shared;
 using Utils.Core;
+using Utility = Utils.Core.Utility;
 
 namespace Tortatia.MoSystems.Electrical
 {
@@ -142,7 +143,7 @@ namespace Tortatia.MoSystems.Electrical
             // does not persist.
             OptionsEx.PowerTrack = false;
 
-            if (OptionsEx.SecurityLevel == ElectricalOptionsEx.SecurityLevelEnum.None)
+            if (OptionsEx.SecurityLevel == ElectricalOptionsEx.SecurityLevelEnum.Unkown)
             {
                 return;
             }
@@ -173,7 +174,7 @@ namespace Tortatia.MoSystems.Electrical
         {
             // Only infers a level when none is set; it is derived from LED guard first, then from
             // both-side infrared.
-            if (options.SecurityLevel.Value != ElectricalOptionsEx.SecurityLevelEnum.None)
+            if (options.SecurityLevel.Value != ElectricalOptionsEx.SecurityLevelEnum.Unkown)
             {
                 return;
             }

@@ -15,6 +15,8 @@ using System.Windows.Media.Media3D;
 using Utils.Core;
 using Utils.Core3D;
 using static Tortatia.MoMoney.Material;
+using Color = System.Drawing.Color;
+using Utility = Tortatia.Utilities.Utility;
 
 namespace Tortatia.MoSystems.Electrical
 {
@@ -101,7 +103,7 @@ namespace Tortatia.MoSystems.Electrical
                 G.TranslateRotate(x + width - 0.625f, y + height, 0);
                 G.DrawRectangle(0, 2.0f, 1.5f, 3);
                 G.DrawRectangle(0, 0, 0.1f, 5);
-                G.DrawCircledComment(1.5f, 5, 3, 3, Foundation.Globalization.GetDocumentText("HUMAN PRESENCE\r\nDETECTOR"));
+                DrawingHelper.DrawCircledComment(G, 1.5f, 5, 3, 3, Foundation.Globalization.GetDocumentText("HUMAN PRESENCE\r\nDETECTOR"));
                 G.Restore();
             }
             else
@@ -110,7 +112,7 @@ namespace Tortatia.MoSystems.Electrical
                 G.TranslateRotate(x + 0.625f, y + height, 0);
                 G.DrawRectangle(-1.5f, 2.0f, 1.5f, 3);
                 G.DrawRectangle(0, 0, 0.1f, 5);
-                G.DrawCircledComment(-1.5f, 5, -3, 3, Foundation.Globalization.GetDocumentText("HUMAN PRESENCE\r\nDETECTOR"));
+                DrawingHelper.DrawCircledComment(G, -1.5f, 5, -3, 3, Foundation.Globalization.GetDocumentText("HUMAN PRESENCE\r\nDETECTOR"));
                 G.Restore();
             }
         }
@@ -278,7 +280,7 @@ namespace Tortatia.MoSystems.Electrical
             path.Add(0, 0);
             path.AddArc(1, -0.5f, 1, 180, 360, 15);
             path.Add(2, 0);
-            Extrusion extr = Extrusion.Create(path, 3);
+            var extr = Extrusion.Create(path, 3);
             extr.Render(G3D);
         }
     }

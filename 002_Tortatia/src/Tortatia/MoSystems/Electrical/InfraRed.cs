@@ -92,7 +92,7 @@ namespace Tortatia.MoSystems.Electrical
             G.DrawLine(0, 1, section.Height, 1);
             G.SetDashMode(false);
 
-            G.DrawCircledComment(15f, 1, 0, -6, Foundation.Globalization.GetDocumentText("INFRARED FLOOR-LEVEL SAFETY\r\nNOTE:\r\n    REQUIRED ON BOTH SIDES\r\n    FOR THE MASTER RANGE"));
+            DrawingHelper.DrawCircledComment(G, 15f, 1, 0, -6, Foundation.Globalization.GetDocumentText("INFRARED FLOOR-LEVEL SAFETY\r\nNOTE:\r\n    REQUIRED ON BOTH SIDES\r\n    FOR THE MASTER RANGE"));
 
             G.Restore();
         }

@@ -400,12 +400,12 @@ public class GalrotorShelf : AbstractShelf
       this.HasOptReferenceShelf = value;
    }
 
-   protected void ConfigShelf(string shortName, string description, float thickness, bool hasBre)
+   protected void ConfigShelf(string shortName, string Name, float Thickness, bool hasBre = false)
    {
-      this.PrivateName = shortName + " " + description;
+      this.PrivateName = shortName + " " + Name;
       this.PrivateShortName = shortName;
-      this.PrivateDescription = description;
-      this.PrivateThickness = thickness;
+      this.PrivateDescription = Name;
+      this.PrivateThickness = Thickness;
       this.HasOptBRE = hasBre;
    }
 

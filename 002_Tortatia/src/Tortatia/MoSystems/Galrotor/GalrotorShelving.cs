@@ -858,7 +858,7 @@ namespace Tortatia.MoSystems.Galrotor
 
             if (showDimensions)
             {
-                DrawFrontShelfDimensions(drawer, x, y, groupShelf, section, TextAlign.Rigth);
+                DrawFrontShelfDimensions(drawer, x, y, groupShelf, section, TextAlign.Right);
             }
 
             drawer.IsYMirror = false;

@@ -118,7 +118,7 @@ public class GalrotorTopShelf : GalrotorShelf, IProduct2
    {
       var drawing = new Drawing();
       var bracket0 = new UABracket();
-      var shelf0 = new PlainShelf();
+      var shelf0 = new AlsaRo.Galrotor.PlainShelf();
       var bracket1 = new UABracket();
       shelf0.SetSize(GetShelfWidth(), Depth, 0);
       shelf0.Size.Height = DefaultThickness;

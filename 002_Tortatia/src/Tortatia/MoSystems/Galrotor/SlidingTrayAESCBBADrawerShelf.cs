@@ -61,7 +61,7 @@ namespace Tortatia.MoSystems.Galrotor
             base.Render(drawer);
             drawer.Restore();
             var endBracket = new BaseEndBracket();
-            endBracket.SetSize(0, Shelf.Depth);
+            endBracket.SetSize(0, Shelf.Depth, 0);
 
             drawer.Save();
             // Brackets sit 11/16 in from one end and Width - 1 further on, so the second one ends

@@ -194,7 +194,7 @@ namespace Tortatia.MoSystems.Galrotor
                     }
                     if (plate.HasValue)
                     {
-                        mesh.AddSlopePlate(plate.Value.Start, plate.Value.End, protrusion);
+                        mesh.AddSlopePlate(plate.Value.Top, plate.Value.Bottom, protrusion);
                     }
                     foreach (var (first, second) in GetHookHoles(depth, support))
                     {

@@ -81,7 +81,7 @@ namespace Tortatia.MoSystems.QuadraL
 
             // The width dimension is shared by all carriages of the row, so its offset ends up set
             // by the last carriage.
-            Dimension2D Dimension = Row.GetRowAnnotation().DimWidth;
+            Dimension2D Dimension = AnnotationsCommand.GetRowAnnotation(Row).DimWidth;
             foreach (Carriage Carriage in Row.Carriages)
             {
                 Carriage.SetParent(System);
@@ -107,7 +107,7 @@ namespace Tortatia.MoSystems.QuadraL
                     // Mobile rows place the dimension relative to the fixed row, so the fixed row
                     // must be built first.
                     Row FixeRow = System.ManagerRows.GetRows(RowFilterEnum.FIXE).First;
-                    Dimension.PtOffset.Y = FixeRow.GetRowAnnotation().DimWidth.PtOffset.Y +
+                    Dimension.PtOffset.Y = AnnotationsCommand.GetRowAnnotation(FixeRow).DimWidth.PtOffset.Y +
                                               System.GetLengthAisle() - System.GetDistance() + 1;
                 }
             }

@@ -275,10 +275,10 @@ namespace Tortatia.MoSystems.QuadraL
             // bitwise & evaluates both operands.
             if ((this.System.ManagerRows.Rows.Count == 3) & this.Section.Carriage.IsMobile)
             {
-                G.DrawRectangle(X, Y + this.System.DefaultOption.Height.Value, 2, 0.375f, Color.Black);
-                G.DrawRectangle(X + 1.25f, Y + this.System.DefaultOption.Height.Value + 0.375f, 0.75f, 2, Color.Black);
-                G.DrawRectangle(X + (Section.Height - 2), Y + this.System.DefaultOption.Height.Value, 2, 0.375f, Color.Black);
-                G.DrawRectangle(X + (Section.Height - 2), Y + this.System.DefaultOption.Height.Value + 0.375f, 0.75f, 2, Color.Black);
+                G.DrawRectangle(X, Y + this.System.DefaultOption.Height.Value, 2, 0.375f, Color.Black, Color.Black);
+                G.DrawRectangle(X + 1.25f, Y + this.System.DefaultOption.Height.Value + 0.375f, 0.75f, 2, Color.Black, Color.Black);
+                G.DrawRectangle(X + (Section.Height - 2), Y + this.System.DefaultOption.Height.Value, 2, 0.375f, Color.Black, Color.Black);
+                G.DrawRectangle(X + (Section.Height - 2), Y + this.System.DefaultOption.Height.Value + 0.375f, 0.75f, 2, Color.Black, Color.Black);
             }
         }
 

@@ -191,7 +191,7 @@ namespace Tortatia.MoSystems.QuadraL
 		{
 			foreach(Row row in ManagerRows.Rows)
 			{
-				var dim = row.GetRowAnnotation().DimWidth;
+				var dim = AnnotationsCommand.GetRowAnnotation(row).DimWidth;
 				dim.PtOffset.Y = -row.Zone.Height - 25;
 				if(ManagerRows.Rows.First == row)
 				{
@@ -238,7 +238,7 @@ namespace Tortatia.MoSystems.QuadraL
 			// The base and concrete are drawn across the full height of the first carriage,
 			// including the overhang at both ends.
 			height = fullHeight;
-			drawerQuadraL?.DrawFront_Base_Concrete(drawer, -GetDistance(), 0, height + GetDistance() * 2);
+			drawerQuadraL?.DrawFront_Base_Concrete(drawer, -GetDistance(), 0, height + GetDistance() * 2, false);
 			drawer.DrawRectangle(-4 - GetDistance(), -0.5, height + 8 + GetDistance() * 2, 0.5, global::System.Drawing.Color.Black, global::System.Drawing.Color.Black);
 			// The last row starts drawing at minus the overhang so that it lines up with the
 			// extended rails.
@@ -293,7 +293,7 @@ namespace Tortatia.MoSystems.QuadraL
 		public override RectangleF GetElevationFullSize(Section section)
 		{
 			Configure();
-			return new RectangleF(0, 0, GetZone().Get().Height, section.ShelvingHeight.Value + 5);
+			return new RectangleF(0, 0, GenericService.Get(GetZone()).Height, section.ShelvingHeight.Value + 5);
 		}
 		public override RectangleF GetElevationSize(Section section)
 		{
@@ -545,7 +545,7 @@ namespace Tortatia.MoSystems.QuadraL
 					height = 0;
 				}
 				quote.AddItem(1, prefix + SectionPrefix(section, hasPrefix), height,
-					MathService.Floor(section.Height), carriage.GetShelfDepth(), install);
+					MathService.Floor(section.Height), carriage.GetShelfDepth(), install, "");
 			}
 		}
 		private void AddLocks(BOM quote)
@@ -591,7 +591,7 @@ namespace Tortatia.MoSystems.QuadraL
 			switch(QuadraLRails)
 			{
 				case QuadraLRailsEnum.Standard:
-					Tortatia.QuadraL.Floor.FloorType floorType = first ? Tortatia.QuadraL.Floor.FloorType.First : Tortatia.QuadraL.Floor.FloorType.Other;
+					Tortatia.QuadraL.Floor.FloorType floorType = first ? Tortatia.QuadraL.Floor.FloorType.First : Tortatia.QuadraL.Floor.FloorType.Second;
 					// The standard floor length is the floor sections minus 2, which undoes the 2
 					// that GetLengthRails adds.
 					float totalLength = Floor.Sections.Sum() - 2;

@@ -37,7 +37,7 @@ namespace Tortatia.MoSystems.QuadraL
       choices.AvailableHeights.Clear();
       switch(system.QuadraLShelving())
       {
-      case QuadraLSystem.QuadraLShelvingEnum.Standard:
+      case QuadraLSystem.QuadraLShelvingEnum.CabinetStyle:
         choices.AvailableHeights.Add(67);
         choices.AvailableHeights.Add(70);
         choices.AvailableHeights.Add(73);

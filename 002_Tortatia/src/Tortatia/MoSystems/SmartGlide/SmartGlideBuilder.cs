@@ -73,7 +73,7 @@ namespace Tortatia.MoSystems.SmartGlide
                 System.ManagerRows.AddRow(row);
             }
 
-            Dimension2D Width = row.GetRowAnnotation().DimWidth;
+            Dimension2D Width = AnnotationsCommand.GetRowAnnotation(row).DimWidth;
 
             // Config each Carriage Found
             foreach (Carriage carriage in row.Carriages)
@@ -111,7 +111,7 @@ namespace Tortatia.MoSystems.SmartGlide
                     // A mobile row's annotation is offset from the fixed row's by the aisle
                     // length, minus the distance, plus 1. It needs a fixed row to exist and
                     // assumes that row was configured before this one.
-                    Width.PtOffset.Y = (FixeRow.GetRowAnnotation().DimWidth.PtOffset.Y + System.GetLengthAisle()) - System.GetDistance() + 1;
+                    Width.PtOffset.Y = (AnnotationsCommand.GetRowAnnotation(FixeRow).DimWidth.PtOffset.Y + System.GetLengthAisle()) - System.GetDistance() + 1;
                 }
             }
         }
@@ -120,7 +120,7 @@ namespace Tortatia.MoSystems.SmartGlide
             // Adds as many sections as the two counts differ by, then SetSize trims or pads to
             // exactly the requested count. This way the count ends right whether it grew or
             // shrank.
-            carriage.AddSections(global::System.Math.Abs(smartGlideSections.Sections.Count - carriage.Sections.Count));
+            carriage.AddSections(global::System.Math.Abs(smartGlideSections.Sections.Count - carriage.Sections.Count), 0);
             carriage.Sections.SetSize(smartGlideSections.Sections.Count);
 
             // Config each Section Found

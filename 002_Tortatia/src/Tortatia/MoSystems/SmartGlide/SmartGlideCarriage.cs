@@ -23,10 +23,10 @@ namespace Tortatia.MoSystems.SmartGlide
             // The origin is moved to the carriage's far depth edge and rotated 90 degrees, so the
             // wheels are placed in that local frame.
             G3D.SetOrigin(Depth, 1.5, 1, 0, 90, 0);
-            Core3D.SphereBuilder.Create(-0.75f, -0.75f, -0.75f, 1.5f, 1.5f, 1.5f).Render(G3D);
+            Utils.Core3D.SphereBuilder.Create(-0.75f, -0.75f, -0.75f, 1.5f, 1.5f, 1.5f).Render(G3D);
             // The second wheel sits Width minus 3 along the axis. Both spheres are 1.5 across and
             // centred by the -0.75 offsets.
-            Core3D.SphereBuilder.Create(-0.75f, Width - 3 - 0.75f, -0.75f, 1.5f, 1.5f, 1.5f).Render(G3D);
+            Utils.Core3D.SphereBuilder.Create(-0.75f, Width - 3 - 0.75f, -0.75f, 1.5f, 1.5f, 1.5f).Render(G3D);
             #endregion
             G3D.Restore();
         }

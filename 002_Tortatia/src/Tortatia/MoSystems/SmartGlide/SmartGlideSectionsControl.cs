@@ -112,7 +112,7 @@ namespace Tortatia.MoSystems.SmartGlide
         readonly SmartGlideSections Sections;
         #endregion Values
 
-        public SmartGlideSectionsProperty(SmartGlideSystem system, SmartGlideSections sections, Property<bool> existsProperty)
+        public SmartGlideSectionsProperty(SmartGlideSystem system, SmartGlideSections sections, Property<bool> existsProperty = null)
         {
             CurrentSystem = system;
             Sections = sections;

@@ -25,10 +25,10 @@ namespace Tortatia.MoSystems.SmartShelf
     /// <summary>
     /// Same as above, but every section uses the one given side instead of its own.
     /// </summary>
-    public static void CalculateFullBack( BOM quote, Carriage carriage, FullBackSideEnum fullbackSide )
+    public static void CalculateFullBack( BOM quote, Carriage carriage, FullBackSideEnum side )
     {
       foreach ( Section section in carriage.Sections )
-        CalculateFullBack( quote, section, fullbackSide );
+        CalculateFullBack( quote, section, side );
     }
 
     public static void CalculateFullBack( BOM quote, Section section )

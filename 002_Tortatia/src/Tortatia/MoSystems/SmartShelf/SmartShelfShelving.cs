@@ -18,6 +18,7 @@ using Tortatia.MoMoney;
 using Tortatia.MoSystems.SmartShelf.Parts;
 using Tortatia.Products.Shared;
 using Quote = MoDraw.Quote;
+using Color = System.Drawing.Color;
 
 namespace Tortatia.MoSystems.SmartShelf
 {
@@ -1204,7 +1205,7 @@ namespace Tortatia.MoSystems.SmartShelf
             var kickStrips = section.GetKickStripSides();
             // The two-sided text is used when more than one kick strip side exists.
             var kickstripLegendKey = kickStrips.Count > 1 ? "KickStrip.Legend.TwoSides" : "KickStrip.Legend.OneSide";
-            var kickstripHeight = Measure.Format(section.KickStrip.Value.GetHeight());
+            var kickstripHeight = Foundation.UnitSystem.Measure.Format(section.KickStrip.Value.GetHeight());
 
             return string.Format(Globalization.GetDocumentText(kickstripLegendKey), kickstripHeight);
         }

@@ -4,6 +4,7 @@ using Tortatia.Products.Shared;
 using Tortatia.Products.Target;
 using System.Linq;
 using Utils.Core;
+using CarriageLength = Tortatia.Products.Shared.CarriageLength;
 
 namespace Tortatia.MoSystems.Telletra
 {

@@ -20,7 +20,7 @@ public class TelletraCustomize
 			FrontBumpers = system.FrontBumpers,
 			LozierShelving = system.LozierShelving,
 			HandleWithoutLockWithEnglishLabel = system.HandleWithoutLockWithEnglishLabel,
-			ZalviFenColumn = system.ZalviFenColumn,
+			ZalviFenColumn = system.AutoZoneColumn,
 			CustomRails = system.CustomRails,
 			TargetFrontBumpbers = system.TargetFrontBumpbers,
 			TargetHandle = system.TargetHandle,
@@ -73,7 +73,7 @@ public class TelletraCustomize
 			system.FrontBumpers = myTelletra.FrontBumpers;
 			system.LozierShelving = myTelletra.LozierShelving;
 			system.HandleWithoutLockWithEnglishLabel = myTelletra.HandleWithoutLockWithEnglishLabel;
-			system.ZalviFenColumn = myTelletra.ZalviFenColumn;
+			system.AutoZoneColumn = myTelletra.ZalviFenColumn;
 			system.CustomRails = myTelletra.CustomRails;
 			system.TargetFrontBumpbers = myTelletra.TargetFrontBumpbers;
 			system.TargetHandle = myTelletra.TargetHandle;

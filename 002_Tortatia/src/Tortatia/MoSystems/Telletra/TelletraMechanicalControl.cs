@@ -5,6 +5,8 @@ namespace Tortatia.MoSystems.Telletra
 {
 	public class TelletraMechanicalControl : TelletraGenericControl
     {
+		private readonly TelletraMechanicalSystem SystemTyped;
+
 
 		///////////////////////////////////////////////////////////////////////////////////
 		// CONSTRUCTORS

@@ -173,7 +173,7 @@ namespace Tortatia.MoSystems.Telletra
             // Width goes in eighths and height as four digits in eighths. Wood adds "W." after the
             // product code; otherwise "/" is the separator.
             var code = BOM.Format("{0}{1}{2:8TH}.{3:0000_8TH}", new object[] { productCode, woodCode, Width, Height });
-            quote.AddProduct(Quantity: 1, code, "PANN", Color, Material.MaterialEnum.Normal);
+            quote.AddProduct(1, code, "PANN", Color, Material.MaterialEnum.Normal);
 
             // The main panel is always one full-height item, but its wood facing is split like the
             // sub panels, giving two wood items when the height is over 113.
@@ -195,7 +195,7 @@ namespace Tortatia.MoSystems.Telletra
             var lockCode = Mobile ? LockCode : "";
 
             var code = BOM.Format("MP{0}PL{1:8TH}.{2:0000_8TH}{3}{4}A", new object[] { carriageCode, Width, Height, woodCode, lockCode });
-            quote.AddProduct(Quantity: 1, code, "PANN", Color, Material.MaterialEnum.Normal);
+            quote.AddProduct(1, code, "PANN", Color, Material.MaterialEnum.Normal);
 
             if (HasWood)
             {
@@ -216,7 +216,7 @@ namespace Tortatia.MoSystems.Telletra
             var lockCode = Mobile ? LockCode : "";
 
             var code = BOM.Format("MP{0}WL{1:8TH}.{2:0000_8TH}{3}", new object[] { carriageCode, Width, Height, lockCode });
-            quote.AddProduct(Quantity: 1, code, "PANN", Color, Material.MaterialEnum.Normal);
+            quote.AddProduct(1, code, "PANN", Color, Material.MaterialEnum.Normal);
         }
 
         private void CalculateNewCarriageGalrotorFixedOnFloorWood(BOM quote)
@@ -224,7 +224,7 @@ namespace Tortatia.MoSystems.Telletra
             if (MoClientAccess.NoWoodPanels) return;
 
             var code = BOM.Format("MPWFXL2.{0:8TH}.{1:0000_8TH}", new object[] { Width, Height });
-            quote.AddProduct(Quantity: 1, code, "PANN", Color, Material.MaterialEnum.Normal);
+            quote.AddProduct(1, code, "PANN", Color, Material.MaterialEnum.Normal);
         }
 
         private void CalculateOldCarriage(BOM quote)
@@ -235,7 +235,7 @@ namespace Tortatia.MoSystems.Telletra
             // shows in the quote instead of dropping the panel silently.
             if (!Success)
             {
-                quote.AddProduct(Quantity: 1, Code: "ERROR", "", null, Material.MaterialEnum.Normal);
+                quote.AddProduct(1, Code: "ERROR", "", null, Material.MaterialEnum.Normal);
                 return;
             }
 
@@ -244,7 +244,7 @@ namespace Tortatia.MoSystems.Telletra
             // Old coding writes the height as three plain digits, not in eighths as the new coding
             // does.
             var code = BOM.Format("{0}{1}/{2:8TH}.{3:000}", new object[] { ProductCode, woodCode, Width, Height });
-            quote.AddProduct(Quantity: 1, code, "PANN", Color, Material.MaterialEnum.Normal);
+            quote.AddProduct(1, code, "PANN", Color, Material.MaterialEnum.Normal);
 
             if (HasWood)
             {
@@ -257,7 +257,7 @@ namespace Tortatia.MoSystems.Telletra
             if (MoClientAccess.NoWoodPanels) return;
 
             var code = BOM.Format("R{0}WL/{1:8TH}.{2:000}", new object[] { productCode, Width, Height });
-            quote.AddProduct(Quantity: 1, code, "PANN", Color, Material.MaterialEnum.Normal);
+            quote.AddProduct(1, code, "PANN", Color, Material.MaterialEnum.Normal);
         }
 
         private (bool Success, string ProductCode) GetOldCode()

@@ -653,7 +653,7 @@ namespace Tortatia.MoSystems.Telletra
 
         private void DrawPlanDefault(IGraphics2D drawer, float x, float y)
         {
-            DrawRail(drawer, x, -Shelving().GetExtraFrontBack());
+            DrawRail(drawer, x, -Shelving().GetExtraFrontBack(), false);
             DrawPlan_Carriages(drawer, x + GetCarriagesOffsetX(), y);
             DrawPlan_DimensionFrontRearRail(drawer, x, y, false);
             DrawPlan_DimensionCarriageLength(drawer, x);
@@ -1313,7 +1313,7 @@ namespace Tortatia.MoSystems.Telletra
             // The tiers are 1 up to 180, 2 for 181 to 419, and 3 from 420. Example: length 240
             // gives 20 × 2 × 10.5 + 2 × 900 = 2220.
             var price = carriage.CarriageLength.Value.Length / 12f * 2f * 10.5f + num2 * 900;
-            quote.AddDirectProduct(1, code, comment, "ME", price);
+            quote.AddDirectProduct(1, code, comment, "ME", price, 0, "");
         }
 
         /// <summary>

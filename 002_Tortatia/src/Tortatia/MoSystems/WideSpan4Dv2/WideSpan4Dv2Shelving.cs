@@ -8,6 +8,7 @@ using Tortatia.MoMoney;
 using Tortatia.MoSystems.WideSpan4Dv2.Shelves;
 using Tortatia.Products.LongSpan;
 using Foundation;
+using Frame = Tortatia.MoSystems.WideSpan4Dv2.Parts.Frame;
 
 namespace Tortatia.MoSystems.WideSpan4Dv2
 {
