@@ -1,4 +1,4 @@
-using Foundation.Canvas;
+using static Foundation.Canvas.Graphics2DExtensions;
 using Foundation.Drawing3D;
 using Tortatia.MoDesigner;
 using Tortatia.MoMoney;
