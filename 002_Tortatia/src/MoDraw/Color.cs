@@ -10,9 +10,14 @@ namespace MoDraw
     {
         private readonly System.Drawing.Color value;
 
-        private Color(System.Drawing.Color value)
+        public Color(System.Drawing.Color value)
         {
             this.value = value;
+        }
+
+        public Color(int alpha, int red, int green, int blue)
+        {
+            value = System.Drawing.Color.FromArgb(alpha, red, green, blue);
         }
 
         public static Color Beige => new Color(System.Drawing.Color.Beige);

@@ -7,7 +7,7 @@ namespace Foundation
     /// </summary>
     public class ListOfList<T> : List<List<T>>
     {
-        public void Add(T[] items)
+        public void Add(params T[] items)
         {
             Add(new List<T>(items));
         }

@@ -98,16 +98,17 @@ namespace Foundation
         /// The custom check box has an empty title and is flagged Custom; Update runs on every
         /// toggle and once now so the initial state is applied.
         /// </summary>
-        public static void CreateCheckBox(this CustomView<bool> customView, string title)
+        public static CustomView<bool> CreateCheckBox(this CustomView<bool> customView, string title)
         {
             customView.CustomCheckBox = CreateCheckBox(customView.Custom, "");
             customView.CustomCheckBox.Custom = true;
             customView.Control = CreateCheckBox(customView.Data, title);
             customView.CustomCheckBox.ValueChanged += customView.Update;
             customView.Update();
+            return customView;
         }
 
-        public static void CreateComboBox<T>(this CustomView<T> customView, string title = "")
+        public static CustomView<T> CreateComboBox<T>(this CustomView<T> customView, string title = "")
         {
             customView.CustomCheckBox = CreateCheckBox(customView.Custom, "");
             customView.CustomCheckBox.Custom = true;
@@ -116,6 +117,7 @@ namespace Foundation
             customView.Control = CreateComboBox(customView.Data);
             customView.CustomCheckBox.ValueChanged += customView.Update;
             customView.Update();
+            return customView;
         }
 
         public static Label CreateLabel<T>(this DataView<T> dataView)

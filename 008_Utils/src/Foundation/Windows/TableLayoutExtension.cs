@@ -19,7 +19,7 @@ namespace Foundation.Windows
             tableLayout.AddControl(control);
         }
 
-        public static void Add(this TableLayout tableLayout, Control control, int columnIndex, int rowIndex, int columnSpan, int rowSpan)
+        public static void Add(this TableLayout tableLayout, Control control, int columnIndex, int rowIndex, int columnSpan, int rowSpan = 1)
         {
             if (control == null)
                 return;
@@ -81,7 +81,7 @@ namespace Foundation.Windows
         /// <summary>
         /// Unlike Add, this clears first and sizes the grid exactly, with no spare column or row.
         /// </summary>
-        public static void SetContent(this TableLayout tableLayout, ListOfList<Control> tableControls)
+        public static TableLayout SetContent(this TableLayout tableLayout, ListOfList<Control> tableControls)
         {
             int columnCount = tableControls.Max(x => x.Count);
             int rowCount = tableControls.Count;
@@ -98,6 +98,7 @@ namespace Foundation.Windows
                 }
                 rowIndex++;
             }
+            return tableLayout;
         }
     }
 }

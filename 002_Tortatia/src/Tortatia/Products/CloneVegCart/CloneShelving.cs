@@ -149,8 +149,8 @@ namespace Tortatia.Products.CloneVegCart
             // reports the imperial name.
             RegisterShelving(Name, new CloneShelving());
             RegisterShelving("CloneShelvingMetric", new CloneShelving());
-            Shelf.Register("Clone Shelf", typeof(CloneShelf));
-            Shelf.Register("Drying Rods Shelf", typeof(DryingRodShelf));
+            AbstractShelf.Register("Clone Shelf", typeof(CloneShelf));
+            AbstractShelf.Register("Drying Rods Shelf", typeof(DryingRodShelf));
         }
 
         public override bool IsCompatible(AbstractShelving shelving)

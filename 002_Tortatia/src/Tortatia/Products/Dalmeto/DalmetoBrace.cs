@@ -5,6 +5,7 @@ using Tortatia.MoMoney;
 using System.Collections.Generic;
 using System.Drawing;
 using Utils.Core3D;
+using CSG3D = Utils.Core3D.Mesh;
 
 namespace Tortatia.Products.Dalmeto
 {

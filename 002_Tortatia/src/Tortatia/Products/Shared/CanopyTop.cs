@@ -16,7 +16,14 @@ namespace Tortatia.Products.Shared
             None,
             Steel,
             Wood,
-            BracketOnly
+            BracketOnly,
+            // The tops of the product lines that name their own (a full or split top, an expanded
+            // metal or plastic one).
+            Full,
+            Split,
+            Expanded,
+            Plastic,
+            NoTop = None
         }
 
         /// <summary>

@@ -47,6 +47,11 @@ namespace Tortatia.Products.Shared
                 .Select(value => new Choice<string>(value.Name, value.GetDescription(), value.GetImage()));
         }
 
+        public static IEnumerable<Choice<string>> GetColors(params ColorDescription[] values)
+        {
+            return GetColors((IEnumerable<ColorDescription>)values);
+        }
+
         /// <summary>
         /// Bounds are inclusive; a &gt; b gives an empty list, and a = b gives one entry.
         /// </summary>

@@ -268,7 +268,7 @@ namespace Tortatia.Products.Shared
 		}
 
 		public void DrawElevationB(IGraphics2D drawer, BaseSystem system, float x, float y, Section section,
-			Shelf.ShelfSide side, bool isLeft)
+			Shelf.ShelfSide side, bool isLeft = true)
 		{
 			SelectedSide = isLeft ? Shelf.ShelfSide.Left : Shelf.ShelfSide.Right;
 
@@ -278,7 +278,7 @@ namespace Tortatia.Products.Shared
 			}
 		}
 
-		public void DrawSide(IGraphics2D drawer, ElevationContext context, float x, float y)
+		public void DrawSide(IGraphics2D drawer, ElevationContext context, float x = 0, float y = 0)
 		{
 			SelectedSide = context.SectionLeft ? Shelf.ShelfSide.Left : Shelf.ShelfSide.Right;
 			ConfigureShelfs(context.Section);

@@ -451,7 +451,7 @@ namespace Tortatia.Products.Shared
             return abstractShelf.Description();
         }
 
-        public void DrawFront(IGraphics2D drawer, float x, float y, Section section, ShelfSide side)
+        public void DrawFront(IGraphics2D drawer, float x, float y, Section section, ShelfSide side = ShelfSide.Left)
         {
             Configure(section);
             ReferenceShelf referenceShelf = GetReferenceShelf();
@@ -496,7 +496,7 @@ namespace Tortatia.Products.Shared
             }
         }
 
-        public void DrawSide(IGraphics2D drawer, float x, float y, ElevationContext context, bool isZone)
+        public void DrawSide(IGraphics2D drawer, float x, float y, ElevationContext context, bool isZone = false)
         {
             Configure(context.Section);
             abstractShelf.DrawSide(drawer, x, y, Width, Depth);
@@ -663,7 +663,7 @@ namespace Tortatia.Products.Shared
         /// </summary>
         /// <param name="isSide">If the area is from side elevation, otherwise from front elevation.</param>
         /// <returns></returns>
-        public RectangleF GetArea(bool isSide)
+        public RectangleF GetArea(bool isSide = false)
         {
             float leftSide = 0;
 

@@ -19,6 +19,8 @@ using Choice = MoDraw.Choice;
 using Rail = Tortatia.SafeRAK.Rail;
 using Row = Tortatia.SafeRAK.Row;
 using Size = System.Drawing.Size;
+using Floor = Tortatia.Products.SafeRAK2.Floor;
+using PowerBox = Tortatia.Products.SafeRAK2.PowerBox;
 
 namespace Tortatia.Products.Dalmeto.Stationary
 {
@@ -468,7 +470,7 @@ namespace Tortatia.Products.Dalmeto.Stationary
                 new Choice(Section.Create(12 * 6), "72\"")
             };
 
-            form.AddGridView(new BindingList<Section>(Sections), "", "Bays", "Bays", columns.ToArray(), idleChoices, item =>
+            form.AddGridView<Section>(new BindingList<Section>(Sections), "", "Bays", "Bays", columns.ToArray(), idleChoices, item =>
             {
                 // Rows added in the grid need the same width choices as existing sections.
                 item.SetRackingWidthChoices(vm.GetChoicesRackingWidth);
