@@ -17,6 +17,7 @@ namespace Foundation.Canvas
             Down,
             Custom,
             Double,
+            UpLeft,
         }
 
         /// <summary>
@@ -56,6 +57,10 @@ namespace Foundation.Canvas
 
                 case Direction.Down:
                     angle = 90;
+                    break;
+
+                case Direction.UpLeft:
+                    angle = 315;
                     break;
 
                 case Direction.Custom:
