@@ -17,7 +17,7 @@ namespace Tortatia.SafeRAK
 
         public override void Calculate(Quote quote)
         {
-            foreach (var carriage in SafeRAK.GetCarriages())
+            foreach (var carriage in SafeRAK.GetMobileCarriages())
             {
                 CalculateCarriage(quote, carriage);
             }

@@ -129,7 +129,7 @@ namespace Tortatia.SafeRAK
         {
             drawer.Save();
             drawer.SetBackColor(Color.White);
-            drawer.DrawFillPath(
+            drawer.DrawFillPath(new[] {
                 new global::MoDraw.Point(0, 0),
                 new global::MoDraw.Point(4.25, 0),
                 new global::MoDraw.Point(4.25, 5),
@@ -138,7 +138,7 @@ namespace Tortatia.SafeRAK
                 new global::MoDraw.Point(4.25, Length - 5),
                 new global::MoDraw.Point(4.25, Length),
                 new global::MoDraw.Point(0, Length)
-            );
+            });
             drawer.Restore();
         }
 

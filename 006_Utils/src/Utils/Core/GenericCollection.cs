@@ -57,7 +57,7 @@ namespace Utils.Core
                 Add(obj);
         }
 
-        public static GenericCollection<T> Create(T[] objects)
+        public static GenericCollection<T> Create(params T[] objects)
         {
             var collection = new GenericCollection<T>();
             foreach (T obj in objects)

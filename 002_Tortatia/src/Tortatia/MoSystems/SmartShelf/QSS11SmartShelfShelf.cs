@@ -3,6 +3,7 @@ using Tortatia.Products.Shared;
 using AlsaRo.SmartShelf;
 using ProductsNET;
 using Utils.Core;
+using Tortatia.MoMoney;
 
 namespace Tortatia.MoSystems.SmartShelf
 {

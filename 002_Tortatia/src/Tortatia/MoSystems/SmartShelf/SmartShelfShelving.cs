@@ -159,9 +159,9 @@ namespace Tortatia.MoSystems.SmartShelf
         {
             // Drawing order sets the layering: later items are painted over earlier ones.
             this.DrawSideKickStrip(drawer, context);
-            this.DrawSideShelfs(drawer, context);
+            DrawSideShelfs(drawer, context);
             this.DrawSideTop(drawer, context);
-            this.DrawSideFrames(drawer, context);
+            DrawSideFrames(drawer, context);
             this.DrawSideClosurePanel(drawer, context);
         }
 
@@ -1337,7 +1337,7 @@ namespace Tortatia.MoSystems.SmartShelf
 
         private static void RenderFullBack(IDrawer3D drawer, Section section)
         {
-            BackPanel.Render(drawer, section);
+            Products.Shared.BackPanel.Render(drawer, section);
         }
 
         private static void RenderSectionFrame(IDrawer3D drawer, FrameSection frameSection, float x, float y)

@@ -5,6 +5,7 @@ using Tortatia.Products.Target;
 using System.Linq;
 using Utils.Core;
 using CarriageLength = Tortatia.Products.Shared.CarriageLength;
+using Carriage = Tortatia.Products.Shared.Carriage;
 
 namespace Tortatia.MoSystems.Telletra
 {

@@ -235,7 +235,7 @@ namespace Tortatia.MoSystems.Telletra
             // shows in the quote instead of dropping the panel silently.
             if (!Success)
             {
-                quote.AddProduct(1, Code: "ERROR", "", null, Material.MaterialEnum.Normal);
+                quote.AddProduct(1, "ERROR", "", null, Material.MaterialEnum.Normal);
                 return;
             }
 

@@ -120,7 +120,7 @@ namespace Tortatia.MoSystems.UpFront
 
             // Only the Default shelving choice forces cabinet-style shelving; an existing
             // CabinetStyle shelving is kept so its state is not lost.
-            if (Options.Value.Shelving.Equals(UpFrontOptions.ShelvingEnum.Default))
+            if (Options.Value.Shelving.Equals(UpFrontOptions.ShelvingEnum.CabinetStyle))
             {
                 if (Section.CustomShelving == null)
                 {
