@@ -4,8 +4,8 @@ using Foundation.Canvas;
 using Foundation.Drawing;
 using Foundation.Drawing3D;
 using Utils.Core;
-using Utils.Models;
 using Math = System.Math;
+using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using Color = MoDraw.Color;
 

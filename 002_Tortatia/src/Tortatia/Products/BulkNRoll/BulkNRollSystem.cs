@@ -7,9 +7,6 @@ using Tortatia.Products.Shared;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Tortatia.Products.BulkNRoll.Components;
-using ColorPath = Tortatia.Products.Shared.ColorPath;
-using Tortatia.Products.CloneVegCart.Components;
-using Tortatia.Products.Shared.Component.Tray;
 
 namespace Tortatia.Products.BulkNRoll
 {

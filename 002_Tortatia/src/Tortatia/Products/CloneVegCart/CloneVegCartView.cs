@@ -1,8 +1,9 @@
 using Foundation;
 using Foundation.Windows;
+using ComboBoxExtension = Foundation.Extension;
+using LabelExtension = Foundation.Extension;
 using Tortatia.Configurator;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.Component;
 using System.Collections.Generic;
 using System.Linq;
 

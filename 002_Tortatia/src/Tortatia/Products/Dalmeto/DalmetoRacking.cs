@@ -6,11 +6,10 @@ using Foundation.Drawing3D;
 using Tortatia.MoDraw;
 using Tortatia.Products.Agriculture4D;
 using MoDraw;
-using MoDraw.Types;
 
 namespace Tortatia.Products.Dalmeto
 {
-    public class DalmetoRacking : IProduct, IRenderProduct
+    public class DalmetoRacking
     {
         public const string Id = "DalmetoRacking";
         public const string Title = "Pallet Racking";

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Tortatia.MoDesigner.Objects;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
@@ -14,14 +13,13 @@ using Utils.Core;
 using MoDraw;
 using Foundation.Data;
 using Foundation.Drawing3D;
-using Foundation.Data.Utils;
 using Foundation.Canvas;
 using Tortatia.Products.LoopAirs;
 using Tortatia.Objects;
-using LoopAirs;
 using Foundation.Windows;
 using LoopAir = Tortatia.Products.LoopAirs.LoopAir;
 using DialogResult = System.Windows.Forms.DialogResult;
+using Color = System.Drawing.Color;
 
 namespace Tortatia.Products.GrowNRoll
 {

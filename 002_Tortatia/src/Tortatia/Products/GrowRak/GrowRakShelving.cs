@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using System.Drawing;
 using Foundation.Canvas;
-using Tortatia.Products.Printing;
 using Tortatia.Products.GreenRak;
 using Tortatia.Products.Shared;
 using Utils.Core;
 using static Foundation.Canvas.Graphics2DExtensions;
 using static Utils.Core.GenericService;
-using static Tortatia.Configurator.Config;
 
 
 namespace Tortatia.Products.GrowRak {

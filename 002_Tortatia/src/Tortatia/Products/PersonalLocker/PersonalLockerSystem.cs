@@ -4,12 +4,8 @@ using Foundation.Drawing3D;
 using Foundation.Windows;
 using Tortatia.Configurator;
 using Tortatia.MoDesigner.Helpers;
-using Tortatia.MoDesigner.WinForms.Dialogs;
-using Tortatia.MoDesigner.WinForms.Helpers;
 using Tortatia.MoDraw;
 using Tortatia.MoDraw.Main;
-using Tortatia.MoDraw.Module;
-using Tortatia.MoDraw.Utilities;
 using Tortatia.MoMoney;
 using Tortatia.Products.Shared;
 using MoDraw;
@@ -20,6 +16,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Utils.Core;
+using Color = System.Drawing.Color;
 
 namespace Tortatia.Products.PersonalLocker
 {

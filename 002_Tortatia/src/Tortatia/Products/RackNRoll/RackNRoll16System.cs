@@ -8,9 +8,7 @@ using Foundation.Data;
 using Foundation.Drawing3D;
 using Foundation.Windows;
 using Tortatia.LoadComputation;
-using Tortatia.Modraw.Settings.Specs;
 using Tortatia.MoDraw;
-using Tortatia.Tortatia10.Modraw.Settings.Specs;
 using Tortatia.MoMoney;
 using Tortatia.Objects;
 using Tortatia.Products.RackNRoll.Components;
@@ -19,6 +17,7 @@ using Tortatia.Utilities;
 using ProductsNET;
 using Utils.Core;
 using Annotations = Tortatia.Products.Shared.Annotations;
+using Utility = Tortatia.Utilities.Utility;
 
 namespace Tortatia.Products.RackNRoll
 {

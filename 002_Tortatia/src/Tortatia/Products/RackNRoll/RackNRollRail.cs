@@ -3,10 +3,10 @@ using Foundation.Drawing3D;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using ProductsNET;
-using RackNRoll16System;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using static Tortatia.Products.RackNRoll.RackNRoll16System;
 
 namespace Tortatia.Products.RackNRoll
 {

@@ -9,13 +9,12 @@ using Foundation.Drawing3D;
 using Tortatia.LoadComputation;
 using Tortatia.Products.Dalmeto;
 using Tortatia.Products.Shared;
-using Tortatia.Products.Shared.SafeRak;
 using MoDraw;
-using MoDraw.Serializer;
 using Newtonsoft.Json;
 using Utils.Core;
 using Color = MoDraw.Color;
 using Rectangle = MoDraw.Rectangle;
+using Size = System.Drawing.Size;
 
 // ReSharper disable AccessToModifiedClosure
 // ReSharper disable LocalizableElement

@@ -5,7 +5,7 @@ using System.Linq;
 using Foundation;
 using Foundation.Canvas;
 using Foundation.Drawing3D;
-using Foundation.UnitSystem;
+using static Foundation.UnitSystem;
 using MoDraw.Core;
 using Tortatia.MoClient;
 using Tortatia.MoDraw.Main;
@@ -22,6 +22,7 @@ using Utils.Core;
 using Utils.RegistryOptions;
 using Utils.Serializer;
 using static Foundation.Globalization;
+using Utility = Utils.Core.Utility;
 
 namespace Tortatia.Products.Shared
 {

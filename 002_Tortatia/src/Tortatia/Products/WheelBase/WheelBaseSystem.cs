@@ -11,11 +11,9 @@ using Foundation.Drawing3D;
 using Foundation.Windows;
 using MoDraw;
 using Tortatia.MoClient;
-using Tortatia.MoDaedalus;
 using Tortatia.MoMoney;
 using Tortatia.MoSystems.Galrotor;
 using Tortatia.MoSystems.Stationary;
-using Tortatia.MoSystems.Stationary.Mesh;
 using Tortatia.Products.Shared;
 using Utils.Core;
 using Rectangle = Foundation.Canvas.Rectangle;
@@ -1308,7 +1306,7 @@ namespace Tortatia.Products.WheelBase
             bool withPanel)
         {
             return DrawElevationFront(
-                new ExtensionDrawer(
+                (IDrawer)new ExtensionDrawer(
                     drawer,
                     this),
                 context,
