@@ -14,7 +14,7 @@ namespace Tortatia.MoSystems.Galrotor
     /// Pull-out drawer with two trays. It is its own part and product, so the shelf, the part and
     /// the IProduct2 are all the same object.
     /// </summary>
-    public class F36DTDA : GalrotorShelf, IProduct2
+    public class F36DTDA : GalrotorShelf, IPartAssembly, IProduct2
     {
         #region Constructor
 
