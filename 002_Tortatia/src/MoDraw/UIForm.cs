@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using Tortatia.MoClient;
+using Utils.UI;
+using ColumnStyle = System.Windows.Forms.ColumnStyle;
 using Tortatia.Products.Shared;
 
 namespace MoDraw
@@ -111,7 +113,7 @@ namespace MoDraw
 			Items.Add(item);
 		}
 
-		public void AddGridView(object reference, string fieldName, string section, string title, FieldUIItem[] fields, Choice[] choices)
+		public void AddGridView(object reference, string fieldName, string section, string title, FieldUIItem[] fields, params Choice[] choices)
 		{
 			AddGridView<object>(reference, fieldName, section, title, fields, choices);
 		}

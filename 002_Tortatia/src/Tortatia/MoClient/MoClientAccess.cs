@@ -54,7 +54,47 @@ namespace Tortatia.MoClient
 
         public static bool IsLouisMarie => IsDeveloper() || IsAnyUserOf("user04");
 
+        /// <summary>
+        /// Dealers with wider shelving ranges. Each is a feature of the connected user's account;
+        /// with no connected user they are off.
+        /// </summary>
+        public static bool IsElreLor => HasDealerFeature("ELRELOR");
+
+        public static bool IsGaltaLor => HasDealerFeature("GALTALOR");
+
+        public static bool IsZenbeZa => HasDealerFeature("ZENBEZA");
+
+        public static bool IsDralenex()
+        {
+            return HasDealerFeature("DRALENEX");
+        }
+
+        private static bool HasDealerFeature(string feature)
+        {
+            return MoClientProxy.Instance.ConnectedUser?.HasFeature(feature) == true;
+        }
+
         
+
+        // Dealer-specific limits: true when the signed-in user belongs to that dealership.
+        public static bool IsElreLor => IsDealership("ElreLor");
+
+        public static bool IsGaltaLor => IsDealership("GaltaLor");
+
+        public static bool IsZenbeZa => IsDealership("ZenbeZa");
+
+        public static bool IsDralenex()
+        {
+            return IsDealership("Dralenex");
+        }
+
+        /// <summary>
+        /// Compares the group (dealership) of the signed-in user, ignoring case.
+        /// </summary>
+        private static bool IsDealership(string dealership)
+        {
+            return string.Equals(MoClientProxy.Instance.ConnectedUser?.Group, dealership, StringComparison.OrdinalIgnoreCase);
+        }
 
         public static bool HasRemoveButton => IsTortatia() || IsAnyUserOf("user05");
 

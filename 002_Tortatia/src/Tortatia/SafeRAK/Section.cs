@@ -2,7 +2,7 @@ using Foundation.Drawing;
 using Foundation.Drawing3D;
 using static Foundation.UnitSystem;
 using MoDraw;
-using Color = System.Drawing.Color;
+using Color = MoDraw.Color;
 
 namespace Tortatia.SafeRAK
 {
@@ -85,7 +85,7 @@ namespace Tortatia.SafeRAK
 
         private void DrawDimension(IDrawer drawer)
         {
-            string other = Measure.Format(Length) + "\nc/c";
+            string other = Foundation.UnitSystem.Measure.Format(Length) + "\nc/c";
             drawer.Save();
             drawer.SetFont("Arial", 4, Color4.Black);
             drawer.DrawString(other, 12, 14);
@@ -129,7 +129,7 @@ namespace Tortatia.SafeRAK
         {
             drawer.Save();
             drawer.SetBackColor(Color.White);
-            drawer.DrawFillPath(
+            drawer.DrawFillPath(new[] {
                 new global::MoDraw.Point(0, 0),
                 new global::MoDraw.Point(4.25, 0),
                 new global::MoDraw.Point(4.25, 5),
@@ -138,7 +138,7 @@ namespace Tortatia.SafeRAK
                 new global::MoDraw.Point(4.25, Length - 5),
                 new global::MoDraw.Point(4.25, Length),
                 new global::MoDraw.Point(0, Length)
-            );
+            });
             drawer.Restore();
         }
 

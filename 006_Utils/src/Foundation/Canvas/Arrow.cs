@@ -16,6 +16,8 @@ namespace Foundation.Canvas
             Up,
             Down,
             Custom,
+            Double,
+            UpLeft,
         }
 
         /// <summary>
@@ -55,6 +57,10 @@ namespace Foundation.Canvas
 
                 case Direction.Down:
                     angle = 90;
+                    break;
+
+                case Direction.UpLeft:
+                    angle = 315;
                     break;
 
                 case Direction.Custom:

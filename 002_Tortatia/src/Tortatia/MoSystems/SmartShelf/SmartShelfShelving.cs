@@ -18,6 +18,7 @@ using Tortatia.MoMoney;
 using Tortatia.MoSystems.SmartShelf.Parts;
 using Tortatia.Products.Shared;
 using Quote = MoDraw.Quote;
+using Color = System.Drawing.Color;
 
 namespace Tortatia.MoSystems.SmartShelf
 {
@@ -158,9 +159,9 @@ namespace Tortatia.MoSystems.SmartShelf
         {
             // Drawing order sets the layering: later items are painted over earlier ones.
             this.DrawSideKickStrip(drawer, context);
-            this.DrawSideShelfs(drawer, context);
+            DrawSideShelfs(drawer, context);
             this.DrawSideTop(drawer, context);
-            this.DrawSideFrames(drawer, context);
+            DrawSideFrames(drawer, context);
             this.DrawSideClosurePanel(drawer, context);
         }
 
@@ -1204,7 +1205,7 @@ namespace Tortatia.MoSystems.SmartShelf
             var kickStrips = section.GetKickStripSides();
             // The two-sided text is used when more than one kick strip side exists.
             var kickstripLegendKey = kickStrips.Count > 1 ? "KickStrip.Legend.TwoSides" : "KickStrip.Legend.OneSide";
-            var kickstripHeight = Measure.Format(section.KickStrip.Value.GetHeight());
+            var kickstripHeight = Foundation.UnitSystem.Measure.Format(section.KickStrip.Value.GetHeight());
 
             return string.Format(Globalization.GetDocumentText(kickstripLegendKey), kickstripHeight);
         }
@@ -1336,7 +1337,7 @@ namespace Tortatia.MoSystems.SmartShelf
 
         private static void RenderFullBack(IDrawer3D drawer, Section section)
         {
-            BackPanel.Render(drawer, section);
+            Products.Shared.BackPanel.Render(drawer, section);
         }
 
         private static void RenderSectionFrame(IDrawer3D drawer, FrameSection frameSection, float x, float y)

@@ -4,6 +4,8 @@ using Tortatia.Products.Shared;
 using Tortatia.Products.Target;
 using System.Linq;
 using Utils.Core;
+using CarriageLength = Tortatia.Products.Shared.CarriageLength;
+using Carriage = Tortatia.Products.Shared.Carriage;
 
 namespace Tortatia.MoSystems.Telletra
 {
