@@ -20,6 +20,13 @@ namespace DrawingNET {
             Color = color;
         }
 
+        /// <summary>
+        /// The number of lines of the text, one more than its line breaks.
+        /// </summary>
+        public int GetNumLines() {
+            return string.IsNullOrEmpty(Text) ? 1 : Text.Split('\n').Length;
+        }
+
         public override void Draw(Drawer drawer) {
             drawer.DrawText(this);
         }

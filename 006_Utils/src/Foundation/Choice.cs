@@ -46,6 +46,19 @@ namespace Foundation
         }
 
         /// <summary>
+        /// The dimensions from start to end inclusive, every inc (0 to 1 gives 0 and 1).
+        /// </summary>
+        public static List<IChoice> CreateDimensions(float start, float end, float inc = 1)
+        {
+            var values = new List<float>();
+            for (var value = start; value <= end; value += inc)
+            {
+                values.Add(value);
+            }
+            return CreateDimensions(values);
+        }
+
+        /// <summary>
         /// Same as CreateDimensions but labels use FormatBig.
         /// </summary>
         public static List<IChoice> CreateDimensionsBig(IList<float> values)

@@ -117,9 +117,9 @@ namespace Tortatia.MoMoney
       AddRequest( ItemRequest.CreateTelletraCarriage( count, carriage, shelving, width, length, firstSection, sections, isMetric, isDoubleFace, isDualAccess, motorsCount, hasRatchet, twoParts, GetColor("") ) );
     }
 
-    public virtual void AddProduct( int count, string product, string install = "", string color = "", Material.MaterialEnum typeMaterial = Material.MaterialEnum.Normal )
+    public virtual void AddProduct( int count, string product, string install = "", string partColor = "", Material.MaterialEnum typeMaterial = Material.MaterialEnum.Normal )
     {
-      AddRequest( ItemRequest.CreateProduct( count, product, install, GetColor(color), typeMaterial ) );
+      AddRequest( ItemRequest.CreateProduct( count, product, install, GetColor(partColor), typeMaterial ) );
     }
 
     public void AddQuote( ProductsNET.Quote quote )

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Tortatia.Utilities
 {
-    public class Utility
+    public static class Utility
     {
         #region Public Delegates
 
@@ -13,7 +13,7 @@ namespace Tortatia.Utilities
 
         #region Public Methods
 
-        public static void AddUnique<T>(List<T> items, T item)
+        public static void AddUnique<T>(this List<T> items, T item)
         {
             if (items.Contains(item))
             {
@@ -23,7 +23,7 @@ namespace Tortatia.Utilities
             items.Add(item);
         }
 
-        public static void ForEachTwin<T>(List<T> values, TwinDelegate<T> fnct)
+        public static void ForEachTwin<T>(this List<T> values, TwinDelegate<T> fnct)
         {
             for (int index = 0; index < values.Count - 1; index++)
             {

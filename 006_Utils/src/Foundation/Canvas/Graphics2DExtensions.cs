@@ -78,12 +78,12 @@ namespace Foundation.Canvas
         }
 
         public static void DrawRectangle(this IGraphics2D drawer, double x, double y, double width, double height,
-            Color foreGround, Color backGround)
+            Color borderColor, Color fillColor)
         {
             var points = GetRectanglePoints((float) x, (float) y, (float) width, (float) height);
             drawer.Save();
-            drawer.SetForeGround(foreGround);
-            drawer.SetBackGround(backGround);
+            drawer.SetForeGround(borderColor);
+            drawer.SetBackGround(fillColor);
             drawer.FillPolygon(points);
             drawer.DrawPolygon(points);
             drawer.Restore();
@@ -191,7 +191,7 @@ namespace Foundation.Canvas
             }
         }
 
-        public static void MirrorAxisY(this IGraphics2D drawer, float x)
+        public static void MirrorAxisY(this IGraphics2D drawer, float x = 0)
         {
             drawer.Translate(x, 0);
             drawer.Scale(-1, 1);

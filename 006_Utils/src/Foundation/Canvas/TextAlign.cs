@@ -15,6 +15,13 @@ namespace Foundation.Canvas
         Middle = Center,
         End = Right,
         Baseline = Bottom,
-        MiddleCenter = Center
+        MiddleCenter = Center,
+        // The same alignments under the other names the shelving drawings use.
+        Start = Left,
+        START = Left,
+        NearLeft = Left,
+        NearRight = Right,
+        CENTER = Center,
+        BOTTOM = Bottom
     }
 }

@@ -39,7 +39,7 @@ namespace Utils.Core
             return (float)Math.Ceiling(expression);
         }
 
-        public static RectangleF Get(RectangleF rect)
+        public static RectangleF Get(this RectangleF rect)
         {
             return rect;
         }

@@ -2,6 +2,11 @@ using System.Drawing;
 
 namespace Foundation.Windows
 {
+    public enum TabViewStyleEnum
+    {
+        Text
+    }
+
     /// <summary>
     /// Tabbed container whose pages are held by the platform handler.
     /// </summary>
@@ -11,6 +16,11 @@ namespace Foundation.Windows
         public override bool Visible { get => Handler.Visible; set => Handler.Visible = value; }
         public override bool Enabled { get => Handler.Enabled; set => Handler.Enabled = value; }
         public override System.Drawing.Size MinimumSize { get => Handler.MinimumSize; set => Handler.MinimumSize = value; }
+
+        /// <summary>
+        /// How the page tabs are shown; the pages show their titles as text.
+        /// </summary>
+        public TabViewStyleEnum TabViewStyle { get; set; }
 
         public TabView()
         {

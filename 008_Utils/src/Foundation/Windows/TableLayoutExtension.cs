@@ -81,6 +81,16 @@ namespace Foundation.Windows
         /// <summary>
         /// Unlike Add, this clears first and sizes the grid exactly, with no spare column or row.
         /// </summary>
+        public static TableLayout SetContent(this TableLayout tableLayout, Control[][] tableControls)
+        {
+            var rows = new ListOfList<Control>();
+            foreach (var row in tableControls)
+            {
+                rows.Add(row);
+            }
+            return tableLayout.SetContent(rows);
+        }
+
         public static TableLayout SetContent(this TableLayout tableLayout, ListOfList<Control> tableControls)
         {
             int columnCount = tableControls.Max(x => x.Count);

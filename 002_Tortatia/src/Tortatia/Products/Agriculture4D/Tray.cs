@@ -19,7 +19,9 @@ namespace Tortatia.Products.Agriculture4D
 
         public enum TrayType
         {
-            ABSTray, SmartDrain
+            ABSTray, SmartDrain,
+            // The tray of any pot that is not a SmartDrain one.
+            Standard = ABSTray
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace Tortatia.Products.Agriculture4D
     {
         public static double Depth => 3;
         public static double Width => 3.125;
-        public static double Height => 3 / 16.0;
+        public static float Height => 3 / 16f;
 
         public override void DrawFront(IDrawer drawer)
         {

@@ -9,6 +9,7 @@ using Foundation.Drawing;
 using MoDraw;
 using System.Windows.Forms;
 using Foundation.Drawing3D;
+using Column = Tortatia.Products.BulkNRoll.Components.Column;
 
 namespace Tortatia.Products.BulkNRollGen2
 {

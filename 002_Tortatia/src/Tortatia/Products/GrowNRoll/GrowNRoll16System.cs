@@ -36,7 +36,9 @@ namespace Tortatia.Products.GrowNRoll
 		public enum HandleTypeEnum
 		{
 			BlackProw = 0,
-			SafeCrank = 1
+			SafeCrank = 1,
+			// The standard handle of the line.
+			Standard = BlackProw
 		}
 
 		public enum RailTypeEnum

@@ -37,9 +37,9 @@ namespace Tortatia.Products.HiBay {
             myDatasource.Load();
             if (UIService.OpenWindow(myDatasource)) {
                 myDatasource.Save();
-                return System.Windows.Forms.DialogResult.OK;
+                return global::System.Windows.Forms.DialogResult.OK;
             }
-            return System.Windows.Forms.DialogResult.Cancel;
+            return global::System.Windows.Forms.DialogResult.Cancel;
         }
 
         private float GetCarriageLength3() {

@@ -37,7 +37,8 @@ namespace Tortatia.Products.RackNRoll
 	    public enum HandleTypeEnum
 	    {
 		    BlackProw,
-		    SafeCrank
+		    SafeCrank,
+		    None
 	    }
 
 	    public enum RailTypeEnum
@@ -335,11 +336,11 @@ namespace Tortatia.Products.RackNRoll
 			var view = new RackNRoll16View(this);
 			if (!ConfirmationView.ShowWindow(Title, view, 600, 500))
 			{
-                return System.Windows.Forms.DialogResult.Cancel;
+                return global::System.Windows.Forms.DialogResult.Cancel;
 			}
 
 			view.Save();
-            return System.Windows.Forms.DialogResult.OK;
+            return global::System.Windows.Forms.DialogResult.OK;
 		}
 
 		public override string ToString()

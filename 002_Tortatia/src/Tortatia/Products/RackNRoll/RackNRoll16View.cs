@@ -237,8 +237,8 @@ namespace Tortatia.Products.RackNRoll
             var optionsTableLayout = new TableLayout();
             optionsTableLayout.Add(new ListOfList<Control>
             {
-                new[] { handleType.CreateLabel(), handleType.CreateComboBox() },
-                new[] { handleColor.Label, handleColor.Button }
+                new Control[] { handleType.CreateLabel(), handleType.CreateComboBox() },
+                new Control[] { handleColor.Label, handleColor.Button }
             }, 1, 1);
             options.AddControl(optionsTableLayout);
 
@@ -246,7 +246,7 @@ namespace Tortatia.Products.RackNRoll
             var railsTableLayout = new TableLayout();
             railsTableLayout.Add(new ListOfList<Control>
             {
-                new[] { railType.CreateLabel(), railType.CreateComboBox() },
+                new Control[] { railType.CreateLabel(), railType.CreateComboBox() },
                 new[] { null, noGrout.CreateCheckBox() },
                 new[] { null, skipValidateSeismicRail.CreateCheckBox() }
             }, 1, 1);
@@ -259,10 +259,10 @@ namespace Tortatia.Products.RackNRoll
                 new[] { tops.CreateCheckBox() },
                 new[] { dualAccess.CreateCheckBox() },
                 new[] { tandem.CreateCheckBox() },
-                new[] { flueSpacer.CreateLabel(), flueSpacer.CreateComboBox() },
-                new[] { storedObject.Label, storedObject.Button },
-                new[] { doubleFaceSpacer.CreateLabel(), doubleFaceSpacer.CreateComboBox() },
-                new[] { spaceAroundCarriages.CreateLabel(), spaceAroundCarriages.CreateComboBox() }
+                new Control[] { flueSpacer.CreateLabel(), flueSpacer.CreateComboBox() },
+                new Control[] { storedObject.Label, storedObject.Button },
+                new Control[] { doubleFaceSpacer.CreateLabel(), doubleFaceSpacer.CreateComboBox() },
+                new Control[] { spaceAroundCarriages.CreateLabel(), spaceAroundCarriages.CreateComboBox() }
             }, 1, 1);
             other.AddControl(otherTableLayout);
 

@@ -140,7 +140,7 @@ namespace Tortatia.Products.Shared
         public static void InitializeAvailableShelfs(BaseSystem system, SystemChoices choices)
         {
             choices.AvailableShelfs.Clear();
-            GenericCollection<Shelf> shelfs = system.Shelving().GetAvailableShelfs();
+            IEnumerable<Shelf> shelfs = system.Shelving().GetAvailableShelfs();
             foreach (Shelf shelf in shelfs)
             {
                 // A shelf is kept if its support type matches the system default, or if it needs

@@ -32,6 +32,11 @@ namespace Tortatia.Products.Shared
                 .Select(value => new Choice<double>(value, measureSystem.Format(value)));
         }
 
+        public static IEnumerable<Choice<float>> GetMeasures(params float[] values)
+        {
+            return GetMeasures((IEnumerable<float>)values);
+        }
+
         /// <summary>
         /// The choice value is the shelf type, not the name, so editors store and compare by type.
         /// </summary>
@@ -478,7 +483,7 @@ namespace Tortatia.Products.Shared
         /// Same float accumulation as ChoiceHelper.GetMeasureChoices: the end value may be missed,
         /// and inc must be positive.
         /// </summary>
-        public static IList<IChoice> GetMeasureChoices(float a, float b, float inc)
+        public static IList<IChoice> GetMeasureChoices(float a, float b, float inc = 1)
         {
             var choices = new List<IChoice>();
             for (float i = a; i <= b; i += inc)

@@ -4,7 +4,7 @@ namespace Tortatia.Products.Shared
     {
         public enum Side
         {
-            Left, Right
+            Left, Right, None
         }
 
         /// <summary>

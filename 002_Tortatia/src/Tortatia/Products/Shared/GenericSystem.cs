@@ -98,11 +98,11 @@ namespace Tortatia.Products.Shared
             }
         }
 
-        public void SetCarriageCount(int count, bool doubleFace, bool mobile)
+        public void SetCarriageCount(int count, bool isDoubleFace, bool mobile = false)
         {
             // Only rows whose first carriage matches both the mobile and double-face flags are
             // counted. Rows of other kinds are never added or removed here.
-            var allCarriages = GetAllCarriageRows().Where(row => row.GetFirstCarriage().IsMobile == mobile && row.GetFirstCarriage().IsDoubleFace == doubleFace).ToList();
+            var allCarriages = GetAllCarriageRows().Where(row => row.GetFirstCarriage().IsMobile == mobile && row.GetFirstCarriage().IsDoubleFace == isDoubleFace).ToList();
             if (allCarriages.Count == count) return; // no change
             
             if (allCarriages.Count > count)
@@ -116,7 +116,7 @@ namespace Tortatia.Products.Shared
             else if (allCarriages.Count < count)
             {
                 int addCount = Math.Max(0, count - allCarriages.Count);
-                AddCarriages(addCount, doubleFace, mobile);
+                AddCarriages(addCount, isDoubleFace, mobile);
             }
         }
 

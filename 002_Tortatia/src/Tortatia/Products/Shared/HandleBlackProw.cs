@@ -90,6 +90,16 @@ namespace Tortatia.Products.Shared
         }
 
         /// <summary>
+        /// The handle's shape with the material it is placed with: the body of the blocks that the
+        /// crank handles built on it insert.
+        /// </summary>
+        protected static void RenderSingle(IDrawer3D drawer)
+        {
+            var handle = new HandleBlackProw();
+            handle.Render(drawer, handle.Material);
+        }
+
+        /// <summary>
         /// Carriage width at or below 18 only logs an error through MessageManager. Nothing is
         /// thrown, so the design can still be built and the user is told to switch to the short
         /// handle.

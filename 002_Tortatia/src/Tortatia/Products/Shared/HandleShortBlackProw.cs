@@ -58,6 +58,16 @@ public class HandleShortBlackProw : HandleAbstract
     public override bool IsLockingPinIncluded() => true;
 
     /// <summary>
+    /// The handle's shape with the material it is placed with: the body of the blocks that the
+    /// short crank handles built on it insert.
+    /// </summary>
+    protected static void RenderSingle(IDrawer3D drawer)
+    {
+        var handle = new HandleShortBlackProw();
+        handle.Render(drawer, handle.Material);
+    }
+
+    /// <summary>
     /// Draws the centre hub and three arms inside one group using the given material.
     /// </summary>
     public override void Render(IDrawer3D drawer, Material3D material)

@@ -13,5 +13,7 @@ namespace Tortatia.Products.Shared
         void SetCount(int count);
 
         string GetGlobalName();
+
+        Annotations GetAnnotations();
     }
 }

@@ -102,7 +102,7 @@ namespace Tortatia.Products.Shared
         /// calculator. Widths are passed through Fix before comparing with the stored values. The
         /// result is always a copy, so the Galbetia correction never changes the shared table.
         /// </summary>
-        public static RailsInfo GetRailsInfo(int NbSec1, float Sec1, int NbSec2, float Sec2, bool IsGalbetia, bool OnlySmallParts)
+        public static RailsInfo GetRailsInfo(int NbSec1, float Sec1, int NbSec2, float Sec2, bool shelving, bool onlySmallParts)
         {
             foreach (var r in RailsInfo.RailsInfos)
             {
@@ -110,13 +110,13 @@ namespace Tortatia.Products.Shared
                 // reached unless the earlier one is skipped for big parts.
                 if (r.NbSec1 == NbSec1 & r.NbSec2 == NbSec2 & r.Sec1 == Utils.Core.GenericService.Fix(Sec1) & r.Sec2 == Utils.Core.GenericService.Fix(Sec2))
                 {
-                    if (r.HasBigParts && OnlySmallParts)
+                    if (r.HasBigParts && onlySmallParts)
                     {
                         continue;
                     }
 
                     var b = r.Clone();
-                    if (IsGalbetia)
+                    if (shelving)
                     {
                         b.CorrectGalbetia();
                     }
@@ -127,7 +127,7 @@ namespace Tortatia.Products.Shared
 
             // Reached when no table row matches, or when every match needs big parts and
             // OnlySmallParts is set.
-            return GetRailsInfo4D(NbSec1, Sec1, NbSec2, Sec2, IsGalbetia, OnlySmallParts);
+            return GetRailsInfo4D(NbSec1, Sec1, NbSec2, Sec2, shelving, onlySmallParts);
         }
 
         /// <summary>

@@ -11,7 +11,9 @@ namespace Tortatia.Products.Shared
             Room,
             Layout,
             Rails,
-            Plywood
+            Plywood,
+            Elevation,
+            ElevationFull
         }
 
         public static View Current;

@@ -11,7 +11,8 @@ namespace Tortatia.Products.Shared
         {
             NONE,
             HOOKED,
-            SUPPORTED
+            SUPPORTED,
+            None = NONE
         }
 
         public SupportType Support;

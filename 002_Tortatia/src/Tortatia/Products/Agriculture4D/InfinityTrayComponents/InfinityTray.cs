@@ -13,7 +13,10 @@ namespace Tortatia.Products.Agriculture4D.InfinityTrayComponents
         public enum Beam
         {
             High,
-            Center
+            Center,
+            // The alternating sections of a channel beam shelf: the first takes the high hooks.
+            Left = High,
+            Right = Center
         }
         /// <summary>
         /// This is the slope angle in the units drawer.Rotate expects. The right beam uses its
