@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using Tortatia.MoClient;
+using Utils.UI;
+using ColumnStyle = System.Windows.Forms.ColumnStyle;
 using Tortatia.Products.Shared;
 
 namespace MoDraw

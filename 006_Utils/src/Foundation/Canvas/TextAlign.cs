@@ -16,6 +16,10 @@ namespace Foundation.Canvas
         End = Right,
         Baseline = Bottom,
         MiddleCenter = Center,
+        TopLeft = Left,
+        BottomLeft = Bottom,
+        Minimum = Left,
+        Maximum = Top,
         // The same alignments under the other names the shelving drawings use.
         Start = Left,
         START = Left,
