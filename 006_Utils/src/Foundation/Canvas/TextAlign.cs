@@ -19,6 +19,13 @@ namespace Foundation.Canvas
         TopLeft = Left,
         BottomLeft = Bottom,
         Minimum = Left,
-        Maximum = Top
+        Maximum = Top,
+        // The same alignments under the other names the shelving drawings use.
+        Start = Left,
+        START = Left,
+        NearLeft = Left,
+        NearRight = Right,
+        CENTER = Center,
+        BOTTOM = Bottom
     }
 }
