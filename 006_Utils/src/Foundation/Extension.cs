@@ -8,22 +8,6 @@ namespace Foundation
     public static partial class Extension
     {
         /// <summary>
-        /// The text in the current culture (Globalization.GetText).
-        /// </summary>
-        public static string GetText(this string text)
-        {
-            return Globalization.GetText(text);
-        }
-
-        /// <summary>
-        /// The interface text (Globalization.SysString).
-        /// </summary>
-        public static string SysString(this string text)
-        {
-            return Globalization.SysString(text);
-        }
-
-        /// <summary>
         /// Returns the items between the first skipFirst and last skipLast; overlapping counts
         /// yield nothing, e.g. 5 items, skip 3 and 3 gives 0.
         /// </summary>

@@ -76,26 +76,6 @@ namespace Tortatia.MoClient
 
         
 
-        // Dealer-specific limits: true when the signed-in user belongs to that dealership.
-        public static bool IsElreLor => IsDealership("ElreLor");
-
-        public static bool IsGaltaLor => IsDealership("GaltaLor");
-
-        public static bool IsZenbeZa => IsDealership("ZenbeZa");
-
-        public static bool IsDralenex()
-        {
-            return IsDealership("Dralenex");
-        }
-
-        /// <summary>
-        /// Compares the group (dealership) of the signed-in user, ignoring case.
-        /// </summary>
-        private static bool IsDealership(string dealership)
-        {
-            return string.Equals(MoClientProxy.Instance.ConnectedUser?.Group, dealership, StringComparison.OrdinalIgnoreCase);
-        }
-
         public static bool HasRemoveButton => IsTortatia() || IsAnyUserOf("user05");
 
         /// <summary>
