@@ -43,6 +43,11 @@ namespace MoDraw
             return new Color(System.Drawing.Color.FromArgb(alpha, baseColor.value));
         }
 
+        public static implicit operator System.Drawing.Color(Color color)
+        {
+            return color.value;
+        }
+
         public static implicit operator Color4(Color color)
         {
             return new Color4(color.value);

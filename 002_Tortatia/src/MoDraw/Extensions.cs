@@ -67,7 +67,7 @@ namespace MoDraw
             drawer.DrawFace(points.ToVector3());
         }
 
-        public static void DrawFillPath(this IDrawer drawer, Point[] points)
+        public static void DrawFillPath(this IDrawer drawer, params Point[] points)
         {
             drawer.DrawFillPath(points.ToVector2());
         }

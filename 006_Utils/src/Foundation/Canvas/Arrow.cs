@@ -18,6 +18,13 @@ namespace Foundation.Canvas
             Custom,
             Double,
             UpLeft,
+            // No arrow head: the comment only points at its anchor (NONE) or stands centred on it
+            // (CENTER1).
+            NONE,
+            CENTER1,
+            // The same directions under the other names the drawings use.
+            Top = Up,
+            eRight = Right
         }
 
         /// <summary>
@@ -65,6 +72,10 @@ namespace Foundation.Canvas
 
                 case Direction.Custom:
                     break;
+
+                case Direction.NONE:
+                case Direction.CENTER1:
+                    return;
 
                 default:
                     throw new ArgumentOutOfRangeException();

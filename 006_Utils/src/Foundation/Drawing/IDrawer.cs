@@ -31,7 +31,7 @@ public interface IDrawer
 
     void DrawString(string value, double x, double y);
 
-    void FillPath(Vector2[] points);
+    void FillPath(params Vector2[] points);
 
     void FillRectangle(double x, double y, double width, double height);
 

@@ -266,9 +266,9 @@ public static class Drawer3DExtensions
         drawer.SetMaterial(name);
     }
 
-    public static void SetOrigin(this IDrawer3D drawer, double x, double y, double z, double xrot,
-      double yrot,
-      double zrot)
+    public static void SetOrigin(this IDrawer3D drawer, double x, double y, double z, double xrot = 0,
+      double yrot = 0,
+      double zrot = 0)
     {
         // Euler angles become one axis-angle rotation, applied after the translation.
         var axis = Quaternion.FromEuler(xrot, yrot, zrot).AxisAngle;

@@ -32,7 +32,7 @@ namespace Foundation.Drawing3D
 
         void Restore();
 
-        void Translate(double x, double y, double z);
+        void Translate(double x, double y = 0, double z = 0);
 
         void Rotate(double angle, double x, double y, double z);
 

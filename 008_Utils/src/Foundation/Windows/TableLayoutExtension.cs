@@ -53,6 +53,19 @@ namespace Foundation.Windows
         }
 
         /// <summary>
+        /// The same, from rows of controls given as arrays.
+        /// </summary>
+        public static void Add(this TableLayout tableLayout, object[][] tableControls, int extraColumnCount = 1, int extraRowCount = 1)
+        {
+            var rows = new ListOfList<Control>();
+            foreach (var row in tableControls)
+            {
+                rows.Add(row.Cast<Control>().ToArray());
+            }
+            Add(tableLayout, rows, extraColumnCount, extraRowCount);
+        }
+
+        /// <summary>
         /// Spans shift later controls right; spans {2} on three controls put them in columns 0, 2
         /// and 3. Missing spans default to 1.
         /// </summary>

@@ -43,6 +43,15 @@ namespace Utils.Windows {
 			Control = CreateValid (control);
 		}
 
+		/// <summary>
+		/// A control that carries its own text (a check box): the custom and label cells are blank.
+		/// </summary>
+		public CustomLabeledControl (Control control) {
+			Custom = CreateValid (null);
+			Label = CreateValid (null);
+			Control = CreateValid (control);
+		}
+
 		private Control CreateValid (Control control) {
 			// Null becomes an empty placeholder from the current factory.
 			return control == null ? Factory.Current.CreateControl () : control;

@@ -39,17 +39,14 @@ namespace Tortatia.Products.GrowNRoll
         {
             var tabView = new TabView();
 
-            var controlView = new TableLayout()
+            var controlView = new TableLayout(new ListOfList<Control>
             {
-                Content =
-                {
-                    {null, DoubleFace.CreateCheckBox("Double Face"), null},
-                    {HasTandem.CustomCheckBox, HasTandem.Control, null},
-                    {FlueSpacer.CustomCheckBox, FlueSpacer.Label, FlueSpacer.Control, null},
-                    {ShelfDepth.CustomCheckBox, ShelfDepth.Label, ShelfDepth.Control, null},
-                    {(Control)null},
-                }
-            };
+                {null, DoubleFace.CreateCheckBox("Double Face"), null},
+                {HasTandem.CustomCheckBox, HasTandem.Control, null},
+                {FlueSpacer.CustomCheckBox, FlueSpacer.Label, FlueSpacer.Control, null},
+                {ShelfDepth.CustomCheckBox, ShelfDepth.Label, ShelfDepth.Control, null},
+                {(Control)null},
+            });
 
             tabView.AddPage("General", controlView);
 

@@ -17,6 +17,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Utils.Core;
 using Color = System.Drawing.Color;
+using Platform = Foundation.Platform;
 
 namespace Tortatia.Products.PersonalLocker
 {

@@ -1,3 +1,4 @@
+using FestoonTopShelving = Tortatia.Products.SafeRAK60Gen2.FestoonTopShelving;
 namespace Tortatia.Products.SafeRAK
 {
     using global::MoDraw;

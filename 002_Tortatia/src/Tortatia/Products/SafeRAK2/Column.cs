@@ -3,6 +3,7 @@ using Foundation;
 using Foundation.Drawing;
 using Foundation.Drawing3D;
 using MoDraw;
+using Platform = Foundation.Platform;
 
 namespace Tortatia.Products.SafeRAK2
 {

@@ -1,5 +1,6 @@
 using static Foundation.UnitSystem;
 using Tortatia.Products.Shared;
+using Foundation.Drawing3D;
 using MoDraw;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using Tortatia.MoDraw;
+using Foundation.Drawing3D;
 using MoDraw;
 
 namespace Tortatia.Products.SafeRAK60Gen2 {

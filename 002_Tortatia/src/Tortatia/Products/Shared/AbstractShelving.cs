@@ -66,7 +66,7 @@ namespace Tortatia.Products.Shared
         {
         }
 
-        public virtual ReferenceShelf CreateReferenceShelf(Section section, Shelf shelf)
+        public virtual ReferenceShelf CreateReferenceShelf(Section section, Shelf shelf = null)
         {
             return new ReferenceShelf(section, shelf);
         }

@@ -17,7 +17,7 @@ namespace Tortatia.Products.Shared
         public override void DrawSide(IGraphics2D G, float X, float Y, float Width, float Depth)
         {
             // The drawn height is a fixed 10 and does not come from the shelf's thickness.
-            G.DrawRectangle(X, Y, Width, 10.0, System.Drawing.Color.Black, System.Drawing.Color.LightGray);
+            G.DrawRectangle(X, Y, Width, 10.0, global::System.Drawing.Color.Black, global::System.Drawing.Color.LightGray);
             G.DrawText(X, Y, Foundation.Globalization.GetDocumentText("SHELF UNKNOWN"), false);
         }
         public override IEnumerable<float> GetAvailableDepths()
@@ -40,7 +40,7 @@ namespace Tortatia.Products.Shared
         }
         protected override void DrawFrontStandard(IGraphics2D G, float X, float Y, float Depth)
         {
-            G.DrawRectangle(X, Y, Depth, 10.0, System.Drawing.Color.Black, System.Drawing.Color.LightGray);
+            G.DrawRectangle(X, Y, Depth, 10.0, global::System.Drawing.Color.Black, global::System.Drawing.Color.LightGray);
             G.DrawText(X, Y, Foundation.Globalization.GetDocumentText("SHELF UNKNOWN"), false);
         }
     }

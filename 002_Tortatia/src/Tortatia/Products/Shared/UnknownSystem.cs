@@ -28,7 +28,7 @@ namespace Tortatia.Products.Shared
         }
         protected override void DrawPlan(IGraphics2D drawer)
         {
-            drawer.DrawRectangle(0.0, 0.0, Zone.Width, Zone.Height, System.Drawing.Color.Black, System.Drawing.Color.DarkGray);
+            drawer.DrawRectangle(0.0, 0.0, Zone.Width, Zone.Height, global::System.Drawing.Color.Black, global::System.Drawing.Color.DarkGray);
             // The label is placed at the centre of the zone.
             drawer.DrawText(Zone.Width / 2f, Zone.Height / 2f, "UNKNOWN SYSTEM", false);
         }

@@ -10,7 +10,7 @@ namespace Tortatia.Products.SmartSpace
 {
     public static class SmartSpaceShelvingFilter
     {
-        public static IEnumerable<float> FilterDepths(AbstractShelving shelving, IEnumerable<float> depths)
+        public static IEnumerable<float> FilterDepths(this AbstractShelving shelving, IEnumerable<float> depths)
         {
             if (shelving is BulkRakBoltedShelving)
             {

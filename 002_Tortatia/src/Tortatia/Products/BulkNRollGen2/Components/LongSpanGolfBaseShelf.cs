@@ -7,6 +7,7 @@ using Foundation.Drawing3D;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using ProductsNET;
+using LongSpanCrossMember = Tortatia.Products.LongSpan.LongSpanCrossMember;
 
 namespace Tortatia.Products.BulkNRollGen2.Components
 {

@@ -7,6 +7,8 @@ using Foundation.Drawing3D;
 using Tortatia.MoDraw;
 using Tortatia.MoMoney;
 using ProductsNET;
+using LongSpanBack = Tortatia.Products.LongSpan.LongSpanBack;
+using LongSpanBackSupport = Tortatia.Products.LongSpan.LongSpanBackSupport;
 
 namespace Tortatia.Products.BulkNRollGen2.Components
 {

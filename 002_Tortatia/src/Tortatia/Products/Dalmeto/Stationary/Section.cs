@@ -1,4 +1,5 @@
 using static Foundation.UnitSystem;
+using Foundation.Drawing3D;
 using MoDraw;
 using Tortatia.Products.Shared;
 using System;
