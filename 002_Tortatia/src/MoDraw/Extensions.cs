@@ -93,6 +93,11 @@ namespace MoDraw
             drawer.SetMaterial(Foundation.Drawing3D.Material3D.GetFromColor(color));
         }
 
+        public static void SetColor(this IDrawer3D drawer, MoDraw.Color color)
+        {
+            drawer.SetColor((System.Drawing.Color)color);
+        }
+
         public static void SetColor(this IDrawer3D drawer, Color4 color)
         {
             drawer.SetMaterial(Foundation.Drawing3D.Material3D.GetFromColor(color.ToColor()));

@@ -15,6 +15,10 @@ using MoDraw;
 using Carriage = Tortatia.SafeRAK.Carriage;
 using Rectangle = MoDraw.Rectangle;
 using Color = MoDraw.Color;
+using FestoonSaddleFixe = Tortatia.Products.SafeRAK2.FestoonSaddleFixe;
+using FestoonSaddleMobile = Tortatia.Products.SafeRAK2.FestoonSaddleMobile;
+using Floor = Tortatia.Products.SafeRAK2.Floor;
+using PowerBox = Tortatia.Products.SafeRAK2.PowerBox;
 namespace Tortatia.SafeRAK
 {
     /// <summary>

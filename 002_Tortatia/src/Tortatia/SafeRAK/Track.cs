@@ -5,6 +5,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using FestoonSaddleFixe = Tortatia.Products.SafeRAK2.FestoonSaddleFixe;
+using FestoonSaddleMobile = Tortatia.Products.SafeRAK2.FestoonSaddleMobile;
+using FestoonTrack = Tortatia.Products.SafeRAK2.FestoonTrack;
 namespace Tortatia.SafeRAK
 {
     public class Track : Product

@@ -18,7 +18,8 @@ namespace Utils.Core
         public enum MeasureUnitEnum
         {
             Inch,
-            Feet
+            Feet,
+            Decimal
         }
 
         public MeasureUnitEnum MeasureUnit;
@@ -80,6 +81,8 @@ namespace Utils.Core
                     return FormatInches(value, precision);
                 case MeasureUnitEnum.Feet:
                     return FormatFeet(value, precision);
+                case MeasureUnitEnum.Decimal:
+                    return FormatDecimal(value, precision);
                 default:
                     return "";
             }
@@ -154,6 +157,15 @@ namespace Utils.Core
             }
             // Under a foot the signed value goes straight to the inch format.
             return FormatInches(value, precision);   
+        }
+
+        /// <summary>
+        /// Inches as a decimal number rounded to 1/precision, for example 98.53 at precision 16
+        /// gives 98.5".
+        /// </summary>
+        static string FormatDecimal(float value, int precision)
+        {
+            return string.Format("{0}\"", Math.Round(value * precision) / precision);
         }
 
         static string FormatInches(float value, int precision)

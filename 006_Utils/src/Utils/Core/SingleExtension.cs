@@ -2,7 +2,7 @@ namespace Utils.Core
 {
     /// <summary>
     /// The float helpers in extension form: truncation toward zero, rounding to a number of
-    /// digits, and the text conversions that read "," or "." as the decimal separator.
+    /// digits, the "M" module test, the current measure format and the text conversions that read "," or "." as the decimal separator.
     /// </summary>
     public static class SingleExtension
     {
@@ -14,6 +14,19 @@ namespace Utils.Core
         public static float Round(this float value, int digits)
         {
             return MathService.Round(value, digits);
+        }
+
+        public static bool IsMeter(this float value)
+        {
+            return MeasureService.IsMeter(value);
+        }
+
+        /// <summary>
+        /// The value in the current measure system (Foundation.UnitSystem.Measure).
+        /// </summary>
+        public static string Format(this float value)
+        {
+            return Foundation.UnitSystem.Measure.Format(value);
         }
 
         public static string SingleToString(this float value)

@@ -8,6 +8,11 @@ namespace Foundation.Windows
     /// </summary>
     public class Label : Control, Label.ILabel
     {
+        /// <summary>
+        /// Height of a one-line label (the WinForms default), for fixed layout rows.
+        /// </summary>
+        public const int DefaultHeight = 23;
+
         internal ILabel Handler { get; }
         public override bool Visible { get => Handler.Visible; set => Handler.Visible = value; }
         public override bool Enabled { get => Handler.Enabled; set => Handler.Enabled = value; }

@@ -179,7 +179,7 @@ namespace Tortatia.Products.Shared
                 ShelvingWidthA = shelvingWidthA,
                 ShelvingWidthB = shelvingWidthB,
                 FlueSpacer = 0,
-                Sections = new List<double>(carriage.Sections.Select(x => x.Height)),
+                Sections = new List<double>(carriage.Sections.Select(x => (double)x.Height)),
                 Tiers = carriage.System.DefaultOption.Tiers,
                 ShelvingHeight = carriage.ShelvingHeight.Value
             };
