@@ -67,7 +67,7 @@ namespace MoDraw
             drawer.DrawFace(points.ToVector3());
         }
 
-        public static void DrawFillPath(this IDrawer drawer, Point[] points)
+        public static void DrawFillPath(this IDrawer drawer, params Point[] points)
         {
             drawer.DrawFillPath(points.ToVector2());
         }
@@ -91,6 +91,11 @@ namespace MoDraw
         public static void SetColor(this IDrawer3D drawer, System.Drawing.Color color)
         {
             drawer.SetMaterial(Foundation.Drawing3D.Material3D.GetFromColor(color));
+        }
+
+        public static void SetColor(this IDrawer3D drawer, MoDraw.Color color)
+        {
+            drawer.SetColor((System.Drawing.Color)color);
         }
 
         public static void SetColor(this IDrawer3D drawer, Color4 color)
