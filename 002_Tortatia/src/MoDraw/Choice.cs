@@ -74,7 +74,7 @@ namespace MoDraw
         /// <summary>
         /// Creates the list of choices with values and indexes.
         /// </summary>
-        public static List<Choice> CreateDimensions(double[] values)
+        public static List<Choice> CreateDimensions(params double[] values)
         {
             var choices = new List<Choice>();
             foreach (double value in values)

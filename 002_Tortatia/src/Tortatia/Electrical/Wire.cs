@@ -35,7 +35,7 @@ namespace Tortatia.Electrical
 			};
 		}
 
-		public static Wire Create(string format, global::MoDraw.Color color, double[] sizes)
+		public static Wire Create(string format, global::MoDraw.Color color, params double[] sizes)
 		{
 			return new Wire
 			{

@@ -9,6 +9,7 @@ using System.Diagnostics;
 using Newtonsoft.Json;
 using Tortatia.MoDesigner.Scripting;
 using Foundation;
+using Utils.Core;
 using System.Linq;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoClient;

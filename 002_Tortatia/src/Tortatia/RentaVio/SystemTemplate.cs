@@ -526,10 +526,10 @@ namespace Tortatia.MoDraw.Main
             system.GeneralOption.CardHolders.Value = true;
             system.ElectricalOptions.Updated = true;
             system.ElectricalOptionsEx.PowerTrack = false;
-            system.AddCarriages(Count: 1, Carriage: Carriage.Create(RowTypeEnum.SFF));
-            system.AddCarriages(Count: 5, Carriage: Carriage.Create(RowTypeEnum.DFM));
+            system.AddCarriages(count: 1, carriage: Carriage.Create(RowTypeEnum.SFF));
+            system.AddCarriages(count: 5, carriage: Carriage.Create(RowTypeEnum.DFM));
             system.ManagerRows.AddAisles(1, 36.0f);
-            system.AddCarriages(Count: 1, Carriage: Carriage.Create(RowTypeEnum.SFF));
+            system.AddCarriages(count: 1, carriage: Carriage.Create(RowTypeEnum.SFF));
             system.Initialize();
             return system;
         }
@@ -564,7 +564,7 @@ namespace Tortatia.MoDraw.Main
             system.DefaultOption.Tiers = 0;
             system.DefaultOption.ShelfType = "QS";
             system.GeneralOption.CardHolders.Value = true;
-            system.AddCarriages(Count: 1, Carriage: Carriage.Create(RowTypeEnum.SFF));
+            system.AddCarriages(count: 1, carriage: Carriage.Create(RowTypeEnum.SFF));
             system.Initialize();
             return system;
         }

@@ -1,6 +1,5 @@
 using Foundation.Drawing;
 using Foundation.Drawing3D;
-using static Foundation.UnitSystem;
 using MoDraw;
 using System.Collections.Generic;
 
@@ -148,7 +147,7 @@ namespace Tortatia.TBase
 
         void DrawSectionLength(IDrawer drawer, double x, double y)
         {
-            var text = Measure.Format(SectionLength);
+            var text = Foundation.UnitSystem.Measure.Format(SectionLength);
             drawer.SetFont("Arial", 2, Color.Black);
             drawer.DrawString(text, x - 4, y + 3);
         }

@@ -157,9 +157,9 @@ namespace Tortatia.TortatiaERP
                     unitPrice = material.UnitPrice();
                     totalPrice = material.TotalPrice();
 
-                    // Only profiles get the global discount; other material types keep their
-                    // listed price.
-                    if (material.MaterialType == Tortatia.Catalog.Products.ProductType.Profile)
+                    // Only manufactured (normal) materials get the global discount; other material
+                    // types keep their listed price.
+                    if (material.MaterialType == Tortatia.MoMoney.Material.MaterialEnum.Normal)
                     {
                         unitPrice = Tortatia.MoMoney.DiscountService.GetDiscountedPrice(unitPrice, globaldiscount);
                         totalPrice = Tortatia.MoMoney.DiscountService.GetDiscountedPrice(totalPrice, globaldiscount);

@@ -38,12 +38,12 @@ namespace Tortatia.AddIns.GSA
             var vm = new GSA2ViewModel();
             vm.Load(
                   data: data,
-                  defaultProjectName: EffectiveProjectName(data),
-                  defaultQuoteNo: EffectiveQuoteNo(data),
-                  defaultDate: EffectiveDate(data),
+                  projectName: EffectiveProjectName(data),
+                  quoteNo: EffectiveQuoteNo(data),
+                  date: EffectiveDate(data),
                   calculate: snapshot => new GSA2Calculator(Project.BOM, snapshot).Calculate(),
-                  reportDealer: snapshot => Preview(snapshot, "DEALER COPY"),
-                  reportCustomer: snapshot => Preview(snapshot, "CUSTOMER COPY"));
+                  printDealer: snapshot => Preview(snapshot, "DEALER COPY"),
+                  printCustomer: snapshot => Preview(snapshot, "CUSTOMER COPY"));
 
             // Data was already changed by ApplySalesforceInfo, so those fields keep the
             // opportunity's values even if the window is cancelled. Only vm.Save is skipped.
