@@ -54,6 +54,26 @@ namespace Tortatia.MoClient
 
         public static bool IsLouisMarie => IsDeveloper() || IsAnyUserOf("user04");
 
+        /// <summary>
+        /// Dealers with wider shelving ranges. Each is a feature of the connected user's account;
+        /// with no connected user they are off.
+        /// </summary>
+        public static bool IsElreLor => HasDealerFeature("ELRELOR");
+
+        public static bool IsGaltaLor => HasDealerFeature("GALTALOR");
+
+        public static bool IsZenbeZa => HasDealerFeature("ZENBEZA");
+
+        public static bool IsDralenex()
+        {
+            return HasDealerFeature("DRALENEX");
+        }
+
+        private static bool HasDealerFeature(string feature)
+        {
+            return MoClientProxy.Instance.ConnectedUser?.HasFeature(feature) == true;
+        }
+
         
 
         public static bool HasRemoveButton => IsTortatia() || IsAnyUserOf("user05");
