@@ -35,7 +35,7 @@ namespace Tortatia.MoDraw.Main
         /// <summary>
         /// A singleton instance that initialize itself.
         /// </summary>
-        public static readonly IMoDrawMain Instance = new MoDrawMain();
+        public static IMoDrawMain Instance = new MoDrawMain();
 
         #region -- Variables --
         private Project _project = new Project();
