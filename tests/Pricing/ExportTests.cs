@@ -7,10 +7,10 @@ namespace Tests.Pricing;
 
 public class ExportTests
 {
-    static string Sheet(byte[] content)
+    static string Part(byte[] content, string name)
     {
         using (var zip = new ZipArchive(new MemoryStream(content)))
-        using (var reader = new StreamReader(zip.GetEntry("xl/worksheets/sheet1.xml").Open()))
+        using (var reader = new StreamReader(zip.GetEntry(name).Open()))
             return reader.ReadToEnd();
     }
 
@@ -27,10 +27,11 @@ public class ExportTests
             new ExcelExport.CellData { Value = "=B2-C2", Formula = "=" }
         });
 
-        var sheet = Sheet(content);
+        var sheet = Part(content, "xl/worksheets/sheet1.xml");
         Assert.Contains("Discounted Price", sheet);
         Assert.Contains("Mobile 1", sheet);
         Assert.Contains(">700<", sheet);
         Assert.Contains("<f>B2-C2</f>", sheet);
+        Assert.Contains("formatCode=\"$ ###,###,##0.00\"", Part(content, "xl/styles.xml"));
     }
 }
