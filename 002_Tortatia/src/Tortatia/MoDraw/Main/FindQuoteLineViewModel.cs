@@ -29,6 +29,18 @@ namespace Tortatia.MoDraw.Main
 
         public Line SelectedLine { get; set; }
 
+        /// <summary>
+        /// The window's OK and Cancel: each closes it, with true for OK, which the caller reads.
+        /// </summary>
+        public DelegateCommand AcceptCommand { get; }
+        public DelegateCommand CancelCommand { get; }
+
+        public FindQuoteLineViewModel()
+        {
+            AcceptCommand = new DelegateCommand(() => Foundation.Windows.UIService.CloseWindow(this, true));
+            CancelCommand = new DelegateCommand(() => Foundation.Windows.UIService.CloseWindow(this, false));
+        }
+
         public string SearchText
         {
             get => searchText;
