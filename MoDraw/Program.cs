@@ -23,6 +23,8 @@ internal static class Program
         }
         // The version shown in the titles and checked against the minimal version of the service.
         MoDrawMain.Instance.Version = typeof(Program).Assembly.GetName().Version.ToString();
+        // The version whose news the program shows once: the news of this build.
+        MoDrawMain.Instance.LastNewsVersion = MoDrawMain.Instance.Version;
         MoDrawMain.Instance.Main();
     }
 

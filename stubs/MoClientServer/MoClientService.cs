@@ -81,6 +81,24 @@ namespace MoClientServer
         [HttpRoute("/api/discount-infos")]
         public JArray DiscountInfos() => Store.GetTable("discount-infos");
 
+        [HttpRoute("/api/discount-names")]
+        public JArray GetDiscountNames() => Store.GetTable("discount-names");
+
+        [HttpRoute("/api/discount-dates")]
+        public JArray GetDiscountDates(DateTime lastModified) => NotExpired(Store.GetTable("discount-dates"), lastModified);
+
+        [HttpRoute("/api/discounts")]
+        public JArray GetDiscounts(DateTime lastModified) => NotExpired(Store.GetTable("discounts"), lastModified);
+
+        /// <summary>
+        /// The rows that expire after the day of lastModified, and those that never expire.
+        /// </summary>
+        private static JArray NotExpired(JArray rows, DateTime lastModified)
+        {
+            return new JArray(rows.Where(row => row["Expiration"] == null || row["Expiration"].Type == JTokenType.Null
+                || (DateTime)row["Expiration"] > lastModified.Date));
+        }
+
         [HttpRoute("/api/get-color-lists")]
         public JArray GetColorLists() => Store.GetTable("color-lists");
 
@@ -98,6 +116,12 @@ namespace MoClientServer
         {
             Store.Log(user, group, message);
         }
+
+        /// <summary>
+        /// A new ticket, which MoDraw hands to the documentation site (not part of this stand-in).
+        /// </summary>
+        [HttpRoute("/api/create-doc-ticket")]
+        public string CreateDocTicket() => Guid.NewGuid().ToString("N");
 
         [HttpRoute("/api/exit")]
         public void Exit()

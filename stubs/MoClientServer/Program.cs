@@ -62,6 +62,7 @@ namespace MoClientServer
                     return;
                 }
 
+                Console.WriteLine(context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery);
                 new Thread(() =>
                 {
                     if (context.Request.Url.AbsolutePath.StartsWith("/modraw-api/"))

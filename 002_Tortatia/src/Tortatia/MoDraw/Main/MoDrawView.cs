@@ -45,11 +45,19 @@ namespace Tortatia.MoDraw.Main
             InitializeComponent();
 
             GlobalizationUI.Translate(this);
-            // The elevation view is WPF, so it is resolved from its view model and hosted in the
-            // ElementHost.
+            // The elevation view is WPF, so it is resolved from its view model and hosted in an
+            // ElementHost. Without the UI service (WPF does not load under Mono) there is no
+            // view and the page stays empty.
             var ElevationViewControll = UIService.GetWpfControl(ElevationViewModel);
+            if (ElevationViewControll != null)
+                HostElevationView(ElevationViewControll);
+        }
+
+        // Kept apart so that the WPF assemblies load only where there is a WPF view.
+        private void HostElevationView(object ElevationViewControll)
+        {
             UIElement ElevationView = ElevationViewControll as UIElement;
-            ElevationViewHost.Child = ElevationView;
+            ElevationViewHost.Controls.Add(new ElementHost { Dock = DockStyle.Fill, Child = ElevationView });
         }
 
 
@@ -357,7 +365,7 @@ namespace Tortatia.MoDraw.Main
         internal TabPage tbpRails;
         internal TitleBlockView viewTitleBlock;
         internal TabPage tbpCartouche;
-        internal ElementHost ElevationViewHost;
+        internal Panel ElevationViewHost;
         internal TabPage tbpElevation;
         internal Canvas2D CanvasGeneral;
         internal TabPage tbpGeneral;
@@ -377,7 +385,7 @@ namespace Tortatia.MoDraw.Main
             tbpGeneral = new TabPage();
             CanvasGeneral = new Foundation.Canvas.Canvas2D();
             tbpElevation = new TabPage();
-            ElevationViewHost = new ElementHost();
+            ElevationViewHost = new Panel();
             tbpCartouche = new TabPage();
             viewTitleBlock = new TitleBlockView();
             tbpRails = new TabPage();
