@@ -99,6 +99,38 @@ namespace MoClientServer
                 || (DateTime)row["Expiration"] > lastModified.Date));
         }
 
+        /// <summary>
+        /// The materials of the requests, from the product table "materials" of the data folder
+        /// (the products database is not part of this stand-in): a comment is made from the
+        /// request, a product the table lacks gives none.
+        /// </summary>
+        [HttpRoute("/api/generate-materials")]
+        public JArray GenerateMaterials(string user, string project, string country, string language, JArray requests)
+        {
+            return new JArray(requests.Select(request => GenerateMaterial(user, project, country, language, (JObject)request)).Where(material => material != null));
+        }
+
+        [HttpRoute("/api/generate-material")]
+        public JObject GenerateMaterial(string user, string project, string country, string language, JObject itemRequest)
+        {
+            var description = (string)itemRequest["Description"];
+            if ((string)itemRequest["Type"] == "Comment")
+                return new JObject { ["SystemName"] = "", ["CommentLevel"] = itemRequest["CommentLevel"], ["Description"] = description, ["DescriptionEN"] = description, ["DescriptionFR"] = description };
+
+            var product = Store.GetTable("materials").FirstOrDefault(row => (string)row["Product"] == (string)itemRequest["Code"]);
+            if (product == null) return null;
+            var material = (JObject)product.DeepClone();
+            material["Count"] = itemRequest["Count"];
+            if (itemRequest["Color"] != null && itemRequest["Color"].Type != JTokenType.Null) material["Color"] = itemRequest["Color"];
+            return material;
+        }
+
+        /// <summary>
+        /// The exchange rate the prices are converted with: the setting "taux" of the data folder.
+        /// </summary>
+        [HttpRoute("/api/get-taux")]
+        public float GetTaux() => float.Parse(Store.GetSetting("taux", "1"), System.Globalization.CultureInfo.InvariantCulture);
+
         [HttpRoute("/api/get-color-lists")]
         public JArray GetColorLists() => Store.GetTable("color-lists");
 
@@ -166,6 +198,16 @@ namespace MoClientServer
 
         [HttpRoute("/api/project-exists")]
         public bool ProjectExists(string user, string project) => Store.ProjectExists(user, project);
+
+        /// <summary>
+        /// The quote name that the project was last saved with; none for a project not saved yet.
+        /// </summary>
+        [HttpRoute("/api/project-quotename")]
+        public string GetProjectQuoteName(string user, string project, string opportunityId)
+        {
+            if (!Store.ProjectExists(user, project)) return "";
+            return (string)Store.GetDescription(user, project, Store.GetCurrentVersion(user, project))["QuoteName"] ?? "";
+        }
 
         [HttpRoute("/api/save-project")]
         public void SaveProject(string user, string project, JArray parameters, byte[] data)

@@ -20,6 +20,9 @@ public class Converter
         Converters.Add(typeof(float), new SingleConverter());
         Converters.Add(typeof(bool), new BooleanConverter());
         Converters.Add(typeof(Color), new ColorConverter());
+        Converters.Add(typeof(PointF), new GeometryConverter());
+        Converters.Add(typeof(SizeF), new GeometryConverter());
+        Converters.Add(typeof(RectangleF), new GeometryConverter());
         Converters.Add(typeof(string), new StringConverter());
         Converters.Add(typeof(DateTime), new DateTimeConverter());
         Converters.Add(typeof(object), new ObjectConverter());

@@ -28,6 +28,9 @@ public class Serializer : ISerializer
         Register(new ClassDescriptor("Type", typeof(Type), ClassDescriptor.ClassTypeEnum.BASIC));
         Register(new ClassDescriptor("Color", typeof(Color), ClassDescriptor.ClassTypeEnum.BASIC));
         Register(new ClassDescriptor("DateTime", typeof(DateTime), ClassDescriptor.ClassTypeEnum.BASIC));
+        Register(new ClassDescriptor("PointF", typeof(PointF), ClassDescriptor.ClassTypeEnum.BASIC));
+        Register(new ClassDescriptor("SizeF", typeof(SizeF), ClassDescriptor.ClassTypeEnum.BASIC));
+        Register(new ClassDescriptor("RectangleF", typeof(RectangleF), ClassDescriptor.ClassTypeEnum.BASIC));
         Register(new ClassDescriptor("Collection", typeof(GenericCollection<>)));
         Register(new ClassDescriptor("CustomOption", typeof(CustomOption<>)));
     }
