@@ -21,6 +21,17 @@ public class MeasureAndGeometryTests
         Assert.Equal(-15.5f, feet.Parse("-1' 3 1/2\""));
     }
 
+    [Fact]
+    public void BlockRectangleSpansAllItsElementsEvenOnOneLine()
+    {
+        var block = new Foundation.Canvas.Block2D();
+        block.AddCircle(10, 5, 1);
+        block.AddCircle(40, 5, 1);
+        block.AddCircle(25, 5, 1);
+
+        Assert.Equal(new System.Drawing.RectangleF(10, 5, 30, 0), block.GetRectangle());
+    }
+
     private static Polygon Square(float x, float y, float size)
     {
         var polygon = new Polygon();

@@ -57,8 +57,8 @@ namespace Foundation.Canvas
         {
             return Elements
                 .Select(element => new RectangleF(element.X, element.Y, 0, 0))
-                .Aggregate(RectangleF.Empty,
-                    (current, elementRect) => current.IsEmpty ? elementRect : RectangleF.Union(current, elementRect));
+                .DefaultIfEmpty(RectangleF.Empty)
+                .Aggregate(RectangleF.Union);
         }
 
         public override void Paint(IGraphics2D drawer)
