@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Foundation.Windows;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoDraw.Wpf;
 
@@ -26,9 +25,10 @@ internal static class Program
         MoDrawMain.Instance.Main();
     }
 
-    // Kept apart so that the WPF assemblies load only where this is called.
+    // Kept apart so that the WPF assemblies load only where this is called. WpfService creates the
+    // WPF application and hands itself to UIService.Initialize.
     private static void InitializeWpf()
     {
-        UIService.Initialize(new WpfService());
+        WpfService.Initialize();
     }
 }
