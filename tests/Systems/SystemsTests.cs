@@ -1,0 +1,168 @@
+using System.Collections.Generic;
+using System.Linq;
+using Tortatia.MoDraw.Main;
+using Tortatia.MoMoney;
+using Tortatia.MoSystems.ArtRack;
+using Tortatia.MoSystems.ModulArt;
+using Tortatia.Products;
+using Tortatia.Products.Shared;
+using Xunit;
+
+namespace Tests.Systems;
+
+/// <summary>
+/// The storage systems as the program creates them (SystemTemplate), laid out, quoted and drawn.
+/// </summary>
+public class SystemsTests
+{
+    // What the program does at start before any system is made: the content package and the
+    // shelvings and shelves registered by name.
+    static SystemsTests()
+    {
+        ProductApp.Instance.Initialize();
+        MoSystemsService.Initialize();
+    }
+
+    // The quote as the system fills it: part number -> quantity.
+    class Parts : BOM
+    {
+        public readonly Dictionary<string, int> Count = new();
+
+        public override void AddProduct(int count, string product, string install = "", string color = "", Material.MaterialEnum typeMaterial = Material.MaterialEnum.Normal)
+        {
+            Count[product] = Count.TryGetValue(product, out var n) ? n + count : count;
+            base.AddProduct(count, product, install, color, typeMaterial);
+        }
+    }
+
+    static Parts Quote(CoreSystem system)
+    {
+        var parts = new Parts();
+        system.Calculate(parts);
+        return parts;
+    }
+
+    static System.Drawing.RectangleF Top(CoreSystem system)
+    {
+        var bounds = new Foundation.Canvas.BoundsGraphics2D(false);
+        system.DrawTop(bounds);
+        return bounds.GetBounds();
+    }
+
+    [Fact]
+    public void SmartShelfMobileRowsStandOnAFrameAtEachEndOfEverySection()
+    {
+        // Two single-face fixed rows and five double-face mobiles, three 36" sections, 88" high, 12" deep.
+        var system = (BaseSystem)SystemTemplate.CreateTelletraMechanicalBase();
+
+        var single = FrameService.Build(system.GetAllCarriages().First());
+        var twoFaces = FrameService.Build(system.GetAllCarriages().ElementAt(1));
+        Assert.Equal(4, single.Count);
+        Assert.Equal(new[] { 1, 2, 2, 2, 2 }, new[] { single[0], twoFaces[0], twoFaces[1], twoFaces[2], twoFaces[3] }.Select(x => x.Frames.Count));
+        Assert.All(twoFaces.SelectMany(x => x.Frames), frame => Assert.Equal((12f, 88f, true), (frame.Depth, frame.Height, frame.Welded)));
+        // A section's elevation shows the frame at its start; another carriage's section has none here.
+        Assert.Same(twoFaces[1], twoFaces.GetFromSection(system.GetAllCarriages().ElementAt(1).Sections[1]));
+        Assert.Null(single.GetFromSection(system.GetAllCarriages().ElementAt(1).Sections[0]));
+
+        var parts = Quote(system);
+        Assert.Equal(48, parts.Count["QS.WFRAME/12.0880"]);
+        // A bracket joins the two frames of a double face.
+        Assert.Equal(20, parts.Count["QS.UB"]);
+        Assert.Equal(252, parts.Count["QSC360.120SFA"]);
+        Assert.Equal((187f, 115.356f), (Top(system).Width, Top(system).Height), new Tolerance());
+    }
+
+    [Fact]
+    public void SeismicFramesAreClosedAndTallOnesStandOnABaseOf96()
+    {
+        var system = (BaseSystem)SystemTemplate.CreateTelletraMechanicalBase();
+        system.SeismicZone.Value = 3;
+
+        var frames = FrameService.Build(system.GetAllCarriages().First());
+        // A closing panel for each section beside the frame.
+        Assert.Equal("One Two Two One", string.Join(" ", frames.Select(x => x.Frames[0].ClosurePanel)));
+        var parts = Quote(system);
+        Assert.Equal(72, parts.Count["QS.NCP/12.880"]);
+        Assert.Equal(48, parts.Count["QS.WFRAME1/12.0880"]);
+
+        system.SeismicZone.Value = 0;
+        system.DefaultOption.Height.Value = 120;
+        parts = Quote(system);
+        Assert.Equal(48, parts.Count["QS.WFRAME/12.0960"]);
+        Assert.Equal(48, parts.Count["QS.EXTFRAT3.12.024"]);
+        Assert.False(parts.Count.ContainsKey("QS.NCP/12.880"));
+    }
+
+    [Fact]
+    public void GalrotorShelvingQuotesItsShelvesAndDrawsItsBracketProfile()
+    {
+        var parts = Quote(SystemTemplate.CreateStationaryGalrotor());
+
+        Assert.Equal(3, parts.Count["L360.0760A"]);
+        Assert.Equal(3, parts.Count["AELSB.360.100A"]);
+        // The end bracket is a profile 7 3/8" high with a rounded top front corner, as deep as the shelf.
+        var bracket = new AlsaRo.Galrotor.EndBracket();
+        bracket.SetSize(0, 12, 0);
+        var size = bracket.CreateDefaultDrawing().GetBounds().Size;
+        Assert.Equal((0f, 12f, 7.375f), (size.X, size.Y, size.Z), new Tolerance());
+    }
+
+    [Fact]
+    public void ModulArtPricesItsStarterAndEachAdderAndGrowsBySize()
+    {
+        var system = (ModulArtSystem)SystemTemplate.CreateModulArt();
+        var starter = Quote(system);
+        Assert.Equal(1, starter.Count["MODKS.096.072.072"]);
+        Assert.Equal(6, starter.Count["MODP.096.072.02"]);
+
+        system.Adders.Add(new ModulArtModule { Width = 48 });
+        var parts = Quote(system);
+        Assert.Equal(1, parts.Count["MODKA.096.072.048"]);
+        Assert.Equal(12, parts.Count["MODP.096.072.02"]);
+        Assert.Equal(48.5f, Top(system).Width - 106, 3);
+    }
+
+    [Fact]
+    public void ArtRackBuildsAnAisleAndItsCarriagesOnRails()
+    {
+        var system = (ArtRackSystem)SystemTemplate.CreateArtRack();
+        system.Build();
+
+        Assert.Equal(6, system.Rows.Count);
+        Assert.Equal(5, system.GetCarriages().Count);
+        var parts = Quote(system);
+        Assert.Equal(6, parts.Count["RSRATNG/106"]);
+        Assert.Equal(250, parts.Count["56.401.492.01"]);
+    }
+
+    [Fact]
+    public void SafeAisleQuotesTheMasterAndSecondaryKeypadsAndBothSideInfrared()
+    {
+        var parts = Quote(SystemTemplate.CreateSafeAisleIntermediate());
+
+        Assert.Equal(1, parts.Count["EKPV401PKIT"]);
+        Assert.Equal(4, parts.Count["EKPV402PKIT"]);
+        Assert.Equal(10, parts.Count["EFLSTXRXKIT.01"]);
+        Assert.Equal(48, parts.Count["QS.WFRAME/12.0760"]);
+    }
+
+    [Fact]
+    public void SmartGlideQuotesItsFixedAndMobileSectionsFromTheirOwnBays()
+    {
+        var parts = Quote(SystemTemplate.CreateSmartGlide());
+
+        // Four 36" bays 12" deep on the fixed side, three 15" deep on the mobile one.
+        Assert.Equal(32, parts.Count["QSC360.120SHA"]);
+        Assert.Equal(24, parts.Count["QSC360.150SHA"]);
+        Assert.Equal(4, parts.Count["SSPL.412.360"]);
+    }
+
+    class Tolerance : IEqualityComparer<(float, float)>, IEqualityComparer<(float, float, float)>
+    {
+        static bool Near(float a, float b) => System.Math.Abs(a - b) < 0.001f;
+        public bool Equals((float, float) a, (float, float) b) => Near(a.Item1, b.Item1) && Near(a.Item2, b.Item2);
+        public bool Equals((float, float, float) a, (float, float, float) b) => Near(a.Item1, b.Item1) && Near(a.Item2, b.Item2) && Near(a.Item3, b.Item3);
+        public int GetHashCode((float, float) obj) => 0;
+        public int GetHashCode((float, float, float) obj) => 0;
+    }
+}
