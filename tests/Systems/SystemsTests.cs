@@ -157,6 +157,43 @@ public class SystemsTests
         Assert.Equal(4, parts.Count["SSPL.412.360"]);
     }
 
+    // Presses a button of the properties dialog once it is open.
+    static void Answer(bool ok)
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 200 };
+        timer.Tick += (s, e) =>
+        {
+            var form = System.Windows.Forms.Application.OpenForms.OfType<CoreSystemForm>().FirstOrDefault();
+            if (form == null) return;
+            timer.Stop();
+            (ok ? form.AcceptButton : form.CancelButton).PerformClick();
+        };
+        timer.Start();
+    }
+
+    [Fact]
+    public void CarriageAndSectionPropertiesReplaceTheSystemOnlyOnOk()
+    {
+        var system = (BaseSystem)SystemTemplate.CreateTelletraMechanicalBase();
+        var item = new SystemRef(system);
+        // The fixed end carriage: its left bumper is forced to 0, which its choices lack.
+        var carriage = system.GetAllCarriages().First();
+        carriage.IsSelected = true;
+        carriage.Sections[0].IsSelected = true;
+
+        Answer(false);
+        Assert.False(system.ShowCarriageProperties());
+        Assert.Same(system, item.SystemTortatia);
+
+        Answer(true);
+        Assert.True(system.ShowSectionProperties());
+        var edited = (BaseSystem)item.SystemTortatia;
+        Assert.NotSame(system, edited);
+        Assert.Equal(7, edited.GetAllCarriages().Count());
+        Answer(true);
+        Assert.True(edited.ShowCarriageProperties());
+    }
+
     class Tolerance : IEqualityComparer<(float, float)>, IEqualityComparer<(float, float, float)>
     {
         static bool Near(float a, float b) => System.Math.Abs(a - b) < 0.001f;

@@ -89,9 +89,12 @@ namespace Utils.Data {
 				if (key.Equals (Value)) return Choices[key];
 			}
 			// When the current value is not among the choices, the first key becomes the value,
-			// and then the lookup runs again.
+			// and then the lookup runs again, once: a value that does not take the key (an
+			// inherited, filtered one) leaves no choice.
 			if (Choices.Count > 0 && DefaultSelect ()) {
-				return GetPropertyChoice ();
+				foreach (T key in Choices.Keys) {
+					if (key.Equals (Value)) return Choices[key];
+				}
 			}
 			return null;
 		}

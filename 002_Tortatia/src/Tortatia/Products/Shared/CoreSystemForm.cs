@@ -39,15 +39,38 @@ namespace Tortatia.Products.Shared
             buttons.Controls.Add(cmdOk);
 
             content.Dock = DockStyle.Fill;
-            // The content is sized first so the form opens large enough to show it whole.
-            var size = content.PreferredSize;
-            ClientSize = new Size(Math.Max(size.Width, 400), Math.Max(size.Height, 300) + buttons.Height);
+            // The form opens large enough to show the content whole, within the screen; a page
+            // taller than that scrolls.
+            var size = GetPreferredSize(content);
+            var screen = Screen.PrimaryScreen.WorkingArea;
+            ClientSize = new Size(
+                Math.Min(Math.Max(size.Width, 400), screen.Width * 9 / 10),
+                Math.Min(Math.Max(size.Height, 300) + buttons.Height, screen.Height * 9 / 10));
 
             Controls.Add(content);
             Controls.Add(buttons);
             AcceptButton = cmdOk;
             CancelButton = cmdCancel;
             GlobalizationUI.Translate(this);
+        }
+
+        /// <summary>
+        /// A notebook reports no size of its own: it takes the size of its largest page.
+        /// </summary>
+        private static Size GetPreferredSize(Control content)
+        {
+            var size = content.PreferredSize;
+            if (content is TabControl tabs)
+            {
+                foreach (TabPage page in tabs.TabPages)
+                {
+                    page.AutoScroll = true;
+                    var pageSize = page.Controls.Count > 0 ? page.Controls[0].PreferredSize : page.PreferredSize;
+                    size = new Size(Math.Max(size.Width, pageSize.Width + 16), Math.Max(size.Height, pageSize.Height + tabs.ItemSize.Height + 16));
+                }
+            }
+
+            return size;
         }
 
         public static DialogResult Show(CoreSystemControl control)
