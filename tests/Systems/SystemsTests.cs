@@ -163,10 +163,11 @@ public class SystemsTests
         var timer = new System.Windows.Forms.Timer { Interval = 200 };
         timer.Tick += (s, e) =>
         {
-            var form = System.Windows.Forms.Application.OpenForms.OfType<CoreSystemForm>().FirstOrDefault();
+            var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault();
             if (form == null) return;
             timer.Stop();
-            (ok ? form.AcceptButton : form.CancelButton).PerformClick();
+            form.DialogResult = ok ? System.Windows.Forms.DialogResult.OK : System.Windows.Forms.DialogResult.Cancel;
+            form.Close();
         };
         timer.Start();
     }
@@ -192,6 +193,20 @@ public class SystemsTests
         Assert.Equal(7, edited.GetAllCarriages().Count());
         Answer(true);
         Assert.True(edited.ShowCarriageProperties());
+    }
+
+    [Fact]
+    public void SafeRakWizardLaysOutBaysAndCarriagesEachWithItsEmergencyStop()
+    {
+        // The default answers: five mobile carriages over four 72" bays.
+        var system = SystemTemplate.CreateSafeRaKv4();
+        system.IsNew = true;
+        var item = new SystemRef(system);
+        Answer(true);
+        Assert.Equal(System.Windows.Forms.DialogResult.OK, item.ShowProperties());
+
+        Assert.Equal(5, Quote(item.SystemTortatia).Count["SR32.ESTPA.02"]);
+        Assert.Equal(360f, Top(item.SystemTortatia).Height, 3);
     }
 
     class Tolerance : IEqualityComparer<(float, float)>, IEqualityComparer<(float, float, float)>
