@@ -15,11 +15,12 @@ namespace Tests.Systems;
 /// </summary>
 public class SystemsTests
 {
-    // What the program does at start before any system is made: the content package and the
-    // shelvings and shelves registered by name.
+    // What the program does at start before any system is made: the content package (once per
+    // process, other tests may have added it) and the shelvings and shelves registered by name.
     static SystemsTests()
     {
-        ProductApp.Instance.Initialize();
+        if (Foundation.PackageManager.Instance.GetContent("Tortatia", "Tortatia/Lockers/drawings/serie50-front.txt") == null)
+            ProductApp.Instance.Initialize();
         MoSystemsService.Initialize();
     }
 
