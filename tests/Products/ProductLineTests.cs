@@ -14,11 +14,7 @@ namespace Tests.Products;
 
 public class ProductLineTests
 {
-    static ProductLineTests()
-    {
-        ProductApp.Instance.Initialize();
-        MoSystemsService.Initialize();
-    }
+    static ProductLineTests() => ProgramStart.Initialize();
 
     static int Count(TestQuote quote, string product) => quote.Lines.Where(x => x.Product == product).Sum(x => x.Count);
 
