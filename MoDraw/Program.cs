@@ -15,6 +15,8 @@ internal static class Program
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
         Foundation.Platform.Factory.Initialize(new Foundation.Platform.Windows.Factory());
+        // The Windows Forms handlers of the Foundation.Windows controls.
+        Foundation.Windows.Platform.Instance = new Foundation.Windows.WinForms.Platform();
         // WPF does not load under Mono: the program then goes on without the WPF UI service.
         if (Type.GetType("Mono.Runtime") == null)
         {
