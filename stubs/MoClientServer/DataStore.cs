@@ -92,12 +92,30 @@ namespace MoClientServer
         // ----- tables
 
         /// <summary>
-        /// The rows of a table file; an empty array when the data folder has no such table.
+        /// The rows of a table file of the data folder, else of the tables shipped beside the
+        /// program (territories, countries, the standard role's product permissions); an empty
+        /// array when neither has such a table.
         /// </summary>
         public JArray GetTable(string name)
         {
             var file = Path.Combine(Folder, "tables", SafeName(name) + ".json");
+            if (!File.Exists(file))
+                file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tables", SafeName(name) + ".json");
             return File.Exists(file) ? JArray.Parse(File.ReadAllText(file)) : new JArray();
+        }
+
+        /// <summary>
+        /// Appends a row to a table of the data folder, numbered after the rows it has.
+        /// </summary>
+        public void AddRow(string name, JObject row)
+        {
+            lock (Gate)
+            {
+                var rows = GetTable(name);
+                row["Id"] = rows.Count + 1;
+                rows.Add(row);
+                Write(Path.Combine(Folder, "tables", SafeName(name) + ".json"), rows.ToString());
+            }
         }
 
         public string GetSetting(string name, string defaultValue)

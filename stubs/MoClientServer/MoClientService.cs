@@ -126,6 +126,33 @@ namespace MoClientServer
         }
 
         /// <summary>
+        /// A freight request is kept with its creation date; the mail that goes with it is logged.
+        /// </summary>
+        [HttpRoute("/api/add-freight-requests")]
+        public bool AddFreightRequest(JObject request, JObject message)
+        {
+            request["CreationDate"] = DateTime.Now;
+            Store.AddRow("freight-requests", request);
+            Store.Log(ConnectedUser, "freight-request", message?.ToString(Newtonsoft.Json.Formatting.None));
+            return true;
+        }
+
+        [HttpRoute("/api/get-freight-requests")]
+        public JArray GetFreightRequests() => Store.GetTable("freight-requests");
+
+        [HttpRoute("/api/get-freight-requests2")]
+        public JArray GetFreightRequests2(string userId)
+        {
+            return new JArray(Store.GetTable("freight-requests").Where(row => (string)row["MoDrawUser"] == userId));
+        }
+
+        /// <summary>
+        /// The products of the sales system (MoNet), which the quote lines are matched with.
+        /// </summary>
+        [HttpRoute("/api/monet-getproduct2")]
+        public JArray GetProduct2() => Store.GetTable("product2");
+
+        /// <summary>
         /// The exchange rate the prices are converted with: the setting "taux" of the data folder.
         /// </summary>
         [HttpRoute("/api/get-taux")]
