@@ -1,0 +1,195 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using Foundation.Canvas;
+using MoClientServer;
+using Tortatia.Config;
+using Tortatia.MoClient;
+using Tortatia.MoDraw.Main;
+using Tortatia.MoDraw.Menus;
+using Tortatia.Products.Shared;
+using Xunit;
+using Matrix3x3 = Utils.Core.Matrix3x3;
+using Rectangle = System.Drawing.Rectangle;
+
+namespace Tests.Export;
+
+/// <summary>
+/// The export and print jobs on a project as the program makes it (a rectangle room from the room
+/// templates, a mobile system placed in it), each through the code under its command's dialog.
+/// </summary>
+public class ExportJobsTests : IDisposable
+{
+    static ExportJobsTests() => ProgramStart.Initialize();
+
+    private readonly string Folder = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N"));
+    private readonly Project Project = new Project { Name = "Export 1" };
+    private HttpListener Listener;
+
+    public ExportJobsTests()
+    {
+        Foundation.Platform.Factory.Initialize(new Foundation.Platform.Windows.Factory());
+        Directory.CreateDirectory(Folder);
+        // The commands that write to the desktop find it here (Mono reads the desktop from this).
+        Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Folder);
+        MoDrawMain.Instance.Project = Project;
+        RoomTemplate.CreateRoom(RoomTemplate.Rectangle);
+        Project.AddSystem(new SystemRef(SystemTemplate.CreateTelletraMechanicalBase()));
+    }
+
+    public void Dispose() => Listener?.Close();
+
+    // The quote asks the MoClient server for the discounts: a signed-in user on the stand-in.
+    private void SignIn()
+    {
+        var store = new DataStore(Path.Combine(Folder, "server"));
+        store.AddUser("demo", "secret", "Demo User");
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        Listener = new HttpListener();
+        Listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+        Listener.Start();
+        new Thread(() => MoClientServer.Program.Serve(Listener, new MoClientService(store), new MoDrawApi(store))) { IsBackground = true }.Start();
+        AllConfigs.MoClientProxyUrl = $"http://127.0.0.1:{port}";
+        MoDrawMain.Instance.Version = "1.0.0.0";
+        var proxy = new MoClientProxy();
+        MoClientProxy.Setup(proxy);
+        proxy.SetCredentials("demo", "secret");
+    }
+
+    // The pages that the pages dialog ticks by default: the room's plan and the system's elevations.
+    private void SelectDefaultPages()
+    {
+        var form = new SelectPagesForm();
+        form.Initialize();
+        var pages = MoDrawMain.Instance.Output.Pages.Pages;
+        pages.Clear();
+        foreach (var node in form.tvViews.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(Flatten))
+            if (node.Checked && node.Tag is GenericPage page)
+                pages.Add(page);
+    }
+
+    private static System.Collections.Generic.IEnumerable<System.Windows.Forms.TreeNode> Flatten(System.Windows.Forms.TreeNode node) =>
+        new[] { node }.Concat(node.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany(Flatten));
+
+    [Fact]
+    public void RoomExportedAsSvg_ViewFramesTheRoomWithAMargin()
+    {
+        new FileExportSvgCommand().Run();
+
+        var svg = File.ReadAllText(Path.Combine(Folder, "test.svg"));
+        var box = svg.Split('"')[3].Split(' ').Select(float.Parse).ToArray();
+        // walls 4 thick around 400 x 200, and 10 more on each side
+        Assert.True(box[0] <= -14 && box[2] >= 428 && box[3] >= 228, svg.Substring(0, 200));
+        Assert.Contains("<path", svg);
+    }
+
+    [Fact]
+    public void PlanExportedAsDxf_HoldsTheWallsForTheReaderToImport()
+    {
+        var path = Path.Combine(Folder, "plan.dxf");
+        var graphics = new DXFGraphics2D();
+        var page = new GeneralPage(Project.CurrentRoom);
+        graphics.NewDocument();
+        page.Print(graphics, new Matrix3x3(), Rectangle.Empty, false, false);
+        Assert.True(graphics.Save(path));
+
+        var reader = Foundation.Platform.Factory.CreateAutodeskReader();
+        reader.Load(path);
+        reader.SelectedLayers.AddRange(reader.Layers);
+        var drawer = new Foundation.Drawing.Block2DDrawer();
+        reader.Draw(drawer);
+        var lines = drawer.Block.Elements.Where(e => e.eElement == Foundation.Canvas.Element2D.EnumElement.ELEMENT_LINE).ToList();
+        Assert.Contains(lines, l => l.X == 404 && l.X2 == 404);
+    }
+
+    [Fact]
+    public void PagesExportedAsImages_OnePicturePerSelectedPage()
+    {
+        SelectDefaultPages();
+
+        MoDrawMain.Instance.Output.ExportJPEG.Export(Folder);
+
+        var files = Directory.GetFiles(Folder, "*.jpg").Select(Path.GetFileName).OrderBy(x => x).ToList();
+        Assert.Equal(3, files.Count);
+        Assert.Contains("Export 1 - General #1.jpg", files);
+        using (var image = new Bitmap(Path.Combine(Folder, "Export 1 - General #1.jpg")))
+        {
+            Assert.Equal(ExportJPEG.DefaultSize, image.Size);
+            // the page is printed inside a 5 pixel margin, the margin stays white
+            Assert.Equal(Color.White.ToArgb(), image.GetPixel(2, 2).ToArgb());
+        }
+    }
+
+    [Fact]
+    public void RoomExportedIn3D_FloorWallsAndSystemsOnTheirLayers()
+    {
+        var path = Path.Combine(Folder, "Room.dwg");
+        var room = Project.CurrentRoom;
+
+        Foundation.Platform.Factory.SaveAutodesk(path, drawer => room.Render(drawer));
+
+        var layers = File.ReadLines(path).Zip(File.ReadLines(path).Skip(1), (code, value) => (code, value))
+            .Zip(File.ReadLines(path).Skip(2), (pair, next) => (pair.code, pair.value, next))
+            .Where(x => x.code == "3DFACE" && x.value == "8").Select(x => x.next).Distinct().ToList();
+        Assert.Equal(new[] { "Floor", "Walls", "Systems" }, layers);
+    }
+
+    [Fact]
+    public void BomExportedAsTextLinesPerSystem()
+    {
+        SignIn();
+        var command = new ToolDevCommand().GetCommands().First(c => c.GetToolStripItem().Text.StartsWith("Export BOM"));
+
+        command.Run();
+
+        var lines = File.ReadAllLines(Path.Combine(Folder, "Output", "Export 1.txt"));
+        Assert.NotEmpty(lines);
+        Assert.All(lines, line => Assert.StartsWith("#A\t", line));
+        Assert.Contains(lines, line => int.Parse(line.Split('\t')[1]) > 0);
+    }
+
+    [Fact]
+    public void ProjectExportedAsHtml_LinksTheDrawingsOfEachRoom()
+    {
+        SignIn();
+
+        ExportHtmlProject.Export(Project, Folder);
+
+        var html = File.ReadAllText(Path.Combine(Folder, "Export 1.html"));
+        foreach (var drawing in new[] { "Export 1-Room1-Layout.svg", "Export 1-Room1-Plywood.svg" })
+        {
+            Assert.Contains("data=\"" + drawing + "\"", html);
+            Assert.StartsWith("<svg", File.ReadAllText(Path.Combine(Folder, drawing)));
+        }
+    }
+
+    [Fact]
+    public void PrintRunsThroughTheSelectedPagesThenEnds()
+    {
+        SelectDefaultPages();
+        var document = MoDrawMain.Instance.Output.Printer.MoDrawPrintDocument;
+        var bitmap = new Bitmap(1100, 850);
+        var raise = (string name, EventArgs args) =>
+            typeof(PrintDocument).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(document, new object[] { args });
+
+        raise("OnBeginPrint", new PrintEventArgs());
+        var more = Enumerable.Range(0, 3).Select(_ =>
+        {
+            var page = new PrintPageEventArgs(Graphics.FromImage(bitmap), new Rectangle(50, 50, 1000, 750), new Rectangle(0, 0, 1100, 850), new PageSettings());
+            raise("OnPrintPage", page);
+            return page.HasMorePages;
+        }).ToList();
+
+        Assert.Equal(new[] { true, true, false }, more);
+        Assert.NotEqual(0, bitmap.GetPixel(50, 50).A);
+    }
+}
