@@ -72,9 +72,12 @@ namespace Foundation.Platform.Windows
             if( points[0].Equals( points[1] ) || points[0].Equals( points[2] ) || points[1].Equals( points[2] ) )
                 return;
 
-            // Each segment goes through AddLine, so every segment gets its own Z step.
+            // Each segment goes through AddLine, so every segment gets its own Z step. The outline
+            // is closed (DXFGraphics2D.DrawPolygon hands in polygons): the last point joins the first.
             for( var i = 0; i < points.Count - 1; i++ )
                 AddLine( points[i].X, points[i].Y, points[i + 1].X, points[i + 1].Y );
+            if( !points[points.Count - 1].Equals( points[0] ) )
+                AddLine( points[points.Count - 1].X, points[points.Count - 1].Y, points[0].X, points[0].Y );
         }
 
         public void AddRect( float x, float y, float width, float height )

@@ -108,7 +108,9 @@ public class ExportJobsTests : IDisposable
         var drawer = new Foundation.Drawing.Block2DDrawer();
         reader.Draw(drawer);
         var lines = drawer.Block.Elements.Where(e => e.eElement == Foundation.Canvas.Element2D.EnumElement.ELEMENT_LINE).ToList();
-        Assert.Contains(lines, l => l.X == 404 && l.X2 == 404);
+        // the outer face of the right wall, and the piece that closes the walls' outline at its corner
+        Assert.Contains(lines, l => l.X == 404 && l.X2 == 404 && l.Y == 0 && l.Y2 == 200);
+        Assert.Contains(lines, l => l.X == 404 && l.X2 == 404 && Math.Min(l.Y, l.Y2) == -4 && Math.Max(l.Y, l.Y2) == 0);
     }
 
     [Fact]
