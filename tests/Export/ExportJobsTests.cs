@@ -31,6 +31,7 @@ public class ExportJobsTests : IDisposable
     private readonly string Folder = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N"));
     private readonly Project Project = new Project { Name = "Export 1" };
     private HttpListener Listener;
+    private readonly Tortatia.MoMoney.IMoMoneyProvider Provider = Tortatia.MoMoney.MoMoneyProvider.Instance;
 
     public ExportJobsTests()
     {
@@ -43,7 +44,11 @@ public class ExportJobsTests : IDisposable
         Project.AddSystem(new SystemRef(SystemTemplate.CreateTelletraMechanicalBase()));
     }
 
-    public void Dispose() => Listener?.Close();
+    public void Dispose()
+    {
+        Listener?.Close();
+        Tortatia.MoMoney.MoMoneyProvider.Instance = Provider;
+    }
 
     // The quote asks the MoClient server for the discounts: a signed-in user on the stand-in.
     private void SignIn()
