@@ -128,12 +128,24 @@ public class ExportJobsTests : IDisposable
         var files = Directory.GetFiles(Folder, "*.jpg").Select(Path.GetFileName).OrderBy(x => x).ToList();
         Assert.Equal(3, files.Count);
         Assert.Contains("Export 1 - General #1.jpg", files);
+        // a JPEG file starts with the marker FF D8
+        Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(Path.Combine(Folder, "Export 1 - General #1.jpg")).Take(2));
         using (var image = new Bitmap(Path.Combine(Folder, "Export 1 - General #1.jpg")))
         {
             Assert.Equal(ExportJPEG.DefaultSize, image.Size);
             // the page is printed inside a 5 pixel margin, the margin stays white
             Assert.Equal(Color.White.ToArgb(), image.GetPixel(2, 2).ToArgb());
         }
+    }
+
+    [Fact]
+    public void RoomExportedAsMetafile_LandsInTheChosenFolder()
+    {
+        var metafile = new MetaFileGraphics2D(Path.Combine(Folder, "Layout - Room #1"));
+        Project.CurrentRoom.Draw(metafile);
+        metafile.Close();
+
+        Assert.Equal(new[] { "Layout - Room #1.wmf" }, Directory.GetFiles(Folder, "*.wmf").Select(Path.GetFileName));
     }
 
     [Fact]

@@ -11,11 +11,11 @@ namespace Foundation.Canvas
         private Metafile Metafile = null;
 
         /// <summary>
-        /// ".wmf" is appended before the name is validated.
+        /// ".wmf" is appended before the file name is validated; the folder stays as given.
         /// </summary>
         public MetaFileGraphics2D(string filename) : base(null, Color.Transparent)
         {
-            this.Open(FileService.GetValidFileName(filename + ".wmf"));
+            this.Open(Path.Combine(Path.GetDirectoryName(filename), FileService.GetValidFileName(Path.GetFileName(filename) + ".wmf")));
             this.IsPrinter = true;
             this.IsMetaFile = true;
             this.Save();

@@ -61,7 +61,7 @@ namespace Tortatia.MoDraw.Main
 			{
 				try
 				{
-					bitmap.Save(filename);
+					bitmap.Save(filename, System.Drawing.Imaging.ImageFormat.Jpeg);
 				}
 				catch (Exception e)
 				{
