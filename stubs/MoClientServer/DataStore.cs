@@ -109,12 +109,26 @@ namespace MoClientServer
         /// </summary>
         public void AddRow(string name, JObject row)
         {
+            ChangeTable(name, rows =>
+            {
+                row["Id"] = rows.Count + 1;
+                rows.Add(row);
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// Reads a table, lets the change work on its rows and writes them back to the data folder,
+        /// one change at a time; returns what the change returns.
+        /// </summary>
+        public T ChangeTable<T>(string name, Func<JArray, T> change)
+        {
             lock (Gate)
             {
                 var rows = GetTable(name);
-                row["Id"] = rows.Count + 1;
-                rows.Add(row);
+                var result = change(rows);
                 Write(Path.Combine(Folder, "tables", SafeName(name) + ".json"), rows.ToString());
+                return result;
             }
         }
 

@@ -15,7 +15,8 @@ namespace MoClientServer
     public class MoClientService : HttpServiceProvider<MoClientService>
     {
         private readonly DataStore Store;
-        private readonly ConcurrentDictionary<string, JObject> Locks = new ConcurrentDictionary<string, JObject>();
+        // The lock each connected user holds: the project they opened or saved last.
+        private readonly ConcurrentDictionary<string, JObject> Locks = new ConcurrentDictionary<string, JObject>(StringComparer.OrdinalIgnoreCase);
 
         public MoClientService(DataStore store)
         {
@@ -100,9 +101,9 @@ namespace MoClientServer
         }
 
         /// <summary>
-        /// The materials of the requests, from the product table "materials" of the data folder
-        /// (the products database is not part of this stand-in): a comment is made from the
-        /// request, a product the table lacks gives none.
+        /// The materials of the requests, made as MoMoneyService makes them but from the product
+        /// table "materials" of the data folder (the products database is not part of this
+        /// stand-in).
         /// </summary>
         [HttpRoute("/api/generate-materials")]
         public JArray GenerateMaterials(string user, string project, string country, string language, JArray requests)
@@ -110,19 +111,72 @@ namespace MoClientServer
             return new JArray(requests.Select(request => GenerateMaterial(user, project, country, language, (JObject)request)).Where(material => material != null));
         }
 
+        /// <summary>
+        /// A comment from its text; a group (Master) from its description; a direct product from the
+        /// price and weight it carries in H and L; a product from the row of its code; an item from
+        /// the row of its lookup code and sizes (a row without "Lookup" is no item, one without H, L
+        /// or P fits every size). A product or item that the table lacks, and a Telletra carriage
+        /// (priced from the products database), give an invalid line; an unknown type none.
+        /// </summary>
         [HttpRoute("/api/generate-material")]
         public JObject GenerateMaterial(string user, string project, string country, string language, JObject itemRequest)
         {
+            var type = (string)itemRequest["Type"];
+            var code = (string)itemRequest["Code"];
             var description = (string)itemRequest["Description"];
-            if ((string)itemRequest["Type"] == "Comment")
+            if (type == "Comment")
                 return new JObject { ["SystemName"] = "", ["CommentLevel"] = itemRequest["CommentLevel"], ["Description"] = description, ["DescriptionEN"] = description, ["DescriptionFR"] = description };
 
-            var product = Store.GetTable("materials").FirstOrDefault(row => (string)row["Product"] == (string)itemRequest["Code"]);
-            if (product == null) return null;
-            var material = (JObject)product.DeepClone();
+            var materials = Store.GetTable("materials");
+            JToken row = null;
+            JObject material;
+            switch (type)
+            {
+                case "Master":
+                case "Direct":
+                    material = new JObject { ["Product"] = code, ["Description"] = description, ["DescriptionEN"] = description, ["DescriptionFR"] = description, ["ProductLine"] = itemRequest["ProductLine"] };
+                    if (type == "Master") material["MaterialType"] = Group;
+                    else { material["Price"] = itemRequest["H"]; material["Weight"] = itemRequest["L"]; }
+                    break;
+                case "Product":
+                    row = materials.FirstOrDefault(x => (string)x["Product"] == code);
+                    material = row != null ? (JObject)row.DeepClone() : Invalid(code + ": Invalid", "Unknown Product", "Produit inconnu");
+                    // Only a group or a no-charge line takes the type that the request asks for.
+                    if ((int?)itemRequest["MaterialType"] == Group || (int?)itemRequest["MaterialType"] == NoCharge) material["MaterialType"] = itemRequest["MaterialType"];
+                    break;
+                case "Item":
+                    row = materials.FirstOrDefault(x => (string)x["Lookup"] == code && SameSize(x, itemRequest, "H") && SameSize(x, itemRequest, "L") && SameSize(x, itemRequest, "P"));
+                    material = row != null ? (JObject)row.DeepClone() : Invalid(code + " ???", "PRODUCT NOT FOUND", "PRODUIT NON TROUVÉ");
+                    material["MaterialType"] = itemRequest["MaterialType"];
+                    break;
+                case "TelletraCarriage":
+                    material = Invalid(itemRequest["Carriage"] + " ???", "PRODUCT NOT FOUND", "PRODUIT NON TROUVÉ");
+                    break;
+                default:
+                    return null;
+            }
+
             material["Count"] = itemRequest["Count"];
-            if (itemRequest["Color"] != null && itemRequest["Color"].Type != JTokenType.Null) material["Color"] = itemRequest["Color"];
+            material["Color"] = itemRequest["Color"];
+            material["SystemName"] = itemRequest["SystemName"];
+            material["Labels"] = new JArray(((JArray)row?["Labels"] ?? new JArray()).Concat((JArray)itemRequest["Labels"] ?? new JArray()).Where(label => (string)label != ""));
+            material["SubMaterials"] = new JArray(((JArray)itemRequest["SubRequests"] ?? new JArray())
+                .Select(request => GenerateMaterial(user, project, country, language, (JObject)request)));
             return material;
+        }
+
+        // Material.MaterialEnum.NoCharge and Group.
+        private const int NoCharge = 3;
+        private const int Group = 4;
+
+        private static JObject Invalid(string product, string english, string french)
+        {
+            return new JObject { ["Product"] = product, ["Description"] = english, ["DescriptionEN"] = english, ["DescriptionFR"] = french, ["Invalid"] = true };
+        }
+
+        private static bool SameSize(JToken row, JObject request, string size)
+        {
+            return row[size] == null || Math.Abs((float)row[size] - (float)request[size]) < 0.001f;
         }
 
         /// <summary>
@@ -134,6 +188,16 @@ namespace MoClientServer
             request["CreationDate"] = DateTime.Now;
             Store.AddRow("freight-requests", request);
             Store.Log(ConnectedUser, "freight-request", message?.ToString(Newtonsoft.Json.Formatting.None));
+            return true;
+        }
+
+        /// <summary>
+        /// This stand-in sends no mail: the mail is logged.
+        /// </summary>
+        [HttpRoute("/api/send-mail")]
+        public bool SendMail(JObject message)
+        {
+            Store.Log(ConnectedUser, "mail", message?.ToString(Newtonsoft.Json.Formatting.None));
             return true;
         }
 
@@ -185,9 +249,8 @@ namespace MoClientServer
         [HttpRoute("/api/exit")]
         public void Exit()
         {
-            // The locks the user holds are given back when MoDraw closes.
-            foreach (var key in Locks.Where(x => (string)x.Value["UserLock"] == ConnectedUser).Select(x => x.Key).ToList())
-                Locks.TryRemove(key, out _);
+            // The lock the user holds is given back when MoDraw closes.
+            Locks.TryRemove(ConnectedUser, out _);
         }
 
         /// <summary>
@@ -227,29 +290,40 @@ namespace MoClientServer
         public bool ProjectExists(string user, string project) => Store.ProjectExists(user, project);
 
         /// <summary>
-        /// The quote name that the project was last saved with; none for a project not saved yet.
+        /// The name of the project's quote, which MoDraw asks for before each save: a project that
+        /// has none in the table "quotes" of the data folder is given the next number there.
         /// </summary>
         [HttpRoute("/api/project-quotename")]
         public string GetProjectQuoteName(string user, string project, string opportunityId)
         {
-            if (!Store.ProjectExists(user, project)) return "";
-            return (string)Store.GetDescription(user, project, Store.GetCurrentVersion(user, project))["QuoteName"] ?? "";
+            return Store.ChangeTable("quotes", rows =>
+            {
+                var quote = rows.FirstOrDefault(x => string.Equals((string)x["Dealer"], user, StringComparison.OrdinalIgnoreCase) && (string)x["Project"] == project);
+                if (quote == null)
+                    rows.Add(quote = new JObject { ["QuoteName"] = "Q" + (rows.Count + 1).ToString("00000"), ["Dealer"] = user, ["Project"] = project });
+                return (string)quote["QuoteName"];
+            });
         }
 
+        /// <summary>
+        /// Saving, as opening, takes the lock of the project for the connected user.
+        /// </summary>
         [HttpRoute("/api/save-project")]
         public void SaveProject(string user, string project, JArray parameters, byte[] data)
         {
             Store.SaveProject(user, project, parameters, data);
+            TakeLock(user, project);
         }
 
         /// <summary>
-        /// Opening takes the lock of the project for the connected user.
+        /// Opening takes the lock of the project for the connected user, who gives back the one they
+        /// held.
         /// </summary>
         [HttpRoute("/api/open-project")]
         public byte[] OpenProject(string user, string project)
         {
             var data = Open(user, project, Store.GetCurrentVersion(user, project));
-            Locks[LockKey(user, project)] = new JObject { ["UserLock"] = ConnectedUser, ["LastDate"] = DateTime.Now };
+            TakeLock(user, project);
             return data;
         }
 
@@ -280,7 +354,7 @@ namespace MoClientServer
         [HttpRoute("/api/get-project-lock")]
         public JObject GetProjectLock(string user, string project)
         {
-            Locks.TryGetValue(LockKey(user, project), out var held);
+            var held = Locks.Values.FirstOrDefault(x => string.Equals((string)x["User"], user, StringComparison.OrdinalIgnoreCase) && (string)x["Project"] == project);
             return new JObject
             {
                 ["ConnectedUser"] = ConnectedUser,
@@ -294,7 +368,10 @@ namespace MoClientServer
             };
         }
 
-        private static string LockKey(string user, string project) => (user + "/" + project).ToLowerInvariant();
+        private void TakeLock(string user, string project)
+        {
+            Locks[ConnectedUser] = new JObject { ["User"] = user, ["Project"] = project, ["UserLock"] = ConnectedUser, ["LastDate"] = DateTime.Now };
+        }
 
         [HttpRoute("/api/get-templates")]
         public string[] GetTemplates(string user) => Store.GetTemplateNames(user);
