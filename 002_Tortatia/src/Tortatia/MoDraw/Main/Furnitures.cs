@@ -95,8 +95,9 @@ namespace Tortatia.MoDraw.Main
 
             Size3D size = mesh.GetSize3D();
 
+            // The plan shows the mesh from the top: its depth (y extent) is the plan height.
             Width = size.Width;
-            Height = size.Height;
+            Height = size.Depth;
 
             return mesh;
         }

@@ -255,6 +255,12 @@ namespace Tortatia.MoDraw.Main
 
         private void RestoreLinkedPoint(Room room, LinkedPoint linkedPoint)
         {
+            // A point drawn since the last save has no stored name yet: it keeps its live object.
+            if (linkedPoint.ObjectName == null)
+            {
+                return;
+            }
+
             linkedPoint.Object2D = GetObjectFromName(room, linkedPoint.ObjectName);
         }
 
