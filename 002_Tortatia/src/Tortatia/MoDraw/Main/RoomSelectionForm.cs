@@ -52,7 +52,7 @@ namespace Tortatia.MoDraw.Main
 
             public override string ToString()
             {
-                return Room.Name;
+                return Room.RoomName();
             }
         }
     }

@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Foundation.Canvas;
+using MoClientServer;
+using Tortatia.Config;
+using Tortatia.MoClient;
+using Tortatia.MoDraw.Main;
+using Tortatia.MoDraw.Menus;
+using Xunit;
+using Size = System.Drawing.Size;
+
+namespace Tests.Menus;
+
+/// <summary>
+/// Menu commands run as the user runs them, signed in against the MoClient stand-in, with a new
+/// project's room on the canvas; each dialog a command opens is answered by a timer, as the user
+/// answers it.
+/// </summary>
+public class MenuCommandTests : IDisposable
+{
+    static MenuCommandTests() => ProgramStart.Initialize();
+
+    private readonly Canvas2D Canvas = new Canvas2D { Size = new Size(640, 400) };
+
+    private readonly HttpListener Listener = new HttpListener();
+
+    private static Project Project => MoDrawMain.Instance.Project;
+
+    public MenuCommandTests()
+    {
+        var store = new DataStore(Path.Combine(Path.GetTempPath(), "moclient-" + Guid.NewGuid().ToString("N")));
+        store.AddUser("demo", "secret", "Demo User");
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        Listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+        Listener.Start();
+        new Thread(() => MoClientServer.Program.Serve(Listener, new MoClientService(store), new MoDrawApi(store))) { IsBackground = true }.Start();
+        AllConfigs.MoClientProxyUrl = $"http://127.0.0.1:{port}";
+        MoDrawMain.Instance.Version = "1.0.0.0";
+        var proxy = new MoClientProxy();
+        MoClientProxy.Setup(proxy);
+        proxy.SetCredentials("demo", "secret");
+        MoDrawMain.Instance.NewProject();
+        CanvasEnvironment.Canvas = Canvas;
+    }
+
+    public void Dispose() => Listener.Close();
+
+    /// <summary>
+    /// Answers the first dialog of type T that opens with the given result.
+    /// </summary>
+    private static System.Windows.Forms.Timer Answer<T>(DialogResult result) where T : Form
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (sender, args) =>
+        {
+            var form = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+            if (form == null) return;
+            timer.Stop();
+            form.DialogResult = result;
+        };
+        timer.Start();
+        return timer;
+    }
+
+    /// <summary>
+    /// Object -> Move to Room: the selected column goes from the second room to the room confirmed
+    /// in the dialog, the first; the project's rooms are unnamed, as a new project's are (without
+    /// its label, "#1", the dialog never showed under Mono).
+    /// </summary>
+    [Fact]
+    public void MoveToRoomMovesTheSelectedObjectToTheConfirmedRoom()
+    {
+        var first = Project.CurrentRoom;
+        var second = new Room();
+        Project.Rooms.Add(second);
+        Project.CurrentRoom = second;
+        Canvas.SetViewer(new RoomViewer(second));
+        var column = new Column { X = 50, Y = 50 };
+        MoDrawMain.Instance.AddObject(column);
+        second.SelectObject(column);
+
+        using (Answer<RoomSelectionForm>(DialogResult.OK))
+        {
+            new ObjectMoveToRoomCommand().Run();
+        }
+
+        Assert.Contains(column, first.Columns);
+        Assert.DoesNotContain(column, second.Columns);
+    }
+}
