@@ -26,6 +26,8 @@ internal static class Program
         MoDrawMain.Instance.Version = typeof(Program).Assembly.GetName().Version.ToString();
         // The version whose news the program shows once: the news of this build.
         MoDrawMain.Instance.LastNewsVersion = MoDrawMain.Instance.Version;
+        // The program's clock follows the time of the MoClient service (Help > Date time).
+        Utils.Core.Clock.Synchronize(Tortatia.Config.AllConfigs.MoClientProxyUrl);
         MoDrawMain.Instance.Main();
     }
 

@@ -273,6 +273,17 @@ namespace MoClientServer
                 .Select(p => Describe(user, p, Store.GetCurrentVersion(user, p))));
         }
 
+        /// <summary>
+        /// The projects of the users whose projects the connected user may see (every user of the
+        /// data folder, as get-friends-descriptions) last saved between the two dates.
+        /// </summary>
+        [HttpRoute("/api/get-friends-projects-from-to")]
+        public JArray GetFriendsProjectsFromTo(DateTime from, DateTime to)
+        {
+            return new JArray(Store.GetUsers().SelectMany(infos => GetProjects((string)infos["User"]))
+                .Where(project => (DateTime)project["LastDate"] >= from && (DateTime)project["LastDate"] <= to));
+        }
+
         [HttpRoute("/api/get-versions")]
         public JArray GetVersions(string user, string project)
         {

@@ -22,7 +22,7 @@ namespace Tortatia.MoDraw.Main
 
             public override string ToString()
             {
-                return Project.Name + " - " + Room.Name;
+                return Project.Name + " - " + Room.RoomName(Project);
             }
         }
 
@@ -58,7 +58,7 @@ namespace Tortatia.MoDraw.Main
                 foreach (Room room in project.Rooms)
                 {
                     var item = new RoomItem { Project = project, Room = room };
-                    roomsListView.Items.Add(new ListViewItem(new[] { project.Name, room.Name }) { Tag = item, Checked = checkAll });
+                    roomsListView.Items.Add(new ListViewItem(new[] { project.Name, room.RoomName(project) }) { Tag = item, Checked = checkAll });
                 }
             }
         }

@@ -41,7 +41,7 @@ namespace Tortatia.MoDraw.Main
             tvViews.Nodes.Clear();
             foreach (Room room in project.Rooms)
             {
-                TreeNode roomNode = tvViews.Nodes.Add(room.Name);
+                TreeNode roomNode = tvViews.Nodes.Add(room.RoomName(project));
                 AddPage(roomNode, new GeneralPage(room), true);
                 AddPage(roomNode, new RailsPage(room), false);
                 AddPage(roomNode, new WoodFloorPage(room), false);
