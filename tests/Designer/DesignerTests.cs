@@ -91,6 +91,24 @@ public class DesignerTests
         Assert.Equal("\"Opened\"", product.GetProperty("Base"));
     }
 
+    /// <summary>
+    /// Products -> Cabinets -> LIGHT-DUTY DRAWER CABINETS: the editor's read-only boxes (Height,
+    /// Num10, Num5) show what the product's operations work out for the chosen configuration.
+    /// </summary>
+    [Fact]
+    public void EditorShowsTheComputedValuesOfTheChosenConfiguration()
+    {
+        if (Library.Current.GetProduct("Cabinet.LightDutyDrawer") == null) MoDesignerLibrary.Initialize();
+        var editor = new MoDesignerSystem("Cabinet.LightDutyDrawer").GetProductRef().CreateControl();
+        editor.Initialize();
+        string[] Computed() => editor.Control.Controls.OfType<TextBox>().Where(x => !x.Enabled).Select(x => x.Text).ToArray();
+        Assert.Equal(new[] { "29", "1", "3" }, Computed());
+
+        var models = editor.Control.Controls.OfType<ComboBox>().Single(x => x.Items.Count == 5);
+        models.SelectedIndex = 3;
+        Assert.Equal(new[] { "34", "0", "6" }, Computed());
+    }
+
     [Fact]
     public void ScriptFailuresGiveDefaultsAndScopesRestoreOuterValues()
     {

@@ -95,4 +95,42 @@ public class MenuCommandTests : IDisposable
         Assert.Contains(column, first.Columns);
         Assert.DoesNotContain(column, second.Columns);
     }
+
+    /// <summary>
+    /// Tools -> Split Rooms: each room answered Yes is saved as its own project, holding that
+    /// room's walls and systems and no other room; the open project keeps both rooms.
+    /// </summary>
+    [Fact]
+    public void SplitRoomsSavesEachConfirmedRoomAsItsOwnProject()
+    {
+        Project.Market = "OTH";
+        var second = new Room();
+        second.AddWall(120, 0);
+        Project.Rooms.Add(second);
+        Project.AddSystem(new SystemRef(SystemTemplate.CreateTBase()));
+        var walls = Project.Rooms.Select(x => x.Walls.Count).ToArray();
+
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (sender, args) =>
+        {
+            foreach (var question in Application.OpenForms.OfType<Form>().Where(x => x.Visible && x.Text == "Export").ToList())
+                question.DialogResult = DialogResult.Yes;
+        };
+        using (timer)
+        {
+            timer.Start();
+            new ToolSplitRoomsCommand().Run();
+        }
+
+        Assert.Equal(2, Project.Rooms.Count);
+        var names = new[] { $"{Project.Name} - Room #1", $"{Project.Name} - Room #2" };
+        Assert.Equal(names, MoClientProxy.Instance.GetProjects().Select(x => x.Project).OrderBy(x => x));
+        for (var i = 0; i < 2; i++)
+        {
+            var split = MoDrawMain.Instance.OpenProject(names[i]);
+            var room = Assert.Single(split.Rooms);
+            Assert.Equal(walls[i], room.Walls.Count);
+            Assert.Equal(1 - i, room.Systems.Count);
+        }
+    }
 }

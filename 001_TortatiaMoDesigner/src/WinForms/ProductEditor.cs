@@ -2,17 +2,20 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Tortatia.MoDesigner.Products;
+using Tortatia.MoDesigner.Scripting;
 
 namespace Tortatia.MoDesigner.WinForms
 {
     /// <summary>
     /// Edits the properties of a product: a list where the definition offers choices, a text box
     /// otherwise. The choice lists are rebuilt after every change, since they may depend on the
-    /// other values.
+    /// other values. A read-only box shows the value that the product's operations work out,
+    /// refreshed with the lists.
     /// </summary>
     public class ProductEditor
     {
         private readonly Dictionary<string, ComboBox> _choiceBoxes = new Dictionary<string, ComboBox>();
+        private readonly Dictionary<string, TextBox> _computedBoxes = new Dictionary<string, TextBox>();
         private readonly TableLayoutPanel _table;
         private ProductRefController _controller;
         private bool _updating;
@@ -31,6 +34,7 @@ namespace Tortatia.MoDesigner.WinForms
         {
             _table.Controls.Clear();
             _choiceBoxes.Clear();
+            _computedBoxes.Clear();
             ProductRef.InitializeDefaultProperties();
             _controller = new ProductRefController(ProductRef);
             foreach (var propertyDef in ProductRef.Definition.Properties)
@@ -70,6 +74,8 @@ namespace Tortatia.MoDesigner.WinForms
                 Width = 250,
                 Text = isText ? _controller.GetValue<string>(propertyDef.Name) : $"{ProductRef.GetProperty(propertyDef.Name)}"
             };
+            if (!propertyDef.Editable)
+                _computedBoxes[propertyDef.Name] = textBox;
             textBox.Validated += (sender, args) =>
             {
                 if (isText)
@@ -97,6 +103,11 @@ namespace Tortatia.MoDesigner.WinForms
                 entry.Value.Items.AddRange(choices.Cast<object>().ToArray());
                 entry.Value.SelectedItem = choices.FirstOrDefault(x => Equals(x.Value, value));
             }
+            ProductRef.Process(() =>
+            {
+                foreach (var entry in _computedBoxes)
+                    entry.Value.Text = $"{EngineContext.Current.Evaluate<object>(entry.Key)}";
+            });
             _updating = false;
         }
     }

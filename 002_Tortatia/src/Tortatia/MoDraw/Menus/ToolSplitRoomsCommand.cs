@@ -29,9 +29,11 @@ namespace Tortatia.MoDraw.Menus
             {
                 if (MessageBox.Show("Do you want to export Room " + room.RoomName(), "Export", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    // Works on a clone so the open project is never altered. Rebind re-links the
-                    // copy's references to its own objects.
+                    // Works on a clone so the open project is never altered. As for every loaded
+                    // project, the copy's BOM is bound to the copy; Rebind re-links the copy's
+                    // references to its own objects.
                     var splitProject = MoDrawSerializer.Instance.Clone(project);
+                    splitProject.UpdateQuoteBinding();
                     splitProject.Rebind();
 
 
