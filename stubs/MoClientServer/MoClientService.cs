@@ -1,40 +1,54 @@
 using System;
-using System.Collections.Concurrent;
+using System.Collections;
 using System.Linq;
 using System.Net;
 using System.Text;
+using Dapper;
 using Foundation.WebServices;
-using Newtonsoft.Json.Linq;
+using MySqlConnector;
+using Newtonsoft.Json;
+using Tortatia.Config;
+using Tortatia.MoClient;
+using Tortatia.MoDraw;
+using Tortatia.MoDraw.Main;
+using Tortatia.MoMoney;
+using Tortatia.MoMoney.Products;
+using Quote = Tortatia.MoMoney2.Quote;
+using Tortatia.MoNet;
+using static Tortatia.MoMoney.Products.MoProductDB;
+using Material = Tortatia.MoMoney.Material;
 
 namespace MoClientServer
 {
     /// <summary>
-    /// The routes of the MoClient web service that MoDraw calls, served from the data folder. Every
-    /// request is signed in with the Basic credentials of a user of the data folder.
+    /// The route layer of the MoClient web service stand-in: every route of IMoClientNew, each
+    /// handed on to the program's class that does its work (MoMoneyDB, MoProjectsDB,
+    /// MoProjectLocksDB, ServerMoMoneyProvider, ServerColorService, Products.Factory). Freight
+    /// requests, mail, log, documentation tickets, the quote's name and explode are small
+    /// replacements over the databases; the sales system (MoNet) and the orders have no data here.
+    /// Every request is signed in through MoMoneyDB.ValidateMoDrawCredentials.
     /// </summary>
-    public class MoClientService : HttpServiceProvider<MoClientService>
+    public class MoClientService : HttpServiceProvider<IMoClientNew>, IMoClientNew
     {
-        private readonly DataStore Store;
-        // The lock each connected user holds: the project they opened or saved last.
-        private readonly ConcurrentDictionary<string, JObject> Locks = new ConcurrentDictionary<string, JObject>(StringComparer.OrdinalIgnoreCase);
+        private readonly string Folder;
+        private readonly IMoMoneyProvider Money = new ServerMoMoneyProvider();
+        private readonly IColorService Colors = new ServerColorService();
 
-        public MoClientService(DataStore store)
+        public MoClientService(string folder)
         {
-            Store = store;
+            Folder = folder;
         }
 
         /// <summary>
-        /// Reads "Basic base64(login:password)"; an unknown login or a wrong password is refused
-        /// with 401.
+        /// "Basic base64(login:password)" and the machine's secret key: an unknown or empty login, a
+        /// wrong password, a user not activated or a machine not registered is refused with 401.
         /// </summary>
         protected override void Authorize(HttpListenerContext context)
         {
             var (login, password) = ReadBasic(context.Request.Headers["Authorization"]);
-            if (Store.GetUserInfos(login) == null)
-                throw new HttpException(HttpError.InvalidUser);
-            if (!Store.CheckPassword(login, password))
-                throw new HttpException(HttpError.InvalidPassword);
-            SetCredentials(context, new HttpCredentials(login, password, context.Request.Headers["SecretKey"]));
+            var secretKey = context.Request.Headers["SecretKey"];
+            MoMoneyDB.Instance.ValidateMoDrawCredentials(login, password, secretKey);
+            SetCredentials(context, new HttpCredentials(login, password, secretKey));
         }
 
         public static (string, string) ReadBasic(string header)
@@ -48,352 +62,278 @@ namespace MoClientServer
 
         private string ConnectedUser => GetCurrentCredentials().User;
 
-        [HttpRoute("/api/get-user-infos")]
-        public JObject GetUserInfos(string user)
-        {
-            return Store.GetUserInfos(user) ?? throw new HttpException(HttpError.InvalidUser);
-        }
+        private static MySqlConnection Connect(string database) => new MySqlConnection(AllConfigs.GetConnectionString(database));
 
-        [HttpRoute("/api/get-friends-descriptions")]
-        public JArray GetFriendsDescriptions()
-        {
-            return new JArray(Store.GetUsers().Select(infos => new JObject
-            {
-                ["Active"] = true,
-                ["Dealership"] = infos["Group"],
-                ["EMail"] = infos["EMail"],
-                ["FullName"] = infos["Fullname"],
-                ["UserName"] = infos["User"],
-            }));
-        }
-
-        [HttpRoute("/api/minimal-version")]
-        public string MinimalVersion()
-        {
-            return Store.GetSetting("minimal-version", "0.0.0.0");
-        }
-
-        [HttpRoute("/api/countries")]
-        public JArray Countries() => Store.GetTable("countries");
-
-        [HttpRoute("/api/states")]
-        public JArray States() => Store.GetTable("states");
-
-        [HttpRoute("/api/discount-infos")]
-        public JArray DiscountInfos() => Store.GetTable("discount-infos");
-
-        [HttpRoute("/api/discount-names")]
-        public JArray GetDiscountNames() => Store.GetTable("discount-names");
-
-        [HttpRoute("/api/discount-dates")]
-        public JArray GetDiscountDates(DateTime lastModified) => NotExpired(Store.GetTable("discount-dates"), lastModified);
-
-        [HttpRoute("/api/discounts")]
-        public JArray GetDiscounts(DateTime lastModified) => NotExpired(Store.GetTable("discounts"), lastModified);
+        // ----- users
 
         /// <summary>
-        /// The rows that expire after the day of lastModified, and those that never expire.
+        /// The infos of the user, of the connected user when none is named (MoDraw asks again with
+        /// the login it had when a sign-in with an empty login was refused and the next one passed).
         /// </summary>
-        private static JArray NotExpired(JArray rows, DateTime lastModified)
-        {
-            return new JArray(rows.Where(row => row["Expiration"] == null || row["Expiration"].Type == JTokenType.Null
-                || (DateTime)row["Expiration"] > lastModified.Date));
-        }
+        public UserInfos GetUserInfos(string user) => MoMoneyDB.Instance.GetUserInfos(string.IsNullOrEmpty(user) ? ConnectedUser : user);
+
+        public UserDescription[] GetFriendsDescriptions() => MoMoneyDB.Instance.GetFriendsDescriptions(ConnectedUser).ToArray();
+
+        public string[] GetRolePermissions(string roleName) => MoMoneyDB.Instance.GetRolePermissions(roleName);
+
+        public Country[] Countries() => MoMoneyDB.Instance.GetCountries();
+
+        public ProvinceState[] States() => MoMoneyDB.Instance.GetStates();
+
+        public DiscountInfo[] DiscountInfos() => MoMoneyDB.Instance.GetDiscountInfos();
 
         /// <summary>
-        /// The materials of the requests, made as MoMoneyService makes them but from the product
-        /// table "materials" of the data folder (the products database is not part of this
-        /// stand-in).
+        /// Every version of MoDraw is accepted: this stand-in asks for none.
         /// </summary>
-        [HttpRoute("/api/generate-materials")]
-        public JArray GenerateMaterials(string user, string project, string country, string language, JArray requests)
+        public string MinimalVersion() => "0.0.0.0";
+
+        // ----- projects
+
+        public string[] GetTemplates(string user) => MoProjectsDB.Instance.GetTemplates(user).ToArray();
+
+        public byte[] OpenTemplate(string user, string templateName) => MoProjectsDB.Instance.OpenTemplate(user, templateName);
+
+        public void SaveTemplate(string user, string templateName, byte[] data) => MoProjectsDB.Instance.SaveTemplate(user, templateName, data);
+
+        public void DeleteTemplate(string user, string templateName) => MoProjectsDB.Instance.DeleteTemplate(user, templateName);
+
+        public ProjectDescription[] GetProjects(string user) => MoProjectsDB.Instance.GetProjects(user).ToArray();
+
+        public ProjectDescription[] GetFriendsProjects() => MoProjectsDB.Instance.GetProjects(MoMoneyDB.Instance.GetFriendsDealers(ConnectedUser)).ToArray();
+
+        public ProjectDescription[] GetFriendsProjectsFromTo(DateTime from, DateTime to) => MoProjectsDB.Instance.GetProjects(MoMoneyDB.Instance.GetFriendsDealers(ConnectedUser), from, to).ToArray();
+
+        public ProjectDescription[] GetQuotes(int[] statuses) => MoProjectsDB.Instance.GetQuotes(MoMoneyDB.Instance.GetFriendsDealers(ConnectedUser), statuses).ToArray();
+
+        public ProjectDescription[] GetVersions(string user, string project) => MoProjectsDB.Instance.GetVersions(user, project).ToArray();
+
+        public bool ProjectExists(string user, string project) => MoProjectsDB.Instance.Exists(user, project);
+
+        public void SelectProjectVersion(string user, string project, int version) => MoProjectsDB.Instance.SelectProjectVersion(user, project, version);
+
+        public void DeleteProjects(string user, string[] projects)
         {
-            return new JArray(requests.Select(request => GenerateMaterial(user, project, country, language, (JObject)request)).Where(material => material != null));
-        }
-
-        /// <summary>
-        /// A comment from its text; a group (Master) from its description; a direct product from the
-        /// price and weight it carries in H and L; a product from the row of its code; an item from
-        /// the row of its lookup code and sizes (a row without "Lookup" is no item, one without H, L
-        /// or P fits every size). A product or item that the table lacks, and a Telletra carriage
-        /// (priced from the products database), give an invalid line; an unknown type none.
-        /// </summary>
-        [HttpRoute("/api/generate-material")]
-        public JObject GenerateMaterial(string user, string project, string country, string language, JObject itemRequest)
-        {
-            var type = (string)itemRequest["Type"];
-            var code = (string)itemRequest["Code"];
-            var description = (string)itemRequest["Description"];
-            if (type == "Comment")
-                return new JObject { ["SystemName"] = "", ["CommentLevel"] = itemRequest["CommentLevel"], ["Description"] = description, ["DescriptionEN"] = description, ["DescriptionFR"] = description };
-
-            var materials = Store.GetTable("materials");
-            JToken row = null;
-            JObject material;
-            switch (type)
-            {
-                case "Master":
-                case "Direct":
-                    material = new JObject { ["Product"] = code, ["Description"] = description, ["DescriptionEN"] = description, ["DescriptionFR"] = description, ["ProductLine"] = itemRequest["ProductLine"] };
-                    if (type == "Master") material["MaterialType"] = Group;
-                    else { material["Price"] = itemRequest["H"]; material["Weight"] = itemRequest["L"]; }
-                    break;
-                case "Product":
-                    row = materials.FirstOrDefault(x => (string)x["Product"] == code);
-                    material = row != null ? (JObject)row.DeepClone() : Invalid(code + ": Invalid", "Unknown Product", "Produit inconnu");
-                    // Only a group or a no-charge line takes the type that the request asks for.
-                    if ((int?)itemRequest["MaterialType"] == Group || (int?)itemRequest["MaterialType"] == NoCharge) material["MaterialType"] = itemRequest["MaterialType"];
-                    break;
-                case "Item":
-                    row = materials.FirstOrDefault(x => (string)x["Lookup"] == code && SameSize(x, itemRequest, "H") && SameSize(x, itemRequest, "L") && SameSize(x, itemRequest, "P"));
-                    material = row != null ? (JObject)row.DeepClone() : Invalid(code + " ???", "PRODUCT NOT FOUND", "PRODUIT NON TROUVÉ");
-                    material["MaterialType"] = itemRequest["MaterialType"];
-                    break;
-                case "TelletraCarriage":
-                    material = Invalid(itemRequest["Carriage"] + " ???", "PRODUCT NOT FOUND", "PRODUIT NON TROUVÉ");
-                    break;
-                default:
-                    return null;
-            }
-
-            material["Count"] = itemRequest["Count"];
-            material["Color"] = itemRequest["Color"];
-            material["SystemName"] = itemRequest["SystemName"];
-            material["Labels"] = new JArray(((JArray)row?["Labels"] ?? new JArray()).Concat((JArray)itemRequest["Labels"] ?? new JArray()).Where(label => (string)label != ""));
-            material["SubMaterials"] = new JArray(((JArray)itemRequest["SubRequests"] ?? new JArray())
-                .Select(request => GenerateMaterial(user, project, country, language, (JObject)request)));
-            return material;
-        }
-
-        // Material.MaterialEnum.NoCharge and Group.
-        private const int NoCharge = 3;
-        private const int Group = 4;
-
-        private static JObject Invalid(string product, string english, string french)
-        {
-            return new JObject { ["Product"] = product, ["Description"] = english, ["DescriptionEN"] = english, ["DescriptionFR"] = french, ["Invalid"] = true };
-        }
-
-        private static bool SameSize(JToken row, JObject request, string size)
-        {
-            return row[size] == null || Math.Abs((float)row[size] - (float)request[size]) < 0.001f;
-        }
-
-        /// <summary>
-        /// A freight request is kept with its creation date; the mail that goes with it is logged.
-        /// </summary>
-        [HttpRoute("/api/add-freight-requests")]
-        public bool AddFreightRequest(JObject request, JObject message)
-        {
-            request["CreationDate"] = DateTime.Now;
-            Store.AddRow("freight-requests", request);
-            Store.Log(ConnectedUser, "freight-request", message?.ToString(Newtonsoft.Json.Formatting.None));
-            return true;
-        }
-
-        /// <summary>
-        /// This stand-in sends no mail: the mail is logged.
-        /// </summary>
-        [HttpRoute("/api/send-mail")]
-        public bool SendMail(JObject message)
-        {
-            Store.Log(ConnectedUser, "mail", message?.ToString(Newtonsoft.Json.Formatting.None));
-            return true;
-        }
-
-        [HttpRoute("/api/get-freight-requests")]
-        public JArray GetFreightRequests() => Store.GetTable("freight-requests");
-
-        [HttpRoute("/api/get-freight-requests2")]
-        public JArray GetFreightRequests2(string userId)
-        {
-            return new JArray(Store.GetTable("freight-requests").Where(row => (string)row["MoDrawUser"] == userId));
-        }
-
-        /// <summary>
-        /// The products of the sales system (MoNet), which the quote lines are matched with.
-        /// </summary>
-        [HttpRoute("/api/monet-getproduct2")]
-        public JArray GetProduct2() => Store.GetTable("product2");
-
-        /// <summary>
-        /// The exchange rate the prices are converted with: the setting "taux" of the data folder.
-        /// </summary>
-        [HttpRoute("/api/get-taux")]
-        public float GetTaux() => float.Parse(Store.GetSetting("taux", "1"), System.Globalization.CultureInfo.InvariantCulture);
-
-        [HttpRoute("/api/get-color-lists")]
-        public JArray GetColorLists() => Store.GetTable("color-lists");
-
-        [HttpRoute("/api/get-color-list-items")]
-        public JArray GetColorListItems() => Store.GetTable("color-list-items");
-
-        [HttpRoute("/api/get-colors")]
-        public JArray GetColors() => Store.GetTable("colors");
-
-        [HttpRoute("/api/get-role-permissions")]
-        public JArray GetRolePermissions(string roleName) => Store.GetTable("role-permissions-" + roleName);
-
-        [HttpRoute("/api/log-message")]
-        public void LogMessage(string user, string group, string message)
-        {
-            Store.Log(user, group, message);
-        }
-
-        /// <summary>
-        /// A new ticket, which MoDraw hands to the documentation site (not part of this stand-in).
-        /// </summary>
-        [HttpRoute("/api/create-doc-ticket")]
-        public string CreateDocTicket() => Guid.NewGuid().ToString("N");
-
-        [HttpRoute("/api/exit")]
-        public void Exit()
-        {
-            // The lock the user holds is given back when MoDraw closes.
-            Locks.TryRemove(ConnectedUser, out _);
+            foreach (var project in projects)
+                MoProjectsDB.Instance.DeleteProject(user, project);
         }
 
         /// <summary>
         /// "Project N" with the first N that the user's projects do not use.
         /// </summary>
-        [HttpRoute("/api/get-next-project-name")]
         public string GetNextProjectName(string user)
         {
-            var names = Store.GetProjectNames(user);
             int n = 1;
-            while (names.Contains("Project " + n, StringComparer.OrdinalIgnoreCase))
+            while (MoProjectsDB.Instance.Exists(user, "Project " + n))
                 n++;
             return "Project " + n;
-        }
-
-        [HttpRoute("/api/get-projects")]
-        public JArray GetProjects(string user)
-        {
-            return new JArray(Store.GetProjectNames(user).Where(p => Store.ProjectExists(user, p))
-                .Select(p => Describe(user, p, Store.GetCurrentVersion(user, p))));
-        }
-
-        /// <summary>
-        /// The projects of the users whose projects the connected user may see (every user of the
-        /// data folder, as get-friends-descriptions) last saved between the two dates.
-        /// </summary>
-        [HttpRoute("/api/get-friends-projects-from-to")]
-        public JArray GetFriendsProjectsFromTo(DateTime from, DateTime to)
-        {
-            return new JArray(Store.GetUsers().SelectMany(infos => GetProjects((string)infos["User"]))
-                .Where(project => (DateTime)project["LastDate"] >= from && (DateTime)project["LastDate"] <= to));
-        }
-
-        [HttpRoute("/api/get-versions")]
-        public JArray GetVersions(string user, string project)
-        {
-            return new JArray(Store.GetVersionNumbers(user, project).Select(v => Describe(user, project, v)));
-        }
-
-        private JObject Describe(string user, string project, int version)
-        {
-            var description = Store.GetDescription(user, project, version);
-            description["Current"] = version == Store.GetCurrentVersion(user, project);
-            return description;
-        }
-
-        [HttpRoute("/api/project-exists")]
-        public bool ProjectExists(string user, string project) => Store.ProjectExists(user, project);
-
-        /// <summary>
-        /// The name of the project's quote, which MoDraw asks for before each save: a project that
-        /// has none in the table "quotes" of the data folder is given the next number there.
-        /// </summary>
-        [HttpRoute("/api/project-quotename")]
-        public string GetProjectQuoteName(string user, string project, string opportunityId)
-        {
-            return Store.ChangeTable("quotes", rows =>
-            {
-                var quote = rows.FirstOrDefault(x => string.Equals((string)x["Dealer"], user, StringComparison.OrdinalIgnoreCase) && (string)x["Project"] == project);
-                if (quote == null)
-                    rows.Add(quote = new JObject { ["QuoteName"] = "Q" + (rows.Count + 1).ToString("00000"), ["Dealer"] = user, ["Project"] = project });
-                return (string)quote["QuoteName"];
-            });
         }
 
         /// <summary>
         /// Saving, as opening, takes the lock of the project for the connected user.
         /// </summary>
-        [HttpRoute("/api/save-project")]
-        public void SaveProject(string user, string project, JArray parameters, byte[] data)
+        public void SaveProject(string user, string project, ProjectParameter[] parameters, byte[] data)
         {
-            Store.SaveProject(user, project, parameters, data);
-            TakeLock(user, project);
+            var table = new Hashtable();
+            foreach (var parameter in parameters)
+                table[parameter.Name] = parameter.Value;
+            MoProjectsDB.Instance.SaveProject(user, project, table, data);
+            MoProjectLocksDB.Instance.SetProjectLockSave(ConnectedUser, user, project);
         }
 
         /// <summary>
-        /// Opening takes the lock of the project for the connected user, who gives back the one they
-        /// held.
+        /// The connected user takes the lock of the project and gives back the one they held; an
+        /// empty project name (a new project, MoDraw's exit) only gives it back.
         /// </summary>
-        [HttpRoute("/api/open-project")]
         public byte[] OpenProject(string user, string project)
         {
-            var data = Open(user, project, Store.GetCurrentVersion(user, project));
-            TakeLock(user, project);
-            return data;
+            MoProjectLocksDB.Instance.SetProjectLockOpen(ConnectedUser, user, project);
+            return MoProjectsDB.Instance.OpenProject(user, project);
         }
 
-        [HttpRoute("/api/open-project-readonly")]
-        public byte[] OpenProjectReadOnly(string user, string project) => Open(user, project, Store.GetCurrentVersion(user, project));
+        public byte[] OpenProjectReadOnly(string user, string project) => MoProjectsDB.Instance.OpenProject(user, project);
 
-        [HttpRoute("/api/open-project-version")]
-        public byte[] OpenProjectVersion(string user, string project, int version) => Open(user, project, version);
-
-        private byte[] Open(string user, string project, int version)
+        /// <summary>
+        /// The version is the one GetVersions lists: the ID of the project's row of that version.
+        /// </summary>
+        public byte[] OpenProjectVersion(string user, string project, int version)
         {
-            return Store.OpenProject(user, project, version) ?? throw new HttpException(404, "Not found", $"No project {project} of {user}");
+            var info = MoProjectsDB.Instance.GetProjectInfo(version);
+            if (info == null || !string.Equals(info.Dealer, user, StringComparison.OrdinalIgnoreCase) || info.Project != project)
+                throw new HttpException(404, "Not found", $"No version {version} of the project {project} of {user}");
+            return MoProjectsDB.Instance.GetProjectData(version);
         }
 
-        [HttpRoute("/api/select-project-version")]
-        public void SelectProjectVersion(string user, string project, int version)
-        {
-            Store.SelectVersion(user, project, version);
-        }
+        public ProjectLock GetProjectLock(string user, string project) => MoProjectLocksDB.Instance.GetProjectLock(ConnectedUser, user, project);
 
-        [HttpRoute("/api/delete-projects")]
-        public void DeleteProjects(string user, string[] projects)
-        {
-            foreach (var project in projects)
-                Store.DeleteProject(user, project);
-        }
+        public ProjectLockDTO[] GetProjectLocks() => MoProjectLocksDB.Instance.GetProjectLocks();
 
-        [HttpRoute("/api/get-project-lock")]
-        public JObject GetProjectLock(string user, string project)
+        public bool UnlockProjects(ProjectLockDTO[] projectLockDTOs) => MoProjectLocksDB.Instance.UnlockProjects(projectLockDTOs);
+
+        /// <summary>
+        /// MoDraw closes: the lock the user holds is given back.
+        /// </summary>
+        public void Exit() => MoProjectLocksDB.Instance.SetProjectLockOpen(ConnectedUser, "", "");
+
+        /// <summary>
+        /// The name of the project's quote, asked for before each save: the one its current version
+        /// has, else the next number after the quote names of the user's prefix (MoProjectsDB's
+        /// prefix and year), e.g. 26-00001.
+        /// </summary>
+        public string GetProjectQuoteName(string user, string project, string opportunityId)
         {
-            var held = Locks.Values.FirstOrDefault(x => string.Equals((string)x["User"], user, StringComparison.OrdinalIgnoreCase) && (string)x["Project"] == project);
-            return new JObject
+            var current = MoProjectsDB.Instance.GetProjects(user).FirstOrDefault(p => p.Project == project)?.QuoteName;
+            if (!string.IsNullOrEmpty(current))
+                return current;
+            var prefix = MoProjectsDB.Instance.GetCurrentPrefix(user) + "-";
+            using (var connection = Connect("modraw"))
             {
-                ["ConnectedUser"] = ConnectedUser,
-                ["User"] = user,
-                ["Project"] = project,
-                ["UserLock"] = held?["UserLock"] ?? "",
-                ["LastDate"] = held?["LastDate"] ?? DateTime.Now,
-                ["Locked"] = held != null,
-                ["Opened"] = held != null,
-                ["Saved"] = Store.ProjectExists(user, project),
-            };
+                var last = connection.ExecuteScalar<long?>("SELECT MAX(CAST(SUBSTRING(QuoteName, @start) AS UNSIGNED)) FROM modraw.Projects WHERE QuoteName LIKE CONCAT(@prefix, '%')",
+                    new { prefix, start = prefix.Length + 1 });
+                return prefix + ((last ?? 0) + 1).ToString("00000");
+            }
         }
 
-        private void TakeLock(string user, string project)
+        // ----- quotes of the sales system
+
+        public MySqlQuote[] GetMoDrawQuotes(string[] quoteIds) => MoMoneyDB.Instance.GetMoDrawQuotes(quoteIds);
+
+        public bool UpdateQuoteTechUser(string quoteName, string technician) => MoMoneyDB.Instance.UpdateQuoteTechUser(quoteName, technician);
+
+        public bool UpdateQuoteTechHours(string quoteName, double hours) => MoMoneyDB.Instance.UpdateQuoteTechHours(quoteName, hours);
+
+        public bool UpdateQuoteStatus(string quoteName, string status) => MoMoneyDB.Instance.UpdateQuoteStatus(quoteName, status);
+
+        public bool UpdateQuoteErrorCount(string quoteName, int errorsCount) => MoMoneyDB.Instance.UpdateQuoteErrorCount(quoteName, errorsCount);
+
+        public bool UpdateQuoteErrors(string quoteName, string errors) => MoMoneyDB.Instance.UpdateQuoteErrors(quoteName, errors);
+
+        public bool UpdateQuoteProductType(string quoteName, string productType) => MoMoneyDB.Instance.UpdateQuoteProductType(quoteName, productType);
+
+        public bool UpdateQuoteModifiedBOM(string quoteName, bool? modifiedBOM) => MoMoneyDB.Instance.UpdateQuoteModifiedBOM(quoteName, modifiedBOM);
+
+        public bool UpdateQuoteProductList(string quoteName, string products) => MoMoneyDB.Instance.UpdateQuoteProductList(quoteName, products);
+
+        public bool UpdateQuoteProductLineList(string quoteName, string productLines) => MoMoneyDB.Instance.UpdateQuoteProductLineList(quoteName, productLines);
+
+        public bool UpdateQuoteNoteOrderEntry(string quoteName, string note) => MoMoneyDB.Instance.UpdateQuoteNoteOrderEntry(quoteName, note);
+
+        public bool UpdateQuoteNoteCSR(string quoteName, string note) => MoMoneyDB.Instance.UpdateQuoteNoteCSR(quoteName, note);
+
+        public bool UpdateQuoteSentOrderEntry(string quoteName, bool value) => MoMoneyDB.Instance.UpdateQuoteSentOrderEntry(quoteName, value);
+
+        public bool UpdateQuoteTechPostValid(string quoteName, bool valid, string byTech, DateTime? dateTime) => MoMoneyDB.Instance.UpdateQuoteTechPostValid(quoteName, valid, byTech, dateTime);
+
+        // ----- products and prices
+
+        public Material GenerateMaterial(string user, string project, string country, string language, ItemRequest itemRequest)
         {
-            Locks[ConnectedUser] = new JObject { ["User"] = user, ["Project"] = project, ["UserLock"] = ConnectedUser, ["LastDate"] = DateTime.Now };
+            return Money.GenerateMaterial(project, country, language, new[] { itemRequest }).FirstOrDefault();
         }
 
-        [HttpRoute("/api/get-templates")]
-        public string[] GetTemplates(string user) => Store.GetTemplateNames(user);
+        public Material[] GenerateMaterials(string user, string project, string country, string language, ItemRequest[] requests)
+        {
+            return Money.GenerateMaterial(project, country, language, requests);
+        }
 
-        [HttpRoute("/api/open-template")]
-        public byte[] OpenTemplate(string user, string templateName) => Store.OpenTemplate(user, templateName);
+        public DiscountDate[] GetDiscountDates(DateTime lastModified) => Money.GetDiscountDates(lastModified);
 
-        [HttpRoute("/api/save-template")]
-        public void SaveTemplate(string user, string templateName, byte[] data) => Store.SaveTemplate(user, templateName, data);
+        public DiscountUnit[] GetDiscounts(DateTime lastModified) => Money.GetDiscounts(lastModified);
 
-        [HttpRoute("/api/delete-template")]
-        public void DeleteTemplate(string user, string templateName) => Store.DeleteTemplate(user, templateName);
+        public DiscountName[] GetDiscountNames() => Money.GetDiscountNames();
+
+        public float GetTaux() => Money.GetTaux();
+
+        public ColorListDTO[] GetColorLists() => Colors.GetColorLists();
+
+        public ColorListItemDTO[] GetColorListItems() => Colors.GetColorListItems();
+
+        public ColorDTO[] GetColors() => Colors.GetColors();
+
+        public AbstractMaterial[] FindMaterials(string searchExpression) => Factory.FindMaterials(searchExpression);
+
+        public string CreateProduct(AbstractMaterial material) => Factory.Create(material);
+
+        /// <summary>
+        /// Reloads the products database.
+        /// </summary>
+        public void UpdateDb() => Factory.ReInitialize();
+
+        /// <summary>
+        /// The quote's lines, a line of a product that the products database does not know marked
+        /// invalid (the manufacturing routes that a full explosion adds are not part of this
+        /// stand-in).
+        /// </summary>
+        public Quote Explode(Quote quote)
+        {
+            foreach (var line in quote.Lines.Where(line => !string.IsNullOrEmpty(line.Product)))
+                line.Inv = Factory.Create(line.Product).Invalid;
+            return quote;
+        }
+
+        // ----- sales system (MoNet) and orders: none on this machine
+
+        public Product2[] GetProduct2() => new Product2[0];
+
+        public OpportunityWithIdOnly GetOpportunity(string opportunityId) => null;
+
+        public SalesforceOpportunity[] GetOpportunities(string stageName) => new SalesforceOpportunity[0];
+
+        public SalesforceOpportunity[] GetOpportunitiesFromIdNumbers(string[] ids) => new SalesforceOpportunity[0];
+
+        public SalesforceOpportunity[] GetOpportunitiesRecentPO() => new SalesforceOpportunity[0];
+
+        public Order[] SearchOrderIdLike(string orderId, int limit) => new Order[0];
+
+        public Order[] SearchOrderFromOpportunityIds(string[] opportunityIds) => new Order[0];
+
+        // ----- freight, mail, log, documentation
+
+        /// <summary>
+        /// The request is kept with its creation date; the mail that goes with it is logged.
+        /// </summary>
+        public bool AddFreightRequest(FreightRequest request, EmailMessage message)
+        {
+            request.CreationDate = DateTime.Now;
+            using (var connection = Connect("modraw"))
+            {
+                connection.Execute("INSERT INTO modraw.freight_requests (MoDrawUser, CreationDate, Request) VALUES (@user, @date, @json)",
+                    new { user = request.MoDrawUser ?? ConnectedUser, date = request.CreationDate, json = JsonConvert.SerializeObject(request) });
+            }
+            return SendMail(message);
+        }
+
+        public FreightRequest[] GetFreightRequests() => ReadFreightRequests("SELECT * FROM modraw.freight_requests", null);
+
+        public FreightRequest[] GetFreightRequests2(string userId) => ReadFreightRequests("SELECT * FROM modraw.freight_requests WHERE MoDrawUser = @userId", new { userId });
+
+        private static FreightRequest[] ReadFreightRequests(string sql, object parameters)
+        {
+            using (var connection = Connect("modraw"))
+            {
+                return connection.Query(sql, parameters).Select(row =>
+                {
+                    var request = JsonConvert.DeserializeObject<FreightRequest>((string)row.Request);
+                    request.Id = row.Id;
+                    return request;
+                }).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// This stand-in sends no mail: the mail is logged.
+        /// </summary>
+        public bool SendMail(EmailMessage message)
+        {
+            if (message != null)
+                Program.Log(Folder, ConnectedUser, "mail", $"to {message.TO} cc {message.CC} bcc {message.BCC}: {message.Subject} [{string.Join(", ", message.Attachments.Select(a => a.Filename))}] {message.Message}");
+            return true;
+        }
+
+        public void LogMessage(string user, string group, string message) => Program.Log(Folder, user, group, message);
+
+        /// <summary>
+        /// A new ticket, which MoDraw hands to the documentation site (not part of this stand-in).
+        /// </summary>
+        public string CreateDocTicket() => Guid.NewGuid().ToString("N");
     }
 }

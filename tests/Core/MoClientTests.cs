@@ -1,12 +1,7 @@
 using System;
-using System.IO;
+using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Foundation.WebServices;
-using MoClientServer;
-using Tortatia.Config;
 using Tortatia.MoClient;
 using Tortatia.MoDraw.Main;
 using Xunit;
@@ -19,39 +14,17 @@ namespace Tests.Core;
 /// </summary>
 public class MoClientTests : IDisposable
 {
-    private readonly HttpListener Listener = new HttpListener();
+    private readonly StandIn Server = new StandIn();
 
-    public MoClientTests()
-    {
-        var store = new DataStore(Path.Combine(Path.GetTempPath(), "moclient-" + Guid.NewGuid().ToString("N")));
-        store.AddUser("demo", "secret", "Demo User");
-        var port = FreePort();
-        Listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-        Listener.Start();
-        new Thread(() => Program.Serve(Listener, new MoClientService(store), new MoDrawApi(store))) { IsBackground = true }.Start();
-        AllConfigs.MoClientProxyUrl = $"http://127.0.0.1:{port}";
-        MoDrawMain.Instance.Version = "1.0.0.0";
-    }
-
-    public void Dispose() => Listener.Close();
-
-    private static int FreePort()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
-    }
+    public void Dispose() => Server.Dispose();
 
     [Fact]
     public void SignedInUserSavesAProjectAndOpensItBackWithItsWalls()
     {
-        var proxy = new MoClientProxy();
-        MoClientProxy.Setup(proxy);
-        proxy.SetCredentials("demo", "secret");
-        Assert.Equal("demo", proxy.ConnectedUser.User);
-        Assert.Equal("demo", proxy.CurrentUser.User);
+        var login = StandIn.AddUser("demo");
+        var proxy = StandIn.SignIn(login);
+        Assert.Equal(login, proxy.ConnectedUser.User);
+        Assert.Equal(login, proxy.CurrentUser.User);
 
         var project = new Project { Name = proxy.GetNextProjectName() };
         project.CurrentRoom.AddWall(400, 0);
@@ -75,14 +48,45 @@ public class MoClientTests : IDisposable
     }
 
     [Fact]
-    public void WrongPasswordOrUnknownUserIsRefused()
+    public void WrongPasswordUnknownUserOrEmptyLoginIsRefused()
     {
+        var login = StandIn.AddUser("demo");
         var proxy = new RefusalRecorder();
         MoClientProxy.Setup(proxy);
-        var wrongPassword = Assert.Throws<HttpException>(() => proxy.SetCredentials("demo", "wrong"));
-        var unknownUser = Assert.Throws<HttpException>(() => proxy.SetCredentials("nobody", "secret"));
+        var wrongPassword = Assert.Throws<HttpException>(() => proxy.SetCredentials(login, "wrong"));
+        var unknownUser = Assert.Throws<HttpException>(() => proxy.SetCredentials("nobody-" + login, "secret"));
+        var emptyLogin = Assert.Throws<HttpException>(() => proxy.SetCredentials("", ""));
 
-        Assert.Equal(401, wrongPassword.Error.Code);
-        Assert.Equal(401, unknownUser.Error.Code);
+        Assert.Equal(new[] { 401, 401, 401 }, new[] { wrongPassword, unknownUser, emptyLogin }.Select(x => x.Error.Code));
+    }
+
+    /// <summary>
+    /// The refusals the program handles itself are recorded, then handled as it handles them.
+    /// </summary>
+    private class Recorder : MoClientProxy
+    {
+        public readonly List<string> Refusals = new List<string>();
+
+        protected override void ManageException(HttpException ex, string url, string json)
+        {
+            Refusals.Add(ex.Error.Details);
+            base.ManageException(ex, url, json);
+        }
+    }
+
+    [Fact]
+    public void FirstSignInOnAMachineActivatesItThenSignsIn()
+    {
+        var login = StandIn.AddUser("new");
+        var proxy = new Recorder();
+        MoClientProxy.Setup(proxy);
+
+        proxy.SetCredentials(login, "secret");
+
+        Assert.Equal(new[] { HttpError.UserNotRegistered.Details }, proxy.Refusals);
+        Assert.Equal(login, proxy.ConnectedUser.User);
+        // The machine is known from then on.
+        proxy.SetCredentials(login, "secret");
+        Assert.Single(proxy.Refusals);
     }
 }

@@ -1,13 +1,7 @@
 using System;
 using System.Drawing;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Windows.Forms;
 using Foundation.Canvas;
-using MoClientServer;
-using Tortatia.Config;
 using Tortatia.MoClient;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoDraw.Menus;
@@ -32,24 +26,11 @@ public class DrawRoomTests : IDisposable
 
     private static Room Room => MoDrawMain.Instance.Project.CurrentRoom;
 
-    private readonly HttpListener Listener = new HttpListener();
+    private readonly StandIn Server = new StandIn();
 
     public DrawRoomTests()
     {
-        var store = new DataStore(Path.Combine(Path.GetTempPath(), "moclient-" + Guid.NewGuid().ToString("N")));
-        store.AddUser("demo", "secret", "Demo User");
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        Listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-        Listener.Start();
-        new Thread(() => MoClientServer.Program.Serve(Listener, new MoClientService(store), new MoDrawApi(store))) { IsBackground = true }.Start();
-        AllConfigs.MoClientProxyUrl = $"http://127.0.0.1:{port}";
-        MoDrawMain.Instance.Version = "1.0.0.0";
-        var proxy = new MoClientProxy();
-        MoClientProxy.Setup(proxy);
-        proxy.SetCredentials("demo", "secret");
+        StandIn.SignIn(StandIn.AddUser("demo"));
 
         // The rectangular room of a new project, shown on the room canvas.
         MoDrawMain.Instance.NewProject();
@@ -57,7 +38,7 @@ public class DrawRoomTests : IDisposable
         CanvasEnvironment.Canvas = Canvas;
     }
 
-    public void Dispose() => Listener.Close();
+    public void Dispose() => Server.Dispose();
 
     private void Click(float x, float y)
     {

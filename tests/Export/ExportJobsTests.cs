@@ -3,13 +3,8 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using Foundation.Canvas;
-using MoClientServer;
-using Tortatia.Config;
 using Tortatia.MoClient;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoDraw.Menus;
@@ -30,7 +25,7 @@ public class ExportJobsTests : IDisposable
 
     private readonly string Folder = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N"));
     private readonly Project Project = new Project { Name = "Export 1" };
-    private HttpListener Listener;
+    private StandIn Server;
     private readonly Tortatia.MoMoney.IMoMoneyProvider Provider = Tortatia.MoMoney.MoMoneyProvider.Instance;
 
     public ExportJobsTests()
@@ -46,28 +41,15 @@ public class ExportJobsTests : IDisposable
 
     public void Dispose()
     {
-        Listener?.Close();
+        Server?.Dispose();
         Tortatia.MoMoney.MoMoneyProvider.Instance = Provider;
     }
 
     // The quote asks the MoClient server for the discounts: a signed-in user on the stand-in.
     private void SignIn()
     {
-        var store = new DataStore(Path.Combine(Folder, "server"));
-        store.AddUser("demo", "secret", "Demo User");
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        Listener = new HttpListener();
-        Listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-        Listener.Start();
-        new Thread(() => MoClientServer.Program.Serve(Listener, new MoClientService(store), new MoDrawApi(store))) { IsBackground = true }.Start();
-        AllConfigs.MoClientProxyUrl = $"http://127.0.0.1:{port}";
-        MoDrawMain.Instance.Version = "1.0.0.0";
-        var proxy = new MoClientProxy();
-        MoClientProxy.Setup(proxy);
-        proxy.SetCredentials("demo", "secret");
+        Server = new StandIn();
+        StandIn.SignIn(StandIn.AddUser("demo"));
     }
 
     // The pages that the pages dialog ticks by default: the room's plan and the system's elevations.

@@ -1,13 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Windows.Forms;
 using Foundation.Canvas;
-using MoClientServer;
-using Tortatia.Config;
 using Tortatia.MoClient;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoDraw.Menus;
@@ -27,31 +21,18 @@ public class MenuCommandTests : IDisposable
 
     private readonly Canvas2D Canvas = new Canvas2D { Size = new Size(640, 400) };
 
-    private readonly HttpListener Listener = new HttpListener();
+    private readonly StandIn Server = new StandIn();
 
     private static Project Project => MoDrawMain.Instance.Project;
 
     public MenuCommandTests()
     {
-        var store = new DataStore(Path.Combine(Path.GetTempPath(), "moclient-" + Guid.NewGuid().ToString("N")));
-        store.AddUser("demo", "secret", "Demo User");
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        Listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-        Listener.Start();
-        new Thread(() => MoClientServer.Program.Serve(Listener, new MoClientService(store), new MoDrawApi(store))) { IsBackground = true }.Start();
-        AllConfigs.MoClientProxyUrl = $"http://127.0.0.1:{port}";
-        MoDrawMain.Instance.Version = "1.0.0.0";
-        var proxy = new MoClientProxy();
-        MoClientProxy.Setup(proxy);
-        proxy.SetCredentials("demo", "secret");
+        StandIn.SignIn(StandIn.AddUser("demo"));
         MoDrawMain.Instance.NewProject();
         CanvasEnvironment.Canvas = Canvas;
     }
 
-    public void Dispose() => Listener.Close();
+    public void Dispose() => Server.Dispose();
 
     /// <summary>
     /// Answers the first dialog of type T that opens with the given result.

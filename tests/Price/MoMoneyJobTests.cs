@@ -1,13 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Windows.Forms;
-using MoClientServer;
-using Newtonsoft.Json.Linq;
-using Tortatia.Config;
 using Tortatia.MoClient;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoMoney;
@@ -17,46 +10,20 @@ namespace Tests.Price;
 
 /// <summary>
 /// Pricing a project as its user does it, with the MoClient stand-in on this machine serving the
-/// materials, the quote names and the locks from its data folder.
+/// materials from the products database, the quote names and the locks.
 /// </summary>
 public class MoMoneyJobTests : IDisposable
 {
-    readonly HttpListener Listener = new HttpListener();
+    readonly StandIn Server = new StandIn();
 
-    public MoMoneyJobTests()
-    {
-        var store = new DataStore(Path.Combine(Path.GetTempPath(), "moclient-" + Guid.NewGuid().ToString("N")));
-        store.AddUser("demo", "secret", "Demo User");
-        store.AddUser("other", "secret", "Other User");
-        // The T-base parts in the product table.
-        store.AddRow("materials", JObject.FromObject(new Material { Product = "TP423609S", DescriptionEN = "T-base starter", ProductLine = "TBASE", Price = 300, Weight = 40 }));
-        store.AddRow("materials", JObject.FromObject(new Material { Product = "TP423609A", DescriptionEN = "T-base adder", ProductLine = "TBASE", Price = 200, Weight = 30 }));
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        Listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-        Listener.Start();
-        new Thread(() => Program.Serve(Listener, new MoClientService(store), new MoDrawApi(store))) { IsBackground = true }.Start();
-        AllConfigs.MoClientProxyUrl = $"http://127.0.0.1:{port}";
-        MoDrawMain.Instance.Version = "1.0.0.0";
-    }
-
-    public void Dispose() => Listener.Close();
-
-    static MoClientProxy SignIn(string user)
-    {
-        var proxy = new MoClientProxy();
-        MoClientProxy.Setup(proxy);
-        proxy.SetCredentials(user, "secret");
-        return proxy;
-    }
+    public void Dispose() => Server.Dispose();
 
     [Fact]
     public void SystemPlacedInARoomIsPricedSavedWithItsQuoteAndReopenedUnderItsLock()
     {
         // Signed in, the program loads its tables as MoDrawMain.Initialize does.
-        var proxy = SignIn("demo");
+        var login = StandIn.AddUser("demo");
+        var proxy = StandIn.SignIn(login);
         ProgramStart.Initialize();
         MoDrawMain.Instance.MarketEnums.Initialize(Tortatia.MoDraw.MoDrawResources.markets);
         Country.All = proxy.Countries();
@@ -80,11 +47,17 @@ public class MoMoneyJobTests : IDisposable
         Assert.True(MoDrawMain.Instance.Open(project.Name));
         var opened = MoDrawMain.Instance.Project;
         Assert.NotSame(project, opened);
-        Assert.Equal(("Q00001", 700f), (opened.QuoteName, opened.BOM.TotalListPrice));
+        Assert.Matches(@"^\d\d-\d{5}$", opened.QuoteName);
+        Assert.Equal(700f, opened.BOM.TotalListPrice);
         Assert.Equal(700f, MoClientProxy.Instance.GetProjects().Single().ListPrice);
         Assert.False(MoClientProxy.Instance.GetProjectLock(project.Name).IsLocked());
-        var other = SignIn("other");
-        other.SetCurrentUser("demo");
+        var other = StandIn.SignIn(StandIn.AddUser("other"));
+        other.SetCurrentUser(login);
         Assert.True(other.GetProjectLock(project.Name).IsLocked());
+
+        // File > Exit gives the lock back.
+        MoClientProxy.Setup(proxy);
+        new MoDrawForm().ExitMoDraw();
+        Assert.False(other.GetProjectLock(project.Name).IsLocked());
     }
 }
