@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -46,6 +48,9 @@ public class WebServiceRoundTripTests : IDisposable
                 Tags = tags
             };
         }
+
+        [HttpRoute("/projects/open")]
+        public Found Open(string name) => throw new HttpException(404, "Not found", name);
     }
 
     public class ProjectProxy : HttpServiceProxy<ProjectService>
@@ -60,6 +65,8 @@ public class WebServiceRoundTripTests : IDisposable
 
         public Found Find(string name, int count, string[] tags) => Invoke<Found>("Find", name, count, tags);
 
+        public Found Open(string name) => Invoke<Found>("Open", name);
+
         protected override Dictionary<string, string> GetExtraQueryArguments() => new() { ["culture"] = "fr-CA" };
 
         // The program asks the user to retry; here the failure ends the call.
@@ -68,6 +75,9 @@ public class WebServiceRoundTripTests : IDisposable
 
     private readonly HttpListener Listener = new();
     private readonly string BaseUrl;
+    // What each request leaves escaping Process, null when nothing: the server stand-in runs it on
+    // a bare thread, so an escaping exception ends the server.
+    private readonly BlockingCollection<Exception> Escaped = new();
 
     public WebServiceRoundTripTests()
     {
@@ -87,7 +97,19 @@ public class WebServiceRoundTripTests : IDisposable
                 while (Listener.IsListening)
                 {
                     var context = Listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ => service.Process(context));
+                    ThreadPool.QueueUserWorkItem(_ =>
+                    {
+                        Exception escaped = null;
+                        try
+                        {
+                            service.Process(context);
+                        }
+                        catch (Exception ex)
+                        {
+                            escaped = ex;
+                        }
+                        Escaped.Add(escaped);
+                    });
                 }
             }
             catch (Exception)
@@ -118,5 +140,30 @@ public class WebServiceRoundTripTests : IDisposable
 
         Assert.Equal(401, ex.Error.Code);
         Assert.Equal("Authentication failed", ex.Error.Message);
+    }
+
+    [Fact]
+    public void RouteErrorReachesTheCallerWithItsCode()
+    {
+        var ex = Assert.Throws<HttpException>(() => new ProjectProxy(BaseUrl, "secret").Open("plan"));
+
+        Assert.Equal(404, ex.Error.Code);
+        Assert.Equal("plan", ex.Error.Details);
+    }
+
+    [Fact]
+    public void PostWithoutBodyIsRefusedAndNothingEscapesProcess()
+    {
+        var uri = new Uri(BaseUrl);
+        using (var client = new TcpClient(uri.Host, uri.Port))
+        {
+            var request = Encoding.ASCII.GetBytes($"POST /projects/find HTTP/1.1\r\nHost: {uri.Authority}\r\n" +
+                $"Authorization: {HttpServiceProxy<ProjectService>.CreateAuthorizationValue("anna", "secret")}\r\n\r\n");
+            client.GetStream().Write(request, 0, request.Length);
+            Assert.StartsWith("HTTP/1.1 411", new StreamReader(client.GetStream()).ReadLine());
+        }
+
+        Assert.True(Escaped.TryTake(out var escaped, 5000));
+        Assert.Null(escaped);
     }
 }

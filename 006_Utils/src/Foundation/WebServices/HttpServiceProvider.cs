@@ -3,6 +3,8 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
@@ -100,7 +102,15 @@ namespace Foundation.WebServices
 
         protected void SendError(HttpListenerContext context, HttpError error)
         {
-            SendResponse(context, JsonConvert.SerializeObject(error), "text/json", error.Code);
+            try
+            {
+                SendResponse(context, JsonConvert.SerializeObject(error), "text/json", error.Code);
+            }
+            catch (ObjectDisposedException)
+            {
+                // The listener has answered and closed this response already: Mono's listener
+                // answers a POST without Content-Length with 411 and still hands its context out.
+            }
         }
 
         protected void SetCredentials(HttpListenerContext context, HttpCredentials credentials)
@@ -136,9 +146,18 @@ namespace Foundation.WebServices
             // Must be set before Invoke, because handlers read the context through the current
             // thread.
             SetCurrentHttpListenerContext(context);
-            // Exceptions from the handler come wrapped in TargetInvocationException, so an
-            // HttpException thrown inside is reported as 520.
-            var result = methodInfo.Invoke(this, parameters.ToArray());
+            object result;
+            try
+            {
+                result = methodInfo.Invoke(this, parameters.ToArray());
+            }
+            catch (TargetInvocationException ex)
+            {
+                // The handler's own exception goes on to Process, so an HttpException keeps its code.
+                ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                throw;
+            }
+
             var json = JsonConvert.SerializeObject(result);
             SendJSON(context, json);
         }
