@@ -40,3 +40,23 @@ REPLACE INTO products (GenericNo, Code, Lookup, Format, Unit, DescriptionEN, Des
 REPLACE INTO pricing (PricingNo, Code, H, L, P, Price, Weight, Unit) VALUES
   (1, 'CMEQ', -1, 108, 24, 2450, 310, 0),
   (2, 'CMEQ', -1, 144, 24, 3100, 400, 0);
+
+-- SmartSpace 2M as Products > Mobile Storage Systems > SMARTSPACE 2M places it (3 double-face
+-- mobile carriages, a single-face fixed one, 72" carriages): its parts, in the formats that the
+-- program writes their sizes in; Unit 1 prices by the foot of the length, 0 by the piece.
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (20, 'SSP.450', 'SSP.450.{L:0000_8TH}', 1, 22, 3.5, 'SMARTSPACE FLOOR RAIL {L}', 'RAIL DE PLANCHER SMARTSPACE {L}', 'SP', 0, 0, 'PL * 4'),
+  (21, 'SSP.601.401', 'SSP.601.401.{L:0000_8TH}', 1, 9, 1.5, 'SMARTSPACE RAIL TIE BAR {L}', 'BARRE DE LIAISON DE RAIL SMARTSPACE {L}', 'SP', 0, 0, 'PL * 2'),
+  (22, 'D19.360.001', 'D19.360.001', 0, 1.5, 0.1, 'RAIL SHIM', 'CALE DE RAIL', 'SP', 0, 0, '1'),
+  (23, 'SSP.160.003', 'SSP.160.003', 0, 6, 0.5, 'SMARTSPACE RAIL STOP', 'BUTÉE DE RAIL SMARTSPACE', 'SP', 0, 0, '3'),
+  (24, 'SSP.600.100', 'SSP.600.100.{L:0000_8TH}', 1, 15, 2.5, 'SMARTSPACE CARRIAGE LONGERON {L}', 'LONGERON DE CHARIOT SMARTSPACE {L}', 'SP', 1, 1, 'PL * 2'),
+  (25, 'SSP.600.101', 'SSP.600.101.{L:0000_8TH}', 1, 15, 2.5, 'SMARTSPACE CARRIAGE LONGERON {L}, OPPOSITE SIDE', 'LONGERON DE CHARIOT SMARTSPACE {L}, CÔTÉ OPPOSÉ', 'SP', 1, 1, 'PL * 2'),
+  (26, 'SSP.427.003', 'SSP.427.003', 0, 12, 1.5, 'SMARTSPACE CARRIAGE END PLATE', 'PLAQUE D''EXTRÉMITÉ DE CHARIOT SMARTSPACE', 'SP', 1, 1, '2'),
+  (27, 'SSP.427.004', 'SSP.427.004', 0, 14, 1.8, 'SMARTSPACE CARRIAGE PLATE', 'PLAQUE DE CHARIOT SMARTSPACE', 'SP', 1, 1, '2'),
+  (28, 'MOCBUMPS', 'MOCBUMPS.{B:8TH}', 0, 4, 0.2, 'CARRIAGE BUMPER {B}', 'BUTOIR DE CHARIOT {B}', 'SP', 0, 0, '1'),
+  (29, 'SSP.414.S', 'SSP.414.{L:0000_8TH}.S', 0, 38, 4, 'SMARTSPACE MANUAL HANDLE SUPPORT {L}', 'SUPPORT DE POIGNÉE MANUELLE SMARTSPACE {L}', 'SP', 1, 1, '5'),
+  (30, 'QS.UB', 'QS.UB', 0, 3.5, 0.3, 'SMARTSHELF UNIVERSAL BRACKET', 'ÉQUERRE UNIVERSELLE SMARTSHELF', 'SS', 1, 1, '1'),
+  (31, 'QS.WFRAME', 'QS.WFRAME/{P:00}.{H:0000_8TH}', 0, 85, 14, 'SMARTSHELF WELDED FRAME {P} x {H}', 'CADRE SOUDÉ SMARTSHELF {P} x {H}', 'SS', 1, 1, '10'),
+  (32, 'QS.NCP', 'QS.NCP/{P:00}.{H:x10}', 0, 48, 9, 'SMARTSHELF CLOSURE PANEL {P} x {H}', 'PANNEAU DE FERMETURE SMARTSHELF {P} x {H}', 'SS', 1, 1, '6'),
+  (33, 'QS.XSBST', 'QS.XSBST{N:#}.{L:8TH}.01', 0, 26, 3, 'SMARTSHELF SWAY BRACE {L}', 'CONTREVENTEMENT SMARTSHELF {L}', 'SS', 1, 1, '5'),
+  (34, 'QS.XSBDT', 'QS.XSBDT{N:#}.{L:8TH}.01', 0, 30, 3.5, 'SMARTSHELF SWAY BRACE {L}, BACK-TO-BACK', 'CONTREVENTEMENT SMARTSHELF {L}, DOS À DOS', 'SS', 1, 1, '5');

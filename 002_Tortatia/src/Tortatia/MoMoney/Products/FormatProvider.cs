@@ -35,6 +35,10 @@ namespace Tortatia.MoMoney.Products
             this.AddFormatter(FormatEnum.Format_StringXX, new StringXFormatter(2), "XX");
             this.AddFormatter(FormatEnum.Format_StringXXXX, new StringXFormatter(4), "XXXX");
             this.AddFormatter(FormatEnum.Format_IndexXX, new IndexXXFormatter(), "IndexXX");
+            // The formats of a description's values (GenericValue.GetDescription): no product
+            // format names them, so they have no code.
+            this.Formatters.Add(FormatEnum.Format_NumberWithSupNumber, new NumberWithSupNumberFormatter());
+            this.Formatters.Add(FormatEnum.Format_Letter, new StringFormatter());
             this.InitializeRegExFormat();
         }
 

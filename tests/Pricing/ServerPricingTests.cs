@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using Tortatia.MoDraw.Main;
+using Tortatia.MoMoney;
+using Tortatia.MoMoney.Products.V2;
+using Tortatia.Products.SmartSpace;
+using Xunit;
+
+namespace Tests.Pricing;
+
+/// <summary>
+/// Pricing on the server side, as the MoClient server does it: its data folder holds the shipped
+/// Configurator file, MoMoneyDB.Initialize loads it and the products of moproducts (schema and seed
+/// of 002_Tortatia/Database), and ServerMoMoneyProvider answers the requests.
+/// </summary>
+public class ServerPricingTests : IDisposable
+{
+    readonly string Folder = Path.Combine(Path.GetTempPath(), "moproducts-" + Guid.NewGuid().ToString("N"));
+
+    public ServerPricingTests()
+    {
+        Directory.CreateDirectory(Folder);
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_Tortatia/Database/V2Product.configurator"),
+            Path.Combine(Folder, "V2Product.configurator"));
+        MoMoneyDB.Initialize(Folder, false);
+    }
+
+    public void Dispose()
+    {
+        ConfiguratorFileMonitor.Stop();
+        GenericV2Resolver.Reset();
+        Directory.Delete(Folder, true);
+    }
+
+    static Material Price(ItemRequest request) =>
+        new ServerMoMoneyProvider().GenerateMaterial("", "CA_East", "EN", new[] { request }).Single();
+
+    [Fact]
+    public void SmartSpacePlacedByItsDialogIsPricedFromTheProductRows()
+    {
+        // SMARTSPACE 2M placed as MoDrawMain.AddSystem and its dialog's Save do it: three
+        // double-face mobile carriages and a single-face fixed one, 72" long.
+        ProgramStart.Initialize();
+        var system = (SmartSpaceSystem)SystemTemplate.CreateSmartSpaceManual();
+        _ = new SystemRef(system);
+        system.IsNew = true;
+        system.AddCarriages(3, true, true);
+        system.AddCarriages(1, false, false);
+        system.AddAisles(1, 36);
+        system.AutoArrange();
+        system.Build();
+        system.Initialize();
+        var provider = MoMoneyProvider.Instance;
+        var bom = new BOM();
+        try
+        {
+            MoMoneyProvider.Instance = new ServerMoMoneyProvider();
+            system.Calculate(bom);
+            bom.Finish();
+        }
+        finally
+        {
+            MoMoneyProvider.Instance = provider;
+        }
+
+        var lines = bom.GetFlatMaterials().ToList();
+        Assert.Equal(17, lines.Count);
+        Assert.DoesNotContain(lines, line => line.Invalid);
+        // A 48" rail at 22 a foot, its length in its description.
+        var rail = lines.Single(line => line.Product == "SSP.450.0480");
+        Assert.Equal((88f, "SMARTSPACE FLOOR RAIL [inch:48]"), (rail.UnitPrice(), rail.DescriptionEN));
+    }
+
+    [Fact]
+    public void TelletraCarriageIsPricedFromTheTierOfItsSizeAndTheInstallTimeOfItsKind()
+    {
+        // A double-face mechanical SmartShelf carriage, 108" long (3 x 36") and 24" wide: the
+        // first tier of CMEQ at least that size, and 9 ft at 6 ft an hour (CHDF).
+        var material = Price(ItemRequest.CreateTelletraCarriage(1, "ME", "Q", 24, 108, "36", "3x36\"", false, true, false, 0, false, false, "104.006"));
+
+        Assert.Equal(("CMEQ.108.36/24", 2450f, 310f, 1.5f, false), (material.Product, material.Price, material.Weight, material.Time, material.Invalid));
+    }
+
+    [Fact]
+    public void SkuTypedInMoMoneyIsPricedByTheConfiguratorFile()
+    {
+        // The request of a product typed in the BOM (BOMControl.ModifyProductName): no product row
+        // matches it, the workbench of V2Product.configurator does. 400, +5 an inch over 60, +150
+        // for a steel top.
+        var material = Price(ItemRequest.CreateProduct("WB-72-30S"));
+
+        Assert.Equal(("WB-72-30S", "WORKBENCH 72 X 30 IN, STEEL TOP", 610f, 169f, "AC"),
+            (material.Product, material.DescriptionEN, material.Price, material.Weight, material.ProductLine));
+        Assert.False(material.Invalid);
+    }
+}
