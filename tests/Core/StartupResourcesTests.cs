@@ -3,6 +3,7 @@ using Foundation;
 using Foundation.Canvas;
 using Foundation.Data;
 using Tortatia.MoDraw;
+using Utils.Core;
 using Xunit;
 using Library = Utils.Model.Library;
 
@@ -24,6 +25,22 @@ public class StartupResourcesTests
         Assert.Equal("Delete this item ?", Globalization.GetText("Message.DeleteThisItemYesNo"));
         Assert.Equal("Walls", Globalization.GetText("Walls"));
         Globalization.SetCulture(Globalization.CULTURE_EN);
+    }
+
+    [Fact]
+    public void EachUnitOfTheStatusBarHasItsText()
+    {
+        Globalization.Load(MoDrawResources.MoDrawMessages);
+
+        // The status bar shows the translated Description() of the project's measure system.
+        foreach (MeasureSystem system in new MeasureSystem[] { new ImperialMeasureSystem(), new MetricMeasureSystem() })
+        {
+            foreach (var unit in system.UnitItems().Keys)
+            {
+                system.Unit = unit;
+                Assert.Equal(system.UnitItems()[unit], Globalization.GetText(system.Description()));
+            }
+        }
     }
 
     [Fact]
