@@ -158,12 +158,18 @@ namespace Foundation
         }
 
         /// <summary>
-        /// Choices are only loaded when ChoicesChanged fires, so the list starts empty until the
-        /// view raises that event.
+        /// The list takes the view's choices, value, visibility and enabled state when it is made,
+        /// and follows each later change; picking a choice sets the view's value.
         /// </summary>
         public static ComboBox CreateComboBox<T>(this DataView<T> dataView)
         {
-            ComboBox comboBox = new ComboBox();
+            ComboBox comboBox = new ComboBox
+            {
+                Visible = dataView.Visible,
+                Enabled = dataView.Enabled
+            };
+            comboBox.SetChoices(dataView.GetChoices());
+            comboBox.SelectedValue = dataView.Value;
             {
                 dataView.ValueChanged += delegate () { comboBox.SelectedValue = dataView.Value; };
                 dataView.ChoicesChanged += delegate ()
