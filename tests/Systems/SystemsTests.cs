@@ -190,6 +190,33 @@ public class SystemsTests
     }
 
     [Fact]
+    public void ArchiveWizardPlacesItsCarriagesAndTheBoxesItShowed()
+    {
+        Foundation.Windows.Platform.Instance ??= new Foundation.Windows.WinForms.Platform();
+        // OK in the wizard (its default space, 33' by 16', shows 840 boxes), then in the Telletra Properties.
+        var timer = new System.Windows.Forms.Timer { Interval = 200 };
+        timer.Tick += (s, e) =>
+        {
+            var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault();
+            if (form?.Text == "Archive Application")
+                Descendants(form).OfType<System.Windows.Forms.Button>().First(x => x.Text == "OK").PerformClick();
+            else if (form != null)
+                form.DialogResult = System.Windows.Forms.DialogResult.OK;
+        };
+        var room = MoDrawMain.Instance.Project.CurrentRoom;
+        timer.Start();
+        Tortatia.MoDraw.Wizards.Archive.ArchiveWizard.Start();
+        timer.Stop();
+
+        var placed = (BaseSystem)room.Systems.Last().SystemTortatia;
+        Assert.Equal(10, placed.GetAllCarriages().Count());
+        Assert.Equal(840, placed.BoxesCount);
+    }
+
+    static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control) =>
+        control.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
+
+    [Fact]
     public void SafeRakWizardLaysOutBaysAndCarriagesEachWithItsEmergencyStop()
     {
         // The default answers: five mobile carriages over four 72" bays.

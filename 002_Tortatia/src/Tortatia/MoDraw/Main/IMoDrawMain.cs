@@ -119,7 +119,7 @@ namespace Tortatia.MoDraw.Main
 
     void EndRoom();
 
-    void AddSystem(CoreSystem system);
+    void AddSystem(CoreSystem system, bool isNew = true);
 
     void AddObject(Object2D item);
 

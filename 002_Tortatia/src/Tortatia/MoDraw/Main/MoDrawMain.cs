@@ -151,12 +151,14 @@ namespace Tortatia.MoDraw.Main
         /// Adds the specified system to the project.
         /// </summary>
         /// <param name="system">The system.</param>
-        public void AddSystem(CoreSystem system)
+        /// <param name="isNew">False for a system whose maker laid out its rows (the Archive wizard).</param>
+        public void AddSystem(CoreSystem system, bool isNew = true)
         {
-            // IsNew is set before the properties dialog so it can treat the system as new. If the
-            // dialog is cancelled, nothing is added to the undo history.
+            // IsNew is set before the properties dialog: a new system has its rows laid out there
+            // from the counts chosen, one that is not new keeps its rows. If the dialog is
+            // cancelled, nothing is added to the undo history.
             SystemRef item = new SystemRef(system);
-            system.IsNew = true;
+            system.IsNew = isNew;
             if (item.ShowProperties() != System.Windows.Forms.DialogResult.OK)
             {
                 return;

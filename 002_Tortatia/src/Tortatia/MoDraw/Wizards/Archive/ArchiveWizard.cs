@@ -118,7 +118,9 @@ namespace Tortatia.MoDraw.Wizards.Archive
             {
                 return;
             }
-            MoDrawMain.Instance.AddSystem(view.CreateSystem());
+            // Placed as not new, so the properties dialog keeps the carriages and archive shelves
+            // that hold the boxes count shown.
+            MoDrawMain.Instance.AddSystem(view.CreateSystem(), false);
             MoDrawMain.Instance.Redraw();
         }
 
