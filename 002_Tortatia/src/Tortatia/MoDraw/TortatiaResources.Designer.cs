@@ -1192,92 +1192,92 @@ namespace Tortatia.MoDraw {
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        public static global::System.Drawing.Bitmap Report_BOMCustomer {
+        public static byte[] Report_BOMCustomer {
             get {
                 object obj = ResourceManager.GetObject("Report_BOMCustomer", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return ((byte[])(obj));
             }
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        public static global::System.Drawing.Bitmap Report_BOMElectricalOptions {
+        public static byte[] Report_BOMElectricalOptions {
             get {
                 object obj = ResourceManager.GetObject("Report_BOMElectricalOptions", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return ((byte[])(obj));
             }
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        public static global::System.Drawing.Bitmap Report_BOMElectricalPrices {
+        public static byte[] Report_BOMElectricalPrices {
             get {
                 object obj = ResourceManager.GetObject("Report_BOMElectricalPrices", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return ((byte[])(obj));
             }
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        public static global::System.Drawing.Bitmap Report_BOMMaterial {
+        public static byte[] Report_BOMMaterial {
             get {
                 object obj = ResourceManager.GetObject("Report_BOMMaterial", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return ((byte[])(obj));
             }
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        public static global::System.Drawing.Bitmap Report_BOMPricing {
+        public static byte[] Report_BOMPricing {
             get {
                 object obj = ResourceManager.GetObject("Report_BOMPricing", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return ((byte[])(obj));
             }
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        public static global::System.Drawing.Bitmap Report_BOMPricingPerRoom {
+        public static byte[] Report_BOMPricingPerRoom {
             get {
                 object obj = ResourceManager.GetObject("Report_BOMPricingPerRoom", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return ((byte[])(obj));
             }
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        public static global::System.Drawing.Bitmap Report_BOMPricingPerSystem {
+        public static byte[] Report_BOMPricingPerSystem {
             get {
                 object obj = ResourceManager.GetObject("Report_BOMPricingPerSystem", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return ((byte[])(obj));
             }
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        public static global::System.Drawing.Bitmap Report_BOMPricingProductLine {
+        public static byte[] Report_BOMPricingProductLine {
             get {
                 object obj = ResourceManager.GetObject("Report_BOMPricingProductLine", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return ((byte[])(obj));
             }
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        public static global::System.Drawing.Bitmap Report_GSA {
+        public static byte[] Report_GSA {
             get {
                 object obj = ResourceManager.GetObject("Report_GSA", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return ((byte[])(obj));
             }
         }
         
@@ -1292,32 +1292,32 @@ namespace Tortatia.MoDraw {
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        public static global::System.Drawing.Bitmap Report_LoadComputation {
+        public static byte[] Report_LoadComputation {
             get {
                 object obj = ResourceManager.GetObject("Report_LoadComputation", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return ((byte[])(obj));
             }
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        public static global::System.Drawing.Bitmap Report_MoDrawStats {
+        public static byte[] Report_MoDrawStats {
             get {
                 object obj = ResourceManager.GetObject("Report_MoDrawStats", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return ((byte[])(obj));
             }
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
-        public static global::System.Drawing.Bitmap Report_SAFERAKOptions {
+        public static byte[] Report_SAFERAKOptions {
             get {
                 object obj = ResourceManager.GetObject("Report_SAFERAKOptions", resourceCulture);
-                return ((global::System.Drawing.Bitmap)(obj));
+                return ((byte[])(obj));
             }
         }
         

@@ -24,10 +24,12 @@ namespace Tortatia.AddIns.GSA
 
         public void PreviewCustomerCopy()
         {
+            new GSAReport(MoDrawMain.Instance.Project, true).Preview();
         }
 
         public void PreviewDealerCopy()
         {
+            new GSAReport(MoDrawMain.Instance.Project, false).Preview();
         }
     }
 }
