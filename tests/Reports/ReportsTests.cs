@@ -1,0 +1,123 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Tortatia.AddIns.GSA;
+using Tortatia.LoadComputation;
+using Tortatia.MoClient;
+using Tortatia.MoDraw.Main;
+using Tortatia.MoMoney;
+using Xunit;
+
+namespace Tests.Reports;
+
+/// <summary>
+/// The report windows that MoMoney, the invoices and the load computation open, on a T-base priced
+/// by the MoClient stand-in: each layout loads and shows the data its caller fills.
+/// </summary>
+public class ReportsTests : IDisposable
+{
+    readonly StandIn Server = new StandIn();
+    readonly string Login = StandIn.AddUser("demo");
+    readonly Project Project;
+    readonly CalculatorControl Calculator;
+
+    public ReportsTests()
+    {
+        Foundation.Platform.Factory.Initialize(new Foundation.Platform.Windows.Factory());
+        var proxy = StandIn.SignIn(Login);
+        ProgramStart.Initialize();
+        MoDrawMain.Instance.MarketEnums.Initialize(Tortatia.MoDraw.MoDrawResources.markets);
+        Country.All = proxy.Countries();
+        ProvinceState.All = proxy.States();
+        DiscountInfo.All = proxy.DiscountInfos();
+
+        // A T-base placed in a new project and priced in MoMoney.
+        MoDrawMain.Instance.NewProject();
+        Project = MoDrawMain.Instance.Project;
+        Project.Market = "OTH";
+        Project.AddSystem(new SystemRef(SystemTemplate.CreateTBase()));
+        Assert.True(Tortatia.MoDraw.Menus.FileSaveCommand.SaveBeforeMoMoney());
+        var form = new ProjectForm();
+        form.Initialize(Project, PageEnum.Calculator);
+        Calculator = form.Controls.OfType<TabControl>().Single().TabPages[1].Controls.OfType<CalculatorControl>().Single();
+    }
+
+    public void Dispose() => Server.Dispose();
+
+    /// <summary>
+    /// The text of each report window that the action opens, modal or not; each is closed.
+    /// </summary>
+    static string Shown(Action open)
+    {
+        var text = new StringBuilder();
+        void Take()
+        {
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Report").ToList())
+            {
+                text.AppendLine(form.Controls.OfType<TextBox>().Single().Text);
+                form.Close();
+            }
+        }
+        EventHandler idle = (sender, e) => Take();
+        Application.Idle += idle;
+        try { open(); }
+        finally { Application.Idle -= idle; }
+        Take();
+        return text.ToString();
+    }
+
+    [Fact]
+    public void MoMoneyPreviewsShowTheProjectLinesAndTotals()
+    {
+        var previews = new (EventHandler click, string[] shown)[]
+        {
+            (Calculator.PrintPreviewPricingToolStripMenuItemClick, new[] { "2 x TP423609A", "List price: 700", "Customer price: 321.3" }),
+            (Calculator.PreviewPricingSummaryToolStripMenuItemClick, new[] { "Project: Project 1", "List price: $700.00", "Net price: $315.00" }),
+            (Calculator.PrintPreviewCustomerToolStripMenuItemClick, new[] { "2 x TP423609A", "Total: 321.3" }),
+            (Calculator.PrintPreviewMaterialsToolStripMenuItemClick, new[] { "1 x TP423609S", "Total weight: 100" }),
+            (Calculator.PreviewPricingRoomToolStripMenuItemClick, new[] { "Room #1  100 lb  700  0.55  315" }),
+            (Calculator.PreviewPricingSystemToolStripMenuItemClick, new[] { "Total items: 315" }),
+            (Calculator.PreviewPricingProductLineToolStripMenuItemClick, new[] { "T-Base  0.1  2 x TP423609A  400" }),
+            (Calculator.PreviewElectricalOptionsPricesToolStripMenuItemClick, new[] { "Electrical case: 0" }),
+            (Calculator.PreviewElectricalOptionsToolStripMenuItem1Click, new[] { "System: #A" }),
+            (Calculator.PreviewSafeRakOptionsToolStripMenuItem_Click, new[] { "System: #A" }),
+        };
+        foreach (var (click, shown) in previews)
+        {
+            var text = Shown(() => click(null, EventArgs.Empty));
+            Assert.All(shown, line => Assert.Contains(line, text));
+        }
+    }
+
+    [Fact]
+    public void InvoiceCopiesShowTheScheduleLinesAndTotals()
+    {
+        // TXMAS > Configure keeps the distributor in the project's options.
+        GSACommand.SetField(Project.Options, "GSA/Distributor", "Acme");
+        var txmas = Shown(() => Calculator.TxMasCustomerCopyToolStripMenuItem1Click(null, EventArgs.Empty));
+        Assert.Contains("GSA invoice - CUSTOMER COPY", txmas);
+        Assert.Contains("Distributor: Acme", txmas);
+        Assert.Contains("Net material: 315", txmas);
+
+        var gsa = Shown(() => new GSA2Module(Project).PreviewDealerReport());
+        Assert.Contains("GSA invoice - DEALER COPY", gsa);
+        Assert.Contains("Material  700", gsa);
+        Assert.Contains("Packaging Fee: 6.3", gsa);
+        Assert.Contains("Grand total: 388.7", gsa);
+    }
+
+    [Fact]
+    public void LoadComputationReportShowsTheSystemFiguresAndARowPerRail()
+    {
+        var telletra = new SystemRef(SystemTemplate.CreateTelletraMechanicalBase());
+        var load = ((ILoadComputation)telletra.SystemTortatia).CreateLoadComputation();
+        load.SetProjectName(Project.Name);
+
+        var text = Shown(() => new LoadComputationReport(load).Preview());
+        Assert.Contains($"Dealer: {Login}   Project: Project 1", text);
+        Assert.Contains("Total sections: 21", text);
+        Assert.Contains("1  18\"  54\"  50.0%", text);
+        Assert.Contains("2  72\"  54\"  50.0%", text);
+    }
+}
