@@ -60,3 +60,31 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
   (32, 'QS.NCP', 'QS.NCP/{P:00}.{H:x10}', 0, 48, 9, 'SMARTSHELF CLOSURE PANEL {P} x {H}', 'PANNEAU DE FERMETURE SMARTSHELF {P} x {H}', 'SS', 1, 1, '6'),
   (33, 'QS.XSBST', 'QS.XSBST{N:#}.{L:8TH}.01', 0, 26, 3, 'SMARTSHELF SWAY BRACE {L}', 'CONTREVENTEMENT SMARTSHELF {L}', 'SS', 1, 1, '5'),
   (34, 'QS.XSBDT', 'QS.XSBDT{N:#}.{L:8TH}.01', 0, 30, 3.5, 'SMARTSHELF SWAY BRACE {L}, BACK-TO-BACK', 'CONTREVENTEMENT SMARTSHELF {L}, DOS À DOS', 'SS', 1, 1, '5');
+
+-- Telletra as Products > Mobile Storage Systems > TELLETRA places it (3 double-face mobile
+-- carriages of 3 x 36" sections, an aisle; SmartShelf 88" high, 12" deep, hooked shelves): its
+-- parts, in the formats that the program writes their sizes in.
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (40, 'RSRATNG', 'RSRATNG/{L:#}', 1, 14, 2.2, 'RAIL WITH ANTI-TIP {L}', 'RAIL AVEC ANTIBASCULEMENT {L}', 'ME', 0, 0, 'PL * 3'),
+  (41, 'ADJFL', 'ADJFL/{L:#}.{P:8TH}', 2, 9, 2.5, 'ADJUSTABLE FLOOR {L} x {P}', 'PLANCHER AJUSTABLE {L} x {P}', 'ME', 0, 0, 'S * 1.5'),
+  (42, 'RAMP', 'RAMP/{L:#}', 1, 45, 6, 'INCLINE RAMP {L}', 'RAMPE INCLINÉE {L}', 'ME', 1, 1, 'PL * 4'),
+  (43, 'TEXTPAINT', 'TEXTPAINT/{L:#}', 1, 6, 0.3, 'ANTI-SLIP PAINT {L}', 'PEINTURE ANTIDÉRAPANTE {L}', 'ME', 0, 0, 'PL * 1'),
+  (44, '00.601.379.04', '00.601.379.04', 0, 18, 1.2, 'FLUSH STOP', 'BUTÉE AFFLEURANTE', 'ME', 1, 1, '10'),
+  (45, 'C10.315.001', 'C10.315.001', 0, 25, 50, 'GROUT BAG', 'SAC DE COULIS', 'ME', 0, 0, '15'),
+  (47, 'MC.WHEEL', 'MC.WHEEL.{P:00}', 0, 95, 12, 'CARRIAGE WHEEL ASSEMBLY {P}', 'ROUE DE CHARIOT {P}', 'ME', 0, 0, '10'),
+  (48, 'MPMEPL', 'MPMEPL{P:8TH}.{H:0000_8TH}A', 0, 140, 22, 'MECHANICAL CARRIAGE END PANEL {P} x {H}', 'PANNEAU D''EXTRÉMITÉ DE CHARIOT MÉCANIQUE {P} x {H}', 'ME', 1, 1, '15'),
+  (49, '00.601.098.01', '00.601.098.01', 0, 6, 0.4, 'ANTI-TIP CLIP', 'ATTACHE ANTIBASCULEMENT', 'ME', 0, 0, '2'),
+  (50, 'L2CHA', 'L2CHA', 0, 2.5, 0.1, 'LABEL HOLDER', 'PORTE-ÉTIQUETTE', 'ME', 0, 0, '1'),
+  (51, 'FRQSCH', 'FRQSCH', 0, 3, 0.3, 'SMARTSHELF FRAME TO CARRIAGE FASTENER', 'FIXATION DE CADRE SMARTSHELF AU CHARIOT', 'SS', 0, 0, '2'),
+  (52, 'QSC', 'QSC{L:8TH}.{P:8TH}SHA', 0, 42, 8, 'SMARTSHELF SLOTTED BOX SHELF {L} x {P}, HOOKED', 'TABLETTE À FENTES SMARTSHELF {L} x {P}, ACCROCHÉE', 'SS', 1, 1, '3'),
+  (53, 'QST', 'QST{L:8TH}.{P:8TH}SHA', 0, 36, 7, 'SMARTSHELF TOP {L} x {P}, HOOKED', 'DESSUS SMARTSHELF {L} x {P}, ACCROCHÉ', 'SS', 1, 1, '3'),
+  (54, '00.620.180.01', '00.620.180.01', 0, 65, 2, 'SAFECRANK HANDLE, BLACK', 'POIGNÉE SAFECRANK, NOIRE', 'ME', 0, 0, '10'),
+  (55, '00.620.182.01', '00.620.182.01', 0, 120, 6, 'SAFECRANK MECHANISM, BACK-TO-BACK', 'MÉCANISME SAFECRANK, DOS À DOS', 'ME', 0, 0, '20'),
+  (56, 'CHH35B19', 'CHH35B19', 0, 12, 0.8, 'HANDLE DRIVE CHAIN', 'CHAÎNE D''ENTRAÎNEMENT DE POIGNÉE', 'ME', 0, 0, '5');
+
+-- Its carriage section (NewCarriage): prefix, length (#N), width, then the extension of length,
+-- wheel rails and traverses, which the extensions table names by an index; priced by the foot.
+REPLACE INTO products (GenericNo, Code, Format, ExtensionFormat, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (46, 'MCSMEU', 'MCSMEU{L:#N}.{P:8TH}.{I:XXXX}', '{E:XXXX}', 1, 220, 30, 'MECHANICAL CARRIAGE SECTION {L} x {P}', 'SECTION DE CHARIOT MÉCANIQUE {L} x {P}', 'ME', 1, 1, 'PL * 6');
+REPLACE INTO extensions (ID, Code, Extension, `Index`) VALUES
+  (1, 'MCSMEU', '109250201863090630000002036630726300000000000000000000', '01');

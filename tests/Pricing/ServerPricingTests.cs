@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Tortatia.MoDraw.Main;
@@ -36,6 +37,25 @@ public class ServerPricingTests : IDisposable
     static Material Price(ItemRequest request) =>
         new ServerMoMoneyProvider().GenerateMaterial("", "CA_East", "EN", new[] { request }).Single();
 
+    // The system's quote, each line priced by the server.
+    static List<Material> Quote(Tortatia.Products.Shared.CoreSystem system)
+    {
+        var provider = MoMoneyProvider.Instance;
+        var bom = new BOM();
+        try
+        {
+            MoMoneyProvider.Instance = new ServerMoMoneyProvider();
+            system.Calculate(bom);
+            bom.Finish();
+        }
+        finally
+        {
+            MoMoneyProvider.Instance = provider;
+        }
+
+        return bom.GetFlatMaterials().ToList();
+    }
+
     [Fact]
     public void SmartSpacePlacedByItsDialogIsPricedFromTheProductRows()
     {
@@ -51,25 +71,42 @@ public class ServerPricingTests : IDisposable
         system.AutoArrange();
         system.Build();
         system.Initialize();
-        var provider = MoMoneyProvider.Instance;
-        var bom = new BOM();
-        try
-        {
-            MoMoneyProvider.Instance = new ServerMoMoneyProvider();
-            system.Calculate(bom);
-            bom.Finish();
-        }
-        finally
-        {
-            MoMoneyProvider.Instance = provider;
-        }
-
-        var lines = bom.GetFlatMaterials().ToList();
+        var lines = Quote(system);
         Assert.Equal(17, lines.Count);
         Assert.DoesNotContain(lines, line => line.Invalid);
         // A 48" rail at 22 a foot, its length in its description.
         var rail = lines.Single(line => line.Product == "SSP.450.0480");
         Assert.Equal((88f, "SMARTSPACE FLOOR RAIL [inch:48]"), (rail.UnitPrice(), rail.DescriptionEN));
+    }
+
+    // The Telletra Properties dialog with the carriage counts chosen before its OK.
+    class TelletraPlaced : Tortatia.MoSystems.Telletra.TelletraMechanicalControl
+    {
+        public TelletraPlaced(Tortatia.Products.Shared.CoreSystem system) : base(system)
+        {
+            CurrentProperty.DoubleFaceMobileCount.Value = 3;
+            CurrentProperty.AisleCount.Value = 1;
+            CurrentProperty.AisleWidth.Value = 36;
+        }
+    }
+
+    [Fact]
+    public void TelletraPlacedByItsDialogIsPricedFromTheProductRows()
+    {
+        // Products > Mobile Storage Systems > TELLETRA, three double-face mobile carriages and an
+        // aisle chosen, OK (MoDrawMain.AddSystem).
+        ProgramStart.Initialize();
+        var system = SystemTemplate.CreateTelletraMechanical();
+        var item = new SystemRef(system);
+        system.IsNew = true;
+        new TelletraPlaced(system).Accept();
+        var lines = Quote(item.SystemTortatia);
+        Assert.Equal(23, lines.Count);
+        Assert.DoesNotContain(lines, line => line.Invalid);
+        // Each carriage is one section, 109.25" by 24", named by the index of its rails and
+        // traverses, at 220 a foot.
+        var section = lines.Single(line => line.Product.StartsWith("MCSMEU"));
+        Assert.Equal(("MCSMEU10925.240.01", 3, 2002.92f), (section.Product, section.Count, section.UnitPrice()));
     }
 
     [Fact]
