@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Sets up the MariaDB databases of the MoClient service on this machine: starts the server (table
 # names that ignore case), makes the program's database user (root signs in by socket) and loads,
-# for each database, its schema (NAME.sql) and its seed (NAME-seed.sql). Both are written to be loaded again on a loaded database.
+# for each database, its schema (NAME.sql) and its seed (NAME-seed.sql). Both are written to be
+# loaded again on a loaded database.
 set -eu
 cd "$(dirname "$0")"
 # The program's SQL names its tables in more than one case (Projects, modraw.projects), as a
