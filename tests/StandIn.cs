@@ -7,6 +7,7 @@ using MoClientServer;
 using Tortatia.Config;
 using Tortatia.MoClient;
 using Tortatia.MoDraw.Main;
+using Tortatia.MoMoney;
 
 namespace Tests;
 
@@ -58,6 +59,20 @@ internal sealed class StandIn : IDisposable
         var proxy = new MoClientProxy();
         MoClientProxy.Setup(proxy);
         proxy.SetCredentials(login, "secret");
+        return proxy;
+    }
+
+    /// <summary>
+    /// Signed in, the program loads its tables as MoDrawMain.Initialize does.
+    /// </summary>
+    public static MoClientProxy SignInAndLoadTables(string login)
+    {
+        var proxy = SignIn(login);
+        ProgramStart.Initialize();
+        MoDrawMain.Instance.MarketEnums.Initialize(Tortatia.MoDraw.MoDrawResources.markets);
+        Country.All = proxy.Countries();
+        ProvinceState.All = proxy.States();
+        DiscountInfo.All = proxy.DiscountInfos();
         return proxy;
     }
 }

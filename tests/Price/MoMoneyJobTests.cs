@@ -21,14 +21,8 @@ public class MoMoneyJobTests : IDisposable
     [Fact]
     public void SystemPlacedInARoomIsPricedSavedWithItsQuoteAndReopenedUnderItsLock()
     {
-        // Signed in, the program loads its tables as MoDrawMain.Initialize does.
         var login = StandIn.AddUser("demo");
-        var proxy = StandIn.SignIn(login);
-        ProgramStart.Initialize();
-        MoDrawMain.Instance.MarketEnums.Initialize(Tortatia.MoDraw.MoDrawResources.markets);
-        Country.All = proxy.Countries();
-        ProvinceState.All = proxy.States();
-        DiscountInfo.All = proxy.DiscountInfos();
+        var proxy = StandIn.SignInAndLoadTables(login);
         MoDrawMain.Instance.NewProject();
         var project = MoDrawMain.Instance.Project;
         project.Market = "OTH";

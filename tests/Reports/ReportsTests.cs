@@ -25,12 +25,7 @@ public class ReportsTests : IDisposable
     public ReportsTests()
     {
         Foundation.Platform.Factory.Initialize(new Foundation.Platform.Windows.Factory());
-        var proxy = StandIn.SignIn(Login);
-        ProgramStart.Initialize();
-        MoDrawMain.Instance.MarketEnums.Initialize(Tortatia.MoDraw.MoDrawResources.markets);
-        Country.All = proxy.Countries();
-        ProvinceState.All = proxy.States();
-        DiscountInfo.All = proxy.DiscountInfos();
+        StandIn.SignInAndLoadTables(Login);
 
         // A T-base placed in a new project and priced in MoMoney.
         MoDrawMain.Instance.NewProject();
