@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using Tortatia.MoDesigner;
+using Tortatia.MoDesigner.Products;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoMoney;
 using Tortatia.MoMoney.Products.V2;
@@ -120,15 +123,24 @@ public class ServerPricingTests : IDisposable
     }
 
     [Fact]
-    public void SkuTypedInMoMoneyIsPricedByTheConfiguratorFile()
+    public void LightDutyDrawerCabinetPlacedIsPricedByTheConfiguratorFile()
     {
-        // The request of a product typed in the BOM (BOMControl.ModifyProductName): no product row
-        // matches it, the workbench of V2Product.configurator does. 400, +5 an inch over 60, +150
-        // for a steel top.
-        var material = Price(ItemRequest.CreateProduct("WB-72-30S"));
+        // Products > Cabinets > LIGHT-DUTY DRAWER CABINETS, 42" wide and 1 x 10", 5 x 5" drawers
+        // (39" high) chosen in its properties, OK (MoDrawMain.AddSystem): no product row matches
+        // its code, the cabinet of V2Product.configurator does. 780, +15 an inch over 35, +120
+        // each 5" over 29.
+        ProgramStart.Initialize();
+        if (Library.Current.GetProduct("Cabinet.LightDutyDrawer") == null) MoDesignerLibrary.Initialize();
+        var item = new SystemRef(new MoDesignerSystem("Cabinet.LightDutyDrawer"));
+        var dialog = new MoDesignerControl((MoDesignerSystem)item.SystemTortatia);
+        dialog.Initialize();
+        var lists = dialog.CreateWinFormsControl().Controls.OfType<ComboBox>().ToList();
+        lists[0].SelectedIndex = 1;
+        lists.Single(list => list.Items.Count == 5).SelectedIndex = 4;
+        dialog.Accept();
+        var line = Quote(item.SystemTortatia).Single();
 
-        Assert.Equal(("WB-72-30S", "WORKBENCH 72 X 30 IN, STEEL TOP", 610f, 169f, "AC"),
-            (material.Product, material.DescriptionEN, material.Price, material.Weight, material.ProductLine));
-        Assert.False(material.Invalid);
+        Assert.Equal(("UTL.000.390.415.180.02", "LIGHT-DUTY DRAWER CABINET 41.625 X 18 X 39 IN, ONE 10 IN DRAWER, 5 IN DRAWERS", 1110f, 212f, "MB", false),
+            (line.Product, line.DescriptionEN, line.Price, line.Weight, line.ProductLine, line.Invalid));
     }
 }
