@@ -103,6 +103,16 @@ public class ReportsTests : IDisposable
     }
 
     [Fact]
+    public void TxmasTotalWithoutInstallationIsNetMaterialAndFreight()
+    {
+        // The freight that MoMoney's summary keeps in the BOM; the T-base has no installation.
+        Project.BOM.TotalTransport = 50;
+        var txmas = Shown(() => Calculator.TxMasCustomerCopyToolStripMenuItem1Click(null, EventArgs.Empty));
+        Assert.Contains("Installation: 0", txmas);
+        Assert.Contains("Total: 365", txmas);
+    }
+
+    [Fact]
     public void LoadComputationReportShowsTheSystemFiguresAndARowPerRail()
     {
         var telletra = new SystemRef(SystemTemplate.CreateTelletraMechanicalBase());

@@ -210,11 +210,7 @@ namespace Tortatia.AddIns.GSA
 
         public static float GetTotal(GSAInvoice invoice)
         {
-            // With no installation cost the total is 0, even when there is material, freight or
-            // both.
-            if (invoice.Installation > 0)
-                return GetNetMaterial(invoice) + invoice.Freight + invoice.Installation + GetIFFInstallation(invoice.Installation);
-            return 0;
+            return GetNetMaterial(invoice) + invoice.Freight + invoice.Installation + GetIFFInstallation(invoice.Installation);
         }
 
         public static void SetField(RegistryOptions options, string name, string value)
