@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Tortatia.MoClient;
 using Tortatia.MoDraw.Main;
 using Tortatia.MoMoney;
+using Utils.UI;
 using Xunit;
 
 namespace Tests.Price;
@@ -53,5 +54,28 @@ public class MoMoneyJobTests : IDisposable
         MoClientProxy.Setup(proxy);
         new MoDrawForm().ExitMoDraw();
         Assert.False(other.GetProjectLock(project.Name).IsLocked());
+    }
+
+    [Fact]
+    public void NoChargePickedInTheSColumnOfAPricedLineMakesItANoChargeLine()
+    {
+        StandIn.SignInAndLoadTables(StandIn.AddUser("nocharge"));
+        MoDrawMain.Instance.NewProject();
+        var project = MoDrawMain.Instance.Project;
+        project.Market = "OTH";
+        project.AddSystem(new SystemRef(SystemTemplate.CreateTBase()));
+        Assert.True(Tortatia.MoDraw.Menus.FileSaveCommand.SaveBeforeMoMoney());
+        var form = new ProjectForm();
+        form.Initialize(project, PageEnum.Calculator);
+
+        // The grid commits a pick in the S list as the picked choice's label.
+        var grid = (DataGridView)form.Controls.Find("BOMControl", true).Single().Controls.Find("itemsGrid", true).Single();
+        var row = grid.Rows.Cast<DataGridViewRow>().Single(r => ((Material)((ItemInfo)r.Tag).Tag).Product == "TP423609S");
+        row.Cells["S"].Value = "No Charge";
+
+        Assert.Equal(Material.MaterialEnum.NoCharge, ((Material)((ItemInfo)row.Tag).Tag).MaterialType);
+        Assert.Equal("0.00 $", row.Cells["Ext. Price"].Value);
+        Assert.Equal(400f, project.BOM.TotalListPrice);
+        Assert.Equal("No Charge", row.Cells["S"].FormattedValue);
     }
 }

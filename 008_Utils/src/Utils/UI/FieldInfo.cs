@@ -1,10 +1,13 @@
 namespace Utils.UI
 {
+    using System;
+    using System.Linq;
     using System.Windows.Forms;
 
     /// <summary>
     /// One cell of an ItemInfo row. Editing is true while Text is written from code, so the grid
-    /// raises no edit or change notification for that write.
+    /// raises no edit or change notification for that write. In a list cell, Text is the value of
+    /// the cell's choice, while the cell holds the choice and shows its label.
     /// </summary>
     public class FieldInfo
     {
@@ -20,13 +23,17 @@ namespace Utils.UI
 
         public string Text
         {
-            get { return DataGridViewCell.Value?.ToString(); }
+            get
+            {
+                var text = DataGridViewCell.Value?.ToString();
+                return FindChoice(x => x.Text == text)?.Value?.ToString() ?? text;
+            }
             set
             {
                 Editing = true;
                 try
                 {
-                    DataGridViewCell.Value = value;
+                    DataGridViewCell.Value = (object)FindChoice(x => x.Value?.ToString() == value) ?? value;
                 }
                 finally
                 {
@@ -39,6 +46,11 @@ namespace Utils.UI
         {
             get { return DataGridViewCell.ReadOnly; }
             set { DataGridViewCell.ReadOnly = value; }
+        }
+
+        private ColumnStyle.Choice FindChoice(Func<ColumnStyle.Choice, bool> match)
+        {
+            return (DataGridViewCell as DataGridViewComboBoxCell)?.Items.OfType<ColumnStyle.Choice>().FirstOrDefault(match);
         }
     }
 }
