@@ -67,14 +67,13 @@ public class ReportsTests : IDisposable
     {
         var previews = new (EventHandler click, string[] shown)[]
         {
-            (Calculator.PrintPreviewPricingToolStripMenuItemClick, new[] { "2 x TP423609A", "List price: 700", "Customer price: 321.3" }),
+            (Calculator.PrintPreviewPricingToolStripMenuItemClick, new[] { "2 x TP423609A", $"List price: {700:C}", $"Discount: {0.55:P}", $"Customer price: {321.3:C}" }),
             (Calculator.PreviewPricingSummaryToolStripMenuItemClick, new[] { "Project: Project 1", "List price: $700.00", "Net price: $315.00" }),
-            (Calculator.PrintPreviewCustomerToolStripMenuItemClick, new[] { "2 x TP423609A", "Total: 321.3" }),
+            (Calculator.PrintPreviewCustomerToolStripMenuItemClick, new[] { "2 x TP423609A", $"Total: {321.3:C}" }),
             (Calculator.PrintPreviewMaterialsToolStripMenuItemClick, new[] { "1 x TP423609S", "Total weight: 100" }),
-            (Calculator.PreviewPricingRoomToolStripMenuItemClick, new[] { "Room #1  100 lb  700  0.55  315" }),
-            (Calculator.PreviewPricingSystemToolStripMenuItemClick, new[] { "Total items: 315" }),
-            (Calculator.PreviewPricingProductLineToolStripMenuItemClick, new[] { "T-Base  0.1  2 x TP423609A  400" }),
-            (Calculator.PreviewElectricalOptionsPricesToolStripMenuItemClick, new[] { "Electrical case: 0" }),
+            (Calculator.PreviewPricingRoomToolStripMenuItemClick, new[] { $"Room #1  100 lb  {700:C}  {0.55:P}  {315:C}" }),
+            (Calculator.PreviewPricingSystemToolStripMenuItemClick, new[] { $"Total items: {315:C}" }),
+            (Calculator.PreviewElectricalOptionsPricesToolStripMenuItemClick, new[] { $"Electrical case: {0:C}" }),
             (Calculator.PreviewElectricalOptionsToolStripMenuItem1Click, new[] { "System: #A" }),
             (Calculator.PreviewSafeRakOptionsToolStripMenuItem_Click, new[] { "System: #A" }),
         };
@@ -93,13 +92,39 @@ public class ReportsTests : IDisposable
         var txmas = Shown(() => Calculator.TxMasCustomerCopyToolStripMenuItem1Click(null, EventArgs.Empty));
         Assert.Contains("GSA invoice - CUSTOMER COPY", txmas);
         Assert.Contains("Distributor: Acme", txmas);
-        Assert.Contains("Net material: 315", txmas);
+        Assert.Contains($"Net material: {315:C}", txmas);
 
         var gsa = Shown(() => new GSA2Module(Project).PreviewDealerReport());
         Assert.Contains("GSA invoice - DEALER COPY", gsa);
-        Assert.Contains("Material  700", gsa);
-        Assert.Contains("Packaging Fee: 6.3", gsa);
-        Assert.Contains("Grand total: 388.7", gsa);
+        Assert.Contains($"Material  {700:C}", gsa);
+        Assert.Contains($"Packaging Fee: {6.3:C}", gsa);
+        Assert.Contains($"Grand total: {388.75:C}", gsa);
+    }
+
+    [Fact]
+    public void PricingSummaryWithoutPricesShowsNoPrice()
+    {
+        var text = Shown(() => Calculator.PreviewPricingSummaryWoPricesToolStripMenuItemClick(null, EventArgs.Empty));
+        Assert.Contains("Project: Project 1", text);
+        Assert.DoesNotContain("List price", text);
+        Assert.DoesNotContain("Net price", text);
+        Assert.DoesNotContain("$", text);
+    }
+
+    [Fact]
+    public void InvoiceDistributorCopyCarriesTheCommissionAndTheCustomerCopyNot()
+    {
+        var distributor = Shown(() => Calculator.TxMasDealerCopyToolStripMenuItem1Click(null, EventArgs.Empty));
+        var customer = Shown(() => Calculator.TxMasCustomerCopyToolStripMenuItem1Click(null, EventArgs.Empty));
+        Assert.Contains($"Commission: {0.17:P}  {0:C}", distributor);
+        Assert.DoesNotContain("Commission", customer);
+    }
+
+    [Fact]
+    public void PricingPerFamilyGroupsTheLinesUnderEachProductLineWithItsTotal()
+    {
+        var text = Shown(() => Calculator.PreviewPricingProductLineToolStripMenuItemClick(null, EventArgs.Empty));
+        Assert.Contains($"T-Base  {0.1:P}\n  1 x TP423609S  {300:C}\n  2 x TP423609A  {400:C}\nTotal T-Base: {700:C}\n", text.Replace("\r", ""));
     }
 
     [Fact]
