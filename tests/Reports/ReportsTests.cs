@@ -133,8 +133,8 @@ public class ReportsTests : IDisposable
         // The freight that MoMoney's summary keeps in the BOM; the T-base has no installation.
         Project.BOM.TotalTransport = 50;
         var txmas = Shown(() => Calculator.TxMasCustomerCopyToolStripMenuItem1Click(null, EventArgs.Empty));
-        Assert.Contains("Installation: 0", txmas);
-        Assert.Contains("Total: 365", txmas);
+        Assert.Contains($"Installation: {0:C}", txmas);
+        Assert.Contains($"Total: {365:C}", txmas);
     }
 
     [Fact]
