@@ -61,6 +61,18 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
   (33, 'QS.XSBST', 'QS.XSBST{N:#}.{L:8TH}.01', 0, 26, 3, 'SMARTSHELF SWAY BRACE {L}', 'CONTREVENTEMENT SMARTSHELF {L}', 'SS', 1, 1, '5'),
   (34, 'QS.XSBDT', 'QS.XSBDT{N:#}.{L:8TH}.01', 0, 30, 3.5, 'SMARTSHELF SWAY BRACE {L}, BACK-TO-BACK', 'CONTREVENTEMENT SMARTSHELF {L}, DOS À DOS', 'SS', 1, 1, '5');
 
+-- The same SmartSpace with tiers of shelves, or with a seismic zone chosen (MoMoney > Project): the
+-- centre longeron of a carriage of 3 sections, plain hooked QS shelves, welded frames with a tie bar
+-- (QS.WFRAME1, also on a Telletra at zone 3 or 4), and on its grouted rails the Z-rail anti-tip
+-- pack, the anti-tip rail piece and the drilling template.
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (70, 'SSP.600.102', 'SSP.600.102.{L:0000_8TH}', 1, 16, 2.8, 'SMARTSPACE CARRIAGE CENTRE LONGERON {L}', 'LONGERON CENTRAL DE CHARIOT SMARTSPACE {L}', 'SP', 1, 1, 'PL * 2'),
+  (71, 'QS', 'QS{L:8TH}.{P:8TH}SHA', 0, 34, 6.5, 'SMARTSHELF PLAIN SHELF {L} x {P}, HOOKED', 'TABLETTE PLEINE SMARTSHELF {L} x {P}, ACCROCHÉE', 'SS', 1, 1, '3'),
+  (72, 'QS.WFRAME1', 'QS.WFRAME1/{P:00}.{H:0000_8TH}', 0, 97, 16, 'SMARTSHELF WELDED FRAME {P} x {H}, 1 TIE BAR', 'CADRE SOUDÉ SMARTSHELF {P} x {H}, 1 BARRE DE LIAISON', 'SS', 1, 1, '12'),
+  (73, 'PACK.SSP.ATZ', 'PACK.SSP.ATZ', 0, 32, 2.4, 'SMARTSPACE ANTI-TIP PACK, Z-RAIL', 'ENSEMBLE ANTIBASCULEMENT SMARTSPACE, RAIL EN Z', 'SP', 0, 0, '10'),
+  (74, 'SSP.456', 'SSP.456.{L:0000_8TH}', 1, 8, 1.2, 'SMARTSPACE ANTI-TIP RAIL {L}', 'RAIL ANTIBASCULEMENT SMARTSPACE {L}', 'SP', 0, 0, 'PL * 2'),
+  (75, 'SSP.501.001', 'SSP.501.001', 0, 18, 0.6, 'SMARTSPACE ANTI-TIP DRILLING TEMPLATE', 'GABARIT DE PERÇAGE ANTIBASCULEMENT SMARTSPACE', 'SP', 0, 0, '0');
+
 -- Telletra as Products > Mobile Storage Systems > TELLETRA places it (3 double-face mobile
 -- carriages of 3 x 36" sections, an aisle; SmartShelf 88" high, 12" deep, hooked shelves): its
 -- parts, in the formats that the program writes their sizes in.
@@ -81,6 +93,10 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
   (54, '00.620.180.01', '00.620.180.01', 0, 65, 2, 'SAFECRANK HANDLE, BLACK', 'POIGNÉE SAFECRANK, NOIRE', 'ME', 0, 0, '10'),
   (55, '00.620.182.01', '00.620.182.01', 0, 120, 6, 'SAFECRANK MECHANISM, BACK-TO-BACK', 'MÉCANISME SAFECRANK, DOS À DOS', 'ME', 0, 0, '20'),
   (56, 'CHH35B19', 'CHH35B19', 0, 12, 0.8, 'HANDLE DRIVE CHAIN', 'CHAÎNE D''ENTRAÎNEMENT DE POIGNÉE', 'ME', 0, 0, '5');
+
+-- The same Telletra at a seismic zone of 3 or 4: every rail is a seismic rail with anti-tip.
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (76, 'RSRAT3-8NG', 'RSRAT3-8NG/{L:#}', 1, 17, 2.6, 'SEISMIC RAIL WITH ANTI-TIP {L}', 'RAIL SISMIQUE AVEC ANTIBASCULEMENT {L}', 'ME', 0, 0, 'PL * 4');
 
 -- Its carriage section (NewCarriage): prefix, length (#N), width, then the extension of length,
 -- wheel rails and traverses, which the extensions table names by an index; priced by the foot.

@@ -56,11 +56,10 @@ public class ServerPricingTests : IDisposable
         return bom.GetFlatMaterials().ToList();
     }
 
-    [Fact]
-    public void SmartSpacePlacedByItsDialogIsPricedFromTheProductRows()
+    // SMARTSPACE 2M placed as MoDrawMain.AddSystem and its dialog's Save do it: three double-face
+    // mobile carriages and a single-face fixed one, 72" long.
+    static SmartSpaceSystem PlacedSmartSpace()
     {
-        // SMARTSPACE 2M placed as MoDrawMain.AddSystem and its dialog's Save do it: three
-        // double-face mobile carriages and a single-face fixed one, 72" long.
         ProgramStart.Initialize();
         var system = (SmartSpaceSystem)SystemTemplate.CreateSmartSpaceManual();
         _ = new SystemRef(system);
@@ -71,12 +70,37 @@ public class ServerPricingTests : IDisposable
         system.AutoArrange();
         system.Build();
         system.Initialize();
-        var lines = Quote(system);
+        return system;
+    }
+
+    [Fact]
+    public void SmartSpacePlacedByItsDialogIsPricedFromTheProductRows()
+    {
+        var lines = Quote(PlacedSmartSpace());
         Assert.Equal(17, lines.Count);
         Assert.DoesNotContain(lines, line => line.Invalid);
         // A 48" rail at 22 a foot, its length in its description.
         var rail = lines.Single(line => line.Product == "SSP.450.0480");
         Assert.Equal((88f, "SMARTSPACE FLOOR RAIL [inch:48]"), (rail.UnitPrice(), rail.DescriptionEN));
+    }
+
+    [Fact]
+    public void SmartSpaceAtSeismicZone3IsPricedWithItsAntiTipParts()
+    {
+        // The zone chosen in MoMoney's Project tab, which each system of the project inherits.
+        var zone = MoDrawMain.Instance.Project.SeismicZone;
+        var before = zone.Value;
+        try
+        {
+            zone.Value = 3;
+            var lines = Quote(PlacedSmartSpace());
+            Assert.DoesNotContain(lines, line => line.Invalid);
+            Assert.Contains(lines, line => line.Product == "PACK.SSP.ATZ");
+        }
+        finally
+        {
+            zone.Value = before;
+        }
     }
 
     // The Telletra Properties dialog with the carriage counts chosen before its OK.
