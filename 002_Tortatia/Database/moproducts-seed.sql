@@ -88,3 +88,22 @@ REPLACE INTO products (GenericNo, Code, Format, ExtensionFormat, Unit, Price, We
   (46, 'MCSMEU', 'MCSMEU{L:#N}.{P:8TH}.{I:XXXX}', '{E:XXXX}', 1, 220, 30, 'MECHANICAL CARRIAGE SECTION {L} x {P}', 'SECTION DE CHARIOT MÉCANIQUE {L} x {P}', 'ME', 1, 1, 'PL * 6');
 REPLACE INTO extensions (ID, Code, Extension, `Index`) VALUES
   (1, 'MCSMEU', '109250201863090630000002036630726300000000000000000000', '01');
+
+-- Telletra as Applications > Archive places it (mobile double-face carriages of 39 3/8" sections,
+-- SmartShelf 85" high, 16" deep, bolted frames, hooked shelves): rails without anti-tip, the
+-- sections of a carriage of several (starter, adder, ender; extension named by its index, as
+-- MCSMEU's), frames (their tie-bar count #N; at a seismic zone, with one or two closure panels)
+-- and box shelves.
+REPLACE INTO products (GenericNo, Code, Format, ExtensionFormat, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (80, 'RSRNG', 'RSRNG/{L:#}', '', 1, 12, 2, 'RAIL {L}', 'RAIL {L}', 'ME', 0, 0, 'PL * 3'),
+  (81, 'MCSMES', 'MCSMES{L:#N}.{P:8TH}.{I:XXXX}', '{E:XXXX}', 1, 235, 32, 'MECHANICAL CARRIAGE STARTER SECTION {L} x {P}', 'SECTION DE DÉPART DE CHARIOT MÉCANIQUE {L} x {P}', 'ME', 1, 1, 'PL * 6'),
+  (82, 'MCSMEA', 'MCSMEA{L:#N}.{P:8TH}.{I:XXXX}', '{E:XXXX}', 1, 200, 28, 'MECHANICAL CARRIAGE ADDER SECTION {L} x {P}', 'SECTION D''AJOUT DE CHARIOT MÉCANIQUE {L} x {P}', 'ME', 1, 1, 'PL * 6'),
+  (83, 'MCSMEE', 'MCSMEE{L:#N}.{P:8TH}.{I:XXXX}', '{E:XXXX}', 1, 225, 31, 'MECHANICAL CARRIAGE ENDER SECTION {L} x {P}', 'SECTION DE FIN DE CHARIOT MÉCANIQUE {L} x {P}', 'ME', 1, 1, 'PL * 6'),
+  (84, 'QS.RFRAME', 'QS.RFRAME{N:#}/{P:00}.{H:x10}', '', 0, 70, 12, 'SMARTSHELF BOLTED FRAME {P} x {H}', 'CADRE BOULONNÉ SMARTSHELF {P} x {H}', 'SS', 1, 1, '12'),
+  (85, 'QS.SFRAME1', 'QS.SFRAME1/{P:00}.{H:x10}', '', 0, 125, 21, 'SMARTSHELF SEISMIC FRAME {P} x {H}, ONE CLOSURE PANEL', 'CADRE SISMIQUE SMARTSHELF {P} x {H}, UN PANNEAU DE FERMETURE', 'SS', 1, 1, '16'),
+  (86, 'QS.SFRAME2', 'QS.SFRAME2/{P:00}.{H:x10}', '', 0, 170, 30, 'SMARTSHELF SEISMIC FRAME {P} x {H}, TWO CLOSURE PANELS', 'CADRE SISMIQUE SMARTSHELF {P} x {H}, DEUX PANNEAUX DE FERMETURE', 'SS', 1, 1, '20'),
+  (87, 'QS', 'QS{L:8TH}.{P:8TH}SHA', '', 0, 34, 6.5, 'SMARTSHELF PLAIN SHELF {L} x {P}, HOOKED', 'TABLETTE SIMPLE SMARTSHELF {L} x {P}, ACCROCHÉE', 'SS', 1, 1, '3');
+REPLACE INTO extensions (ID, Code, Extension, `Index`) VALUES
+  (80, 'MCSMES', '100380201863091380000002040000793800000000000000000000', '01'),
+  (81, 'MCSMEA', '066750105775000000000002018380577500000000000000000000', '01'),
+  (82, 'MCSMEE', '070380105175000000000001030380000000000000000000000000', '01');

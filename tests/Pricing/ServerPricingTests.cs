@@ -110,6 +110,19 @@ public class ServerPricingTests : IDisposable
     }
 
     [Fact]
+    public void ArchiveOf980BoxesIsPricedFromTheProductRows()
+    {
+        // Applications > Archive, 980 boxes asked: a space of 26' by 23', 8 carriages of three
+        // sections; seismic zone 0 chosen (MoMoney's Project tab), so its rails are quoted.
+        var system = Tests.Systems.SystemsTests.PlaceArchive(980);
+        MoDrawMain.Instance.Project.SeismicZone.Value = 0;
+        var lines = Quote(system);
+        MoDrawMain.Instance.Project.SeismicZone.Value = -1;
+        Assert.DoesNotContain(lines, line => line.Invalid);
+        Assert.Equal((4, 303f), lines.Where(line => line.Product == "RSRNG/303").Select(line => (line.Count, line.UnitPrice())).Single());
+    }
+
+    [Fact]
     public void TelletraCarriageIsPricedFromTheTierOfItsSizeAndTheInstallTimeOfItsKind()
     {
         // A double-face mechanical SmartShelf carriage, 108" long (3 x 36") and 24" wide: the

@@ -189,17 +189,22 @@ public class SystemsTests
         Assert.True(edited.ShowCarriageProperties());
     }
 
-    [Fact]
-    public void ArchiveWizardPlacesItsCarriagesAndTheBoxesItShowed()
+    // Applications > Archive: the requested boxes picked, if any, OK in the wizard, then in the
+    // Telletra Properties; the system placed.
+    internal static BaseSystem PlaceArchive(int boxes = 0)
     {
         Foundation.Windows.Platform.Instance ??= new Foundation.Windows.WinForms.Platform();
-        // OK in the wizard (its default space, 33' by 16', shows 840 boxes), then in the Telletra Properties.
         var timer = new System.Windows.Forms.Timer { Interval = 200 };
         timer.Tick += (s, e) =>
         {
             var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault();
             if (form?.Text == "Archive Application")
+            {
+                // Its third list holds 10 to 5000 boxes by 10.
+                if (boxes > 0)
+                    Descendants(form).OfType<System.Windows.Forms.ComboBox>().ElementAt(2).SelectedIndex = boxes / 10 - 1;
                 Descendants(form).OfType<System.Windows.Forms.Button>().First(x => x.Text == "OK").PerformClick();
+            }
             else if (form != null)
                 form.DialogResult = System.Windows.Forms.DialogResult.OK;
         };
@@ -207,8 +212,14 @@ public class SystemsTests
         timer.Start();
         Tortatia.MoDraw.Wizards.Archive.ArchiveWizard.Start();
         timer.Stop();
+        return (BaseSystem)room.Systems.Last().SystemTortatia;
+    }
 
-        var placed = (BaseSystem)room.Systems.Last().SystemTortatia;
+    [Fact]
+    public void ArchiveWizardPlacesItsCarriagesAndTheBoxesItShowed()
+    {
+        // Its default space, 33' by 16', shows 840 boxes.
+        var placed = PlaceArchive();
         Assert.Equal(10, placed.GetAllCarriages().Count());
         Assert.Equal(840, placed.BoxesCount);
     }
