@@ -18,7 +18,7 @@ namespace Tests.Pricing;
 /// Configurator file, MoMoneyDB.Initialize loads it and the products of moproducts (schema and seed
 /// of 002_Tortatia/Database), and ServerMoMoneyProvider answers the requests.
 /// </summary>
-public class ServerPricingTests : IDisposable
+public partial class ServerPricingTests : IDisposable
 {
     readonly string Folder = Path.Combine(Path.GetTempPath(), "moproducts-" + Guid.NewGuid().ToString("N"));
 
