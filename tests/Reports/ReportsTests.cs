@@ -32,10 +32,16 @@ public class ReportsTests : IDisposable
         Project = MoDrawMain.Instance.Project;
         Project.Market = "OTH";
         Project.AddSystem(new SystemRef(SystemTemplate.CreateTBase()));
+        Calculator = OpenMoMoney();
+    }
+
+    // MoMoney opened on the project, saved first, its BOM priced; its calculator page.
+    CalculatorControl OpenMoMoney()
+    {
         Assert.True(Tortatia.MoDraw.Menus.FileSaveCommand.SaveBeforeMoMoney());
         var form = new ProjectForm();
         form.Initialize(Project, PageEnum.Calculator);
-        Calculator = form.Controls.OfType<TabControl>().Single().TabPages[1].Controls.OfType<CalculatorControl>().Single();
+        return form.Controls.OfType<TabControl>().Single().TabPages[1].Controls.OfType<CalculatorControl>().Single();
     }
 
     public void Dispose() => Server.Dispose();
@@ -120,11 +126,35 @@ public class ReportsTests : IDisposable
         Assert.DoesNotContain("Commission", customer);
     }
 
+    // The Telletra Properties dialog with the carriage counts chosen before its OK.
+    class TelletraPlaced : Tortatia.MoSystems.Telletra.TelletraMechanicalControl
+    {
+        public TelletraPlaced(Tortatia.Products.Shared.CoreSystem system) : base(system)
+        {
+            CurrentProperty.DoubleFaceMobileCount.Value = 3;
+            CurrentProperty.AisleCount.Value = 1;
+            CurrentProperty.AisleWidth.Value = 36;
+        }
+    }
+
     [Fact]
     public void PricingPerFamilyGroupsTheLinesUnderEachProductLineWithItsTotal()
     {
-        var text = Shown(() => Calculator.PreviewPricingProductLineToolStripMenuItemClick(null, EventArgs.Empty));
+        // Products > Mobile Storage Systems > TELLETRA, three double-face mobile carriages and an
+        // aisle, OK; MoMoney opened again. Each carriage is a kit, its parts listed after it.
+        var system = SystemTemplate.CreateTelletraMechanical();
+        var item = new SystemRef(system);
+        system.IsNew = true;
+        new TelletraPlaced(system).Accept();
+        Project.AddSystem(item);
+        var calculator = OpenMoMoney();
+
+        var text = Shown(() => calculator.PreviewPricingProductLineToolStripMenuItemClick(null, EventArgs.Empty));
         Assert.Contains($"T-Base  {0.1:P}\n  1 x TP423609S  {300:C}\n  2 x TP423609A  {400:C}\nTotal T-Base: {700:C}\n", text.Replace("\r", ""));
+        // The carriage's section and wheels are listed, but its family's total counts the kit's
+        // own line only (3 x 2,208.92 and the plain lines).
+        Assert.Contains("  1 x MCSMEU10925.240.01", text);
+        Assert.Contains($"Total Telletra: {8880.85:C}", text);
     }
 
     [Fact]
