@@ -122,3 +122,31 @@ REPLACE INTO extensions (ID, Code, Extension, `Index`) VALUES
   (80, 'MCSMES', '100380201863091380000002040000793800000000000000000000', '01'),
   (81, 'MCSMEA', '066750105775000000000002018380577500000000000000000000', '01'),
   (82, 'MCSMEE', '070380105175000000000001030380000000000000000000000000', '01');
+
+-- SmartGlide as Products > Mobile Storage Systems > SMARTGLIDE places it (cabinet style on a
+-- plywood floor: a fixed row of 4 x 36" sections 12" deep, a mobile row of 3 x 36" sections 15"
+-- deep): its cabinet panels, bottoms, backs and base trims, the mobile base, the plywood floor
+-- (starter, adder and ender pieces, priced by the square foot), the fixed row's guides, the
+-- fascias and the cabinet tops, whose code packs length and depth in two digits each
+-- (QS3612SHA, another form than the QS row's); each in the format the program writes its code in.
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (1000, '66.722.107', '66.722.107.{P:8TH}.{H:0000_8TH}', 0, 145, 24, 'SMARTGLIDE CABINET END PANEL {P} x {H}', 'PANNEAU D''EXTRÉMITÉ DE CABINET SMARTGLIDE {P} x {H}', 'SP', 1, 1, '8'),
+  (1001, '66.722.106', '66.722.106.{P:8TH}.{H:0000_8TH}', 0, 120, 20, 'SMARTGLIDE CABINET INTERMEDIATE PANEL {P} x {H}', 'PANNEAU INTERMÉDIAIRE DE CABINET SMARTGLIDE {P} x {H}', 'SP', 1, 1, '8'),
+  (1002, '66.722.105', '66.722.105.{P:8TH}.{L:8TH}', 0, 55, 9, 'SMARTGLIDE CABINET BOTTOM {P} x {L}', 'FOND DE CABINET SMARTGLIDE {P} x {L}', 'SP', 1, 1, '5'),
+  (1003, '66.722.010', '66.722.010.{L:8TH}.{H:0000_8TH}', 0, 95, 18, 'SMARTGLIDE CABINET BACK PANEL {L} x {H}', 'PANNEAU ARRIÈRE DE CABINET SMARTGLIDE {L} x {H}', 'SP', 1, 1, '8'),
+  (1004, '66.722.014', '66.722.014.{L:8TH}', 0, 18, 2.5, 'SMARTGLIDE FIXED CABINET BASE TRIM {L}', 'MOULURE DE BASE DE CABINET FIXE SMARTGLIDE {L}', 'SP', 1, 1, '3'),
+  (1005, 'SSPL.101', 'SSPL.101.{P:8TH}', 0, 24, 3, 'SMARTGLIDE MOBILE BASE CROSS MEMBER {P}', 'TRAVERSE DE BASE MOBILE SMARTGLIDE {P}', 'SP', 1, 1, '4'),
+  (1006, 'SSPL.102', 'SSPL.102.{L:8TH}', 1, 12, 2, 'SMARTGLIDE MOBILE BASE LONGERON {L}', 'LONGERON DE BASE MOBILE SMARTGLIDE {L}', 'SP', 1, 1, 'PL * 2'),
+  (1007, 'SSPL.180', 'SSPL.180.{P:00}.{L:8TH}', 2, 9, 2.2, 'SMARTGLIDE PLYWOOD FLOOR, STARTER {P} x {L}', 'PLANCHER DE CONTREPLAQUÉ SMARTGLIDE, DÉPART {P} x {L}', 'SP', 1, 1, 'S * 2'),
+  (1008, 'SSPL.181', 'SSPL.181.{P:00}.{L:8TH}', 2, 8.5, 2.2, 'SMARTGLIDE PLYWOOD FLOOR, ADDER {P} x {L}', 'PLANCHER DE CONTREPLAQUÉ SMARTGLIDE, AJOUT {P} x {L}', 'SP', 1, 1, 'S * 2'),
+  (1009, 'SSPL.182', 'SSPL.182.{P:00}.{L:8TH}', 2, 9, 2.2, 'SMARTGLIDE PLYWOOD FLOOR, ENDER {P} x {L}', 'PLANCHER DE CONTREPLAQUÉ SMARTGLIDE, FIN {P} x {L}', 'SP', 1, 1, 'S * 2'),
+  (1010, 'SSPL.412', 'SSPL.412.{L:8TH}', 0, 28, 3, 'SMARTGLIDE FIXED ROW GUIDE {L}', 'GUIDE DE RANGÉE FIXE SMARTGLIDE {L}', 'SP', 0, 0, '6'),
+  (1011, 'SSPL.415', 'SSPL.415.{L:8TH}', 0, 22, 2, 'SMARTGLIDE CABINET FASCIA, FIXED ROW {L}', 'BANDEAU DE CABINET SMARTGLIDE, RANGÉE FIXE {L}', 'SP', 1, 1, '4'),
+  (1012, 'SSPL.416', 'SSPL.416.{L:8TH}', 0, 22, 2, 'SMARTGLIDE CABINET FASCIA, MOBILE ROW {L}', 'BANDEAU DE CABINET SMARTGLIDE, RANGÉE MOBILE {L}', 'SP', 1, 1, '4'),
+  (1013, 'QSSHA', 'QS{L:00}{P:00}SHA', 0, 32, 6, 'SMARTSHELF CABINET TOP {L} x {P}, HOOKED', 'DESSUS DE CABINET SMARTSHELF {L} x {P}, ACCROCHÉ', 'SS', 1, 1, '3');
+
+-- SmartSpace 2MA as Products > Mobile Storage Systems > SMARTSPACE 2MA places it: the mechanical
+-- drive column of each mobile carriage and its back-to-back handle support.
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (1020, 'SSP.106.003', 'SSP.106.003', 0, 85, 6.5, 'SMARTSPACE MECHANICAL DRIVE COLUMN', 'COLONNE D''ENTRAÎNEMENT MÉCANIQUE SMARTSPACE', 'SP', 1, 1, '10'),
+  (1021, 'SSP.415.001', 'SSP.415.001', 0, 42, 3.2, 'SMARTSPACE HANDLE SUPPORT, BACK-TO-BACK', 'SUPPORT DE POIGNÉE SMARTSPACE, DOS À DOS', 'SP', 1, 1, '5');

@@ -655,12 +655,12 @@ namespace Tortatia.MoMoney.Products
 		/// <summary>
 		/// The "I" key becomes a pattern only when ExtensionFormat is "XXXX"; otherwise its
 		/// placeholder text stays literal. Every "?" in the format is removed before building the
-		/// pattern.
+		/// pattern, and a "." outside the placeholders matches only a dot.
 		/// </summary>
 		private string GetRegularExpression()
 		{
 			string format = GetFormat();
-			format = format.Replace("?", "");
+			format = Regex.Replace(format.Replace("?", ""), @"\.(?![^{]*\})", @"\.");
 
 			foreach (string key in GetKeysDictionary().Keys)
 			{
