@@ -37,14 +37,17 @@ public partial class ServerPricingTests
     [Fact]
     public void SmartSpace2MAPlacedFromItsMenuIsPricedFromTheProductRows()
     {
-        // Products > Mobile Storage Systems > SMARTSPACE 2MA, its dialog's OK with its defaults.
+        // Products > Mobile Storage Systems > SMARTSPACE 2MA, its dialog's OK with its defaults;
+        // seismic zone 0 chosen (MoMoney's Project tab).
         ProgramStart.Initialize();
         Foundation.Windows.Platform.Instance ??= new Foundation.Windows.WinForms.Platform();
         var system = (SmartSpaceSystem)SystemTemplate.CreateSmartSpaceMechanical();
         _ = new SystemRef(system);
         system.IsNew = true;
         new SmartSpaceView(system).Save();
+        MoDrawMain.Instance.Project.SeismicZone.Value = 0;
         var lines = Quote(system);
+        MoDrawMain.Instance.Project.SeismicZone.Value = -1;
         Assert.DoesNotContain(lines, line => line.Invalid);
         Assert.Equal(3, lines.Single(line => line.Product == "SSP.106.003").Count);
     }
