@@ -128,7 +128,9 @@ REPLACE INTO extensions (ID, Code, Extension, `Index`) VALUES
 -- deep): its cabinet panels, bottoms, backs and base trims, the mobile base, the plywood floor
 -- (starter, adder and ender pieces, priced by the square foot), the fixed row's guides, the
 -- fascias and the cabinet tops, whose code packs length and depth in two digits each
--- (QS3612SHA, another form than the QS row's); each in the format the program writes its code in.
+-- (QS3612SHA, another form than the QS row's, which would read it as 0" x 0": a code is matched
+-- against the rows in GenericNo order, so the tops' row comes before the QS row); each in the
+-- format the program writes its code in.
 REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
   (1000, '66.722.107', '66.722.107.{P:8TH}.{H:0000_8TH}', 0, 145, 24, 'SMARTGLIDE CABINET END PANEL {P} x {H}', 'PANNEAU D''EXTRÉMITÉ DE CABINET SMARTGLIDE {P} x {H}', 'SP', 1, 1, '8'),
   (1001, '66.722.106', '66.722.106.{P:8TH}.{H:0000_8TH}', 0, 120, 20, 'SMARTGLIDE CABINET INTERMEDIATE PANEL {P} x {H}', 'PANNEAU INTERMÉDIAIRE DE CABINET SMARTGLIDE {P} x {H}', 'SP', 1, 1, '8'),
@@ -143,7 +145,7 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
   (1010, 'SSPL.412', 'SSPL.412.{L:8TH}', 0, 28, 3, 'SMARTGLIDE FIXED ROW GUIDE {L}', 'GUIDE DE RANGÉE FIXE SMARTGLIDE {L}', 'SP', 0, 0, '6'),
   (1011, 'SSPL.415', 'SSPL.415.{L:8TH}', 0, 22, 2, 'SMARTGLIDE CABINET FASCIA, FIXED ROW {L}', 'BANDEAU DE CABINET SMARTGLIDE, RANGÉE FIXE {L}', 'SP', 1, 1, '4'),
   (1012, 'SSPL.416', 'SSPL.416.{L:8TH}', 0, 22, 2, 'SMARTGLIDE CABINET FASCIA, MOBILE ROW {L}', 'BANDEAU DE CABINET SMARTGLIDE, RANGÉE MOBILE {L}', 'SP', 1, 1, '4'),
-  (1013, 'QSSHA', 'QS{L:00}{P:00}SHA', 0, 32, 6, 'SMARTSHELF CABINET TOP {L} x {P}, HOOKED', 'DESSUS DE CABINET SMARTSHELF {L} x {P}, ACCROCHÉ', 'SS', 1, 1, '3');
+  (69, 'QSSHA', 'QS{L:00}{P:00}SHA', 0, 32, 6, 'SMARTSHELF CABINET TOP {L} x {P}, HOOKED', 'DESSUS DE CABINET SMARTSHELF {L} x {P}, ACCROCHÉ', 'SS', 1, 1, '3');
 
 -- SmartSpace 2MA as Products > Mobile Storage Systems > SMARTSPACE 2MA places it: the mechanical
 -- drive column of each mobile carriage and its back-to-back handle support.

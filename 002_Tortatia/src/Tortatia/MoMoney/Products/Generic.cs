@@ -655,12 +655,12 @@ namespace Tortatia.MoMoney.Products
 		/// <summary>
 		/// The "I" key becomes a pattern only when ExtensionFormat is "XXXX"; otherwise its
 		/// placeholder text stays literal. Every "?" in the format is removed before building the
-		/// pattern, and a "." outside the placeholders matches only a dot.
+		/// pattern.
 		/// </summary>
 		private string GetRegularExpression()
 		{
 			string format = GetFormat();
-			format = Regex.Replace(format.Replace("?", ""), @"\.(?![^{]*\})", @"\.");
+			format = format.Replace("?", "");
 
 			foreach (string key in GetKeysDictionary().Keys)
 			{
