@@ -407,3 +407,39 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
 REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
   (1020, 'SSP.106.003', 'SSP.106.003', 0, 85, 6.5, 'SMARTSPACE MECHANICAL DRIVE COLUMN', 'COLONNE D''ENTRAÎNEMENT MÉCANIQUE SMARTSPACE', 'SP', 1, 1, '10'),
   (1021, 'SSP.415.001', 'SSP.415.001', 0, 42, 3.2, 'SMARTSPACE HANDLE SUPPORT, BACK-TO-BACK', 'SUPPORT DE POIGNÉE SMARTSPACE, DOS À DOS', 'SP', 1, 1, '5');
+
+-- Products > Shelving Systems > Pallet Racking (its wizard's defaults), Hanging Storage Screens >
+-- ModulArt, Art Rack Lateral and Static Screens, Movable Units > Movable Shelving Unit (1 x 30"
+-- carriage), Drying Buds Cart and Clone & Veg Cart as they place them: their parts, in the formats
+-- that the program writes their sizes in. The racking is of the CW line, whose lines the BOM
+-- discounts together.
+REPLACE INTO discounts (Code, Name) VALUES
+  ('CW', 'Pallet Racking'), ('AR', 'Art Storage'), ('MU', 'Movable Units');
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (6000, 'BF-A', 'BF-A-{P:00}X{H:000}', 0, 185, 62, 'PALLET RACK BOLTED FRAME 3 1/4" X 2 11/16", 14 GA, {P} x {H}', 'CADRE BOULONNÉ DE PALETTIER 3 1/4" X 2 11/16", CAL. 14, {P} x {H}', 'CW', 0, 0, '20'),
+  (6001, 'RS-A', 'RS-A-{L:00}00', 0, 9, 1.5, 'ROW SPACER FOR 3 1/4" FRAME {L}', 'ENTRETOISE DE RANGÉE POUR CADRE 3 1/4" {L}', 'CW', 0, 0, '5'),
+  (6010, 'MODKS', 'MODKS.{H:000}.{P:000}.{L:000}', 0, 1450, 180, 'MODULART STARTER KIT {H} x {P} x {L}', 'ENSEMBLE DE DÉPART MODULART {H} x {P} x {L}', 'AR', 1, 1, '120'),
+  (6011, 'MODP.02', 'MODP.{H:000}.{P:000}.02', 0, 260, 28, 'MODULART MESH PANEL {H} x {P}', 'PANNEAU GRILLAGÉ MODULART {H} x {P}', 'AR', 1, 1, '20'),
+  (6012, '56.401.492.01', '56.401.492.01', 0, 1.2, 0.1, 'ARTWORK "S" HOOK', 'CROCHET EN "S" POUR ŒUVRES', 'AR', 0, 0, '0.5'),
+  (6013, '56.401.606.01', '56.401.606.01', 0, 3.5, 0.1, 'CARD HOLDER', 'PORTE-CARTE', 'AR', 0, 0, '1'),
+  (6014, 'C38.686.002', 'C38.686.002', 0, 6, 0.2, 'CARD INSERTS, PACK OF 10', 'CARTES D''IDENTIFICATION, PAQUET DE 10', 'AR', 0, 0, '0'),
+  (6020, '56.221', '56.221.{L:8TH}.{H:0000_8TH}', 0, 210, 24, 'ART RACK MESH PANEL {L} x {H}', 'PANNEAU GRILLAGÉ ART RACK {L} x {H}', 'AR', 1, 1, '15'),
+  (6021, '56.401.020.01', '56.401.020.01', 0, 85, 6, 'ART RACK CARRIAGE TROLLEY', 'CHARIOT ROULANT ART RACK', 'AR', 0, 0, '10'),
+  (6022, '56.401.021.01', '56.401.021.01', 0, 14, 0.8, 'ART RACK ANTI-TIP', 'ANTIBASCULEMENT ART RACK', 'AR', 0, 0, '5'),
+  (6023, '56.401.025', '56.401.025.{H:0000_8TH}', 0, 38, 5, 'ART RACK INTERMEDIATE UPRIGHT {H}', 'MONTANT INTERMÉDIAIRE ART RACK {H}', 'AR', 1, 1, '8'),
+  (6024, '56.401.451.01', '56.401.451.01', 0, 7, 0.5, 'ART RACK TROLLEY WHEEL', 'ROUE DE CHARIOT ROULANT ART RACK', 'AR', 0, 0, '2'),
+  (6025, '56.401.520', '56.401.520.{L:0000_8TH}', 1, 34, 4.5, 'ART RACK CARRIAGE {L}', 'CHARIOT ART RACK {L}', 'AR', 1, 1, 'PL * 3'),
+  (6026, '56.401.532', '56.401.532.{L:0000_8TH}', 1, 9, 1.2, 'ART RACK TOP RAIL {L}', 'RAIL SUPÉRIEUR ART RACK {L}', 'AR', 1, 1, 'PL * 1'),
+  (6027, '56.401.605.01', '56.401.605.01', 0, 22, 1, 'ART RACK CARRIAGE HANDLE', 'POIGNÉE DE CHARIOT ART RACK', 'AR', 1, 1, '5'),
+  (6028, '56.401.620', '56.401.620.{H:0000_8TH}', 0, 65, 9, 'ART RACK CARRIAGE END FRAME {H}', 'CADRE D''EXTRÉMITÉ DE CHARIOT ART RACK {H}', 'AR', 1, 1, '10'),
+  (6029, 'D26.328.001', 'D26.328.001', 0, 8, 0.3, 'CARRIAGE LOCK', 'VERROU DE CHARIOT', 'AR', 0, 0, '3'),
+  (6030, '56.211', '56.211.{L:8TH}.{H:0000_8TH}', 0, 240, 26, 'STATIC SCREEN, WALL MOUNTED {L} x {H}', 'ÉCRAN FIXE MURAL {L} x {H}', 'AR', 1, 1, '30'),
+  (6040, 'LA', 'L{L:8TH}.{H:0000_8TH}A', 0, 95, 16, 'GALROTOR FRAME {L} x {H}', 'CADRE GALROTOR {L} x {H}', 'MU', 1, 1, '10'),
+  (6041, 'ATTOPD', 'ATTOPD.{P:#}', 0, 12, 0.6, 'TOP PANEL ATTACHMENT, DOUBLE FACE {P}', 'FIXATION DE PANNEAU EN HAUT, DOUBLE FACE {P}', 'MU', 1, 1, '3'),
+  (6042, 'MODCAR.01A', 'MODCAR{L:NNDDD}.{P:NNDDD}.01A', 0, 420, 48, 'MOVABLE UNIT OPEN BASE {L} x {P}, 4 SWIVEL CASTERS', 'BASE OUVERTE D''UNITÉ MOBILE {L} x {P}, 4 ROULETTES PIVOTANTES', 'MU', 1, 1, '20'),
+  (6043, 'MODCARGUS', 'MODCARGUS.{P:x10}.01', 0, 18, 1.5, 'MOVABLE UNIT BASE GUSSET {P}', 'GOUSSET DE BASE D''UNITÉ MOBILE {P}', 'MU', 1, 1, '3'),
+  (6044, 'MPFXPL', 'MPFXPL{P:8TH}.{H:0000_8TH}A', 0, 120, 18, 'STEEL END PANEL {P} x {H}', 'PANNEAU D''EXTRÉMITÉ EN ACIER {P} x {H}', 'MU', 1, 1, '10'),
+  (6050, 'D29.100.001', 'D29.100.001', 0, 650, 75, 'DRYING BUDS CART', 'CHARIOT DE SÉCHAGE DE BOURGEONS', 'MU', 0, 0, '30'),
+  (6051, 'D29.101.002', 'D29.101.002', 0, 45, 4, 'DRYING BUDS CART CATCH PAN', 'BAC DE RÉCUPÉRATION DE CHARIOT DE SÉCHAGE', 'MU', 0, 0, '5'),
+  (6052, 'AGC.140.240.746', 'AGC.140.240.746', 0, 160, 14, 'CLONE AND VEG CART END FRAME', 'CADRE D''EXTRÉMITÉ DE CHARIOT DE CLONAGE ET CROISSANCE', 'MU', 0, 0, '15'),
+  (6053, 'AGC.141.480.240', 'AGC.141.480.240', 0, 390, 40, 'CLONE AND VEG CART BASE 48" x 24"', 'BASE DE CHARIOT DE CLONAGE ET CROISSANCE 48" x 24"', 'MU', 0, 0, '20');
