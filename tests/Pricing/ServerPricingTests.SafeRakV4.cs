@@ -11,20 +11,7 @@ public partial class ServerPricingTests
     {
         // Products > Mobile Storage Systems > SAFERAK 32P Gen1 (V4), the wizard's defaults taken
         // (its OK, as MoDrawMain.AddSystem shows it): five mobile carriages over four 72" bays.
-        ProgramStart.Initialize();
-        var item = new SystemRef(SystemTemplate.CreateSafeRaKv4());
-        item.SystemTortatia.IsNew = true;
-        var timer = new System.Windows.Forms.Timer { Interval = 200 };
-        timer.Tick += (s, e) =>
-        {
-            var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault();
-            if (form == null) return;
-            timer.Stop();
-            form.DialogResult = System.Windows.Forms.DialogResult.OK;
-        };
-        timer.Start();
-        Assert.Equal(System.Windows.Forms.DialogResult.OK, item.ShowProperties());
-        var lines = Quote(item.SystemTortatia);
+        var lines = Quote(Placed(() => MoDrawMain.Instance.AddSystem(SystemTemplate.CreateSafeRaKv4())));
         Assert.DoesNotContain(lines, line => line.Invalid);
         // A cable to each of a carriage's three motors, the motor's index before the length in
         // feet, priced by the piece.

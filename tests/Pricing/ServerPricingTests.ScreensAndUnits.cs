@@ -1,84 +1,51 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Tortatia.MoDraw.Main;
 using Tortatia.MoDraw.Menus;
-using Tortatia.Products.Shared;
 using Xunit;
 
 namespace Tests.Pricing;
 
 public partial class ServerPricingTests
 {
-    static class ScreensAndUnits
-    {
-        // The Products menu's item run as its click runs it (MoDrawMain.AddSystem); its wizard or
-        // properties dialog answered by its OK, after the choices asked if any; the system placed.
-        internal static CoreSystem Place(CustomMenuCommand item, Action<Form> choose = null)
-        {
-            ProgramStart.Initialize();
-            Foundation.Windows.Platform.Instance ??= new Foundation.Windows.WinForms.Platform();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.Cast<Form>().LastOrDefault();
-                if (form == null) return;
-                timer.Stop();
-                choose?.Invoke(form);
-                ControlsOf(form).OfType<Button>().First(x => x.Text == "OK").PerformClick();
-            };
-            var room = MoDrawMain.Instance.Project.CurrentRoom;
-            var count = room.Systems.Count;
-            timer.Start();
-            item.Action();
-            timer.Stop();
-            Assert.Equal(count + 1, room.Systems.Count);
-            return room.Systems.Last().SystemTortatia;
-        }
-
-        internal static IEnumerable<Control> ControlsOf(Control control) =>
-            control.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(ControlsOf(x)));
-
-        internal static (string, int, float) Line(List<Tortatia.MoMoney.Material> lines, string product) =>
-            lines.Where(line => line.Product == product).Select(line => (line.Product, line.Count, line.UnitPrice())).Single();
-    }
+    static (string, int, float) Line(List<Tortatia.MoMoney.Material> lines, string product) =>
+        lines.Where(line => line.Product == product).Select(line => (line.Product, line.Count, line.UnitPrice())).Single();
 
     [Fact]
     public void PalletRackingPlacedByItsWizardIsPricedFromTheProductRows()
     {
         // Shelving Systems > Pallet Racking, the wizard's defaults: tandem rows of 36" x 108"
         // frames, 12" row spacers.
-        var lines = Quote(ScreensAndUnits.Place(ProductsCommand.RackingDalmeto));
+        var lines = Quote(Placed(ProductsCommand.RackingDalmeto.Action));
         Assert.DoesNotContain(lines, line => line.Invalid);
-        Assert.Equal(("BF-A-36X108", 10, 185f), ScreensAndUnits.Line(lines, "BF-A-36X108"));
+        Assert.Equal(("BF-A-36X108", 10, 185f), Line(lines, "BF-A-36X108"));
     }
 
     [Fact]
     public void ModulArtPlacedByItsDialogIsPricedFromTheProductRows()
     {
         // Hanging Storage Screens > ModulArt, OK: a 96" x 72" starter of 72" and its 6 mesh panels.
-        var lines = Quote(ScreensAndUnits.Place(ProductsCommand.HangingStorageScreenModulArt));
+        var lines = Quote(Placed(ProductsCommand.HangingStorageScreenModulArt.Action));
         Assert.DoesNotContain(lines, line => line.Invalid);
-        Assert.Equal(("MODP.096.072.02", 6, 260f), ScreensAndUnits.Line(lines, "MODP.096.072.02"));
+        Assert.Equal(("MODP.096.072.02", 6, 260f), Line(lines, "MODP.096.072.02"));
     }
 
     [Fact]
     public void ArtRackLateralPlacedByItsDialogIsPricedFromTheProductRows()
     {
         // Hanging Storage Screens > Art Rack Lateral, OK: 5 carriages of 96", priced by the foot.
-        var lines = Quote(ScreensAndUnits.Place(ProductsCommand.HangingStorageScreenArtRackLateral));
+        var lines = Quote(Placed(ProductsCommand.HangingStorageScreenArtRackLateral.Action));
         Assert.DoesNotContain(lines, line => line.Invalid);
-        Assert.Equal(("56.401.520.0960", 5, 272f), ScreensAndUnits.Line(lines, "56.401.520.0960"));
+        Assert.Equal(("56.401.520.0960", 5, 272f), Line(lines, "56.401.520.0960"));
     }
 
     [Fact]
     public void StaticScreenPlacedByItsDialogIsPricedFromTheProductRows()
     {
         // Hanging Storage Screens > Static Screens, OK: one 48" x 96" screen.
-        var lines = Quote(ScreensAndUnits.Place(ProductsCommand.HangingStorageScreenStaticScreen));
+        var lines = Quote(Placed(ProductsCommand.HangingStorageScreenStaticScreen.Action));
         Assert.DoesNotContain(lines, line => line.Invalid);
-        Assert.Equal(("56.211.480.0960", 1, 240f), ScreensAndUnits.Line(lines, "56.211.480.0960"));
+        Assert.Equal(("56.211.480.0960", 1, 240f), Line(lines, "56.211.480.0960"));
     }
 
     [Fact]
@@ -87,22 +54,22 @@ public partial class ServerPricingTests
         // Movable Units > Movable Shelving Unit, a carriage of 1 x 30" chosen (each list set off
         // its first item and back, as a user picks it), OK: Galrotor shelving 66" high on an
         // open base.
-        var lines = Quote(ScreensAndUnits.Place(ProductsCommand.WheelBase, form =>
+        var lines = Quote(Placed(ProductsCommand.WheelBase.Action, form =>
         {
-            foreach (var list in ScreensAndUnits.ControlsOf(form).OfType<ComboBox>().Take(2))
+            foreach (var list in Tests.Systems.SystemsTests.Descendants(form).OfType<ComboBox>().Take(2))
             {
                 list.SelectedIndex = 1;
                 list.SelectedIndex = 0;
             }
         }));
         Assert.DoesNotContain(lines, line => line.Invalid);
-        Assert.Equal(("MODCAR30188.34000.01A", 1, 420f), ScreensAndUnits.Line(lines, "MODCAR30188.34000.01A"));
+        Assert.Equal(("MODCAR30188.34000.01A", 1, 420f), Line(lines, "MODCAR30188.34000.01A"));
     }
 
     [Fact]
     public void DryingBudsCartPlacedByItsDialogIsPricedFromTheProductRows()
     {
-        var lines = Quote(ScreensAndUnits.Place(ProductsCommand.BudCart));
+        var lines = Quote(Placed(ProductsCommand.BudCart.Action));
         Assert.DoesNotContain(lines, line => line.Invalid);
         Assert.Equal(new[] { "D29.100.001", "D29.101.002" }, lines.Select(line => line.Product).OrderBy(x => x));
     }
@@ -110,8 +77,8 @@ public partial class ServerPricingTests
     [Fact]
     public void CloneAndVegCartPlacedByItsDialogIsPricedFromTheProductRows()
     {
-        var lines = Quote(ScreensAndUnits.Place(ProductsCommand.CloneVegCart));
+        var lines = Quote(Placed(ProductsCommand.CloneVegCart.Action));
         Assert.DoesNotContain(lines, line => line.Invalid);
-        Assert.Equal(("AGC.140.240.746", 2, 160f), ScreensAndUnits.Line(lines, "AGC.140.240.746"));
+        Assert.Equal(("AGC.140.240.746", 2, 160f), Line(lines, "AGC.140.240.746"));
     }
 }

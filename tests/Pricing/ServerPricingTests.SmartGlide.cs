@@ -12,18 +12,7 @@ public partial class ServerPricingTests
     {
         // Products > Mobile Storage Systems > SMARTGLIDE, its Properties' OK (MoDrawMain.AddSystem),
         // then drawn on the plan as the program's Redraw does, which sizes its sections' depth.
-        ProgramStart.Initialize();
-        var timer = new System.Windows.Forms.Timer { Interval = 200 };
-        timer.Tick += (s, e) =>
-        {
-            var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault();
-            if (form == null) return;
-            timer.Stop();
-            form.DialogResult = System.Windows.Forms.DialogResult.OK;
-        };
-        timer.Start();
-        MoDrawMain.Instance.AddSystem(SystemTemplate.CreateSmartGlide());
-        var system = MoDrawMain.Instance.Project.CurrentRoom.Systems.Last().SystemTortatia;
+        var system = Placed(() => MoDrawMain.Instance.AddSystem(SystemTemplate.CreateSmartGlide()));
         system.DrawTop(new Foundation.Canvas.BoundsGraphics2D(false));
         var lines = Quote(system);
         Assert.DoesNotContain(lines, line => line.Invalid);

@@ -59,6 +59,33 @@ public partial class ServerPricingTests : IDisposable
         return bom.GetFlatMaterials().ToList();
     }
 
+    // A Products menu item's job run as its click runs it (MoDrawMain.AddSystem, or a wizard first),
+    // each window it opens answered by its OK, after the choices asked in the first one if any; the
+    // system it placed.
+    static Tortatia.Products.Shared.CoreSystem Placed(Action menuItem, Action<Form> choose = null)
+    {
+        ProgramStart.Initialize();
+        Foundation.Windows.Platform.Instance ??= new Foundation.Windows.WinForms.Platform();
+        var timer = new Timer { Interval = 200 };
+        timer.Tick += (s, e) =>
+        {
+            var form = Application.OpenForms.Cast<Form>().LastOrDefault();
+            if (form == null) return;
+            choose?.Invoke(form);
+            choose = null;
+            var ok = Tests.Systems.SystemsTests.Descendants(form).OfType<Button>().FirstOrDefault(x => x.Text == "OK");
+            if (ok != null) ok.PerformClick();
+            else form.DialogResult = DialogResult.OK;
+        };
+        var room = MoDrawMain.Instance.Project.CurrentRoom;
+        var count = room.Systems.Count;
+        timer.Start();
+        menuItem();
+        timer.Stop();
+        Assert.Equal(count + 1, room.Systems.Count);
+        return room.Systems.Last().SystemTortatia;
+    }
+
     // SMARTSPACE 2M placed as MoDrawMain.AddSystem and its dialog's Save do it: three double-face
     // mobile carriages and a single-face fixed one, 72" long.
     static SmartSpaceSystem PlacedSmartSpace()

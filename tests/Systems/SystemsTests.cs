@@ -224,7 +224,7 @@ public class SystemsTests
         Assert.Equal(840, placed.BoxesCount);
     }
 
-    static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control) =>
+    internal static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control) =>
         control.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(Descendants(x)));
 
     [Fact]
