@@ -41,13 +41,13 @@ internal sealed class StandIn : IDisposable
     public void Dispose() => Listener.Close();
 
     /// <summary>
-    /// A user added as `MoClientServer adduser` adds one (password "secret"), under a new login
-    /// that starts with the name.
+    /// A user added as `MoClientServer adduser` adds one (password "secret"; an administrator
+    /// with --admin), under a new login that starts with the name.
     /// </summary>
-    public static string AddUser(string name)
+    public static string AddUser(string name, bool admin = false)
     {
         var login = name + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        Program.AddUser(login, "secret", name);
+        Program.AddUser(login, "secret", name, admin);
         return login;
     }
 

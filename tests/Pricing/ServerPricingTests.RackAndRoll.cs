@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Tortatia.MoDraw.Main;
@@ -27,9 +26,7 @@ public partial class ServerPricingTests
         // double-face carriages of 50 1/4" sections, a 108" aisle; signed in as a Tortatia user
         // (an administrator), whose dialog offers Madix Wide Span racking first.
         using var server = new StandIn();
-        var login = "hd16ma-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        MoClientServer.Program.AddUser(login, "secret", "HD 16MA", true);
-        StandIn.SignIn(login);
+        StandIn.SignIn(StandIn.AddUser("hd16ma", true));
         List<Material> lines;
         try
         {

@@ -134,7 +134,7 @@ public partial class ServerPricingTests : IDisposable
     }
 
     // The Telletra Properties dialog with the carriage counts chosen before its OK.
-    class TelletraPlaced : Tortatia.MoSystems.Telletra.TelletraMechanicalControl
+    internal class TelletraPlaced : Tortatia.MoSystems.Telletra.TelletraMechanicalControl
     {
         public TelletraPlaced(Tortatia.Products.Shared.CoreSystem system) : base(system)
         {

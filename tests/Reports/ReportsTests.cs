@@ -126,17 +126,6 @@ public class ReportsTests : IDisposable
         Assert.DoesNotContain("Commission", customer);
     }
 
-    // The Telletra Properties dialog with the carriage counts chosen before its OK.
-    class TelletraPlaced : Tortatia.MoSystems.Telletra.TelletraMechanicalControl
-    {
-        public TelletraPlaced(Tortatia.Products.Shared.CoreSystem system) : base(system)
-        {
-            CurrentProperty.DoubleFaceMobileCount.Value = 3;
-            CurrentProperty.AisleCount.Value = 1;
-            CurrentProperty.AisleWidth.Value = 36;
-        }
-    }
-
     [Fact]
     public void PricingPerFamilyGroupsTheLinesUnderEachProductLineWithItsTotal()
     {
@@ -145,7 +134,7 @@ public class ReportsTests : IDisposable
         var system = SystemTemplate.CreateTelletraMechanical();
         var item = new SystemRef(system);
         system.IsNew = true;
-        new TelletraPlaced(system).Accept();
+        new Tests.Pricing.ServerPricingTests.TelletraPlaced(system).Accept();
         Project.AddSystem(item);
         var calculator = OpenMoMoney();
 
