@@ -51,17 +51,9 @@ public partial class ServerPricingTests
     [Fact]
     public void MovableShelvingUnitOfOne30InchSectionIsPricedFromTheProductRows()
     {
-        // Movable Units > Movable Shelving Unit, a carriage of 1 x 30" chosen (each list set off
-        // its first item and back, as a user picks it), OK: Galrotor shelving 66" high on an
-        // open base.
-        var lines = Quote(Placed(ProductsCommand.WheelBase.Action, form =>
-        {
-            foreach (var list in Tests.Systems.SystemsTests.Descendants(form).OfType<ComboBox>().Take(2))
-            {
-                list.SelectedIndex = 1;
-                list.SelectedIndex = 0;
-            }
-        }));
+        // Movable Units > Movable Shelving Unit, OK on the dialog as it opens: its carriage lists
+        // show 1 x 30", Galrotor shelving 66" high on an open base.
+        var lines = Quote(Placed(ProductsCommand.WheelBase.Action));
         Assert.DoesNotContain(lines, line => line.Invalid);
         Assert.Equal(("MODCAR30188.34000.01A", 1, 420f), Line(lines, "MODCAR30188.34000.01A"));
     }

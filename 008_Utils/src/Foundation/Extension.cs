@@ -168,8 +168,6 @@ namespace Foundation
                 Visible = dataView.Visible,
                 Enabled = dataView.Enabled
             };
-            comboBox.SetChoices(dataView.GetChoices());
-            comboBox.SelectedValue = dataView.Value;
             {
                 dataView.ValueChanged += delegate () { comboBox.SelectedValue = dataView.Value; };
                 dataView.ChoicesChanged += delegate ()
@@ -183,6 +181,8 @@ namespace Foundation
                 // selected value is not a T.
                 comboBox.ValueChanged += delegate () { dataView.Value = (T)comboBox.SelectedValue; };
             };
+            comboBox.SetChoices(dataView.GetChoices());
+            comboBox.SelectedValue = dataView.Value;
             return comboBox;
         }
 
