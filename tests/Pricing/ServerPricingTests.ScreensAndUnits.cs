@@ -18,7 +18,7 @@ public partial class ServerPricingTests
         // frames, 12" row spacers.
         var lines = Quote(Placed(ProductsCommand.RackingDalmeto.Action));
         Assert.DoesNotContain(lines, line => line.Invalid);
-        Assert.Equal(("BF-A-36X108", 10, 185f), Line(lines, "BF-A-36X108"));
+        Assert.Equal(("BF-A-36X108", 10, 127.65f), Line(lines, "BF-A-36X108"));
     }
 
     [Fact]

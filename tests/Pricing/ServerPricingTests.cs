@@ -40,7 +40,7 @@ public partial class ServerPricingTests : IDisposable
     static Material Price(ItemRequest request) =>
         new ServerMoMoneyProvider().GenerateMaterial("", "CA_East", "EN", new[] { request }).Single();
 
-    // The system's quote, each line priced by the server.
+    // The system's quote, each line priced by the server and discounted as MoMoney does.
     static List<Material> Quote(Tortatia.Products.Shared.CoreSystem system)
     {
         var provider = MoMoneyProvider.Instance;
@@ -50,6 +50,7 @@ public partial class ServerPricingTests : IDisposable
             MoMoneyProvider.Instance = new ServerMoMoneyProvider();
             system.Calculate(bom);
             bom.Finish();
+            bom.CalculateDiscount();
         }
         finally
         {

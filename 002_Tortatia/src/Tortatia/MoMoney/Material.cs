@@ -146,6 +146,7 @@ namespace Tortatia.MoMoney
 			Color = Source.Color;
 			MaterialType = Source.MaterialType;
 			Discount = Source.Discount;
+			NewDiscount = Source.NewDiscount;
 			Custom = Source.Custom;
 			CustomEx = Source.CustomEx;
 			LockedCode = Source.LockedCode;
