@@ -408,7 +408,8 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
   (1020, 'SSP.106.003', 'SSP.106.003', 0, 85, 6.5, 'SMARTSPACE MECHANICAL DRIVE COLUMN', 'COLONNE D''ENTRAÎNEMENT MÉCANIQUE SMARTSPACE', 'SP', 1, 1, '10'),
   (1021, 'SSP.415.001', 'SSP.415.001', 0, 42, 3.2, 'SMARTSPACE HANDLE SUPPORT, BACK-TO-BACK', 'SUPPORT DE POIGNÉE SMARTSPACE, DOS À DOS', 'SP', 1, 1, '5');
 
--- Products > Shelving Systems > Pallet Racking (its wizard's defaults), Hanging Storage Screens >
+-- Products > Shelving Systems > Pallet Racking (its wizard's defaults; with Levels Per Bay set, its
+-- default 1 1/2" x 2" Redirack beams, by the foot, and safety bars), Hanging Storage Screens >
 -- ModulArt, Art Rack Lateral and Static Screens, Movable Units > Movable Shelving Unit (1 x 30"
 -- carriage), Drying Buds Cart and Clone & Veg Cart as they place them: their parts, in the formats
 -- that the program writes their sizes in. The racking is of the CW line, whose lines the BOM
@@ -418,6 +419,8 @@ REPLACE INTO discounts (Code, Name) VALUES
 REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
   (6000, 'BF-A', 'BF-A-{P:00}X{H:000}', 0, 185, 62, 'PALLET RACK BOLTED FRAME 3 1/4" X 2 11/16", 14 GA, {P} x {H}', 'CADRE BOULONNÉ DE PALETTIER 3 1/4" X 2 11/16", CAL. 14, {P} x {H}', 'CW', 0, 0, '20'),
   (6001, 'RS-A', 'RS-A-{L:00}00', 0, 9, 1.5, 'ROW SPACER FOR 3 1/4" FRAME {L}', 'ENTRETOISE DE RANGÉE POUR CADRE 3 1/4" {L}', 'CW', 0, 0, '5'),
+  (6002, 'BB15X20X14X-RA', 'BB15X20X14X{L:000}-RA', 1, 8, 2.2, 'PALLET RACK BOX BEAM 1 1/2" X 2", 14 GA, REDIRACK {L}', 'POUTRE-CAISSON DE PALETTIER 1 1/2" X 2", CAL. 14, REDIRACK {L}', 'CW', 0, 0, 'PL * 1'),
+  (6003, 'SFBB-C', 'SFBB-C-{P:00}', 0, 16, 2.5, 'PALLET RACK SAFETY BAR FOR 1 1/2" BEAM {P}', 'BARRE DE SÉCURITÉ DE PALETTIER POUR POUTRE 1 1/2" {P}', 'CW', 0, 0, '2'),
   (6010, 'MODKS', 'MODKS.{H:000}.{P:000}.{L:000}', 0, 1450, 180, 'MODULART STARTER KIT {H} x {P} x {L}', 'ENSEMBLE DE DÉPART MODULART {H} x {P} x {L}', 'AR', 1, 1, '120'),
   (6011, 'MODP.02', 'MODP.{H:000}.{P:000}.02', 0, 260, 28, 'MODULART MESH PANEL {H} x {P}', 'PANNEAU GRILLAGÉ MODULART {H} x {P}', 'AR', 1, 1, '20'),
   (6012, '56.401.492.01', '56.401.492.01', 0, 1.2, 0.1, 'ARTWORK "S" HOOK', 'CROCHET EN "S" POUR ŒUVRES', 'AR', 0, 0, '0.5'),

@@ -14,11 +14,23 @@ public partial class ServerPricingTests
     [Fact]
     public void PalletRackingPlacedByItsWizardIsPricedFromTheProductRows()
     {
-        // Shelving Systems > Pallet Racking, the wizard's defaults: tandem rows of 36" x 108"
-        // frames, 12" row spacers.
-        var lines = Quote(Placed(ProductsCommand.RackingDalmeto.Action));
+        // Shelving Systems > Pallet Racking, Levels Per Bay set to 3 in its wizard's Racking
+        // section, the rest its defaults: tandem rows of 36" x 108" frames over 4 bays of 72",
+        // 12" row spacers, 1 1/2" x 2" beams and 2 safety bars a level.
+        var lines = Quote(Placed(ProductsCommand.RackingDalmeto.Action, form =>
+        {
+            var tree = Tests.Systems.SystemsTests.Descendants(form).OfType<TreeView>().Single();
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(x => x.Text == "Racking");
+            var levels = Tests.Systems.SystemsTests.Descendants(form).OfType<MoDraw.UIComboBox>()
+                .Single(x => Tests.Systems.SystemsTests.Descendants(x).OfType<Label>().Single().Text == "Levels Per Bay");
+            Tests.Systems.SystemsTests.Descendants(levels).OfType<ComboBox>().Single().SelectedValue = 3;
+        }));
         Assert.DoesNotContain(lines, line => line.Invalid);
         Assert.Equal(("BF-A-36X108", 10, 185f), Line(lines, "BF-A-36X108"));
+        // A front and a back beam a level of each bay of both rows, 72" at 8 a foot (the row's
+        // price, before the line's discount).
+        var beam = lines.Single(line => line.Product == "BB15X20X14X072-RA");
+        Assert.Equal((48, 48f), (beam.Count, beam.OriginalUnitPrice()));
     }
 
     [Fact]
