@@ -259,7 +259,10 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
 -- the parts that only the Gen2 quotes, in the formats that the program writes their sizes in (the
 -- rail SR32.465, the grout bag, SR32.436, SR32.450 and the parts shared with SAFERAK 32P Gen1 are
 -- in their own blocks). Cables, and the loom wire raceway, are coded by their length in feet:
--- priced by the piece, their length in feet in their description.
+-- priced by the piece, their length in feet in their description. The power supply is read by its
+-- amperage (#: 30, 60, 100 or 120 A) and a control box by its access digit (E: 0 or 2, one more
+-- with illuminated e-stops) and its motor count, a row for each carriage letter (L last, M master,
+-- S secondary), so that any count of carriages and bays prices.
 REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
   (5000, 'SR60.100', 'SR60.100.{L:00.000}', 0, 640, 88, 'SAFERAK 60P STARTER TROLLEY {L}', 'TROLLEY DE DÉPART SAFERAK 60P {L}', 'SR', 1, 1, '35'),
   (5001, 'SR60.101', 'SR60.101.{L:00.000}', 0, 600, 84, 'SAFERAK 60P ADDER TROLLEY {L}', 'TROLLEY D''AJOUT SAFERAK 60P {L}', 'SR', 1, 1, '35'),
@@ -286,11 +289,10 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
   (5031, 'SR32.127.005', 'SR32.127.005', 0, 42, 5, 'SAFERAK 32P RAIL END STOP, WALL SIDE', 'BUTÉE DE FIN DE RAIL SAFERAK 32P, CÔTÉ MUR', 'SR', 1, 1, '8'),
   (5032, 'SR32.307.XXX', 'SR32.307.XXX', 0, 5.5, 0.8, 'SAFERAK SHELVING ANCHOR PLATE', 'PLAQUE D''ANCRAGE DE RAYONNAGE SAFERAK', 'SR', 0, 0, '2'),
   (5033, 'SR32.330.003', 'SR32.330.003', 0, 185, 14, 'LIGHT CURTAIN POST', 'POTEAU DE RIDEAU LUMINEUX', 'SR', 1, 1, '20'),
-  (5034, 'SR32.CBA2.PWRSF.30A', 'SR32.CBA2.PWRSF.30A', 0, 2650, 38, 'SAFERAK POWER SUPPLY BOX, 30 A', 'BOÎTE D''ALIMENTATION SAFERAK, 30 A', 'SR', 0, 0, '120'),
-  (5035, 'SR32.CBA2.PWRSF.60A', 'SR32.CBA2.PWRSF.60A', 0, 3400, 46, 'SAFERAK POWER SUPPLY BOX, 60 A', 'BOÎTE D''ALIMENTATION SAFERAK, 60 A', 'SR', 0, 0, '120'),
-  (5036, 'SR32.CBA5.CTRSF.L.02', 'SR32.CBA5.CTRSF.L.02', 0, 3900, 28, 'SAFERAK CONTROL BOX, LAST CARRIAGE, 2 MOTORS', 'BOÎTE DE COMMANDE SAFERAK, DERNIER CHARIOT, 2 MOTEURS', 'SR', 0, 0, '90'),
-  (5037, 'SR32.CBA5.CTRSF.M.02', 'SR32.CBA5.CTRSF.M.02', 0, 5200, 32, 'SAFERAK CONTROL BOX, MASTER CARRIAGE, 2 MOTORS', 'BOÎTE DE COMMANDE SAFERAK, CHARIOT MAÎTRE, 2 MOTEURS', 'SR', 0, 0, '120'),
-  (5038, 'SR32.CBA5.CTRSF.S.02', 'SR32.CBA5.CTRSF.S.02', 0, 3600, 27, 'SAFERAK CONTROL BOX, SECONDARY CARRIAGE, 2 MOTORS', 'BOÎTE DE COMMANDE SAFERAK, CHARIOT SECONDAIRE, 2 MOTEURS', 'SR', 0, 0, '90'),
+  (5034, 'SR32.CBA2.PWRSF', 'SR32.CBA2.PWRSF.{A:#}A', 0, 3400, 46, 'SAFERAK POWER SUPPLY BOX, {A:text} A', 'BOÎTE D''ALIMENTATION SAFERAK, {A:text} A', 'SR', 0, 0, '120'),
+  (5036, 'SR32.CBA5.CTRSF.L', 'SR32.CBA5.CTRSF.L.{E:0}{N:0}', 0, 3900, 28, 'SAFERAK CONTROL BOX, LAST CARRIAGE, {N:text} MOTORS', 'BOÎTE DE COMMANDE SAFERAK, DERNIER CHARIOT, {N:text} MOTEURS', 'SR', 0, 0, '90'),
+  (5037, 'SR32.CBA5.CTRSF.M', 'SR32.CBA5.CTRSF.M.{E:0}{N:0}', 0, 5200, 32, 'SAFERAK CONTROL BOX, MASTER CARRIAGE, {N:text} MOTORS', 'BOÎTE DE COMMANDE SAFERAK, CHARIOT MAÎTRE, {N:text} MOTEURS', 'SR', 0, 0, '120'),
+  (5038, 'SR32.CBA5.CTRSF.S', 'SR32.CBA5.CTRSF.S.{E:0}{N:0}', 0, 3600, 27, 'SAFERAK CONTROL BOX, SECONDARY CARRIAGE, {N:text} MOTORS', 'BOÎTE DE COMMANDE SAFERAK, CHARIOT SECONDAIRE, {N:text} MOTEURS', 'SR', 0, 0, '90'),
   (5040, 'SR32.EW1.CBL04', 'SR32.EW1.CBL04.{L:000}', 0, 95, 3, 'FESTOON CONTROL CABLE 04, {L:feet}', 'CÂBLE DE COMMANDE FESTON 04, {L:feet}', 'SR', 0, 0, '15'),
   (5041, 'SR32.EW1.CBL05', 'SR32.EW1.CBL05.{L:000}', 0, 95, 3, 'FESTOON CONTROL CABLE 05, {L:feet}', 'CÂBLE DE COMMANDE FESTON 05, {L:feet}', 'SR', 0, 0, '15'),
   (5042, 'SR32.EW1.CBL6', 'SR32.EW1.CBL6.{L:000}', 0, 160, 6, 'FESTOON POWER CABLE, FIRST CARRIAGE, {L:feet}', 'CÂBLE D''ALIMENTATION FESTON, PREMIER CHARIOT, {L:feet}', 'SR', 0, 0, '20'),

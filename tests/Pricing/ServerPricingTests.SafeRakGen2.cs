@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Windows.Forms;
 using Tortatia.MoDraw.Main;
 using Xunit;
 
@@ -19,9 +20,18 @@ public partial class ServerPricingTests
     [Fact]
     public void SafeRak60Gen2PlacedByItsWizardIsPricedFromTheProductRows()
     {
-        var lines = Quote(Placed(() => MoDrawMain.Instance.AddSystem(SystemTemplate.CreateSafeRAK60Gen2())));
+        // Products > Mobile Storage Systems > SAFERAK 60P Gen2, 7 carriages and 5 bays chosen on
+        // its wizard's Carriage page, OK: 3 motors a carriage, a 100 A power supply.
+        var lines = Quote(Placed(() => MoDrawMain.Instance.AddSystem(SystemTemplate.CreateSafeRAK60Gen2()), form =>
+        {
+            var tree = Tests.Systems.SystemsTests.Descendants(form).OfType<TreeView>().Single();
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(node => node.Text == "Carriage");
+            var lists = Tests.Systems.SystemsTests.Descendants(form).OfType<ComboBox>().ToList();
+            lists[0].SelectedValue = 7;
+            lists[1].SelectedValue = 5;
+        }));
         Assert.DoesNotContain(lines, line => line.Invalid);
         // Its floor rail of 47" at 38 a foot.
-        Assert.Equal((60, 148.83f), lines.Where(line => line.Product == "SR60.455.47.000").Select(line => (line.Count, line.UnitPrice())).Single());
+        Assert.Equal((96, 148.83f), lines.Where(line => line.Product == "SR60.455.47.000").Select(line => (line.Count, line.UnitPrice())).Single());
     }
 }
