@@ -24,8 +24,7 @@ public partial class ServerPricingTests
         // its wizard's Carriage page, OK: 3 motors a carriage, a 100 A power supply.
         var lines = Quote(Placed(() => MoDrawMain.Instance.AddSystem(SystemTemplate.CreateSafeRAK60Gen2()), form =>
         {
-            var tree = Tests.Systems.SystemsTests.Descendants(form).OfType<TreeView>().Single();
-            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(node => node.Text == "Carriage");
+            OpenPage(form, "Carriage");
             var lists = Tests.Systems.SystemsTests.Descendants(form).OfType<ComboBox>().ToList();
             lists[0].SelectedValue = 7;
             lists[1].SelectedValue = 5;

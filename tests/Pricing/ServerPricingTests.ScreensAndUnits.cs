@@ -19,8 +19,7 @@ public partial class ServerPricingTests
         // 12" row spacers, 1 1/2" x 2" beams and 2 safety bars a level.
         var lines = Quote(Placed(ProductsCommand.RackingDalmeto.Action, form =>
         {
-            var tree = Tests.Systems.SystemsTests.Descendants(form).OfType<TreeView>().Single();
-            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(x => x.Text == "Racking");
+            OpenPage(form, "Racking");
             var levels = Tests.Systems.SystemsTests.Descendants(form).OfType<MoDraw.UIComboBox>()
                 .Single(x => Tests.Systems.SystemsTests.Descendants(x).OfType<Label>().Single().Text == "Levels Per Bay");
             Tests.Systems.SystemsTests.Descendants(levels).OfType<ComboBox>().Single().SelectedValue = 3;

@@ -87,6 +87,13 @@ public partial class ServerPricingTests : IDisposable
         return room.Systems.Last().SystemTortatia;
     }
 
+    // A wizard's page opened as a user clicks its name in the wizard's tree.
+    static void OpenPage(Form wizard, string page)
+    {
+        var tree = Tests.Systems.SystemsTests.Descendants(wizard).OfType<TreeView>().Single();
+        tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(node => node.Text == page);
+    }
+
     // SMARTSPACE 2M placed as MoDrawMain.AddSystem and its dialog's Save do it: three double-face
     // mobile carriages and a single-face fixed one, 72" long.
     static SmartSpaceSystem PlacedSmartSpace()
