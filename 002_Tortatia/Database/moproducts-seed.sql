@@ -448,3 +448,12 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
   (6051, 'D29.101.002', 'D29.101.002', 0, 45, 4, 'DRYING BUDS CART CATCH PAN', 'BAC DE RÉCUPÉRATION DE CHARIOT DE SÉCHAGE', 'MU', 0, 0, '5'),
   (6052, 'AGC.140.240.746', 'AGC.140.240.746', 0, 160, 14, 'CLONE AND VEG CART END FRAME', 'CADRE D''EXTRÉMITÉ DE CHARIOT DE CLONAGE ET CROISSANCE', 'MU', 0, 0, '15'),
   (6053, 'AGC.141.480.240', 'AGC.141.480.240', 0, 390, 40, 'CLONE AND VEG CART BASE 48" x 24"', 'BASE DE CHARIOT DE CLONAGE ET CROISSANCE 48" x 24"', 'MU', 0, 0, '20');
+
+-- Movable Units > Movable Shelving Unit with its other base, wheels and carriage choices: the open
+-- base with 2 locking casters, the closed base, its gussets and end panels, and the junction packs.
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (6060, 'MODCAR.01AL', 'MODCAR{L:NNDDD}.{P:NNDDD}.01AL', 0, 455, 49, 'MOVABLE UNIT OPEN BASE {L} x {P}, 4 SWIVEL CASTERS, 2 LOCKING', 'BASE OUVERTE D''UNITÉ MOBILE {L} x {P}, 4 ROULETTES PIVOTANTES DONT 2 À FREIN', 'MU', 1, 1, '20'),
+  (6061, 'AF.020', 'AF.020.{L:8TH}.{P:8TH}.01', 0, 395, 58, 'MOVABLE UNIT CLOSED BASE {L} x {P}', 'BASE FERMÉE D''UNITÉ MOBILE {L} x {P}', 'MU', 1, 1, '20'),
+  (6062, 'AF.430', 'AF.430.{P:8TH}.01', 0, 22, 1.8, 'MOVABLE UNIT CLOSED BASE GUSSET {P}', 'GOUSSET DE BASE FERMÉE D''UNITÉ MOBILE {P}', 'MU', 1, 1, '3'),
+  (6063, '240.150', '240.150/{P:8TH}.{H:0000_8TH}', 0, 135, 19, 'GALROTOR STEEL END PANEL, DOUBLE FACE {P} x {H}', 'PANNEAU D''EXTRÉMITÉ EN ACIER GALROTOR, DOUBLE FACE {P} x {H}', 'MU', 1, 1, '10'),
+  (6064, 'PACK.MODCAR', 'PACK.MODCAR', 0, 38, 2.5, 'MOVABLE UNIT SECTION JUNCTION HARDWARE PACK', 'ENSEMBLE DE QUINCAILLERIE DE JONCTION DE SECTIONS D''UNITÉ MOBILE', 'MU', 0, 0, '10');
