@@ -448,3 +448,17 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
   (6051, 'D29.101.002', 'D29.101.002', 0, 45, 4, 'DRYING BUDS CART CATCH PAN', 'BAC DE RÉCUPÉRATION DE CHARIOT DE SÉCHAGE', 'MU', 0, 0, '5'),
   (6052, 'AGC.140.240.746', 'AGC.140.240.746', 0, 160, 14, 'CLONE AND VEG CART END FRAME', 'CADRE D''EXTRÉMITÉ DE CHARIOT DE CLONAGE ET CROISSANCE', 'MU', 0, 0, '15'),
   (6053, 'AGC.141.480.240', 'AGC.141.480.240', 0, 390, 40, 'CLONE AND VEG CART BASE 48" x 24"', 'BASE DE CHARIOT DE CLONAGE ET CROISSANCE 48" x 24"', 'MU', 0, 0, '20');
+
+-- Movable Shelving Unit, Shelf tab: its book supports and wire book supports (V, and W by shelf
+-- depth, L{P}W), and the rail that a wood canopy top takes with W or V wire book supports.
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (6170, 'LM6S', 'LM6S', 0, 6.5, 0.4, 'BOOK SUPPORT 6", PLAIN BASE', 'SERRE-LIVRES 6", BASE UNIE', 'MU', 0, 0, '1'),
+  (6171, 'LM9S', 'LM9S', 0, 7.75, 0.6, 'BOOK SUPPORT 9", PLAIN BASE', 'SERRE-LIVRES 9", BASE UNIE', 'MU', 0, 0, '1'),
+  (6172, 'LM6SCORK', 'LM6SCORK', 0, 8.9, 0.5, 'BOOK SUPPORT 6", CORK BOTTOM', 'SERRE-LIVRES 6", DESSOUS EN LIÈGE', 'MU', 0, 0, '1'),
+  (6173, 'LM9SCORKNEW', 'LM9SCORKNEW', 0, 10.25, 0.7, 'BOOK SUPPORT 9", CORK BOTTOM', 'SERRE-LIVRES 9", DESSOUS EN LIÈGE', 'MU', 0, 0, '1'),
+  (6174, 'LM6SMAG', 'LM6SMAG', 0, 9.4, 0.5, 'BOOK SUPPORT 6", MAGNETIC', 'SERRE-LIVRES 6", MAGNÉTIQUE', 'MU', 0, 0, '1'),
+  (6175, 'LM9SMAG', 'LM9SMAG', 0, 11.2, 0.7, 'BOOK SUPPORT 9", MAGNETIC', 'SERRE-LIVRES 9", MAGNÉTIQUE', 'MU', 0, 0, '1'),
+  (6176, 'QS.BKSP6', 'QS.BKSP6', 0, 6.8, 0.4, 'SMARTSHELF BOOK SUPPORT 6", PLAIN BASE', 'SERRE-LIVRES SMARTSHELF 6", BASE UNIE', 'SS', 0, 0, '1'),
+  (6177, 'L8-12W', 'L8-12W', 0, 7.5, 0.5, 'WIRE BOOK SUPPORT, V TYPE, 8" TO 12"', 'SERRE-LIVRES EN FIL, TYPE V, 8" À 12"', 'MU', 0, 0, '2'),
+  (6178, 'LW', 'L{P:#}W', 0, 8.5, 0.6, 'WIRE BOOK SUPPORT, W TYPE {P}', 'SERRE-LIVRES EN FIL, TYPE W {P}', 'MU', 0, 0, '2'),
+  (6179, '19.260.442', '19.260.442.{L:00}', 0, 14, 1.2, 'WIRE BOOK SUPPORT RAIL FOR WOOD CANOPY TOP {L}', 'RAIL DE SERRE-LIVRES EN FIL POUR DESSUS EN BOIS {L}', 'MU', 0, 0, '3');
