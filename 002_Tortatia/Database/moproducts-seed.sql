@@ -503,3 +503,17 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
   (6154, 'QRCX', 'QRCX.{P:8TH}.{H:8TH}', 0, 4.5, 0.5, 'SMARTSHELF X-RAY DIVIDER {P} x {H}', 'SÉPARATEUR POUR RADIOGRAPHIES SMARTSHELF {P} x {H}', 'SS', 1, 1, '1'),
   (6155, 'QS.HAN-BAR', 'QS.HAN-BAR/{P:00}.{L:8TH}', 0, 28, 3, 'SMARTSHELF GARMENT ROD {L} x {P}', 'TRINGLE À VÊTEMENTS SMARTSHELF {L} x {P}', 'SS', 1, 1, '3'),
   (6156, 'QS.FRSTOPS', 'QS.FRSTOPS-S{H:00}.{L:8TH}', 0, 9, 0.8, 'SMARTSHELF ADJUSTABLE FRONT STOP {L}', 'BUTÉE AVANT AJUSTABLE SMARTSHELF {L}', 'SS', 1, 1, '2');
+
+-- Movable Shelving Unit, Shelf tab: its book supports and wire book supports (V, and W by shelf
+-- depth, L{P}W), and the rail that a wood canopy top takes with W or V wire book supports.
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (6170, 'LM6S', 'LM6S', 0, 6.5, 0.4, 'BOOK SUPPORT 6", PLAIN BASE', 'SERRE-LIVRES 6", BASE UNIE', 'MU', 0, 0, '1'),
+  (6171, 'LM9S', 'LM9S', 0, 7.75, 0.6, 'BOOK SUPPORT 9", PLAIN BASE', 'SERRE-LIVRES 9", BASE UNIE', 'MU', 0, 0, '1'),
+  (6172, 'LM6SCORK', 'LM6SCORK', 0, 8.9, 0.5, 'BOOK SUPPORT 6", CORK BOTTOM', 'SERRE-LIVRES 6", DESSOUS EN LIÈGE', 'MU', 0, 0, '1'),
+  (6173, 'LM9SCORKNEW', 'LM9SCORKNEW', 0, 10.25, 0.7, 'BOOK SUPPORT 9", CORK BOTTOM', 'SERRE-LIVRES 9", DESSOUS EN LIÈGE', 'MU', 0, 0, '1'),
+  (6174, 'LM6SMAG', 'LM6SMAG', 0, 9.4, 0.5, 'BOOK SUPPORT 6", MAGNETIC', 'SERRE-LIVRES 6", MAGNÉTIQUE', 'MU', 0, 0, '1'),
+  (6175, 'LM9SMAG', 'LM9SMAG', 0, 11.2, 0.7, 'BOOK SUPPORT 9", MAGNETIC', 'SERRE-LIVRES 9", MAGNÉTIQUE', 'MU', 0, 0, '1'),
+  (6176, 'QS.BKSP6', 'QS.BKSP6', 0, 6.8, 0.4, 'SMARTSHELF BOOK SUPPORT 6", PLAIN BASE', 'SERRE-LIVRES SMARTSHELF 6", BASE UNIE', 'SS', 0, 0, '1'),
+  (6177, 'L8-12W', 'L8-12W', 0, 7.5, 0.5, 'WIRE BOOK SUPPORT, V TYPE, 8" TO 12"', 'SERRE-LIVRES EN FIL, TYPE V, 8" À 12"', 'MU', 0, 0, '2'),
+  (6178, 'LW', 'L{P:#}W', 0, 8.5, 0.6, 'WIRE BOOK SUPPORT, W TYPE {P}', 'SERRE-LIVRES EN FIL, TYPE W {P}', 'MU', 0, 0, '2'),
+  (6179, '19.260.442', '19.260.442.{L:00}', 0, 14, 1.2, 'WIRE BOOK SUPPORT RAIL FOR WOOD CANOPY TOP {L}', 'RAIL DE SERRE-LIVRES EN FIL POUR DESSUS EN BOIS {L}', 'MU', 0, 0, '3');
