@@ -448,3 +448,14 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
   (6051, 'D29.101.002', 'D29.101.002', 0, 45, 4, 'DRYING BUDS CART CATCH PAN', 'BAC DE RÉCUPÉRATION DE CHARIOT DE SÉCHAGE', 'MU', 0, 0, '5'),
   (6052, 'AGC.140.240.746', 'AGC.140.240.746', 0, 160, 14, 'CLONE AND VEG CART END FRAME', 'CADRE D''EXTRÉMITÉ DE CHARIOT DE CLONAGE ET CROISSANCE', 'MU', 0, 0, '15'),
   (6053, 'AGC.141.480.240', 'AGC.141.480.240', 0, 390, 40, 'CLONE AND VEG CART BASE 48" x 24"', 'BASE DE CHARIOT DE CLONAGE ET CROISSANCE 48" x 24"', 'MU', 0, 0, '20');
+
+-- Movable Shelving Unit, Options tab: its canopy tops (Galrotor steel, plain or for wire book
+-- supports; the brackets of a wood or bracket-only top), closed and full backs, wood end panels.
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (6080, 'ACTDA', 'ACTD{L:8TH}.{P:8TH}A', 0, 145, 22, 'GALROTOR CANOPY TOP, DOUBLE FACE {L} x {P}', 'DESSUS DE CANOPÉE GALROTOR, DOUBLE FACE {L} x {P}', 'MU', 1, 1, '10'),
+  (6081, 'ACTDWJA', 'ACTD{L:8TH}.{P:8TH}WJA', 0, 158, 23, 'GALROTOR CANOPY TOP, DOUBLE FACE {L} x {P}, FOR WIRE BOOK SUPPORTS', 'DESSUS DE CANOPÉE GALROTOR, DOUBLE FACE {L} x {P}, POUR SERRE-LIVRES EN FIL', 'MU', 1, 1, '10'),
+  (6082, 'LUWT2-LSF', 'L{P:00}UWT2-LSF', 0, 28, 2.5, 'GALROTOR WOOD TOP BRACKET, LEFT {P}', 'SUPPORT DE DESSUS EN BOIS GALROTOR, GAUCHE {P}', 'MU', 1, 1, '3'),
+  (6083, 'LUWT2-RSF', 'L{P:00}UWT2-RSF', 0, 28, 2.5, 'GALROTOR WOOD TOP BRACKET, RIGHT {P}', 'SUPPORT DE DESSUS EN BOIS GALROTOR, DROIT {P}', 'MU', 1, 1, '3'),
+  (6084, 'LBA', 'L{H:00}{L:00}BA', 0, 118, 17, 'GALROTOR CLOSED BACK PANEL {L} x {H}', 'PANNEAU ARRIÈRE FERMÉ GALROTOR {L} x {H}', 'MU', 1, 1, '10'),
+  (6085, 'QS.FLATBP', 'QS.FLATBP.{L:NNDDD}.{H:NNNDDD}', 0, 132, 20, 'SMARTSHELF FLAT BACK PANEL, BACK-TO-BACK {L} x {H}', 'PANNEAU ARRIÈRE PLAT SMARTSHELF, DOS À DOS {L} x {H}', 'SS', 1, 1, '12'),
+  (6086, 'MPWFXL2', 'MPWFXL2.{P:8TH}.{H:0000_8TH}', 0, 210, 24, 'WOOD END PANEL {P} x {H}', 'PANNEAU D''EXTRÉMITÉ EN BOIS {P} x {H}', 'MU', 0, 0, '12');
