@@ -458,6 +458,17 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
   (6063, '240.150', '240.150/{P:8TH}.{H:0000_8TH}', 0, 135, 19, 'GALROTOR STEEL END PANEL, DOUBLE FACE {P} x {H}', 'PANNEAU D''EXTRÉMITÉ EN ACIER GALROTOR, DOUBLE FACE {P} x {H}', 'MU', 1, 1, '10'),
   (6064, 'PACK.MODCAR', 'PACK.MODCAR', 0, 38, 2.5, 'MOVABLE UNIT SECTION JUNCTION HARDWARE PACK', 'ENSEMBLE DE QUINCAILLERIE DE JONCTION DE SECTIONS D''UNITÉ MOBILE', 'MU', 0, 0, '10');
 
+-- Movable Shelving Unit, Options tab: its canopy tops (Galrotor steel, plain or for wire book
+-- supports; the brackets of a wood or bracket-only top), closed and full backs, wood end panels.
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (6080, 'ACTDA', 'ACTD{L:8TH}.{P:8TH}A', 0, 145, 22, 'GALROTOR CANOPY TOP, DOUBLE FACE {L} x {P}', 'DESSUS DE CANOPÉE GALROTOR, DOUBLE FACE {L} x {P}', 'MU', 1, 1, '10'),
+  (6081, 'ACTDWJA', 'ACTD{L:8TH}.{P:8TH}WJA', 0, 158, 23, 'GALROTOR CANOPY TOP, DOUBLE FACE {L} x {P}, FOR WIRE BOOK SUPPORTS', 'DESSUS DE CANOPÉE GALROTOR, DOUBLE FACE {L} x {P}, POUR SERRE-LIVRES EN FIL', 'MU', 1, 1, '10'),
+  (6082, 'LUWT2-LSF', 'L{P:00}UWT2-LSF', 0, 28, 2.5, 'GALROTOR WOOD TOP BRACKET, LEFT {P}', 'SUPPORT DE DESSUS EN BOIS GALROTOR, GAUCHE {P}', 'MU', 1, 1, '3'),
+  (6083, 'LUWT2-RSF', 'L{P:00}UWT2-RSF', 0, 28, 2.5, 'GALROTOR WOOD TOP BRACKET, RIGHT {P}', 'SUPPORT DE DESSUS EN BOIS GALROTOR, DROIT {P}', 'MU', 1, 1, '3'),
+  (6084, 'LBA', 'L{H:00}{L:00}BA', 0, 118, 17, 'GALROTOR CLOSED BACK PANEL {L} x {H}', 'PANNEAU ARRIÈRE FERMÉ GALROTOR {L} x {H}', 'MU', 1, 1, '10'),
+  (6085, 'QS.FLATBP', 'QS.FLATBP.{L:NNDDD}.{H:NNNDDD}', 0, 132, 20, 'SMARTSHELF FLAT BACK PANEL, BACK-TO-BACK {L} x {H}', 'PANNEAU ARRIÈRE PLAT SMARTSHELF, DOS À DOS {L} x {H}', 'SS', 1, 1, '12'),
+  (6086, 'MPWFXL2', 'MPWFXL2.{P:8TH}.{H:0000_8TH}', 0, 210, 24, 'WOOD END PANEL {P} x {H}', 'PANNEAU D''EXTRÉMITÉ EN BOIS {P} x {H}', 'MU', 0, 0, '12');
+
 -- Movable Shelving Unit with Galrotor tiers: the shelf kit of each of its dialog's Shelf Types, in
 -- the width and depth that the program writes (the storage shelf's code carries its depth plus 1").
 REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
