@@ -15,10 +15,10 @@ namespace Tortatia.MoDesigner.Products
         public List<PropertyRef> Properties { get; set; }
 
         /// <summary>
-        /// Private and fixed to "0" by the constructor, so each call evaluates it as 0 and converts
-        /// it to bool before any child is reached.
+        /// Defaults to "0" in the constructor and is set by the definition that builds the
+        /// component; each call evaluates it and converts it to bool before any child is reached.
         /// </summary>
-        private string Condition { get; }
+        public string Condition { get; set; }
 
         public ConditionComponent()
         {
