@@ -69,7 +69,9 @@ namespace Tortatia.MoDesigner.Products
                         orientation.Z.FloatValue()), matrix4X4);
             }
 
-            // The vertex is returned as computed above. matrix4X4 is not applied to it.
+            // The vertex is transformed by matrix4X4 and returned.
+            vertex = Vector3.Transform(vertex, matrix4X4);
+
             return new List<Vertex2>()
             {
                 new Vertex2()
