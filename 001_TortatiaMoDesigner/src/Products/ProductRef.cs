@@ -225,22 +225,27 @@ namespace Tortatia.MoDesigner.Products
         }
 
         /// <summary>
-        /// Runs an action inside a saved script scope with this product's variables loaded. Restore
-        /// only runs if the action returns normally; an exception leaves Current and the engine
-        /// scope unrestored.
+        /// Runs an action inside a saved script scope with this product's variables loaded. Current
+        /// and the engine scope are restored even when the action throws.
         /// </summary>
         public void Process(Action action)
         {
             EngineContext.Current.Save();
             var oldCurrent = Current;
             Current = this;
-            // Must run after Save, so that property variables and operation results do not leak
-            // into the parent scope.
-            InitializeVariables();
+            try
+            {
+                // Must run after Save, so that property variables and operation results do not leak
+                // into the parent scope.
+                InitializeVariables();
 
-            if (action != null) action();
-            Current = oldCurrent;
-            EngineContext.Current.Restore();
+                if (action != null) action();
+            }
+            finally
+            {
+                Current = oldCurrent;
+                EngineContext.Current.Restore();
+            }
         }
 
         private static bool IsCustom(IDrawing2D drawing)
