@@ -21,8 +21,9 @@ namespace AlsaRo.Galrotor
 			drawing.PushContext();				
 			drawing.SetBackColor(Color.DarkGray);				
 			// Six separators from 3 to Width - 3 in five equal steps, e.g. width 36 gives steps of
-			// 6 at 3, 9, up to 33. Float accumulation can drop the last one.
-			for (float line=3.0f; line<=Size.Width-3.0f; line+=(Size.Width-6.0f)/5) {
+			// 6 at 3, 9, up to 33. Each position is computed from its index.
+			for (int i=0; i<=5 && 3.0f<=Size.Width-3.0f; i++) {
+				float line=3.0f+i*(Size.Width-6.0f)/5;
 				drawing.DrawBox(line, 0.0f, 4.0f, 0.5f, Size.Depth , 0.5f);
 			}
 			drawing.PopContext();				
