@@ -84,8 +84,8 @@ namespace AlsaRo.Galrotor
             Slopping(drawing, 0f, SlottedUniversalDisplay2.Size.Depth, 0f, -11f);
             drawing.AddDrawing(SlottedUniversalDisplay2.CreateDefaultDrawing(), GetLeftOffset());
             drawing.PopContext();
-            // Offset uses the single base bracket's width, which is not sized in this mode.
-            drawing.AddDrawing(LeftDoubleBracket.CreateDefaultDrawing(), GetLeftOffset() - LeftBracket.Size.Width);
+            // Offset uses the double bracket's own width.
+            drawing.AddDrawing(LeftDoubleBracket.CreateDefaultDrawing(), GetLeftOffset() - LeftDoubleBracket.Size.Width);
         }
 
         private void CreateDefaultDrawingSingle(Drawing drawing)
