@@ -28,10 +28,10 @@ namespace AlsaRo.Galrotor {
                 0,
                 0);
 
-            // Shift 0, -0.75, 0, then tilt -31 about y 0.0485, z -0.069; x offset is 0 here,
-            // unlike the plexiglas variants that pass GetLeftOffset().
+            // Shift GetLeftOffset(), -0.75, 0, then tilt -31 about y 0.0485, z -0.069; x offset
+            // is GetLeftOffset() here, as in the plexiglas variants.
             AddSloppedDrawing(drawing, PeriodicalDisplayShelf.CreateDefaultDrawing(),
-                                        0, -0.75f, 0,
+                                        GetLeftOffset(), -0.75f, 0,
                                         0, 0.0485f, -0.069f, -31f);
 
             drawing.AddDrawing(LeftBracket.CreateDefaultDrawing(),
