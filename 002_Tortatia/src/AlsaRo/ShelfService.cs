@@ -11,10 +11,10 @@ namespace AlsaRo
       // Gaps are width/(count + 1), e.g. 900 and 2 give 300 and 600, returned as 600, 300.
       float position = width / (count + 1);
       float value = position;
-      while (value < width)
+      for (int i = 1; i <= count; i++)
       {
+        value = width * i / (count + 1);
         positions.Add(value);
-        value += position;
       }
       positions.Reverse();
       return positions;
