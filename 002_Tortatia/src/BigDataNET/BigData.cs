@@ -23,6 +23,7 @@ namespace BigDataNET
         {
             if (directory == null)
             {
+                DataDirectory = string.Empty;
                 return;
             }
             DataDirectory = directory;
