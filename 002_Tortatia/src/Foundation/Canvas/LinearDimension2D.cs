@@ -96,10 +96,10 @@ namespace Foundation.Canvas
 						}
 						case LinearDimension2D.ELinearDimensionAnchorType.LINEAR_DIMENSION_ANCHOR_PTB:
 						{
-							G.DrawLine(this.PtA.X + this.Distance, this.PtB.Y, this.PtA.X + this.Distance, this.PtB.Y + this.PtText.Y);
-							G.DrawLine(this.PtA.X + this.Distance, this.PtB.Y + this.PtText.Y, this.PtA.X + this.Distance + this.PtText.X, this.PtB.Y + this.PtText.Y);
-							G.DrawLine(this.PtA.X + this.Distance, this.PtA.Y, this.PtA.X + this.Distance, this.PtA.Y - 3f);
-							G.DrawText(this.PtA.X + this.Distance + this.PtText.X, this.PtB.Y + this.PtText.Y, Measure.Format(Math.Abs((float)(this.PtB.Y - this.PtA.Y))), true);
+							G.DrawLine(this.PtB.X, this.PtA.Y + this.Distance, this.PtB.X + this.PtText.X, this.PtA.Y + this.Distance);
+							G.DrawLine(this.PtB.X + this.PtText.X, this.PtA.Y + this.Distance, this.PtB.X + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y);
+							G.DrawLine(this.PtA.X, this.PtA.Y + this.Distance, this.PtA.X - 3f, this.PtA.Y + this.Distance);
+							G.DrawText(this.PtB.X + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y, Measure.Format(Math.Abs((float)(this.PtB.X - this.PtA.X))), true);
 							break;
 						}
 						case LinearDimension2D.ELinearDimensionAnchorType.LINEAR_DIMENSION_ANCHOR_CENTER:
