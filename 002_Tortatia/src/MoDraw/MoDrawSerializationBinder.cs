@@ -12,7 +12,7 @@ namespace MoDraw
         {
             // Removes assembly-name parts so the type is looked up by name only. For example,
             // List`1[[MoDraw.Point, MoDraw]] becomes List`1[[MoDraw.Point]].
-            var regex = new Regex(@",[\s\w\.]*");
+            var regex = new Regex(@",[\s\w\.=]*");
             // Without an assembly name, Type.GetType looks only in the calling assembly and
             // mscorlib. It returns null when the type is not found.
             var type = Type.GetType(regex.Replace(typeName, ""));
