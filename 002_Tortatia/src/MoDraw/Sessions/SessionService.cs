@@ -28,7 +28,7 @@ namespace MoDraw.Sessions {
         private static bool IsResultSuccess(JObject result, string field = "success") {                      
             // Compares text case-insensitively, so a JSON true and the string "True" both count as
             // success.
-            return result.GetValue(field).ToString().ToLower() == "true";
+            return result.GetValue(field)?.ToString().ToLower() == "true";
         }        
     }
 
