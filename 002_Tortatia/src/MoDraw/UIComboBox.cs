@@ -78,12 +78,13 @@ namespace MoDraw
             {
                 // Clearing first forces the control to rebind even if the same list instance is
                 // set again.
+                var selected = viewModel.Value;
                 comboBox.DataSource = null;
                 comboBox.DataSource = viewModel.Choices;
                 comboBox.DisplayMember = "Description";
                 comboBox.ValueMember = "Value";
-                // Resetting the data source loses the selection, so the current value is put back.
-                comboBox.SelectedValue = viewModel.Value;
+                // Resetting the data source loses the selection, so the prior value is put back.
+                comboBox.SelectedValue = selected;
             };
             viewModel.VisibilityChanged += () =>
             {
