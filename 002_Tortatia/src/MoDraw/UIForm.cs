@@ -78,8 +78,8 @@ namespace MoDraw
 			panel.Height = 48;
 			panel.ColumnCount = 1;
 			panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
-			panel.Controls.Add(label, 1, 0);
-			panel.Controls.Add(control, 1, 1);
+			panel.Controls.Add(label, 0, 0);
+			panel.Controls.Add(control, 0, 1);
 			panel.RowCount = 2;
 			panel.RowStyles.Add(new RowStyle(SizeType.Absolute, 24f));
 			panel.RowStyles.Add(new RowStyle(SizeType.Absolute, 24f));
