@@ -49,14 +49,15 @@ namespace Tortatia.Electrical
             // 18 is kept at each end for the starter and ender; the rest is rounded down to a
             // multiple of 6.
             int length = (int)Length - 18 - 18;
+            if (length < 0) length = 0;
 
             length = (length / 6) * 6;
 
             int quantityOf18 = length / 18;
             int quantityOf6 = 0;
 
-            // Remainder 6 trades one 18 for two 6s; 42 gives 1 x 18 and 2 x 6. A negative
-            // remainder matches no case.
+            // The short adder is 12 long: remainder 12 takes one, and remainder 6 trades one 18
+            // for two (42 gives 1 x 18 and 2 x 12); a usable 6 has no 18 to trade and takes none.
             switch (length % 18)
             {
                 case 0:
@@ -64,6 +65,7 @@ namespace Tortatia.Electrical
                     quantityOf6 = 0;
                     break;
                 case 6:
+                    if (length < 18) break;
                     quantityOf18 = (length / 18) - 1;
                     quantityOf6 = 2;
                     break;
