@@ -43,7 +43,7 @@ namespace Tortatia.MoSystems.ArtRack {
             // Tape is sized differently for the ADA ramps; both ADA names contain "ADA", so any
             // new ADA choice must keep that in its name.
             if (AntiSlipTape.Value) AntiSlipTapeCalculator.Calculate(BOM, Width.Value, Choice.Value.Contains("ADA"));
-            if (AntiSlipPaint.Value) AntiSlipPaintCalculator.Calculate(BOM, Choice.Value, Width.Value);
+            if (AntiSlipPaint.Value && IsPaintable()) AntiSlipPaintCalculator.Calculate(BOM, Choice.Value, Width.Value);
         }
 
         public Window CreateWindow() {
