@@ -106,12 +106,14 @@ namespace Tortatia.MoDesigner
 
             var start = points.Length;
 
-            // Side wall is not closed between the last and first point; only faces use the
-            // wrap-around.
+            // DrawSide leaves the wall open between the last and first point; a closed outline
+            // adds that wrap-around quad below.
             DrawSide(start, triangles);
 
             if (closed)
             {
+                triangles.Add(new Triangle3 { V1 = start - 1, V2 = 0, V3 = start + start - 1 });
+                triangles.Add(new Triangle3 { V1 = 0, V2 = start, V3 = start + start - 1 });
                 DrawFace(triangles, 0, points.Length);
                 DrawFace(triangles, start, points.Length);
             }
