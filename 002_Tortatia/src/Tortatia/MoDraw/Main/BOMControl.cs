@@ -568,6 +568,11 @@ namespace Tortatia.MoDraw.Main
             Cursor.Current = Cursors.WaitCursor;
             // "*" is passed as the product name; what it resolves to is left to GetActualProduct,
             // and a false result leaves the line untouched.
+            if (material.State == Material.StateEnum.Original)
+            {
+                material.OriginalCount = material.Count;
+                material.OriginalProduct = material.Product;
+            }
             if (ModifyProductName(material, "*"))
             {
                 if (material.State == Material.StateEnum.Original || material.State == Material.StateEnum.Deleted)
