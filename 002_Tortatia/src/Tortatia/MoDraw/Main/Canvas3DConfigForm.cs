@@ -633,7 +633,7 @@ public class Canvas3DConfigForm : Form
         _edgeColor = config.EdgeColor;
         UpdateEdgeColorButton();
         _edgeColorMethodComboBox.SelectedIndex = (int)config.EdgeColorMethod;
-        _edgeThicknessUpDown.Value = (decimal)config.EdgeThickness;
+        _edgeThicknessUpDown.Value = Math.Max(_edgeThicknessUpDown.Minimum, Math.Min(_edgeThicknessUpDown.Maximum, (decimal)config.EdgeThickness));
         // Darkening is clamped to the 0..100 range of the control. A stored 130 shows as 100, and
         // -5 shows as 0.
         _edgeDarkeningUpDown.Value = Math.Max(0, Math.Min(100, config.EdgeDarkening));
