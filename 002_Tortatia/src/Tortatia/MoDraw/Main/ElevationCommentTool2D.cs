@@ -85,8 +85,15 @@ namespace Tortatia.MoDraw.Main
             // The default tool is restored before the dialog so this tool is not reused
             // afterwards.
             DefaultToolCommand.Instance.Run();
+            var systemRef = MoDrawMain.Instance.FormMain.GetElevationSystemRef();
+            if (systemRef == null)
+            {
+                CanvasEnvironment.Redraw();
+                return;
+            }
+
             var saved = _comment.ShowProperties() == DialogResult.OK;
-            var comments = MoDrawMain.Instance.FormMain.GetElevationSystemRef().Annotations.ElevationComments;
+            var comments = systemRef.Annotations.ElevationComments;
             var annotation = comments.FirstOrDefault(annotation => annotation.Comment == _comment);
             // The temporary entry is always removed; if the comment is kept, the undo action adds
             // it back so the addition can be undone.
