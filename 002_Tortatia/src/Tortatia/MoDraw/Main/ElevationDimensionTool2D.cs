@@ -123,11 +123,11 @@ namespace Tortatia.MoDraw.Main
             _dimension.PtText.Create(x, y);
             DefaultToolCommand.Instance.Run();
             var saved = _dimension.ShowProperties() == DialogResult.OK;
-            var dimensions = MoDrawMain.Instance.FormMain.GetElevationSystemRef().Annotations.ElevationDimensions;
-            var annotation = dimensions.FirstOrDefault(annotation => annotation.Dimension == _dimension);
+            var dimensions = MoDrawMain.Instance.FormMain.GetElevationSystemRef()?.Annotations.ElevationDimensions;
+            var annotation = dimensions?.FirstOrDefault(annotation => annotation.Dimension == _dimension);
             // The temporary entry is removed first; a kept dimension is added back through the
             // undo action so undo can remove it.
-            dimensions.Remove(annotation);
+            dimensions?.Remove(annotation);
             if (!saved || annotation == null)
             {
                 // On cancel, or if the entry was not found, the view is only redrawn and nothing
