@@ -33,6 +33,7 @@ namespace Tortatia.MoDraw.Main
             var coreSystem = SystemRef.GetCoreSystem<CoreSystem>();
             if (coreSystem != null)
             {
+                var originalContext = coreSystem.GetElevationUtility().CurrentContext;
                 // The context must be set before sizing and drawing so the page shows this
                 // context.
                 coreSystem.GetElevationUtility().CurrentContext = Context;
@@ -53,12 +54,11 @@ namespace Tortatia.MoDraw.Main
                 drawer.SetOriginMatrix();
                 group.Draw(drawer);
 
-                coreSystem.GetElevationUtility().CurrentContext = Context;
-            }
+                coreSystem.GetElevationUtility().CurrentContext = originalContext;
 
-            // Restore runs even without a core system, although the matching Save only runs inside
-            // the branch.
-            drawer.Restore();
+                // Restore runs only inside the branch, matching the Save above.
+                drawer.Restore();
+            }
         }
     }
 }

@@ -28,12 +28,11 @@ namespace Tortatia.MoDraw.Main
         {
             InitializeRoom();
             var system = SystemRef.GetCoreSystem<CoreSystem>();
-            // The restore is called here even though nothing has been saved on this path.
             if (system is null)
             {
-                drawer.Restore();
                 return;
             }
+            var originalContext = system.GetElevationUtility().CurrentContext;
             // The elevation utility reads the current context, so it is set before the size and
             // drawing are queried.
             system.GetElevationUtility().CurrentContext = Context;
@@ -51,7 +50,7 @@ namespace Tortatia.MoDraw.Main
             drawer.MultipleMatrix(matrix);
             drawer.SetOriginMatrix();
             DrawIsoView(drawer, adjust);
-            system.GetElevationUtility().CurrentContext = Context;
+            system.GetElevationUtility().CurrentContext = originalContext;
             drawer.Restore();
         }
         private void DrawIsoView(IGraphics2D drawer, bool adjust)
