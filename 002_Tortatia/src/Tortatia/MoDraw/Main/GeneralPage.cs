@@ -40,7 +40,7 @@ namespace Tortatia.MoDraw.Main
         {
             // Text scale is set for the room and reset to 1 at the end, because Item2D.TextRatio
             // is shared by all drawing.
-            Item2D.TextRatio = MoDrawMain.Instance.Project.CurrentRoom.GetTextRatio();
+            Item2D.TextRatio = Room.GetTextRatio();
 
             InitializeRoom();
             BeginRoom(RoomView.View.Layout);
