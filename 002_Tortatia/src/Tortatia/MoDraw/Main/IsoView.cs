@@ -88,7 +88,10 @@ namespace Tortatia.MoDraw.Main
 		{
 			ElevationContext context = GetCurrentContext();
 			if (context == null)
+			{
+				this.ShowHide(context, false);
 				return;
+			}
 
 			Section section = GetCurrentSection();
 
@@ -113,7 +116,7 @@ namespace Tortatia.MoDraw.Main
 
 		private void ShowHide(ElevationContext context, bool isModifiable)
 		{
-			this.differentFacesToolStripButton.Enabled = context.HasDoubleFace() & isModifiable;
+			this.differentFacesToolStripButton.Enabled = isModifiable && context.HasDoubleFace();
 			this.addShelfToolStripButton.Enabled = isModifiable;
 			this.modifyShelfToolStripButton.Enabled = isModifiable;
 			this.deleteShelfToolStripButton.Enabled = isModifiable;
