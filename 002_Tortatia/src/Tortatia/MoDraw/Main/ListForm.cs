@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 
 namespace Tortatia.MoDraw.Main
@@ -60,13 +61,26 @@ namespace Tortatia.MoDraw.Main
         void SearchTextBoxTextChanged(object sender, EventArgs e)
         {
             var sList = new List<string>();
-            var val = Utils.Database.SQLService.CreateString("%"+searchTextBox.Text+"%");
+            var val = Utils.Database.SQLService.CreateString("%"+EscapeLikeValue(searchTextBox.Text)+"%");
             foreach (DataColumn column in _table.Columns)
             {
                 sList.Add(column.ColumnName + " LIKE " + val);
             }
             var s = String.Join(" OR ", sList.ToArray());
             _table.DefaultView.RowFilter = s;
+        }
+        
+        private static string EscapeLikeValue(string value)
+        {
+            var sb = new StringBuilder(value.Length);
+            foreach (var c in value)
+            {
+                if (c == '*' || c == '%' || c == '[' || c == ']')
+                    sb.Append('[').Append(c).Append(']');
+                else
+                    sb.Append(c);
+            }
+            return sb.ToString();
         }
         
         protected override void Dispose(bool disposing)
