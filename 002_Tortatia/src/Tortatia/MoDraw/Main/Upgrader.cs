@@ -22,7 +22,7 @@ namespace Tortatia.MoDraw.Main
         /// </summary>
         protected XmlElement GetSubElement(XmlElement elem, string subname)
         {
-            foreach (XmlElement item in elem.ChildNodes)
+            foreach (XmlNode item in elem.ChildNodes)
             {
                 if (item.Name == subname)
                 {
@@ -46,13 +46,13 @@ namespace Tortatia.MoDraw.Main
         
 
         /// <summary>
-        /// Returns a detached element with deep copies of the child elements; attributes are not
+        /// Returns a detached element with deep copies of the child nodes; attributes are not
         /// copied and the new element is not inserted into the document.
         /// </summary>
         protected XmlElement renameElement(XmlElement elem, string name)
         {
             XmlElement newElement = elem.OwnerDocument.CreateElement(name);
-            foreach (XmlElement child in elem.ChildNodes)
+            foreach (XmlNode child in elem.ChildNodes)
             {
                 newElement.AppendChild(child.CloneNode(true));
             }
