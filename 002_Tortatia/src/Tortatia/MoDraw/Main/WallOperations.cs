@@ -21,20 +21,29 @@ namespace Tortatia.MoDraw.Main
 
         /// <summary>
         /// Collects the walls touching end B, then recurses into each of them, so the result can
-        /// hold duplicates; a closed loop of walls would recurse without end.
+        /// hold duplicates; each wall is recursed into at most once.
         /// </summary>
         public GenericCollection<Wall> GetConnectedChilds()
         {
             GenericCollection<Wall> Walls = new GenericCollection<Wall>();
 
+            this.CollectConnectedChilds(Walls, new HashSet<Wall>());
+
+            return Walls;
+        }
+
+        private void CollectConnectedChilds(GenericCollection<Wall> Walls, HashSet<Wall> Visited)
+        {
+            Visited.Add(this.CurrentWall);
             Walls.AddRange(this.GetConnectedBWalls());
 
             foreach (Wall Wall in this.GetConnectedBWalls())
             {
-                Walls.AddRange(Wall.Operations.GetConnectedChilds());
+                if (Visited.Add(Wall))
+                {
+                    Wall.Operations.CollectConnectedChilds(Walls, Visited);
+                }
             }
-
-            return Walls;
         }
 
         /// <summary>
@@ -142,19 +151,26 @@ namespace Tortatia.MoDraw.Main
 
         /// <summary>
         /// Rotates every wall whose parent is this wall, plus everything chained from it, about (X,
-        /// Y) by Angle. Chained walls may be listed twice and then transformed twice.
+        /// Y) by Angle. Each wall is transformed once.
         /// </summary>
         public void RotateChilds(float X, float Y, float Angle)
         {
             GenericCollection<Wall> Walls = new GenericCollection<Wall>();
+            HashSet<Wall> Seen = new HashSet<Wall>();
             Matrix3x3 Matrix = Matrix3x3.NewXYA(X, Y, Angle);
 
             foreach (Wall MainWall in this.GetConnectedPerpendicularWalls())
             {
-                Walls.Add(MainWall);
+                if (Seen.Add(MainWall))
+                {
+                    Walls.Add(MainWall);
+                }
                 foreach (Wall Wall in MainWall.Operations.GetConnectedChilds())
                 {
-                    Walls.Add(Wall);
+                    if (Seen.Add(Wall))
+                    {
+                        Walls.Add(Wall);
+                    }
                 }
             }
 
