@@ -115,6 +115,7 @@ namespace Tortatia.MoDraw.Main
                 Dimension.PtA.Create(0, 0);
                 Dimension.PtB.Create(Width, 0);
                 Dimension.PtText.Create(Width / 2, -10);
+                Dimension.IsActive = true;
                 Dimension.Draw(drawer);
 
                 if (OnWall != null) // Connection with a wall

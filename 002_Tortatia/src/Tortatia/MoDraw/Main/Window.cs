@@ -33,8 +33,8 @@ namespace Tortatia.MoDraw.Main
                     return;
                 }
 
-                base.X = this.OnWall.GetAbsolutePoint(value, 0).X;
-                // X is taken at depth 0 and Y at the wall's depth, so the origin sits on the
+                base.X = this.OnWall.GetAbsolutePoint(value, -this.OnWall.Depth).X;
+                // X and Y are both taken at the wall's depth, so the origin sits on the
                 // wall's far face.
                 base.Y = this.OnWall.GetAbsolutePoint(value, -this.OnWall.Depth).Y;
             }
@@ -86,6 +86,7 @@ namespace Tortatia.MoDraw.Main
                 this.Dimension.PtA.Create(0, 0);
                 this.Dimension.PtB.Create(this.Width, 0);
                 this.Dimension.PtText.Create(this.Width / 2, -10);
+                this.Dimension.IsActive = true;
                 this.Dimension.Draw(drawer);
 
                 if (this.OnWall != null)
