@@ -31,10 +31,12 @@ namespace Tortatia.MoDraw.Menus
 
             DXFImporter importer = new DXFImporter();
 
-            // The room is cleared before loading, so a load that fails leaves the room empty.
+            // The file is loaded before the room is cleared, so a load that fails leaves the room as it was.
+            var loadedBlock = importer.Load(optionDialog.FileName);
+
             MoDrawMain.Instance.Project.CurrentRoom.ClearRoom();
 
-            MoDrawMain.Instance.Project.CurrentRoom.ExtraBlock = importer.Load(optionDialog.FileName);
+            MoDrawMain.Instance.Project.CurrentRoom.ExtraBlock = loadedBlock;
 
             MoDrawMain.Instance.Redraw();
             // The first redraw lets the zoom fit see the new content; the second shows the zoomed
