@@ -41,8 +41,8 @@ namespace Tortatia.MoDraw.Menus
         }
 
         /// <summary>
-        /// Returns false only when the user picks No with canCancel set, so callers should stop.
-        /// Yes, Cancel, and No without cancel all return true.
+        /// Returns false only when the user picks Cancel, so callers should stop.
+        /// Yes and No both return true.
         /// </summary>
         public static bool AskToSaveCurrentProject(bool canCancel)
         {
@@ -76,13 +76,13 @@ namespace Tortatia.MoDraw.Menus
                     }
                 case UIServiceResult.Cancel:
                     {
-                        return true;
+                        return false;
                     }
                 default:
                     {
-                        // Without a Cancel button, No still lets the caller go on, so this returns
+                        // No lets the caller go on without saving, so this returns
                         // true.
-                        return !canCancel;
+                        return true;
                     }
             }
         }
