@@ -42,6 +42,10 @@ namespace Tortatia.MoDraw.Menus
 
             bool result = MoDrawMain.Instance.SaveProject(CurrentProject, DealerListForm.Dealer);
             Result = result;
+            if (!result)
+            {
+                return;
+            }
 
             MoDrawMain.Instance.SetOtherUser(DealerListForm.Dealer);
             MoDrawMain.Instance.OpenProject(CurrentProject.Name);
