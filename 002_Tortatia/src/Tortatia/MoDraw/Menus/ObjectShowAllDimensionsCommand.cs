@@ -26,13 +26,12 @@ namespace Tortatia.MoDraw.Menus
             }
 
             Door door = MoDrawMain.Instance.GetSelectedDoor();
-            // Without a selected door the method returns early and Redraw is skipped.
-            if (door == null)
+            // Without a selected door only the system dimensions are shown before Redraw.
+            if (door != null)
             {
-                return;
+                door.ShowAllDimensions();
             }
 
-            door.ShowAllDimensions();
             MoDrawMain.Instance.Redraw();
         }
 
