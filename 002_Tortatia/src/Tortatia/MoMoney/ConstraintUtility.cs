@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Tortatia.MoMoney
 {
@@ -31,16 +32,15 @@ namespace Tortatia.MoMoney
                 value = value.Replace("[", "");
                 value = value.Replace("]", "");
                 var values = value.Split(';');
-                // Parsing uses the current culture, so the decimal separator depends on the
-                // machine settings.
-                var min = float.Parse(values[0]);
-                var max = float.Parse(values[1]);
-                var incr = float.Parse(values[2]);
+                // Parsing uses the invariant culture, so the decimal separator is always a dot.
+                var min = float.Parse(values[0], CultureInfo.InvariantCulture);
+                var max = float.Parse(values[1], CultureInfo.InvariantCulture);
+                var incr = float.Parse(values[2], CultureInfo.InvariantCulture);
                 for (var valueFloat = min; valueFloat <= max; valueFloat += incr)
                     items.Add(valueFloat);
             }
             else
-                items.Add(float.Parse(value));
+                items.Add(float.Parse(value, CultureInfo.InvariantCulture));
             return items;
         }
     }
