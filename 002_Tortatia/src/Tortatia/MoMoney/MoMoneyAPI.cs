@@ -220,11 +220,12 @@ namespace Tortatia.MoMoney
             foreach (var pricing in generic.Pricing)
             {
                 var code = new LookupCode(generic.Code, pricing.H, pricing.L, pricing.P);
-                // A format with an "I:" placeholder emits the full carriage grid once per pricing
-                // row, so the grid repeats as many times as generic.Pricing has rows.
+                // A format with an "I:" placeholder emits the full carriage grid once, on the
+                // first pricing row.
                 if (generic.Format.Contains("I:"))
                 {
                     ExportCatalogTelletraCarriages(products, generic);
+                    break;
                 } else
                 {
                     var lookup = generic.CreateLookup(code);
