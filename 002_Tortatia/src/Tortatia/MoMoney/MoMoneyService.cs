@@ -80,7 +80,7 @@ namespace Tortatia.MoMoney
             mat.SetLabel(product.Labels);
             mat.Color = color;
             mat.Time = product.Time;
-            mat.MaterialType = materialType;
+            UpdateMaterialType(mat, materialType);
             return mat;
         }
 
