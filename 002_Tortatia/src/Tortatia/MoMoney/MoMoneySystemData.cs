@@ -30,7 +30,7 @@ namespace Tortatia.MoMoney {
                 row[MoMoneyConstants.Charge3Percent] = GetPercent(system.Charge3, system.Material);
                 row[MoMoneyConstants.Doorway1Percent] = GetPercent(system.Doorway1, system.Material);
                 row[MoMoneyConstants.Doorway2Percent] = GetPercent(system.Doorway2, system.Material);
-                row[MoMoneyConstants.Drawings] = GetDrawingCount(system);
+                row[MoMoneyConstants.Drawings] = string.Join(", ", GetDrawingCount(system));
 
                 Table.Rows.Add(row);
             }
