@@ -129,9 +129,9 @@ namespace Tortatia.MoMoney
 
 		public IList<ProjectDescription> GetProjectDescriptions(string filterSql, DateTime from, DateTime to)
 		{
-			// BETWEEN on date-only strings means midnight, so rows modified during the "to" day
-			// after 00:00 fall outside the range.
-			var filterSqlWithLastDates = $"({filterSql}) AND (Modified BETWEEN '{from:yyyy-MM-dd}' AND '{to:yyyy-MM-dd}')";
+			// The range runs from midnight of the "from" day up to, but not including, midnight
+			// after the "to" day, so the whole "to" day is included.
+			var filterSqlWithLastDates = $"({filterSql}) AND (Modified >= '{from:yyyy-MM-dd}' AND Modified < '{to.Date.AddDays(1):yyyy-MM-dd}')";
 
 			return GetProjectDescriptions(filterSqlWithLastDates);
 		}
@@ -153,7 +153,7 @@ namespace Tortatia.MoMoney
 				$@"
 					SELECT
 						ID, Dealer, Project, Description, Modified,
-						Discount, ItemsPrice, ListPrice, Weight, CustomerPrice, Lead, Success, Market, Romeo,
+						Discount, ItemsPrice, ListPrice, Weight, CustomerPrice, `Lead`, Success, Market, Romeo,
 						UserCommit, QuoteName, Status
 					FROM
 						Projects
@@ -342,7 +342,7 @@ namespace Tortatia.MoMoney
 					SELECT
 						ID, Dealer, Project, QuoteName, Status,
 						Description, Modified, Archive, UserCommit, Discount,
-						ItemsPrice, ListPrice, Weight, CustomerPrice, Lead, Success,
+						ItemsPrice, ListPrice, Weight, CustomerPrice, `Lead`, Success,
 						Market, Romeo
 					FROM
 						Projects
@@ -427,8 +427,9 @@ namespace Tortatia.MoMoney
 				try {
 					SaveProjectLocked(user, project, parameters, data);
 				} catch(Exception ex) {
-					// Errors are only logged, so callers never learn that a save failed.
+					// Errors are logged and passed on, so callers learn that a save failed.
 					Serilog.Log.Error(ex, "MoProjectsDB.SaveProject");
+					throw;
 				}
 			}
 		}
