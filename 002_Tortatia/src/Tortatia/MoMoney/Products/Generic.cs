@@ -355,17 +355,24 @@ namespace Tortatia.MoMoney.Products
 		}
 
 		/// <summary>
-		/// Keys absent from the base Format come from the extension. Each is replaced by the index
-		/// code built from the concatenated extension values, so the output lines up with
+		/// Keys absent from the base Format come from the extension. Together they are replaced by
+		/// one index code built from the concatenated extension values, so the output lines up with
 		/// GetProductFormat's positions.
 		/// </summary>
 		public object[] ToParam(Dictionary<string, GenericValue> values)
 		{
 			var list = new List<object>();
+			bool indexAdded = false;
 			foreach (string key in values.Keys)
 			{
 				if (!GetKeys(this.Format).Contains(key))
 				{
+					if (indexAdded)
+					{
+						continue;
+					}
+
+					indexAdded = true;
 					var indexValue = new StringBuilder();
 
 					foreach (string indexKey in GetKeys(this.ExtensionFormat))
