@@ -102,7 +102,7 @@ namespace Tortatia.MoMoney.Products.Telletra
 
             MinRailDist = MinRailDistDefault;
 
-            float Initial = DefaultFirstRailPosition();
+            float Initial = DefaultFirstRailPosition() - FirstRailExtra;
             // For example with no extra offset, 18, 17, ... down to 5 are tried, so at most 14
             // more builds.
             while ( Initial >= 4.5f )
