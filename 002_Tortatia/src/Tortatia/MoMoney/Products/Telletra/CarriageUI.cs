@@ -96,9 +96,11 @@ namespace Tortatia.MoMoney.Products.Telletra
 
         private void DrawStringCenter(Graphics G, float X, float Y, string Text)
         {
-            Font Font = new Font( "Arial", 3 );
-            SizeF Measure = G.MeasureString( Text, Font );
-            G.DrawString( Text, Font, Brushes.Black, X - Measure.Width / 2, Y - Measure.Height / 2 );
+            using ( Font Font = new Font( "Arial", 3 ) )
+            {
+                SizeF Measure = G.MeasureString( Text, Font );
+                G.DrawString( Text, Font, Brushes.Black, X - Measure.Width / 2, Y - Measure.Height / 2 );
+            }
         }
 
         private void picResult_Paint(object sender, PaintEventArgs e)
