@@ -308,9 +308,9 @@ namespace Tortatia.MoMoney.Products.Telletra
             foreach (var section in Sections)
             {
                 // The rail check compares against positions already made relative to the section,
-                // while length is still absolute, so it only matches for the first section.
+                // so the joint is made relative to the section in the same way.
                 if (length != 0 && length != Length && length >= position && length <= position + carriageSection.GetLength()
-                    && carriageSection.Rails.Contains(length) == false)
+                    && carriageSection.Rails.Contains(GetStartLength() + length - position) == false)
                     carriageSection.Traverses.Add(GetStartLength() + length - position);
                 length = length + section;
             }
