@@ -114,6 +114,14 @@ namespace Tortatia.MoMoney.Products.Telletra
                 Sec3 = 0;
             }
 
+            if (nbSec1 == 0)
+            {
+                nbSec1 = nbSec2;
+                Sec1 = Sec2;
+                nbSec2 = 0;
+                Sec2 = 0;
+            }
+
             // Only adjacent groups are merged; a pair such as 36, 30, 36 stays as three groups.
             if (Sec1 == Sec2)
             {
