@@ -4,7 +4,7 @@ namespace Tortatia.MoMoney.Products
 {
     /// <summary>
     /// One integer digit followed by one eighths digit. For example, 1.5 gives "14". The pattern
-    /// expects three digits.
+    /// expects two digits.
     /// </summary>
     internal class Value008thFormatter : Formatter
     {
@@ -15,7 +15,7 @@ namespace Tortatia.MoMoney.Products
 
         public override string GetRegular()
         {
-            return "([0-9]{3})";
+            return "([0-9]{2})";
         }
 
         public override Variant GetValue(string text)
