@@ -398,11 +398,11 @@ namespace Tortatia.MoMoney
             {
                 return true;
             }
-            if (IsStandard(2, 36, 1, 52))
+            if (IsStandard(2, 36, 1, 42))
             {
                 return true;
             }
-            if (IsStandard(2, 42, 1, 3))
+            if (IsStandard(2, 42, 1, 36))
             {
                 return true;
             }
@@ -454,7 +454,7 @@ namespace Tortatia.MoMoney
             {
                 return true;
             }
-            if (IsStandard(3, 36, 1, 4))
+            if (IsStandard(3, 36, 1, 42))
             {
                 return true;
             }
