@@ -314,7 +314,17 @@ namespace Tortatia.MoNet
             string url = $"{AllConfigs.MoDrawApiBaseUrl}/monet/quotes/{quote.OpportunityId}";
             using (var client = new HttpClient())
             {
-                (HttpStatusCode status, string response) = this.HttpPostSync(client, url, body);
+                HttpStatusCode status;
+                string response;
+                try
+                {
+                    (status, response) = this.HttpPostSync(client, url, body);
+                }
+                catch (Exception exception)
+                {
+                    UIService.ShowError($"{exception.GetBaseException().Message}:\n\nTransfert Quote Error", "Transfert Quote Error");
+                    return;
+                }
                 if (status != HttpStatusCode.OK)
                 {
                     if (status == HttpStatusCode.BadRequest)
@@ -379,7 +389,9 @@ namespace Tortatia.MoNet
 
         private T HttpGet<T>(HttpClient client, string url)
         {
-            string result = client.GetAsync(url).Result.Content.ReadAsStringAsync().Result;
+            var response = client.GetAsync(url).Result;
+            response.EnsureSuccessStatusCode();
+            string result = response.Content.ReadAsStringAsync().Result;
             return JsonConvert.DeserializeObject<T>(result);
         }
 
@@ -408,7 +420,9 @@ namespace Tortatia.MoNet
         private void HttpPost(HttpClient client, string url, string body)
         {
             var stringContent = new StringContent($"{body}", Encoding.UTF8, "application/json");
-            client.PostAsync(url, stringContent).Wait(TimeSpan.FromMinutes(5));
+            var task = client.PostAsync(url, stringContent);
+            task.Wait(TimeSpan.FromMinutes(5));
+            task.Result.EnsureSuccessStatusCode();
         }
 
         private (HttpStatusCode, string) HttpPostSync(HttpClient client, string url, string body)
