@@ -94,7 +94,8 @@ namespace Tortatia.MoNet
             {
                 Id = leadId,
                 AutoID = opportunity.ID_Number__c,
-                Client = opportunity.Name,
+                Title = opportunity.Name,
+                Client = opportunity.End_User__r?.Name ?? string.Empty,
                 Address = opportunity.Address__c,
                 State = opportunity.State_Province__c ?? string.Empty,
                 City = opportunity.City__c,
