@@ -53,8 +53,8 @@ namespace Tortatia.MoSystems.ArtRack
                 remainder += 47.375f;
             }
 
-            // Panels start at x 0, not at X.
-            float x = 0;
+            // Panels start at X.
+            float x = X;
             for (int i = 0; i < count; ++i)
             {
                 rectangles.Add(new ArtRackFloorRectangle(x, Y, 47.375f, Height));
