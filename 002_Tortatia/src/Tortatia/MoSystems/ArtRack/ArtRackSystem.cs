@@ -1257,6 +1257,7 @@ namespace Tortatia.MoSystems.ArtRack
 
             // Without edit rights OK stays disabled, so the dialog can only be cancelled.
             Form.okButton.Enabled = MoClientAccess.CanEditDocument();
+            Form.mainGroupBox.Enabled = MoClientAccess.CanEditDocument();
 
             Form.okButton.Click += OkButtonClick;
             Form.cancelButton.Click += CancelButtonClick;
