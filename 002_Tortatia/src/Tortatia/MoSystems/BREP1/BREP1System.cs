@@ -161,7 +161,7 @@ namespace Tortatia.MoSystems.BREP1
 		private void DrawElevationFront(IGraphics2D G, float x, float y)
 		{
 			G.DrawRectangle(x, y, DEPTH, HEIGHT);
-			DrawingHelper.DrawHorzDimension(G, x, Y + HEIGHT, DEPTH, 5.0F);
+			DrawingHelper.DrawHorzDimension(G, x, y + HEIGHT, DEPTH, 5.0F);
 		}
 
 		private void DrawElevationSide(IGraphics2D G, float x, float y)
