@@ -42,8 +42,8 @@ namespace Tortatia.MoSystems.Core
 
 		public override void DrawElevationA(IGraphics2D drawer, float x, float y, bool isDoubleFace, bool hasLockPin)
 		{
-			// Two saves are pushed here but only one restore follows, so one saved state is left
-			// on the drawer's stack after this call.
+			// Two saves are pushed here and two restores follow, so the drawer's stack is left as
+			// it was after this call.
 			drawer.Save();
 			drawer.Save();
 			drawer.TranslateRotate(x, y, 0f);
@@ -66,6 +66,7 @@ namespace Tortatia.MoSystems.Core
 					DrawElevationA(drawer, ControlTouchScreen);
 					break;
 			}
+			drawer.Restore();
 			drawer.Restore();
 		}
 
