@@ -100,8 +100,8 @@ namespace Tortatia.MoSystems
         parameters[0] = Converter.StringToSingle(command[1]);
         parameters[1] = Converter.StringToSingle(command[2]);
         parameters[2] = Converter.StringToSingle(command[3]);
-        // The DASH check reads field 3, the same field parsed as the third parameter.
-        if (command[3] == "DASH")
+        // The DASH check reads field 4, the optional field after the radius.
+        if (command.Length > 4 && command[4] == "DASH")
         {
           if (showDash)
           {
