@@ -263,13 +263,12 @@ namespace Tortatia.MoSystems.Electrical
                 if (options.ShownWarningLEDGuard)
                 {
                     MessageManager.Instance.AddWarning(message, false);
-                    return;
                 }
-
-                MessageManager.Instance.AddWarning(message, true);
-                options.ShownWarningLEDGuard = true;
-
-                return;
+                else
+                {
+                    MessageManager.Instance.AddWarning(message, true);
+                    options.ShownWarningLEDGuard = true;
+                }
             }
 
             // Resets the flag when LED guard is removed, so turning it back on shows the prominent
