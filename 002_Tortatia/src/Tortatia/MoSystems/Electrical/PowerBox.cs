@@ -233,7 +233,7 @@ namespace Tortatia.MoSystems.Electrical
 		{
 			Rectangle zone = carriage.Zone;
 			var position = new PointF(0, 0);
-			// For mobile carriages, left and right both give the bottom-left corner; stationary
+			// For mobile carriages, the bottom corner on the chosen side is used; stationary
 			// ones use the centre, or the power track line when there is one.
 			if (carriage.IsMobile)
 			{
@@ -244,7 +244,7 @@ namespace Tortatia.MoSystems.Electrical
 				}
 				else
 				{
-					position.X = zone.X;
+					position.X = zone.X + zone.Width;
 					position.Y = zone.Y + zone.Height;
 				}
 			}
