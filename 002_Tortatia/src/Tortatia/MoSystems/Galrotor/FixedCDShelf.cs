@@ -19,9 +19,10 @@ namespace Tortatia.MoSystems.Galrotor
             G3D.DrawCube(Depth - 0.1f, 1.25, 4f, 0.1f, Width - 2.5f, 1);
             G3D.Save();
             G3D.SetMaterial(MoDrawMaterials.DarkGray);
-            // Six dark bars, evenly spaced from 3 to Width - 3. If Width is 6 the step is 0 and
-            // the loop never ends. Float rounding can drop the last bar.
-            for (float i = 3; i <= Width - 3; i += (Width - 6) / 5) {
+            // Six dark bars, evenly spaced from 3 to Width - 3. If Width is 6 the bars
+            // share one position.
+            for (int k = 0; k < 6 && Width >= 6; k++) {
+                float i = 3 + k * (Width - 6) / 5;
                 G3D.DrawCube(0.1f, i, 4, Depth - 0.2f, 0.5, 0.5);
             }
             G3D.Restore();
