@@ -12,8 +12,11 @@ namespace Tortatia.MoSystems.Galrotor {
 	public class FrontBRA : Part {
 
 		public override void DrawFront(IGraphics2D G, float X, float Y) {
-			// X and Y are ignored here. The profile is drawn at its own coordinates.
+			// The profile is drawn offset by X and Y.
+			G.Save();
+			G.Translate(X, Y);
 			G.DrawLines(GetPath2D().GetPoints());
+			G.Restore();
 		}
 
 		public override void DrawSide(IGraphics2D G, float X, float Y) {
