@@ -42,9 +42,9 @@ namespace Tortatia.MoSystems.Galrotor
         {
             if (DividerCount == 0) return;
             // Example: Width 30 and 2 dividers give spacing 10, so i starts at 10 and steps by 10
-            // while i <= Width.
+            // while i < Width - Offset / 2.
             var Offset = Width / (DividerCount + 1);
-            for (var i = Offset; i <= Width; i += Offset) drawer.DrawCube(0.25f, i, 0.25f, Depth - 0.5f, 0.1f, 2.25f);
+            for (var i = Offset; i < Width - Offset / 2; i += Offset) drawer.DrawCube(0.25f, i, 0.25f, Depth - 0.5f, 0.1f, 2.25f);
         }
     }
 }
