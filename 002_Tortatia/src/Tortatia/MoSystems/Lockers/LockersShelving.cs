@@ -60,8 +60,8 @@ namespace Tortatia.MoSystems.Lockers
         }
 
         /// <summary>
-        /// Any exception while filling the BOM is swallowed, so a bad option key leaves the BOM
-        /// partly filled with no error shown.
+        /// Any exception while filling the BOM is passed on to the caller, so a bad option key
+        /// surfaces as an error.
         /// </summary>
         public override void Calculate(BOM BOM, Carriage carriage)
         {
@@ -80,12 +80,13 @@ namespace Tortatia.MoSystems.Lockers
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
         /// <summary>
-        /// Always resolves the left option, so both faces of a double-faced elevation draw with the
-        /// left shelving.
+        /// Always resolves the left option; the second face of a double-faced elevation is drawn
+        /// with the right option in DrawFront.
         /// </summary>
         private SectionShelving GetSectionShelving(ElevationContext context)
         {
@@ -111,7 +112,7 @@ namespace Tortatia.MoSystems.Lockers
             {
                 G.Save();
                 G.TranslateRotate(context.Section.GetShelfDepth(), 0, 0);
-                GetSectionShelving(context).DrawFront(G, context, true);
+                GetSectionShelving(context.Section.SectionShelvingRight.Value).DrawFront(G, context, true);
                 G.Restore();
             }
         }
