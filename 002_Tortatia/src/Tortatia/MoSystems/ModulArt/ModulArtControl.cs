@@ -56,6 +56,7 @@ namespace Tortatia.MoSystems.ModulArt {
 			foreach (ModulArtModule ModulArtModule in CurrentSystem.Adders)
 				gridControl.Add(ModulArtModule, Foundation.Globalization.GetText("Adder"));
 			gridControl.SelectedItem = CurrentSystem.Starter;
+			moduleLayout.Add(CreateGeneralModulePage(new ModulArtModuleProperty(CurrentSystem.Starter)));
 			// "+" always appends a new adder at the end and selects it, so its fields show at
 			// once.
 			btnUp.Clicked += a => {
