@@ -137,8 +137,8 @@ namespace Tortatia.MoSystems.Pullout
             result.Y = y;
             result.Length = length;
             // The brace is split into sections of at most 144 (48 * 3), with MINIMUM_TOP_HEIGHT as
-            // the smallest piece the split may produce. CalculateBraceJoints relies on
-            // Lengths.Count to count joints.
+            // the smallest piece the split may produce. DrawLayoutBrace_Brace relies on
+            // Lengths to draw sections and joints.
             result.Lengths = MathService.GetSections(length, 48 * 3, MINIMUM_TOP_HEIGHT, true);
             // Thread positions follow the centred 48-step positions along the depth, not the
             // width. Each one produces one threaded rod in the quote and one in the drawings.
@@ -230,7 +230,7 @@ namespace Tortatia.MoSystems.Pullout
         {
             // Joints sit between sections, so a brace of n sections needs n - 1 joints. A
             // single-section brace needs 0.
-            quote.AddProduct(brace.Lengths.Count - 1, "56.401.594.01", "", "", Material.MaterialEnum.Normal);
+            quote.AddProduct(MathService.GetSections(brace.Length, 120, MINIMUM_TOP_HEIGHT, false).Count - 1, "56.401.594.01", "", "", Material.MaterialEnum.Normal);
         }
 
         private void CalculateBraces(BOM BOM)
