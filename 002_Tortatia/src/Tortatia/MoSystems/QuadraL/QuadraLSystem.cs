@@ -592,9 +592,9 @@ namespace Tortatia.MoSystems.QuadraL
 			{
 				case QuadraLRailsEnum.Standard:
 					Tortatia.QuadraL.Floor.FloorType floorType = first ? Tortatia.QuadraL.Floor.FloorType.First : Tortatia.QuadraL.Floor.FloorType.Second;
-					// The standard floor length is the floor sections minus 2, which undoes the 2
+					// The standard floor length is the floor sections plus 2, matching the 2
 					// that GetLengthRails adds.
-					float totalLength = Floor.Sections.Sum() - 2;
+					float totalLength = Floor.Sections.Sum() + 2;
 					float length = carriage.GetShelfDepth();
 					Tortatia.QuadraL.Floor.Create(totalLength, length, floorType).Calculate(quote);
 					break;
@@ -864,6 +864,7 @@ namespace Tortatia.MoSystems.QuadraL
 				{
 					section.HasError = false;
 					float x = 0;
+					bool covered = false;
 					if(MobileCarriage(0) != null)
 					{
 						foreach(Section mobileSection in MobileCarriage(0).Sections)
@@ -877,10 +878,12 @@ namespace Tortatia.MoSystems.QuadraL
 							// aisle length, because that carriage sits on the same rails one aisle
 							// further along.
 							bool mobileB = IsCovering(x + GetLengthAisle() - 0.5f, length + 1, positionY, section.Height);
+							covered |= mobileA || mobileB;
 							// Sections are separated by a 0.5 gap, so x moves by the span plus
 							// 0.5, the same 0.5 that GetLengthAisle adds per section.
 							x += length + 0.5f;
 						}
+						section.HasError = !covered;
 						positionY += section.Height;
 					}
 				}
