@@ -95,7 +95,7 @@ namespace Tortatia.MoSystems.SmartShelf
         {
             // Back-to-back is always priced as a flat panel 1.25 wider, whichever panel type was
             // chosen, and in the shelving color instead of the panel color.
-            float actualWidth = Width + 1.25f;
+            float actualWidth = SectionWidth + 1.25f;
             quote.AddProduct(1, BOM.Format("QS.FLATBP.{0:NNDDD}.{1:NNNDDD}", actualWidth, height), "DOS", ShelvingColor, MoMoney.Material.MaterialEnum.Normal);
         }
 
