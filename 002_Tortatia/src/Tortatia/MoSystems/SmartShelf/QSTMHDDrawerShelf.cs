@@ -191,7 +191,7 @@ namespace Tortatia.MoSystems.SmartShelf
 
             // Inset 0.625 plus BorderSize on each side, matching DrawSideBox; the 0.01 offset and
             // 0.02 reduction keep the box just inside the drawer thickness.
-            RenderBox(drawer, 0, 0.625f + BorderSize, 0.01f, Shelf.Depth, Shelf.GetSection().Height - 1.25f - (BorderSize * 2), GetThickness() - 0.02f);
+            RenderBox(drawer, 0, 0.625f + BorderSize, 0.01f, Shelf.Depth, Shelf.Width - 1.25f - (BorderSize * 2), GetThickness() - 0.02f);
         }
 
         protected void RenderHandles(IDrawer3D drawer)
