@@ -207,6 +207,9 @@ namespace Tortatia.MoSystems.Stationary
                     PanelType.Value = FixedUnitSystem.PanelTypeEnum.Textured;
                     RearPanelType.Value = FixedUnitSystem.PanelTypeEnum.Textured;
                 }
+                // Written into the clone because UpdateShelvingRules reads the shelving from
+                // WorkingSystem.
+                WorkingSystem.GeneralOption.Shelving = General.Shelving.Value;
                 UpdateShelvingRules();
                 UpdateShelfOptions();
                 UpdateLevelers();
