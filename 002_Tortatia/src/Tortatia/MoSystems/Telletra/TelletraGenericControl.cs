@@ -62,14 +62,14 @@ namespace Tortatia.MoSystems.Telletra {
         }
 
         /// <summary>
-        /// The floor control shares cell (1, 0) with the rails group.
+        /// The floor control takes cell (0, 1).
         /// </summary>
         protected Control CreateOptionsSystemGeneralPage() {
             TableLayout layout = Factory.Current.CreateTableLayout(2, 2);
             layout.Add(CreateOptionsBase(), 0, 0);
             layout.Add(CreateOptionsRails(), 1, 0);
             FloorControl = FloorOptionControl.Create(telletraSystem, SystemProperty.FloorOption);
-            layout.Add(FloorControl, 1, 0);
+            layout.Add(FloorControl, 0, 1);
             RampsControl = CreateOptionsRamps();
             layout.Add(RampsControl, 1, 1);
             // Floor and ramp controls must be created before this call, since the handler reads
