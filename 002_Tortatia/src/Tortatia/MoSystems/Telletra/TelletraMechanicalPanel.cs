@@ -293,6 +293,7 @@ namespace Tortatia.MoSystems.Telletra
                     // The top part is treated as not mobile, so under the old coding it takes a
                     // fixed code and has no lock variant.
                     topPanel.Mobile = false;
+                    topPanel.Lock = LockType.None;
                     topPanel.Height = Height - 96;
                 });
             }
