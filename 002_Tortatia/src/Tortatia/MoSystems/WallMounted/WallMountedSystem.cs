@@ -137,8 +137,8 @@ namespace Tortatia.MoSystems.WallMounted
 
       _Dim.eDimension = Dimension2D.EnumDimension.Horizontal;
       _Dim.PtA.Create(0, 0);
-      // PtA is set twice, so the first point is overwritten.
-      _Dim.PtA.Create(ShelvingWidth.Value * Count.Value, 0);
+      // PtA and PtB span the full width of all panels.
+      _Dim.PtB.Create(ShelvingWidth.Value * Count.Value, 0);
 
       _Dim.SetDefaultTextPosition(0, 20);
       _Dim.Draw(G);
@@ -150,7 +150,7 @@ namespace Tortatia.MoSystems.WallMounted
 
       _Dim.eDimension = Dimension2D.EnumDimension.Horizontal;
       _Dim.PtA.Create(0, 0);
-      _Dim.PtA.Create(ShelvingWidth.Value, 0);
+      _Dim.PtB.Create(ShelvingWidth.Value, 0);
       _Dim.SetDefaultTextPosition(0, 10);
 
       _Dim.Draw(G);
