@@ -204,8 +204,8 @@ namespace Tortatia.Products.Agriculture4D
 				drawer.Translate(0, y, 0);
 				Render(drawer, section);
 				drawer.Restore();
-				// Sections are stepped by Height here, while frame positions step by Length.
-				y += section.Height;
+				// Sections are stepped by Length, like the frame positions.
+				y += (float)section.Length;
 			}
 			drawer.Restore();
 		}
