@@ -48,7 +48,7 @@ namespace Tortatia.Products.Agriculture4D.InfinityTrayComponents
                             break;
                         case BeamSide.Right:
                             RenderHook(drawer, 0, (Width - 2), -Section + extra, true);
-                            RenderHook(drawer, 0, 0, diffY - Section, false);
+                            RenderHook(drawer, 0, 0, diffY - Section + extra, false);
                             break;
                     }
                     break;
