@@ -43,7 +43,7 @@ namespace Tortatia.Products.Agriculture4D
 
         private IEnumerable<Brace> GetBracesExtension36()
         {
-            // Arguments are the vertical position above the foot height and the brace height; all
+            // Arguments are the vertical position above the extension base and the brace height; all
             // extension braces lean left.
             yield return CreateBrace(14.151, 12.951, Brace.AngleEnum.Left);
         }

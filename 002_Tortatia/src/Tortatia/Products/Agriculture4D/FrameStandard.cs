@@ -77,14 +77,13 @@ namespace Tortatia.Products.Agriculture4D
         }
 
         /// <summary>
-        /// Adds the foot height even when HasFoot is false, so extension braces also sit that far
-        /// above their base.
+        /// Adds the foot height only when HasFoot is true, like CreateTieBar.
         /// </summary>
         protected Brace CreateBrace(double position, double height, Brace.AngleEnum angle)
         {
             return new Brace
             {
-                Location = new Point(0, Upright.Depth / 2, UprightFoot.Height + position),
+                Location = new Point(0, Upright.Depth / 2, (HasFoot ? UprightFoot.Height : 0) + position),
                 Width = Width,
                 Height = height,
                 Angle = angle
@@ -93,7 +92,7 @@ namespace Tortatia.Products.Agriculture4D
 
         protected TieBar CreateTieBar(double position)
         {
-            // Tie bars, unlike braces, skip the foot offset on a frame without a foot.
+            // Tie bars, like braces, skip the foot offset on a frame without a foot.
             var offset = HasFoot ? UprightFoot.Height : 0;
 
             return new TieBar

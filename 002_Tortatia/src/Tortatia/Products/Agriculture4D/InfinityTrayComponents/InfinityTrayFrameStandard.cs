@@ -68,14 +68,15 @@ namespace Tortatia.Products.Agriculture4D.InfinityTrayComponents
 		}
 
 		/// <summary>
-		/// Brace position is always offset by the foot height, even when HasFoot is false, unlike
+		/// Brace position is offset by the foot height only when HasFoot is true, like
 		/// CreateTieBar.
 		/// </summary>
 		protected Brace CreateBrace(double position, double height, Brace.AngleEnum angle)
 		{
+			double uHeight = HasFoot ? UprightFoot.Height : 0.0;
 			return new Brace
 			{
-				Location = new global::MoDraw.Point(0.0, Upright.Depth / 2.0, UprightFoot.Height + position),
+				Location = new global::MoDraw.Point(0.0, Upright.Depth / 2.0, uHeight + position),
 				Width = Width,
 				Height = height,
 				Angle = angle
