@@ -492,9 +492,9 @@ namespace Tortatia.Products.BulkNRollGen2
 
             var height = section.Carriage.Shelving().GetSectionShelvingHeight(section);
             height += GetFloorHeight();
-            // Adds back the 0.25 that GetCarriageHeight subtracts for fixed carriages, so the
-            // floor dimension of a fixed carriage measures up to the true shelving top.
-            height += 0.25f;
+            // Applies the same 0.25 lowering that GetCarriageHeight gives fixed carriages, so the
+            // floor dimension of a fixed carriage measures up to the drawn shelving top.
+            height += GetCarriageHeight(section.Carriage);
             var dim = new Dimension2D { eDimension = Dimension2D.EnumDimension.Vertical };
             dim.PtA.Create(x, 0);
             dim.PtB.Create(x, height);
