@@ -56,13 +56,17 @@ namespace Tortatia.Products.BulkRak
 
         /// <summary>
         /// Tie-bar layout follows the same height and zone bands as the part choice, with one extra
-        /// band (72 to 96) for zone 2 and up.
+        /// band (72 to 96) for zone 2 and up, and one extra band (48 to 72) for zones below 2.
         /// </summary>
         public override IEnumerable<BulkRakBoltedTieBar> GetBoltedTieBars()
         {
             if (SeismicZone < 2)
             {
                 if (Height <= 48)
+                {
+                    return GetBoltedTieBarsExtension72();
+                }
+                else if (Height <= 72)
                 {
                     return GetBoltedTieBarsExtension72();
                 }
