@@ -132,11 +132,11 @@ namespace Tortatia.Products.BulkRak
                 case ClosingSide.Side.Left:
                     // Drop panels start on the beam top and are rotated to run along the closing
                     // side. For any other side value no transform is applied.
-                    drawer.Translate(Shelf.Depth, 1, BottomOffset + beamKit.BeamPosition + beamKit.BeamHeight);
+                    drawer.Translate(Shelf.Depth, 1, beamKit.BeamPosition + beamKit.BeamHeight);
                     drawer.Rotate(90, 0, 0, 1);
                     break;
                 case ClosingSide.Side.Right:
-                    drawer.Translate(0, Shelf.Width - 1, BottomOffset + beamKit.BeamPosition + beamKit.BeamHeight);
+                    drawer.Translate(0, Shelf.Width - 1, beamKit.BeamPosition + beamKit.BeamHeight);
                     drawer.Rotate(-90, 0, 0, 1);
                     break;
             }
