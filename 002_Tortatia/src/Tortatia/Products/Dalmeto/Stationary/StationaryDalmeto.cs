@@ -651,7 +651,7 @@ namespace Tortatia.Products.Dalmeto.Stationary
 
         public void MoveRight()
         {
-            foreach (var row in Rows.Where(row => row.Selected).ToList())
+            foreach (var row in Rows.Where(row => row.Selected).Reverse().ToList())
             {
                 int index = Rows.IndexOf(row);
                 Rows.Remove(row);
