@@ -596,9 +596,11 @@ namespace Tortatia.Products.Dalmeto
 
         public string GetFrameCapacityDescription()
         {
-            // Floating-point division, so with PalletsPerBay at 0 the quotient is infinity rather
-            // than an exception. Example: 108 / 4 = 27 per level.
-            var heightModule = this.DalmetoChoices.RackingHeight.Value / this.DalmetoChoices.PalletsPerBay.Value;
+            // Floating-point division; with PalletsPerBay at 0 the whole racking height is one
+            // module. Example: 108 / 4 = 27 per level.
+            var heightModule = this.DalmetoChoices.PalletsPerBay.Value > 0
+                ? this.DalmetoChoices.RackingHeight.Value / this.DalmetoChoices.PalletsPerBay.Value
+                : this.DalmetoChoices.RackingHeight.Value;
             return this.DalmetoChoices.FrameType.Value.CurrentCapacityDescription(heightModule);
         }
 

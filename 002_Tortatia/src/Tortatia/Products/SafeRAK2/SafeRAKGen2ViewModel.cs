@@ -677,10 +677,9 @@ namespace Tortatia.Products.SafeRAK2
         public string GetFrameCapacity()
         {
             // Level height is the racking height split evenly over the levels. For example, 108 /
-            // 4 gives 27. PalletsPerBay defaults to 0 and its choices start at 0; with 0 the
-            // double division gives infinity instead of throwing, and that value is passed on to
-            // the frame type.
-            var levelHeight = RackingHeight.Value / PalletsPerBay.Value;
+            // 4 gives 27. PalletsPerBay defaults to 0 and its choices start at 0; with 0 the whole
+            // racking height is one level.
+            var levelHeight = PalletsPerBay.Value > 0 ? RackingHeight.Value / PalletsPerBay.Value : RackingHeight.Value;
             return FrameType.Value.CurrentCapacityDescription(levelHeight);
         }
         /// <summary>

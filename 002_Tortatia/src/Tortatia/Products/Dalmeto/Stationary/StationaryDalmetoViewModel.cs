@@ -425,7 +425,9 @@ namespace Tortatia.Products.Dalmeto.Stationary
         {
             // PalletsPerBay is an int, but the height is a double, so the division is floating
             // point. For example 108 / 5 gives 21.6, not 21.
-            var rackinHeightPerBay = DalmetoChoices.RackingHeight.Value / DalmetoChoices.PalletsPerBay.Value;
+            var rackinHeightPerBay = DalmetoChoices.PalletsPerBay.Value > 0
+                ? DalmetoChoices.RackingHeight.Value / DalmetoChoices.PalletsPerBay.Value
+                : DalmetoChoices.RackingHeight.Value;
             return DalmetoChoices.FrameType.Value.CurrentCapacityDescription(rackinHeightPerBay);
         }
 
