@@ -534,13 +534,12 @@ namespace Tortatia.Products.GREENWALK
             {
                 ladders.Add(new Ladder(ladder.Quantity.Value, ladder.Height.Value));
             }
-            // CantileverRowQuantity is always saved as 2, regardless of the GreenWalkCantilevers
-            // value.
+            // CantileverRowQuantity is saved from the GreenWalkCantilevers value.
             return new GreenWalk(carriageLength)
             {
                 LevelQuantity = GreenWalkLevelQuantity.Value,
                 PlatformRowQuantiy = GreenWalkPlatformRowQuantity.Value,
-                CantileverRowQuantity = 2,
+                CantileverRowQuantity = GreenWalkCantilevers.Value,
                 Ladders = ladders
             };
         }
