@@ -325,9 +325,8 @@ namespace Tortatia.Products.GreenRak
 
         private bool HasSmartDrain()
         {
-            // HasPots is false for the SmartDrain choice, so this check returns false for every
-            // shelf and ValidateSmartDrain and CalculateSmartDrain stop here.
-            if (!HasPots())
+            // ShowPots covers the top-shelf and pot-option checks and is true for the SmartDrain choice.
+            if (!ShowPots())
             {
                 return false;
             }
@@ -337,14 +336,14 @@ namespace Tortatia.Products.GreenRak
 
         private bool IsValidSmartDrain()
         {
-            // Exact float compare: only 48 by 48 and 48 by 96 pass, and the widths offered by
-            // GetAvailableWidths are 50.25 and 98.25.
-            if (Shelf.Depth == 48 && Shelf.Width == 48)
+            // Compares the model width (2.25 less than the shelf width): only 48 by 48 and 48 by 96
+            // pass, i.e. the offered widths 50.25 and 98.25 at depth 48.
+            if (Shelf.Depth == 48 && Shelf.Width - 2.25f == 48)
             {
                 return true;
             }
 
-            if (Shelf.Depth == 48 && Shelf.Width == 96)
+            if (Shelf.Depth == 48 && Shelf.Width - 2.25f == 96)
             {
                 return true;
             }
