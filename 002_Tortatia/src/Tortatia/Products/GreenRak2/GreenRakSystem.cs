@@ -817,12 +817,15 @@ namespace Tortatia.Products.GreenRak2
 				drawer.Restore();
 			}
 
-			// This assumes at least one mobile carriage. FirstOrDefault returns null when there is
-			// none, and .Sections then throws.
-			GenericCollection<Section> sections = GetMobileCarriages().FirstOrDefault().Sections;
-			foreach ((float x, float y, float z) in GreenWalk.GetSafetyBarsPositions(Rows, sections))
+			// Safety bars use the sections of the first mobile carriage and are skipped when there
+			// is none.
+			GenericCollection<Section> sections = GetMobileCarriages().FirstOrDefault()?.Sections;
+			if (sections != null)
 			{
-				drawer.DrawCube(x - 1, y, z + 10, 26, 1.105f, 3);
+				foreach ((float x, float y, float z) in GreenWalk.GetSafetyBarsPositions(Rows, sections))
+				{
+					drawer.DrawCube(x - 1, y, z + 10, 26, 1.105f, 3);
+				}
 			}
 
 			GreenWalk.RenderCantilevers(drawer, mobileCarriages);
@@ -1609,14 +1612,16 @@ namespace Tortatia.Products.GreenRak2
 			drawer.Save();
 			if (DefaultOption.ShelfType == "AGRICULTURE4D.SHELF.INFINITYTRAY")
 			{
-				// This assumes a non-aisle row with a carriage and a section exists. Otherwise
-				// section is null and ShelvingHeight throws.
+				// The text is drawn only when a non-aisle row with a carriage and a section exists.
 				Section section = ManagerRows.Rows.Where(x => !x.IsAisle).FirstOrDefault()?.Carriages
 					.FirstOrDefault()?.Sections.FirstOrDefault();
 				float width = ManagerRows.Rows.Sum(x => x.Width);
-				drawer.DrawText((width / 2f),
-					(section.ShelvingHeight.Value + 10),
-					"Frame braces for illustrative purposes only. Subject to change.");
+				if (section != null)
+				{
+					drawer.DrawText((width / 2f),
+						(section.ShelvingHeight.Value + 10),
+						"Frame braces for illustrative purposes only. Subject to change.");
+				}
 			}
 
 			foreach (Row row in Rows)
