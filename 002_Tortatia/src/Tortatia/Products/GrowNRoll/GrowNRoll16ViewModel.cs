@@ -143,7 +143,7 @@ namespace Tortatia.Products.GrowNRoll
             BeamType.Value = system.DefaultOption.ShelfType;
             TopBeam.Value = system.HasTops.Value;
             RackingDepth.Value = system.DefaultOption.ShelfDepth.Value;
-            NoGrout.Value = system.NoGrout;
+            NoGrout.Value = system.NoGrout.Value;
             ShowOverallCanopy.Value = system.ShowOverallCanopy;
             ShowRackingNotIncluded.Value = system.ShowRackingNotIncluded.Value;
             ShowRacking3D.Value = system.ShowRacking3D.Value;
