@@ -383,7 +383,7 @@ namespace Tortatia.Products.HD16MA.Components
 
 			// Each inner section has a left and a right member. The right one is placed at the
 			// section's far end and turned 180 degrees, so it runs back along the same span.
-			foreach (var section in Sections.Take(Sections.Count - 1))
+			foreach (var section in Sections.Skip(1))
 			{
 				yield return new SideMember
 				{
@@ -414,7 +414,7 @@ namespace Tortatia.Products.HD16MA.Components
 				Location = new Point(0, 0, positionZ),
 				Color = Parent.Color,
 				Type = SideMember.SideMemberType.FrontLeft,
-				Length = Sections.Last(),
+				Length = length,
 				DualAccess = DualAccess,
 				MechanicalSafetyBrake = MechanicalSafetyBrake
 			};
@@ -425,7 +425,7 @@ namespace Tortatia.Products.HD16MA.Components
 				Orientation = new Orientation(0, 0, 180),
 				Color = Parent.Color,
 				Type = SideMember.SideMemberType.FrontRight,
-				Length = Sections.Last(),
+				Length = length,
 				DualAccess = DualAccess,
 				MechanicalSafetyBrake = MechanicalSafetyBrake
 			};
