@@ -638,7 +638,7 @@ namespace Tortatia.Products.HD16MA
             this.ConnectorType.Visible = this.Racking.Value == "DalmetoRacking";
             this.FrameType.Visible = this.Racking.Value == "DalmetoRacking";
             this.BeamType.Visible = this.Racking.Value == "DalmetoRacking";
-            // BeamSize is not in this list, so its visibility is left to the Dalmeto view model.
+            this.BeamSize.Visible = this.Racking.Value == "DalmetoRacking";
             this.SafetyBarType.Visible = this.Racking.Value == "DalmetoRacking";
             this.SafetyBarQuantity.Visible = this.Racking.Value == "DalmetoRacking";
             this.ColorTypeBeams.Visible = this.Racking.Value == "DalmetoRacking";
