@@ -844,9 +844,8 @@ namespace Tortatia.Products.HiBay
                 // pieces into the rest. For example, 250 gives 24, 120, then 106.
                 var last = totalHeight - 24;
                 segmentLengths.Add(24);
-                last = last - 120;
 
-                for (var height = last; height >= 0; height -= 120)
+                for (var height = last - 120; height >= 0; height -= 120)
                 {
                     segmentLengths.Add(120);
                     last = height;
