@@ -31,7 +31,6 @@ namespace Tortatia.Products.HybriaCurve
         public int Tiers;
         public enum CurveTypeEnum { Concave, Convex, S_Shaped }
         public CurveTypeEnum CurveType;
-        private RectangleF ElevationBounds { get; }
         public enum PanelsEnum { Plain, Perfortated, NoPanel }
         public PanelsEnum EndPanels;
         public enum TopsEnum { Steel, WoodBracketsOnly }
@@ -120,37 +119,10 @@ namespace Tortatia.Products.HybriaCurve
                 return Factory.LoadDWG(new MemoryStream(TortatiaResources.HybriaCurveMiddlePerforated_1inch));
             });
 
-            // Elevation width used when SectionsCount > 3. Its summed constants switch between
-            // single-face and double-face values.
-            var ElevationWidth90Deg = 0.3638f
-                    + (DoubleFace ? 19.7644f : 16.9409f)
-                    + 1.0058f
-                    + (DoubleFace ? 34.8785f : 29.89585f)
-                    + 1.4111f
-                    + (DoubleFace ? 41.7862f : 35.8167f)
-                    + 1.97929f;
-
-            var ElevationWidth90Degrees = ShelfDepth
-                    + 0.3638f
-                    + 14.117f
-                    + 1.006f
-                    + 24.913f
-                    + 1.88152f;
-
-            // Evaluated once, using the field values present while the constructor runs.
-            // ElevationBounds is get-only, so later changes to DoubleFace or SectionsCount do not
-            // resize it.
-            var ElevationWidth = SectionsCount > 3 ? ElevationWidth90Deg : ElevationWidth90Degrees;
-
             Height = 24f;
             Tiers = 2;
 
             this.ElevationUtility = new DefaultElevationUtility(this);
-            ElevationBounds = new RectangleF
-            {
-                Width = ElevationWidth,
-                Height = Height,
-            };
         }
 
         /// <summary>
@@ -290,7 +262,33 @@ namespace Tortatia.Products.HybriaCurve
 
         public override RectangleF GetElevationSize(ElevationContext context)
         {
-            return ElevationBounds;
+            return ComputeElevationBounds();
+        }
+
+        private RectangleF ComputeElevationBounds()
+        {
+            // Read on each call, so DoubleFace, SectionsCount and Height changed after construction
+            // count; the constants above 3 sections switch between single- and double-face values.
+            var elevationWidth = SectionsCount > 3
+                ? 0.3638f
+                    + (DoubleFace ? 19.7644f : 16.9409f)
+                    + 1.0058f
+                    + (DoubleFace ? 34.8785f : 29.89585f)
+                    + 1.4111f
+                    + (DoubleFace ? 41.7862f : 35.8167f)
+                    + 1.97929f
+                : ShelfDepth
+                    + 0.3638f
+                    + 14.117f
+                    + 1.006f
+                    + 24.913f
+                    + 1.88152f;
+
+            return new RectangleF
+            {
+                Width = elevationWidth,
+                Height = Height,
+            };
         }
 
         /// <summary>
