@@ -267,6 +267,7 @@ namespace Tortatia.Products.LoopAirs
                     drawer.Translate(loopAirDiameter / 2,
                         0,
                         loopAirDiameter / 2);
+                    drawer.Scale(MM2Inches, MM2Inches, MM2Inches);
                     drawer.Rotate(90, 1, 0, 0);
                     SLine10PO_3D.Value.Render(drawer);
                     break;
@@ -570,12 +571,17 @@ namespace Tortatia.Products.LoopAirs
         private void DrawFrontCollisions(IGraphics2D drawer, GroupShelf groupShelf, Shelf shelf)
         {
             var uW = (float)Upright.Width;
+            var collision = IsShelfCollisionTieBars(shelf) || IsShelfCollisionBetween(shelf, groupShelf);
+            var originalWidth = shelf.Width;
+            var originalZoneHeight = shelf.Zone.Height;
             var shelfCopy = shelf;
             shelfCopy.Width = shelf.Depth - uW * 2;
             shelfCopy.Zone.Height += GetFanDiameter(LoopAirOpt.FanType, LoopAirOpt.TubeDiameter) + LowerBracketHeight +
                                      (UnderShelf ? 0 : 5);
-            if (IsShelfCollisionTieBars(shelf) || IsShelfCollisionBetween(shelf, groupShelf))
+            if (collision)
                 GroupShelf.DrawSideShelfCollision(drawer, shelfCopy, uW, shelfCopy.Position + (UnderShelf ? -2.1f : 5));
+            shelfCopy.Width = originalWidth;
+            shelfCopy.Zone.Height = originalZoneHeight;
         }
 
         private void DrawFrontMissingTieBars(IGraphics2D drawer, Section section)
