@@ -126,7 +126,8 @@ namespace Tortatia.Products.LoopAirs
 
     /// <summary>
     /// For each carrier carriage, sums the lengths of the sections that hold a loop-air shelf. It
-    /// prices one tube run of that total length, using the shelves of the carriage's first section.
+    /// prices one tube run of that total length, using the shelves of the carriage's first section
+    /// that holds a loop-air shelf.
     /// The count kept is the one from the last matching section.
     /// </summary>
     public static void CalculateComplete(BOM quote, GenericSystemRows rows)
@@ -135,10 +136,10 @@ namespace Tortatia.Products.LoopAirs
       {
         float total_length = 0;
         int number_of_loop_airs = 0;
-        // This is the first section of the carriage, which need not hold a loop-air shelf itself.
-        // It is null only when the carriage has no sections, and then the count stays 0 and
+        // This is the first section of the carriage that holds a loop-air shelf.
+        // It is null only when no section holds one, and then the count stays 0 and
         // nothing is priced.
-        Section first_section = carrier_carriage.Sections.FirstOrDefault();
+        Section first_section = carrier_carriage.Sections.FirstOrDefault(s => s.GetGroupShelf().Shelfs.Any(x => x.ShelfType == LoopAirShelf.Id));
         foreach (Section section in carrier_carriage.Sections)
         {
           int actual_loop_airs = section.GetGroupShelf().Shelfs.Where(x => x.ShelfType == LoopAirShelf.Id).Count();
