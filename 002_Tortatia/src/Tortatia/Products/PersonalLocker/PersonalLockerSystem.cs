@@ -604,7 +604,7 @@ namespace Tortatia.Products.PersonalLocker
             float accumulator = topInsideDrawersTop + InsideDrawersHeight + (BottomDrawer ? 16f : 0f);
             while (accumulator < 36f)
             {
-                if (count == InsideDrawers)
+                if (count >= InsideDrawers)
                 {
                     break;
                 }
@@ -615,7 +615,7 @@ namespace Tortatia.Products.PersonalLocker
                     accumulator = accumulator += InsideDrawersHeight;
                 }
             }
-            // With no inside drawers the loop runs until 36 inches, because count never equals 0.
+            // With no inside drawers the loop stops at once.
             // The result is reset here so the accessories are not hidden.
             if (InsideDrawers == 0)
             {
@@ -1316,7 +1316,7 @@ namespace Tortatia.Products.PersonalLocker
             float accumulator = topInsideDrawersTop + InsideDrawersHeight + (BottomDrawer ? 16f : 0f);
             while (accumulator < 36f)
             {
-                if (count == InsideDrawers)
+                if (count >= InsideDrawers)
                 {
                     break;
                 }
