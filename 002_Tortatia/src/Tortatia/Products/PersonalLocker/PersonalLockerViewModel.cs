@@ -353,6 +353,7 @@ namespace Tortatia.Products.PersonalLocker
             LockerPosition.Value = System.LockerPosition;
             Door.Value = System.Door;
             DoorSide.Value = System.DoorSide;
+            LockableBoxPosition.Value = System.LockableBoxPosition;
             DoorCount.Value = System.DoorCount;
             LockingMechanism.Value = System.LockingMechanism;
             DocumentHolder.Value = System.DocumentHolder;
@@ -362,6 +363,7 @@ namespace Tortatia.Products.PersonalLocker
             VentilatedLiningSloped.Value = System.VentilatedLiningSloped;
             LockerColor.Value = System.LockerColor;
             AccessoriesColor.Value = System.AccessoriesColor;
+            SystemCountSnap.Value = System.SystemCountSnap;
             // The count is read from SystemRef, not from a field on the locker itself.
             Count.Value = System.SystemRef.GetCount();
         }
@@ -679,7 +681,7 @@ namespace Tortatia.Products.PersonalLocker
                         {
                             Bench.Enabled = true;
                         }
-                        DocumentHolder.Enabled = Door.Value;
+                        DocumentHolder.Enabled = Door.Value && Width.Value >= 18;
                         Door3HooksBracket.Enabled = Door.Value;
                         LockableBoxPosition.Value = LockableBoxPositionEnum.Left;
                         break;
@@ -692,7 +694,7 @@ namespace Tortatia.Products.PersonalLocker
                         {
                             Bench.Enabled = true;
                         }
-                        DocumentHolder.Enabled = Door.Value;
+                        DocumentHolder.Enabled = Door.Value && Width.Value >= 18;
                         Door3HooksBracket.Enabled = Door.Value;
                         LockableBoxPosition.Value = LockableBoxPositionEnum.Right;
                         break;
@@ -717,8 +719,8 @@ namespace Tortatia.Products.PersonalLocker
                     DoorSide.Enabled = Door.Value;
                     DoorCount.Enabled = false;
                     LockingMechanism.Enabled = Door.Value;
-                    DocumentHolder.Enabled = Door.Value;
-                    Door3HooksBracket.Enabled = Door.Value;
+                    DocumentHolder.Enabled = Door.Value && Width.Value >= 18 && DoorSide.Value != DoorSideEnum.Double;
+                    Door3HooksBracket.Enabled = Door.Value && DoorSide.Value != DoorSideEnum.Double;
                     if (Width.Value == 12)
                     {
                         Bench.Enabled = false;
