@@ -528,3 +528,8 @@ REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, Description
   (6177, 'L8-12W', 'L8-12W', 0, 7.5, 0.5, 'WIRE BOOK SUPPORT, V TYPE, 8" TO 12"', 'SERRE-LIVRES EN FIL, TYPE V, 8" À 12"', 'MU', 0, 0, '2'),
   (6178, 'LW', 'L{P:#}W', 0, 8.5, 0.6, 'WIRE BOOK SUPPORT, W TYPE {P}', 'SERRE-LIVRES EN FIL, TYPE W {P}', 'MU', 0, 0, '2'),
   (6179, '19.260.442', '19.260.442.{L:00}', 0, 14, 1.2, 'WIRE BOOK SUPPORT RAIL FOR WOOD CANOPY TOP {L}', 'RAIL DE SERRE-LIVRES EN FIL POUR DESSUS EN BOIS {L}', 'MU', 0, 0, '3');
+
+-- SAFERAK 32P Gen2 with its Alarm Interface option (on in its dialog's defaults): the building
+-- alarm interface, one a system, priced by the piece.
+REPLACE INTO products (GenericNo, Code, Format, Unit, Price, Weight, DescriptionEN, DescriptionFR, Line, Painted, ColorListId, InstallFormula) VALUES
+  (6400, 'EALARMINT', 'EALARMINT', 0, 420, 1.5, 'BUILDING ALARM INTERFACE (FIRE/SECURITY/LIGHTING)', 'INTERFACE D''ALARME DU BÂTIMENT (INCENDIE/SÉCURITÉ/ÉCLAIRAGE)', 'SR', 0, 0, '15');

@@ -159,6 +159,7 @@ namespace Tortatia.Products.SafeRAK2
             CalculateSecurityPerimeter(quote);
             CalculateLEDGuard(quote);
             CalculateCurtain(quote);
+            CalculateAlarm(quote);
             quote.SetCategory(OtherCategory);
             CalculateRatchet(quote);
             CalculateExtra(quote);
@@ -1497,7 +1498,7 @@ namespace Tortatia.Products.SafeRAK2
             var zone = Zone;
             drawer.Save();
             drawer.SetPenStyle(PenStyle.Dash);
-            drawer.DrawRectangle(zone.X, zone.Y, zone.Width, zone.Height);
+            drawer.DrawRectangle(zone.X - Rectangle.X, zone.Y - Rectangle.Y, zone.Width, zone.Height);
             drawer.Restore();
         }
 
