@@ -504,18 +504,17 @@ namespace Tortatia.Products.SafeRAK2
                 // the capacity text is read from BeamSize.Value.
                 BeamSize.SetChoices(GetBeamSizesChoices());
                 BeamMaxMinCapacity.Value = BeamSize.Value.GetCapacityRangeDescription();
-                BeamCapacity.Value = "Capacity per Beam " + GetBeamCapacity() + " lbs";
+                BeamCapacity.Value = "Capacity per Beam " + GetBeamCapacity(RackingWidth.Value) + " lbs";
             };
             BeamSize.ValueChanged += () =>
             {
                 BeamMaxMinCapacity.Value = BeamSize.Value.GetCapacityRangeDescription();
-                BeamCapacity.Value = "Capacity per Beam " + GetBeamCapacity() + " lbs";
+                BeamCapacity.Value = "Capacity per Beam " + GetBeamCapacity(RackingWidth.Value) + " lbs";
             };
-            // Recomputes the beam capacity text whenever the width changes, even though
-            // GetBeamCapacity is called here without a width.
+            // Recomputes the beam capacity text for the current width whenever the width changes.
             RackingWidth.ValueChanged += () =>
             {
-                BeamCapacity.Value = "Capacity per Beam " + GetBeamCapacity() + " lbs";
+                BeamCapacity.Value = "Capacity per Beam " + GetBeamCapacity(RackingWidth.Value) + " lbs";
             };
             RackingHeight.ValueChanged += () =>
             {
@@ -666,8 +665,8 @@ namespace Tortatia.Products.SafeRAK2
         }
 
         /// <summary>
-        /// Every caller in this class uses the default width of 0, so the shown capacity does not
-        /// change with the racking width.
+        /// Every caller in this class passes the current racking width, so the shown capacity
+        /// follows the racking width.
         /// </summary>
         public string GetBeamCapacity(double rackingWidth = 0)
         {
