@@ -58,6 +58,12 @@ namespace Tortatia.Products.SafeRAK60Gen2 {
       // A remainder between 47 and 71 is split as 24 plus the rest. For example, 100 gives 47, 24
       // and 29. A remainder of zero adds no piece.
       if (dimLeft > RailMaxSub) {
+        // Below 48 the rest would be under 24, so the last 47 is taken back and split as 24 and 24 too.
+        if (dimLeft < RailMinSub * 2 && result.Count > 0) {
+          result.RemoveAt(result.Count - 1);
+          dimLeft += RailMaxSub - RailMinSub;
+          result.Add(RailMinSub);
+        }
         result.Add(RailMinSub);
         dimLeft -= RailMinSub;
         result.Add(dimLeft);
