@@ -872,7 +872,7 @@ namespace Tortatia.Products.SafeRAK2
 
         public void MoveRight()
         {
-            var selectedRow = Rows.Where(row => row.Selected).ToList();
+            var selectedRow = Rows.Where(row => row.Selected).Reverse().ToList();
             foreach (var row in selectedRow)
             {
                 var index = Rows.IndexOf(row);

@@ -849,8 +849,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
         }
 
         /// <summary>
-        /// Each selected row is swapped one step left. A selected row at index 0 makes Insert throw
-        /// when given -1.
+        /// Each selected row is swapped one step left. A selected row at index 0 stays at index 0.
         /// </summary>
         public void MoveLeft()
         {
@@ -858,21 +857,21 @@ namespace Tortatia.Products.SafeRAK60Gen2
             {
                 var i = Rows.IndexOf(row);
                 Rows.Remove(row);
-                Rows.Insert(i - 1, row);
+                Rows.Insert(Math.Max(0, i - 1), row);
             }
         }
 
         /// <summary>
-        /// A selected row at the last index is reinserted at Count, which still succeeds after
-        /// Remove. Several adjacent selected rows can leapfrog one another.
+        /// A selected row at the last index is reinserted at the end of the list. Rows are taken
+        /// from the right, so adjacent selected rows move together.
         /// </summary>
         public void MoveRight()
         {
-            foreach (var row in Rows.Where(row => row.Selected).ToList())
+            foreach (var row in Rows.Where(row => row.Selected).Reverse().ToList())
             {
                 var i = Rows.IndexOf(row);
                 Rows.Remove(row);
-                Rows.Insert(i + 1, row);
+                Rows.Insert(Math.Min(i + 1, Rows.Count), row);
             }
         }
 
@@ -1478,7 +1477,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             drawer.Save();
             drawer.SetPenStyle(Foundation.Drawing.PenStyle.DOT);
 
-            drawer.DrawRectangle(zone.X, zone.Y, zone.Width, zone.Height);
+            drawer.DrawRectangle(zone.X - Rectangle.X, zone.Y - Rectangle.Y, zone.Width, zone.Height);
 
             drawer.Restore();
         }
