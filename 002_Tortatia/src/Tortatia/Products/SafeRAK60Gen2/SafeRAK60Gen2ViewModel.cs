@@ -332,20 +332,20 @@ namespace Tortatia.Products.SafeRAK60Gen2
                 // This reads BeamSize.Value after the list was rebuilt just above, so it reflects
                 // whatever size the rebuilt list left selected.
                 BeamMaxMinCapacity.Value = BeamSize.Value.GetCapacityRangeDescription();
-                BeamCapacity.Value = "Capacity per Beam " + GetBeamCapacity() + " lbs";
+                BeamCapacity.Value = "Capacity per Beam " + GetBeamCapacity(RackingWidth.Value) + " lbs";
             };
 
             BeamSize.ValueChanged += () =>
             {
                 BeamMaxMinCapacity.Value = BeamSize.Value.GetCapacityRangeDescription();
-                BeamCapacity.Value = "Capacity per Beam " + GetBeamCapacity() + " lbs";
+                BeamCapacity.Value = "Capacity per Beam " + GetBeamCapacity(RackingWidth.Value) + " lbs";
             };
 
             RackingWidth.ValueChanged += () =>
             {
-                // The beam capacity text is refreshed when the width changes, although
-                // GetBeamCapacity is called without a width.
-                BeamCapacity.Value = "Capacity per Beam " + GetBeamCapacity() + " lbs";
+                // The beam capacity text is refreshed when the width changes, using the selected
+                // width.
+                BeamCapacity.Value = "Capacity per Beam " + GetBeamCapacity(RackingWidth.Value) + " lbs";
             };
 
             RackingHeight.ValueChanged += () =>
@@ -504,8 +504,8 @@ namespace Tortatia.Products.SafeRAK60Gen2
         }
 
         /// <summary>
-        /// The default width of 0 is passed straight to GetCapacityDescription; the callers in this
-        /// class never pass a width, so the label does not follow RackingWidth.Value.
+        /// Every caller in this class passes RackingWidth.Value, so the shown capacity follows the
+        /// racking width.
         /// </summary>
         public string GetBeamCapacity(double rackingWidth = 0)
         {
@@ -515,8 +515,9 @@ namespace Tortatia.Products.SafeRAK60Gen2
         public string GetFrameCapacity()
         {
             // The height given to the frame is the racking height divided by the levels per bay:
-            // with the defaults, 108 / 4 levels would give 27 per level.
-            return FrameType.Value.CurrentCapacityDescription(RackingHeight.Value / PalletsPerBay.Value);
+            // with the defaults, 108 / 4 levels would give 27 per level; with 0 levels the whole
+            // racking height is one level.
+            return FrameType.Value.CurrentCapacityDescription(PalletsPerBay.Value > 0 ? RackingHeight.Value / PalletsPerBay.Value : RackingHeight.Value);
         }
 
         /// <summary>
