@@ -109,7 +109,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
                 // A selected section is overlaid with an alpha-100 translucent green so the frame
                 // stays visible.
                 drawer.SetBackColor(Color.FromArgb(100, Color.LightGreen));
-                drawer.FillRectangle(Rectangle.X, Rectangle.Y, Rectangle.Width, Rectangle.Height);
+                drawer.FillRectangle(0, 0, Rectangle.Width, Rectangle.Height);
             }
 
             drawer.Restore();
