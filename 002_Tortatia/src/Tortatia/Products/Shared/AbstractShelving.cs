@@ -79,7 +79,9 @@ namespace Tortatia.Products.Shared
         {
             AbstractShelving shelving;
             if (name != null)
-                shelving = RegisteredShelvings.ContainsKey(name) ? RegisteredShelvings[name] : new UnkownShelving();
+                shelving = RegisteredShelvings.ContainsKey(name)
+                    ? (AbstractShelving) global::System.Activator.CreateInstance(RegisteredShelvings[name].GetType())
+                    : new UnkownShelving();
             else
                 shelving = new UnkownShelving();
 
