@@ -187,29 +187,29 @@ namespace Tortatia.Products.Shared
         }
 
         /// <summary>
-        /// This method has no null check on system, unlike the row version. It only touches
-        /// annotations whose Carriage is null and finds their carriage again from the stored
-        /// RowIndex and CarriageIndex.
+        /// Like the row version, this method does nothing when system is null. An annotation with
+        /// no Carriage finds its carriage again from the stored RowIndex and CarriageIndex, and an
+        /// annotation whose Carriage is no longer in any row is cleared.
         /// </summary>
         static void LoadReferences_CarriageAnnotations(Annotations annotations, BaseSystem system)
         {
             foreach (CarriageAnnotation carriageAnnotation in annotations.CarriageAnnotations)
             {
-                if (carriageAnnotation.Carriage == null)
+                if (system != null)
                 {
                     var row = system.ManagerRows.GetRow(carriageAnnotation.RowIndex);
-                    if (row != null)
+                    if (carriageAnnotation.Carriage == null)
                     {
-                        if (carriageAnnotation.Carriage == null)
+                        if (row != null)
                         {
                             // GetSafe is used because a stored CarriageIndex can lie beyond the
                             // row's current carriages.
                             carriageAnnotation.Carriage = row.Carriages.GetSafe(carriageAnnotation.CarriageIndex);
                         }
-                        else if (!row.Carriages.Contains(carriageAnnotation.Carriage))
-                        {
-                            carriageAnnotation.Carriage = null;
-                        }
+                    }
+                    else if (carriageAnnotation.Carriage.GetRowIndex() < 0)
+                    {
+                        carriageAnnotation.Carriage = null;
                     }
                 }
             }
