@@ -525,6 +525,7 @@ namespace Tortatia.Products.Shared
                     {
                         Indrec[computrechar] = Indrec2[computrechar];
                     }
+                    i = ii;
                 }
             }
             //'  Calcul resultats
@@ -545,6 +546,7 @@ namespace Tortatia.Products.Shared
             // therefore 18, the adjusted carriage lengths, and 18.
             pPosRails[1] = pLonCar[0] - 18;
             pPosRails[i] = pPosRails[i] - 18;
+            pPosRails.Add(18f);
             TempoNBC = i;
         }
 
