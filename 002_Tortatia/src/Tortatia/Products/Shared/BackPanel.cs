@@ -162,18 +162,8 @@ namespace Tortatia.Products.Shared
 					break;
 			}
 
-			// Here the panel length still holds the flat panel's doubled front extra, so the end
-			// extras are added on top of it.
-			if (section.IsFront())
-			{
-				y = -section.Carriage.ExtraFront;
-				panelLength += section.Carriage.ExtraFront;
-			}
-
-			if (section.IsBack())
-			{
-				panelLength += section.Carriage.ExtraBack;
-			}
+			// Here the panel length and the front offset already match the metal panel, since the
+			// drawer is translated to its origin, so no end extras are added.
 
 			drawer.Save();
 			drawer.SetMaterial(section.GetSystem().GetWoodPanelTexture().Material3D);
