@@ -40,7 +40,7 @@ namespace Tortatia.Products.Shared
 
 			// If nothing matched, each carriage's first section is offered so the list is rarely
 			// empty.
-			if (Contexts.Count == 0)
+			if (contexts.Count == 0)
 			{
 				foreach (Carriage carriage in System.GetAllCarriages())
 				{
