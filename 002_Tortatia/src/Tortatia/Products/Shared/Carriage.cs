@@ -962,7 +962,7 @@ namespace Tortatia.Products.Shared
             // A carriage fixed on the floor has no carriage base below it, so the default shelving
             // height gets the carriage height added to it. A user value is never altered.
             return !ShelvingHeight.Custom && IsFixedOnFloor
-                ? ShelvingHeight.UnfilteredValue + CarriageHeight()
+                ? ShelvingHeight.UnfilteredValue + System.GetCarriageHeight()
                 : ShelvingHeight.UnfilteredValue;
         }
 
