@@ -212,7 +212,8 @@ namespace Tortatia.Products.Shared
             this.Sec2 = nbSec2 != 0 ? Sec2 : 0;
             this.nbSec3 = nbSec3;
             this.Sec3 = nbSec3 != 0 ? Sec3 : 0;
-            this.Sec4 = nbSec4 != 0 ? Sec4 : 0;
+            this.nbSec4 = 0;
+            this.Sec4 = 0;
         }
         /// <summary>
         /// Set section fields with sections passed by parameters
@@ -300,7 +301,7 @@ namespace Tortatia.Products.Shared
         public void TruncateMaximum(float maximum)
         {
             // Removes sections from group 2 first, then from group 1; groups 3 and 4 are not
-            // reduced. The loop stops once Length reaches 0.
+            // reduced. The loop stops once Length reaches 0 or groups 1 and 2 are empty.
             while (Length > maximum & Length != 0)
             {
                 if (nbSec2 > 0)
@@ -311,7 +312,9 @@ namespace Tortatia.Products.Shared
                 if (nbSec1 > 0)
                 {
                     nbSec1 -= 1;
+                    continue;
                 }
+                break;
             }
         }
 
