@@ -131,7 +131,7 @@ namespace Tortatia.Products.Shared
 			{
 				drawer.SetMaterial(MoDrawMaterials.MetalBlack);
 				drawer.DrawCube(Shelf.Depth,
-					Shelf.GetSection().Height / 2 + HandleSize.Width,
+					0.625f + BorderSize + (Shelf.GetSection().Height - 1.25F - BorderSize * 2) * 3f / 4f - HandleSize.Width / 2,
 					drawerHeight / 2 - HandleSize.Height / 2,
 					0.1f,
 					HandleSize.Width,
@@ -139,7 +139,7 @@ namespace Tortatia.Products.Shared
 
 				drawer.SetMaterial(MoDrawMaterials.MetalBlack);
 				drawer.DrawCube(0,
-					Shelf.GetSection().Height / 2 + HandleSize.Width,
+					0.625f + BorderSize + (Shelf.GetSection().Height - 1.25F - BorderSize * 2) * 3f / 4f - HandleSize.Width / 2,
 					drawerHeight / 2 - HandleSize.Height / 2,
 					0.1f,
 					HandleSize.Width,
@@ -148,7 +148,7 @@ namespace Tortatia.Products.Shared
 
 				drawer.SetMaterial(MoDrawMaterials.MetalBlack);
 				drawer.DrawCube(Shelf.Depth,
-					Shelf.GetSection().Height / 4 - HandleSize.Width / 4,
+					0.625f + BorderSize + (Shelf.GetSection().Height - 1.25F - BorderSize * 2) * 1f / 4f - HandleSize.Width / 2,
 					drawerHeight / 2 - HandleSize.Height / 2,
 					0.1f,
 					HandleSize.Width,
@@ -156,7 +156,7 @@ namespace Tortatia.Products.Shared
 
 				drawer.SetMaterial(MoDrawMaterials.MetalBlack);
 				drawer.DrawCube(0,
-					Shelf.GetSection().Height / 4 - HandleSize.Width / 4,
+					0.625f + BorderSize + (Shelf.GetSection().Height - 1.25F - BorderSize * 2) * 1f / 4f - HandleSize.Width / 2,
 					drawerHeight / 2 - HandleSize.Height / 2,
 					0.1f,
 					HandleSize.Width,
