@@ -519,7 +519,8 @@ namespace Tortatia.Products.Shared
 			// flag. Each adds the highest shelf's height above its own position to how far the new
 			// shelf's area reaches below its own position. The result is rounded up, so a gap of
 			// 10.2 on one side and 9.8 on the other gives 11.
-			float positionNextLeft = HighestShelf().GetArea(false).Height + Math.Abs(shelf.GetArea(false).Y - shelf.Position);
+			float positionNextLeft = (HighestShelf().GetArea(false).Y + HighestShelf().GetArea(false).Height -
+			                          HighestShelf().Position) + Math.Abs(shelf.GetArea(false).Y - shelf.Position);
 			float positionNextRight = (HighestShelf().GetArea(true).Y + HighestShelf().GetArea(true).Height -
 			                          HighestShelf().Position);
 
