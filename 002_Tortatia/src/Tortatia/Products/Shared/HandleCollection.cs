@@ -28,8 +28,8 @@ namespace Tortatia.Products.Shared
         public static HandleAbstract Create(string name, Handle handle)
         {
             Initialize();
-            // ContainsKey throws on a null name, so the name must not be null.
-            var handleAbstract = Handles.ContainsKey(name) ? Handles[name] : BlackProw;
+            // ContainsKey throws on a null name, so a null name is treated as unknown.
+            var handleAbstract = name != null && Handles.ContainsKey(name) ? Handles[name] : BlackProw;
             handleAbstract.Handle = handle;
             return handleAbstract;
         }
