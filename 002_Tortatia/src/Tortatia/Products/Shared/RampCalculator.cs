@@ -66,6 +66,7 @@ namespace Tortatia.Products.Shared
                 case "RAMPQMINOX":
                     return "RAMPQMINOX/{0:#}";
                 case "RAMPADA24":
+                case "RAMPQMADA24":
                     // The only format with a fixed three-digit length, e.g. 96 becomes
                     // RAMPTARGET.096.
                     return "RAMPTARGET.{0:000}";
@@ -77,7 +78,7 @@ namespace Tortatia.Products.Shared
         private static string GetRampCode(BaseSystem system)
         {
             // Every occurrence of RAMP becomes RAMPQM, so RAMPADA turns into RAMPQMADA. RAMPADA24
-            // becomes RAMPQMADA24, which GetRampFormat does not list.
+            // becomes RAMPQMADA24, which GetRampFormat maps like RAMPADA24.
             return system.GeneralOption.RampOption.Choice.Replace("RAMP", "RAMPQM");
         }
 
