@@ -645,8 +645,8 @@ public class Section : BaseObject, ICustomObject, IRenderer
     }
 
     /// <summary>
-    /// Compares the CustomOption fields SectionShelvingLeft and SectionShelvingRight with != as
-    /// references, not by their values.
+    /// Compares the CustomOption fields SectionShelvingLeft and SectionShelvingRight by their
+    /// values.
     /// </summary>
     public bool IsEqual(object value)
     {
@@ -675,12 +675,12 @@ public class Section : BaseObject, ICustomObject, IRenderer
             return false;
         }
 
-        if (section.SectionShelvingLeft != SectionShelvingLeft)
+        if (section.SectionShelvingLeft.Value != SectionShelvingLeft.Value)
         {
             return false;
         }
 
-        if (section.SectionShelvingRight != SectionShelvingRight)
+        if (section.SectionShelvingRight.Value != SectionShelvingRight.Value)
         {
             return false;
         }
