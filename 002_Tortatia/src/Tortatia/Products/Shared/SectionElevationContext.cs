@@ -63,6 +63,7 @@ namespace Tortatia.Products.Shared
 
         public override void DrawElevation(IGraphics2D drawer)
         {
+            if (Section == null) return;
             Section.GetSystem().DrawElevationContext(drawer, this);
         }
 
