@@ -1101,7 +1101,7 @@ namespace Tortatia.Products.SmartSpace
 
         private void CalculateRampAntiSlipTape(BOM quote, Ramp ramp)
         {
-            if (!ramp.AntiSlipPaint)
+            if (!this.AntiSlipTape.Value)
             {
                 return;
             }
