@@ -25,7 +25,7 @@ namespace Tortatia.Products.Target
             {
                 var match = Regex.Match(
                     lines.Dequeue(),
-                    @"CHARIOT\s+(?<length>[\d\s/""]*)\s+(?<sections>(\([^\)]*\)\s*)+)\s+(?<bumperqty>\d+)\s+PARE-CHOCS\s+\((?<bumpercode>[^\)]*)\)\s+");
+                    @"CHARIOT\s+(?<length>[\d\s/""]*)\s+(?<sections>(\([^\)]*\)\s*)+)\s+(?<bumperqty>\d+)\s+PARE-CHOCS\s+\((?<bumpercode>[^\)]*)\)\s*");
 
                 if (match.Success)
                 {
