@@ -51,9 +51,10 @@ namespace Tortatia.Products.WheelBase
         public override void DrawSide(IDrawer drawer)
         {
             drawer.Save();
-            drawer.Translate(0, this.Location.Z);
+            drawer.Translate(this.Location.Y, this.Location.Z);
             drawer.SetBackColor(Color4.White);
-            drawer.DrawFillRectangle(0, 0, Depth, Height);
+            // A rear panel is turned 180 degrees, so its depth lies past its location, as in plan.
+            drawer.DrawFillRectangle(this.Orientation.Z == 180 ? 0 : -Depth, 0, Depth, Height);
             drawer.Restore();
         }
 
