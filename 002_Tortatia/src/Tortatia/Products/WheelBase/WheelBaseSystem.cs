@@ -835,15 +835,14 @@ namespace Tortatia.Products.WheelBase
             double locationY = ShelvingZPosition + section.ShelvingHeight.Value;
 
             // Only the first section's top reaches over the front panels, and only the last
-            // section's top reaches over the rear panels. A wood panel takes priority over a metal
-            // one, so the two depths are never added together. This differs from ConfigureZone,
-            // which adds both.
+            // section's top reaches over the rear panels. A wood panel sits outside a metal one,
+            // so both depths are added, as in ConfigureZone.
             if (HasWoodFrontPanel() && section == section.Carriage.Sections.FirstOrDefault())
             {
                 length += WoodPanelDepth;
                 sectionY -= WoodPanelDepth;
             }
-            else if (GeneralOption.FrontPanels.Value && section == section.Carriage.Sections.FirstOrDefault())
+            if (GeneralOption.FrontPanels.Value && section == section.Carriage.Sections.FirstOrDefault())
             {
                 length += PanelDepth;
                 sectionY -= PanelDepth;
@@ -853,7 +852,7 @@ namespace Tortatia.Products.WheelBase
             {
                 length += WoodPanelDepth;
             }
-            else if (GeneralOption.EndPanels.Value && section == section.Carriage.Sections.LastOrDefault())
+            if (GeneralOption.EndPanels.Value && section == section.Carriage.Sections.LastOrDefault())
             {
                 length += PanelDepth;
             }
