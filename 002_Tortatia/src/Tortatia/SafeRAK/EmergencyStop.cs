@@ -93,10 +93,13 @@ namespace Tortatia.SafeRAK
             quote.Save();
             quote.SetCategory("Electrical / Wires");
 
+            // A carriage with no sections counts 0 for the first section length.
+            var firstSectionLength = carriage.Sections.Count > 0 ? carriage.Sections[0].Length : 0.0;
+
             if (IsFirst(carriage))
             {
                 // 6' of return, 24" carriage, ...
-                double length = 72 + carriage.CarriageWidth2 / 2 + carriage.Sections[0].Length + 48;
+                double length = 72 + carriage.CarriageWidth2 / 2 + firstSectionLength + 48;
                 quote.AddProduct(1, "SR32.EW.CBL104A.{0:000}", Math.Ceiling(length / 12));
 
                 // Every later section gets its own 24 + length + 48 run, counted in whole feet.
@@ -108,7 +111,7 @@ namespace Tortatia.SafeRAK
             }
             else
             {
-                var lengtSection1 = carriage.Sections[0].Length;
+                var lengtSection1 = firstSectionLength;
                 // A carriage with one section counts 0 for the second section length.
                 var lengtSection2 = carriage.Sections.Count > 1 ? carriage.Sections[1].Length : 0.0;
                 double length = 72 + carriage.CarriageWidth2 / 2 + lengtSection1 + lengtSection2 + 48;
@@ -126,7 +129,7 @@ namespace Tortatia.SafeRAK
             if (IsLast(carriage))
             {
                 // 6' of return, 24" carriage, ...
-                double length = 72 + carriage.CarriageWidth2 + carriage.Sections[0].Length + 48;
+                double length = 72 + carriage.CarriageWidth2 + firstSectionLength + 48;
                 
                 // Tandem carriages add the tandem width and flue spacer to the return cable.
                 if (carriage.Tandem2)
@@ -142,7 +145,7 @@ namespace Tortatia.SafeRAK
             }
             else
             {
-                double length = 72 + carriage.CarriageWidth2 + carriage.Sections[0].Length + 48;
+                double length = 72 + carriage.CarriageWidth2 + firstSectionLength + 48;
 
                 if (carriage.Tandem2)
                     length += carriage.TandemWidth2 + carriage.FlueSpacer2;
