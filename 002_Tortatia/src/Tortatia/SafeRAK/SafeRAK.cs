@@ -560,7 +560,7 @@ namespace Tortatia.SafeRAK
         public void MoveRight()
         {
             // Count is read after the Remove, so a row already last is put back at the end.
-            foreach (Tortatia.SafeRAK.Row item in Rows.Where(row => row.Selected).ToList())
+            foreach (Tortatia.SafeRAK.Row item in Rows.Where(row => row.Selected).Reverse().ToList())
             {
                 int index = Rows.IndexOf(item);
                 Rows.Remove(item);
@@ -1031,7 +1031,7 @@ namespace Tortatia.SafeRAK
             Rectangle zone = Zone;
             drawer.Save();
             drawer.SetPenStyle(PenStyle.Dashed);
-            drawer.DrawRectangle(zone.X, zone.Y, zone.Width, zone.Height);
+            drawer.DrawRectangle(zone.X - Rectangle.X, zone.Y - Rectangle.Y, zone.Width, zone.Height);
             drawer.Restore();
         }
         private void EditAisles()
