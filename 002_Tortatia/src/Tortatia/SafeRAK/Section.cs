@@ -77,7 +77,7 @@ namespace Tortatia.SafeRAK
             if (Selected)
             {
                 drawer.SetBackColor(Color.FromArgb(100, Color.LightGreen));
-                drawer.FillRectangle(Rectangle.X, Rectangle.Y, Rectangle.Width, Rectangle.Height);
+                drawer.FillRectangle(Rectangle.X, 0, Rectangle.Width, Rectangle.Height);
             }
 
             drawer.Restore();

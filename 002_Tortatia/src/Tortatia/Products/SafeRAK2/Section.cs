@@ -71,7 +71,7 @@ namespace Tortatia.Products.SafeRAK2
                 // Half-transparent green (alpha 100) so the section outline stays visible under
                 // the selection fill.
                 drawer.SetBackColor(Color.FromArgb(100, Color.LightGreen));
-                drawer.FillRectangle(Rectangle.X, Rectangle.Y, Rectangle.Width, Rectangle.Height);
+                drawer.FillRectangle(Rectangle.X, 0, Rectangle.Width, Rectangle.Height);
             }
 
             drawer.Restore();
