@@ -182,8 +182,22 @@ namespace Tortatia.TBase
             drawer.Save();
             for (int i = 0; i < SectionCount; i++)
             {
-                RenderFrame(drawer, SectionLength);
-                RenderBase(drawer, SectionLength);
+                if (DoubleFace)
+                {
+                    drawer.Save();
+                    // The frame sits between the two shelf depths, matching the plan drawing.
+                    drawer.Translate(ShelfDepth, 0, 0);
+                    RenderFrame(drawer, SectionLength);
+                    RenderBase(drawer, SectionLength);
+                    drawer.Translate(-ShelfDepth - 2, 0, 0);
+                    RenderBase(drawer, SectionLength);
+                    drawer.Restore();
+                }
+                else
+                {
+                    RenderFrame(drawer, SectionLength);
+                    RenderBase(drawer, SectionLength);
+                }
                 drawer.Translate(0, SectionLength, 0);
             }
 
