@@ -121,8 +121,11 @@ namespace Tortatia.TortatiaERP
                 yield break;
             }
 
-            // Suppresses message boxes while projects open in bulk; this flag is never reset here.
+            // Suppresses message boxes while projects open in bulk; the previous setting is restored at the end.
+            bool noShow = MessageForm.Instance.NoShow;
             MessageForm.Instance.NoShow = true;
+            try
+            {
 
             // Loads the project into the shared main instance, replacing whatever project was open
             // there.
@@ -187,6 +190,11 @@ namespace Tortatia.TortatiaERP
                     HasError = quoteLine.HasError,
                     Error = quoteLine.Error,
                 };
+            }
+            }
+            finally
+            {
+                MessageForm.Instance.NoShow = noShow;
             }
         }
 
