@@ -16,8 +16,14 @@ namespace Tortatia.MoDraw.Wpf.Controls {
       
        public ElevationControl() {
            this.InitializeComponent();
-           After();
+           this.DataContextChanged += OnFirstViewModel;
        }
+
+      private void OnFirstViewModel(object sender, DependencyPropertyChangedEventArgs e) {
+          if (this.ViewModel == null) return;
+          this.DataContextChanged -= OnFirstViewModel;
+          After();
+      }
 
       public ElevationControl(IElevationViewModel viewModel) {
            this.DataContext = viewModel;
@@ -27,8 +33,7 @@ namespace Tortatia.MoDraw.Wpf.Controls {
 
       /// <summary>
       /// Called after InitializeComponent so elevationCanvas exists. The parameterless constructor
-      /// needs a DataContext that is already an IElevationViewModel, otherwise ViewModel is null
-      /// here.
+      /// defers this call until the DataContext is an IElevationViewModel.
       /// </summary>
       private void After() {
           this.elevationCanvas.SetViewer(this.ViewModel.Viewer);
