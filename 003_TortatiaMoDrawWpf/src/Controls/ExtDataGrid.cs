@@ -351,7 +351,7 @@ namespace Tortatia.MoDraw.Wpf.Controls
 			var names = boundPropertyName.Split('.');
 			foreach (var name in names)
 			{
-				data = TypeDescriptor.GetProperties(data)[name].GetValue(data);
+				data = data == null ? null : TypeDescriptor.GetProperties(data)[name]?.GetValue(data);
 			}
 
 			return $"{data}";
@@ -448,15 +448,17 @@ namespace Tortatia.MoDraw.Wpf.Controls
 		}
 
 		/// <summary>
-		/// Base is not called; only the status text is refreshed.
+		/// Base is called first, then the status text is refreshed.
 		/// </summary>
 		protected override void OnItemsChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
 		{
+			base.OnItemsChanged(e);
 			UpdateStatus();
 		}
 
 		protected override void OnItemsSourceChanged(System.Collections.IEnumerable oldValue, System.Collections.IEnumerable newValue)
 		{
+			base.OnItemsSourceChanged(oldValue, newValue);
 			UpdateStatus();
 		}
 
@@ -562,12 +564,20 @@ namespace Tortatia.MoDraw.Wpf.Controls
 		}
 
 		/// <summary>
-		/// A null view model is ignored, so handlers on the previous one stay attached.
+		/// Handlers on the previous view model are detached; a null new view model is then ignored.
 		/// </summary>
 		private static void ViewModelPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
 			var grid = d as ExtDataGrid;
 			var viewModel = e.NewValue as IDataGridViewModel;
+
+			if (grid != null && e.OldValue is IDataGridViewModel oldViewModel)
+			{
+				oldViewModel.SelectedItemsChanged -= grid.ViewModel_SelectedItemsChanged;
+				oldViewModel.SelectedItemChanged  -= grid.ViewModel_SelectedItemChanged;
+				oldViewModel.MakeVisibleEvent     -= grid.ScrollIntoView;
+				grid._InitializedViewModels.Remove(oldViewModel);
+			}
 
 			if (viewModel == null)
 			{
