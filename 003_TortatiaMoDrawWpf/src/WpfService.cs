@@ -50,7 +50,7 @@ namespace Tortatia.MoDraw.Wpf
 	{
 		/// <summary>
 		/// Keyed by view model, so CloseWindow can find the window that shows it. An entry is
-		/// removed only through CloseWindow.
+		/// removed when its window closes.
 		/// </summary>
 		private static Dictionary<object, Window> OpenedWindows { get; }
 
@@ -151,6 +151,11 @@ namespace Tortatia.MoDraw.Wpf
 			// Add throws if the same view model is already open, so one view model cannot drive
 			// two windows at once.
 			OpenedWindows.Add(viewModel, window);
+			window.Closed += (s, e) =>
+			{
+				if (OpenedWindows.TryGetValue(viewModel, out var w) && w == window)
+					OpenedWindows.Remove(viewModel);
+			};
 
 			if (modal)
 			{
@@ -171,8 +176,7 @@ namespace Tortatia.MoDraw.Wpf
 		}
 
 		/// <summary>
-		/// Does nothing for a view model with no open window. If a modal window closes by itself,
-		/// its entry stays behind.
+		/// Does nothing for a view model with no open window.
 		/// </summary>
 		public void CloseWindow(object viewModel, bool? result)
 		{
@@ -181,7 +185,14 @@ namespace Tortatia.MoDraw.Wpf
 			{
 				// Setting DialogResult on a window shown with ShowDialog closes it and returns
 				// this value from ShowDialog.
-				window.DialogResult = result;
+				try
+				{
+					window.DialogResult = result;
+				}
+				catch (InvalidOperationException)
+				{
+					// A modeless window has no dialog result; it is closed below.
+				}
 				window.Close();
 				OpenedWindows.Remove(viewModel);
 			}
