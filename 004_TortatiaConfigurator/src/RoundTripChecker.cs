@@ -143,14 +143,14 @@ namespace Tortatia.Configurator
     }
 
     /// <summary>
-    /// Every attribute becomes a producer, including those without AffectsSku, so they still
-    /// multiply the combination count.
+    /// Every attribute becomes a producer; those without AffectsSku contribute a single value,
+    /// so they do not multiply the combination count.
     /// </summary>
     private static List<AttributeProducer> BuildProducers(List<AttributeDef> attributes)
     {
       var list = new List<AttributeProducer>();
       foreach (var attr in attributes)
-        list.Add(new AttributeProducer(attr, EnumerateValues(attr)));
+        list.Add(new AttributeProducer(attr, attr.AffectsSku ? EnumerateValues(attr) : EnumerateValues(attr).Take(1).ToList()));
       return list;
     }
 
