@@ -1375,10 +1375,9 @@ namespace Tortatia.Products
 
                 component.Condition = "RearPanel";
 
-                // This Y uses item.Length outside the array component, at a fixed count of three
-                // units plus 2. The ClosedBase system instead sums the Units array for the same
-                // panel.
-                Helper.SetLocation(component, "(ShelfDepth * 2) + 2", "item.Length * 3 + 2", "3");
+                // This Y is the sum of every unit's Length plus 2, as the ClosedBase system does
+                // for the same panel.
+                Helper.SetLocation(component, "(ShelfDepth * 2) + 2", "Units.reduce(function (total, item) { return  total + item.Length}, 0) + 2", "3");
                 Helper.SetRotation(component, "0", "0", "180");
                 Helper.SetProperty(component, "Height", "Height");
                 Helper.SetProperty(component, "Depth", "(ShelfDepth * 2) + 2");
