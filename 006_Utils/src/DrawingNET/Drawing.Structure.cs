@@ -250,6 +250,8 @@ namespace DrawingNET {
             // The smaller ratio keeps both axes inside the view. Example: 800x400 view, drawing
             // 200x50 gives cx 4, cy 8, c 4.
             float c = Math.Min(cx, cy);
+            if (float.IsNaN(c) || float.IsInfinity(c) || c <= 0)
+                return;
             ClearMatrix();
             Scale(c);
             Translate(-bound.Minimum.X, -bound.Minimum.Y, 0);
