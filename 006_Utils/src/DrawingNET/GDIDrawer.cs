@@ -102,9 +102,11 @@ namespace DrawingNET {
         float GetScale() {
             Vector4 v0 = new Vector4(Vector4.Transform(new Vector4(new Vector3(0, 0, 0), 1), Matrix));
             Vector4 v1 = new Vector4(Vector4.Transform(new Vector4(new Vector3(1, 0, 0), 1), Matrix));
-            // Distance in x of a unit step after transform; includes rotation, so a 90-degree turn
-            // gives 0.
-            float s = v1.X - v0.X;
+            // Length in x and y of a unit step after transform, so rotation and mirroring do not
+            // change it.
+            float dx = v1.X - v0.X;
+            float dy = v1.Y - v0.Y;
+            float s = (float)Math.Sqrt(dx * dx + dy * dy);
             return s;
         }
     }
