@@ -197,6 +197,7 @@ namespace Foundation.Canvas
         {
             InitializeControl2D();
             ViewColor = CanvasEnvironment.BackGroundColor;
+            base.OnLoad(e);
         }
 
         protected override void Dispose(bool disposing)
