@@ -73,14 +73,14 @@ namespace Foundation.Canvas
         }
 
         /// <summary>
-        /// Rounds to the nearest grid line when snapping is on. With spacing 10, 23 gives Fix(2.3 +
-        /// 0.5) = 2, so 20; 27 gives Fix(3.2) = 3, so 30.
+        /// Rounds to the nearest grid line when snapping is on. With spacing 10, 23 gives Floor(2.3 +
+        /// 0.5) = 2, so 20; 27 gives Floor(3.2) = 3, so 30.
         /// </summary>
         public static float SnapX(float Value)
         {
             if (SnapActive)
             {
-                return GridXSpace * GenericService.Fix((Value / GridXSpace) + 0.5f);
+                return GridXSpace * (float)Math.Floor((Value / GridXSpace) + 0.5f);
             }
             return Value;
         }
@@ -92,7 +92,7 @@ namespace Foundation.Canvas
         {
             if (SnapActive)
             {
-                return GridYSpace * GenericService.Fix((Value / GridYSpace) + 0.5f);
+                return GridYSpace * (float)Math.Floor((Value / GridYSpace) + 0.5f);
             }
             return Value;
         }

@@ -116,15 +116,15 @@ namespace Utils.Core
         }
 
         /// <summary>
-        /// Snaps a value to the nearest multiple of spacing by adding half a step before Fix, e.g.
-        /// value 7, spacing 5 gives Fix(1.9) * 5 = 5. Zero spacing returns the value unchanged.
+        /// Snaps a value to the nearest multiple of spacing by adding half a step before Floor, e.g.
+        /// value 7, spacing 5 gives Floor(1.9) * 5 = 5. Zero spacing returns the value unchanged.
         /// </summary>
         public static float FixValue(float value, float spacing)
         {
             float result;
             if (!spacing.Equals(0f))
             {
-                result = GenericService.Fix(value / spacing + 0.5f) * spacing;
+                result = (float)Math.Floor(value / spacing + 0.5f) * spacing;
             }
             else
             {
