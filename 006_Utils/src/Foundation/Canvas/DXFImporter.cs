@@ -186,33 +186,36 @@ namespace Foundation.Canvas
                                 Block.AddLine(E.X1, E.Y1, E.X2, E.Y2);
                                 break;
                             case "ARC":
-                                // Arcs with a negative centre X are mirrored across the Y axis.
-                                // The angles become 180 minus the original, with start and end
+                                // Arcs keep their centre and angles on either side of the Y axis.
+                                // Only an arc whose extrusion points down (code 230 negative) is
+                                // stored mirrored across the Y axis: its centre X is negated and
+                                // the angles become 180 minus the original, with start and end
                                 // swapped to keep the sweep direction.
-                                if (E.X >= 0)
+                                if (E.GetValue("230") >= 0)
                                 {
                                     Block.AddArc(E.X, E.Y, E.Radius, E.Radius, MathService.Deg2Rad(E.StartAngle), MathService.Deg2Rad(E.EndAngle));
                                 }
                                 else
                                 {
-                                    Block.AddArc((float)Math.Abs(E.X), E.Y, E.Radius, E.Radius, MathService.Deg2Rad(MathService.FixAngle(180f - E.EndAngle)), MathService.Deg2Rad(MathService.FixAngle(180f - E.StartAngle)));
+                                    Block.AddArc(-E.X, E.Y, E.Radius, E.Radius, MathService.Deg2Rad(MathService.FixAngle(180f - E.EndAngle)), MathService.Deg2Rad(MathService.FixAngle(180f - E.StartAngle)));
                                 }
                                 break;
                             case "CIRCLE":
                                 Block.AddCircle(E.X, E.Y, E.Radius);
                                 break;
                             case "LWPOLYLINE":
-                                // The start point is the first vertex, so the first segment runs
-                                // from it to itself. Any later vertex at exactly (0,0) counts as
-                                // empty and skips the next segment.
+                                // The start point is the first vertex; segments join each vertex
+                                // to the next one.
                                 PointF P = E.StartPoint;
+                                bool First = true;
                                 foreach (PointF P2 in E.GetPoints())
                                 {
-                                    if (!P.IsEmpty)
+                                    if (!First)
                                     {
                                         Block.AddLine(P.X, P.Y, P2.X, P2.Y);
                                     }
                                     P = P2;
+                                    First = false;
                                 }
                                 break;
                         }
