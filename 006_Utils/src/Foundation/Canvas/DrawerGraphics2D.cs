@@ -57,13 +57,14 @@ namespace Foundation.Canvas
         }
 
         /// <summary>
-        /// Unlike the line and polygon paths, the position is not converted, and it is shifted by
+        /// Like the line and polygon paths, the position is converted, and it is shifted by
         /// half the measured text size. The angle is ignored.
         /// </summary>
         public override void DrawTextDirect(float x, float y, float angle, string text)
         {
             SizeF Size = GetTextSize(text);
-            Drawer.DrawString(text, x + (Size.Width / 2), y + Size.Height / 2);
+            PointF Position = ConvertPoint(new PointF(x, y));
+            Drawer.DrawString(text, Position.X + (Size.Width / 2), Position.Y + Size.Height / 2);
         }
 
         /// <summary>
