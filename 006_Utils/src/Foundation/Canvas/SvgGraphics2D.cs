@@ -206,15 +206,21 @@ namespace Foundation.Canvas
         }
 
         /// <summary>
-        /// An exception in the action leaves the current culture as invariant, because the restore
-        /// does not run.
+        /// Runs the action under the invariant culture; the previous culture is restored even when
+        /// the action throws.
         /// </summary>
         private void RunInvariant(Action action)
         {
             CultureInfo CurrentCultureInfo = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-            action();
-            CultureInfo.CurrentCulture = CurrentCultureInfo;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = CurrentCultureInfo;
+            }
         }
     }
 }
