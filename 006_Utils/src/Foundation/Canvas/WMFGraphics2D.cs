@@ -15,6 +15,8 @@ namespace Foundation.Canvas
             var Graphics = System.Drawing.Graphics.FromHwnd(System.IntPtr.Zero);
             var Handle = Graphics.GetHdc();
             Metafile = new Metafile(Handle, EmfType.EmfOnly);
+            Graphics.ReleaseHdc(Handle);
+            Graphics.Dispose();
             G = System.Drawing.Graphics.FromImage(Metafile);
             Save();
             // Flips Y so drawing coordinates grow upward.
