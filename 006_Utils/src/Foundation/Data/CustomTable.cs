@@ -10,18 +10,23 @@ namespace Foundation.Data
         /// </summary>
         public void Import(string input)
         {
-            // Clear drops rows only, so importing twice into the same table adds the header names
-            // again as columns.
+            // Clear drops rows only, so the columns are cleared as well before the header names
+            // are added.
             Clear();
+            Columns.Clear();
             string[] lines = input.Split('\n');
             foreach (string column in Trim(lines[0].Split('\t')))
             {
                 Columns.Add(column);
             }
-            // The last line is always skipped, on the assumption that the text ends with a
-            // newline. Without one, the final row is lost.
-            for (int i = 1; i < lines.Length - 1; i++)
+            // The last line is skipped only when it is empty, as it is when the text ends with a
+            // newline.
+            for (int i = 1; i < lines.Length; i++)
             {
+                if (i == lines.Length - 1 && lines[i].Trim().Length == 0)
+                {
+                    continue;
+                }
                 Rows.Add(Trim(lines[i].Split('\t')));
             }
         }
