@@ -68,12 +68,12 @@ namespace Foundation
         }
 
         /// <summary>
-        /// The ICommand overload always reports true; the predicate applies only through the typed
-        /// overload.
+        /// The ICommand overload forwards to the typed overload; a parameter that is not a T, such
+        /// as the null a binding passes before its parameter is set, is given as default(T).
         /// </summary>
         public bool CanExecute(object parameter)
         {
-            return true;
+            return CanExecute(parameter is T value ? value : default);
         }
 
         public event EventHandler CanExecuteChanged;
