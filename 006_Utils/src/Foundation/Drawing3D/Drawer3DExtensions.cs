@@ -235,12 +235,20 @@ public static class Drawer3DExtensions
       new(v2.x, v2.y, v2.z),
       new(v3.x, v3.y, v3.z)
     };
-        // Only the first side of the triangle gets an edge; sides 1-2 and 2-0 are not outlined.
+        // Every side of the triangle gets an edge: 0-1, 1-2 and 2-0.
         var edges = new List<Edge3>
     {
       new() {
         V1 = 0,
         V2 = 1
+      },
+      new() {
+        V1 = 1,
+        V2 = 2
+      },
+      new() {
+        V1 = 2,
+        V2 = 0
       }
     };
         var faces = new List<Triangle3>
