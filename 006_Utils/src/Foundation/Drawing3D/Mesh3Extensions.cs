@@ -43,8 +43,8 @@ namespace Foundation.Drawing3D
             var count = (int)Math.Floor(width / dist);
             range.Add(0);
             // With count of 1 or less no slots are added and the row is only 0 and width;
-            // Enumerable.Range throws when count is -1 or less.
-            foreach (var idx in Enumerable.Range(1, count - 1))
+            // the range count is kept at zero or more.
+            foreach (var idx in Enumerable.Range(1, Math.Max(0, count - 1)))
             {
                 range.Add(idx * dist);
                 range.Add(idx * dist + slotWidth);
