@@ -19,7 +19,7 @@ namespace Foundation
                 .Take(middleCount);
         }
 
-        public static bool AlmostEqualsTo(this float a, float b, float delta = float.Epsilon)
+        public static bool AlmostEqualsTo(this float a, float b, float delta = Utils.Core.Utility.EPSILON)
         {
             return MathService.AlmostEquals(a, b, delta);
         }
