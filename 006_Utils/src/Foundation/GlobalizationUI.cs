@@ -72,6 +72,14 @@ namespace Foundation
                 item.ToolTipText = Globalization.GetText(item.ToolTipText);
             }
             Translate(item as ToolStripDropDownButton);
+            var menuItem = item as ToolStripMenuItem;
+            if (menuItem != null)
+            {
+                foreach (ToolStripItem subitem in menuItem.DropDownItems)
+                {
+                    Translate(subitem);
+                }
+            }
         }
 
         static void Translate(ToolStripDropDownButton item)
