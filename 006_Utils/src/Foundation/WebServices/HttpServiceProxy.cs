@@ -235,10 +235,18 @@ public class HttpServiceProxy<T>
 
                     using (StreamReader reader = new(responseStream))
                     {
-                        var response = JsonConvert.DeserializeObject<HttpError>(reader.ReadToEnd());
+                        HttpError response;
+                        try
+                        {
+                            response = JsonConvert.DeserializeObject<HttpError>(reader.ReadToEnd());
+                        }
+                        catch (JsonException)
+                        {
+                            throw new HttpException(ex);
+                        }
                         // This throw is inside the WebException handler, so the catch (Exception)
-                        // below does not wrap it again.
-                        throw new HttpException(response);
+                        // below does not wrap it again. An empty body gives no HttpError either.
+                        throw response != null ? new HttpException(response) : new HttpException(ex);
                     }
             }
         }
