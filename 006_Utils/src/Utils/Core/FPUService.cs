@@ -15,9 +15,9 @@ namespace Utils.Core
 
         public static void Reset()
         {
-            // Masks exceptions under _MCW_EW with the new value, which leaves only _EM_INVALID
-            // unmasked.
-            _controlfp(_MCW_EW, _EM_INVALID);
+            // Masks every exception under _MCW_EW, the runtime's default, so that overflow, zero
+            // divide or an invalid operation no longer trap.
+            _controlfp(_MCW_EW, _MCW_EW);
         }
     }
 }
