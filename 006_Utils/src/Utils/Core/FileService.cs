@@ -42,7 +42,7 @@ namespace Utils.Core
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
