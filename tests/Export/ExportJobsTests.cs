@@ -173,6 +173,23 @@ public class ExportJobsTests : IDisposable
         }
     }
 
+    // Printing the elevation pages of a context other than the one on screen leaves the screen on its own.
+    [Fact]
+    public void PrintingTheElevationPagesOfAnotherContextKeepsTheContextShown()
+    {
+        var systemRef = Project.CurrentRoom.Systems.First();
+        var utility = systemRef.GetCoreSystem<BaseSystem>().GetElevationUtility();
+        var shown = utility.Contexts.First();
+        utility.CurrentContext = shown;
+        using var bitmap = new Bitmap(1100, 850);
+        var graphics = new GdiGraphics2D(Graphics.FromImage(bitmap), Color.White) { IsPrinter = true };
+
+        new ElevationPage(systemRef, utility.Contexts.Last()).Print(graphics, new Matrix3x3(), new Rectangle(50, 50, 1000, 750));
+        Assert.Same(shown, utility.CurrentContext);
+        new IsoPage(systemRef, utility.Contexts.Last()).Print(graphics, new Matrix3x3(), new Rectangle(50, 50, 1000, 750));
+        Assert.Same(shown, utility.CurrentContext);
+    }
+
     [Fact]
     public void PrintRunsThroughTheSelectedPagesThenEnds()
     {
