@@ -170,4 +170,27 @@ public class DrawRoomTests : IDisposable
             Furnitures.Instance.Items.Remove(description);
         }
     }
+
+    /// <summary>
+    /// A window's width dimension shows in the Plywood view, a door's in the Room view; each is
+    /// drawn when its view is shown after the other one.
+    /// </summary>
+    [Fact]
+    public void DoorAndWindowDimensionsAreDrawnWhenTheirViewIsShownAgain()
+    {
+        MoDrawMain.Instance.AddObject(new Window { X = 300, Y = 5 });
+        MoDrawMain.Instance.AddObject(new Door { X = 150, Y = 195 });
+        Paint();
+        var room = Paint();
+        Canvas.SetViewer(new PlywoodViewer(Room));
+
+        // The window's 36" dimension line, 14 in front of the wall.
+        Assert.True(Inked(Paint(), 330, -14));
+        Canvas.SetViewer(new RoomViewer(Room));
+        var doorArea = new System.Drawing.Rectangle(150, 170, 100, 90);
+        var again = Paint();
+        for (int x = doorArea.Left; x < doorArea.Right; x++)
+            for (int y = doorArea.Top; y < doorArea.Bottom; y++)
+                Assert.Equal(room.GetPixel(x, y), again.GetPixel(x, y));
+    }
 }
