@@ -195,6 +195,15 @@ public partial class ServerPricingTests : IDisposable
     }
 
     [Fact]
+    public void TelletraCarriageOfAStandardLayoutGetsTheStandardCode()
+    {
+        // 2 x 36" and 1 x 42", 114" long: a standard layout, coded by its length and first section.
+        var material = Price(ItemRequest.CreateTelletraCarriage(1, "ME", "Q", 24, 114, "36", "2x36\", 1x42\"", false, true, false, 0, false, false, "104.006"));
+
+        Assert.Equal("CMEQ.114.36/24", material.Product);
+    }
+
+    [Fact]
     public void LightDutyDrawerCabinetPlacedIsPricedByTheConfiguratorFile()
     {
         // Products > Cabinets > LIGHT-DUTY DRAWER CABINETS, 42" wide and 1 x 10", 5 x 5" drawers
