@@ -130,6 +130,17 @@ public class SystemsTests
     }
 
     [Fact]
+    public void PulloutBracesLongerThanOnePieceAreQuotedWithTheirJoint()
+    {
+        // Twelve rails 12" apart: each brace is 132" deep, ordered as two pieces joined once.
+        var system = (Tortatia.MoSystems.Pullout.PulloutSystem)SystemTemplate.CreatePullout();
+        system.RailsCount.Value = 12;
+        system.Build();
+
+        Assert.Equal(system.CeilingSupport.Braces.Count, Quote(system).Count["56.401.594.01"]);
+    }
+
+    [Fact]
     public void SafeAisleQuotesTheMasterAndSecondaryKeypadsAndBothSideInfrared()
     {
         var parts = Quote(SystemTemplate.CreateSafeAisleIntermediate());
