@@ -141,6 +141,16 @@ public class SystemsTests
     }
 
     [Fact]
+    public void OldCarriageLockedPanelOver113IsQuotedAsABottomAndAFixedTop()
+    {
+        var parts = new Parts();
+        new Tortatia.MoSystems.Telletra.TelletraMechanicalPanel { Mobile = true, Lock = Tortatia.MoSystems.Telletra.TelletraMechanicalPanel.LockType.Left, Width = 36, Height = 120, Depth = 1.375 }.Calculate(parts);
+
+        // A 96" locked mobile bottom and a 24" fixed top, which has no lock.
+        Assert.Equal(new[] { "240.111/360.096", "240.101/360.024" }, parts.Count.Keys);
+    }
+
+    [Fact]
     public void SafeAisleQuotesTheMasterAndSecondaryKeypadsAndBothSideInfrared()
     {
         var parts = Quote(SystemTemplate.CreateSafeAisleIntermediate());
