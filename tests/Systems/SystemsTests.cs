@@ -151,6 +151,15 @@ public class SystemsTests
     }
 
     [Fact]
+    public void FlatBackToBackPanelIsQuotedOneAndAQuarterWiderThanItsSection()
+    {
+        var parts = new Parts();
+        new Tortatia.MoSystems.SmartShelf.BackPanel { PanelType = Tortatia.MoSystems.SmartShelf.BackPanel.PanelTypeEnum.Flat, FullBackSide = FullBack.FullBackSideEnum.BackToBack, SectionWidth = 36, ShelvingHeight = 88 }.Calculate(parts);
+
+        Assert.Equal(new[] { "QS.FLATBP.37250.088000" }, parts.Count.Keys);
+    }
+
+    [Fact]
     public void SafeAisleQuotesTheMasterAndSecondaryKeypadsAndBothSideInfrared()
     {
         var parts = Quote(SystemTemplate.CreateSafeAisleIntermediate());
