@@ -271,6 +271,23 @@ public class SystemsTests
         Assert.Equal(360f, Top(item.SystemTortatia).Height, 3);
     }
 
+    [Fact]
+    public void SafeRak60Gen2SelectedRowsMoveOneStepTogetherAndStayAtTheEnds()
+    {
+        // Its default rows: a carriage, an aisle, a carriage.
+        var safeRak = new Tortatia.Products.SafeRAK60Gen2.SafeRAK60Gen2();
+        safeRak.CreateDefault();
+        var rows = safeRak.Rows.ToList();
+        rows[0].Selected = rows[1].Selected = true;
+        safeRak.MoveRight();
+        Assert.Equal(new[] { rows[2], rows[0], rows[1] }, safeRak.Rows);
+
+        rows[0].Selected = rows[1].Selected = false;
+        rows[2].Selected = true;
+        safeRak.MoveLeft();
+        Assert.Equal(new[] { rows[2], rows[0], rows[1] }, safeRak.Rows);
+    }
+
     class Tolerance : IEqualityComparer<(float, float)>, IEqualityComparer<(float, float, float)>
     {
         static bool Near(float a, float b) => System.Math.Abs(a - b) < 0.001f;
