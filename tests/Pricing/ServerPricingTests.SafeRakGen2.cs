@@ -18,6 +18,14 @@ public partial class ServerPricingTests
     }
 
     [Fact]
+    public void SafeRak32Gen2QuotesTheAlarmInterfaceItsDialogTicks()
+    {
+        // The Alarm Interface box of its dialog is ticked by default: one interface a system.
+        var lines = Quote(Placed(() => MoDrawMain.Instance.AddSystem(SystemTemplate.CreateSafeRaKGen2())));
+        Assert.Equal((1, 420f), lines.Where(line => line.Product == "EALARMINT").Select(line => (line.Count, line.UnitPrice())).Single());
+    }
+
+    [Fact]
     public void SafeRak60Gen2PlacedByItsWizardIsPricedFromTheProductRows()
     {
         // Products > Mobile Storage Systems > SAFERAK 60P Gen2, 7 carriages and 5 bays chosen on
