@@ -160,6 +160,15 @@ public class SystemsTests
     }
 
     [Fact]
+    public void RailsOfALongCarriageOffTheTableEndAsTheTableRowsDo()
+    {
+        // Six 36" sections (216") worked out by the calculator: the same rails as the table's row
+        // for that layout, the last one 18" before the carriage end.
+        var rails = RailsInfo.GetRailsInfo4D(6, 36, 0, 0, false, false);
+        Assert.Equal(new[] { 18f, 54f, 72f, 54f }, rails.Rails.Take(rails.Count));
+    }
+
+    [Fact]
     public void SafeAisleQuotesTheMasterAndSecondaryKeypadsAndBothSideInfrared()
     {
         var parts = Quote(SystemTemplate.CreateSafeAisleIntermediate());
