@@ -141,6 +141,22 @@ public partial class ServerPricingTests : IDisposable
         }
     }
 
+    [Fact]
+    public void SmartSpaceWithAPaintedFrontRampIsQuotedNoAntiSlipTapeUntilTheTapeIsChosen()
+    {
+        // Its dialog's Floor and Front Ramp ticked; anti-slip paint is on and the tape off by
+        // default.
+        var system = PlacedSmartSpace();
+        system.Floor.Value = true;
+        system.FrontRamp.Value = true;
+        var lines = Quote(system);
+        Assert.Contains(lines, line => line.Product.StartsWith("TEXTPAINT/"));
+        Assert.DoesNotContain(lines, line => line.Product.StartsWith("00.601.441/"));
+
+        system.AntiSlipTape.Value = true;
+        Assert.Contains(Quote(system), line => line.Product.StartsWith("00.601.441/"));
+    }
+
     // The Telletra Properties dialog with the carriage counts chosen before its OK.
     internal class TelletraPlaced : Tortatia.MoSystems.Telletra.TelletraMechanicalControl
     {
