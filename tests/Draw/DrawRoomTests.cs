@@ -142,6 +142,29 @@ public class DrawRoomTests : IDisposable
     }
 
     /// <summary>
+    /// A wall started left of and below the origin, with snapping on, starts on the nearest grid
+    /// line, as it does on the positive side.
+    /// </summary>
+    [Fact]
+    public void AWallStartedLeftOfTheOriginStartsOnTheNearestGridLine()
+    {
+        CanvasEnvironment.SnapActive = true;
+        try
+        {
+            RoomEditorTool2D.BeginAddingMode();
+            Click(-103, -58);
+            var wall = Room.Walls.Last;
+            RoomEditorTool2D.EndAddingMode();
+
+            Assert.Equal(new PointF(-100, -60), new PointF(wall.X, wall.Y));
+        }
+        finally
+        {
+            CanvasEnvironment.SnapActive = false;
+        }
+    }
+
+    /// <summary>
     /// The plan shows a furniture mesh from the top: its footprint is the mesh's x and y extents,
     /// not its height.
     /// </summary>
