@@ -152,6 +152,29 @@ public class WebServiceRoundTripTests : IDisposable
     }
 
     [Fact]
+    public void AnHtmlErrorPageReachesTheCallerAsAnHttpException()
+    {
+        // A gateway in front of the service answers with its own HTML page, not an HttpError.
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}";
+        probe.Stop();
+        using var gateway = new HttpListener();
+        gateway.Prefixes.Add(url + "/");
+        gateway.Start();
+        gateway.BeginGetContext(result =>
+        {
+            var response = gateway.EndGetContext(result).Response;
+            response.StatusCode = 502;
+            var page = Encoding.ASCII.GetBytes("<html><body>Bad Gateway</body></html>");
+            response.OutputStream.Write(page, 0, page.Length);
+            response.Close();
+        }, null);
+
+        Assert.Throws<HttpException>(() => new ProjectProxy(url, "secret").Find("a", 1, null));
+    }
+
+    [Fact]
     public void PostWithoutBodyIsRefusedAndNothingEscapesProcess()
     {
         var uri = new Uri(BaseUrl);
