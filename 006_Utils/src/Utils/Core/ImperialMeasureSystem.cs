@@ -139,8 +139,12 @@ namespace Utils.Core
 
         public override bool Validate(string text)
         {
-            // Always true, because the pattern can match an empty string.
-            return RegexInches.Match(text).Success;
+            // The pattern can match an empty string, so the match must cover the whole text
+            // and contain feet or an inch mark.
+            var trimmed = text.Trim();
+            var match = RegexInches.Match(trimmed);
+            return match.Success && match.Length == trimmed.Length
+                && (match.Groups["feet"].Success || match.Groups["unit"].Success);
         }
 
         static string FormatFeet(float value, int precision)
@@ -149,6 +153,11 @@ namespace Utils.Core
             var v = Math.Abs(value);
             var feet = (float)Math.Floor(v / 12);
             var inch = v - feet * 12;
+            if (precision > 0 && Math.Ceiling(inch * precision) >= 12 * precision)
+            {
+                feet++;
+                inch = 0;
+            }
             if (feet != 0)
             {
                 if (inch == 0)
