@@ -248,7 +248,7 @@ namespace Utils.Core
             }
             else
             {
-                result = (xb <= xa && xb + wb > xa + wa);
+                result = (xb <= xa && xb + wb >= xa + wa);
             }
             return result;
         }
