@@ -50,7 +50,7 @@ namespace Utils.Core
         {
             var builder = new StringBuilder();
             var list = new System.Collections.Generic.List<string>();
-            int newStart = 0;
+            int newStart = -1;
             if (!string.IsNullOrEmpty(text))
             {
                 var count = 0;
@@ -64,6 +64,7 @@ namespace Utils.Core
                         case '\r':
                             // A line break already in the text resets the running width.
                             length = 0;
+                            newStart = -1;
                             break;
 
                         default:
@@ -79,12 +80,13 @@ namespace Utils.Core
                             break;
                     }
 
-                    if (length > maxlength)
+                    if (length > maxlength && newStart >= 0)
                     {
                         list[newStart] = "\r\n";
                         // The new line's width restarts as the characters after the replaced
                         // space.
                         length = count - newStart;
+                        newStart = -1;
                     }
                     count++;
                 }
