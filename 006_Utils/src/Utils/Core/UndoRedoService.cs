@@ -33,10 +33,12 @@ namespace Utils.Core
             }
         }
         /// <summary>
-        /// Pushing a new action leaves the redo stack as it is.
+        /// Pushing a new action that changes the document clears the redo stack.
         /// </summary>
         public void PushAction(UndoAction action)
         {
+            if (action.ChangesDocument)
+                RedoActions.Clear();
             UndoActions.Push(action);
             Update?.Invoke();
         }

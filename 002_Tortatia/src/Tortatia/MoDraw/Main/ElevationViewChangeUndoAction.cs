@@ -48,6 +48,8 @@ namespace Tortatia.MoDraw.Main
             return HasChanges();
         }
 
+        public override bool ChangesDocument => false;
+
         public override void Redo()
         {
             LoadState(After);
