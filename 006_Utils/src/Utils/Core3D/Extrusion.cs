@@ -54,8 +54,8 @@ namespace Utils.Core3D
                 // reversed order.
                 path.Vertices.Reverse();
 
-                // CreateFace sets z on the shared path vertices, so the bottom cap's vertices also
-                // move to this height.
+                // CreateFace sets z on the shared path vertices, but each cap keeps its own copies
+                // at its own height.
                 face = CreateFace(path.Vertices, height, 1f);
                 face.FillColor = (Material3D)faceColor;
                 mesh.Faces.Add(face);
@@ -114,12 +114,12 @@ namespace Utils.Core3D
             var angleA = MathService.Atan2(vertexA.y, vertexA.x);
             var angleB = MathService.Atan2(vertexB.y, vertexB.x);
 
-            // Sin is used for x and Cos for y.
-            var normalA = Vertex3D.Create(MathService.Sin(angleA), MathService.Cos(angleA), 0f);
+            // Cos is used for x and Sin for y.
+            var normalA = Vertex3D.Create(MathService.Cos(angleA), MathService.Sin(angleA), 0f);
             // A flat wall uses the normal of its first vertex at both ends, so it shades evenly.
             var normalB = isFlat
                 ? normalA
-                : Vertex3D.Create(MathService.Sin(angleB), MathService.Cos(angleB), 0f);
+                : Vertex3D.Create(MathService.Cos(angleB), MathService.Sin(angleB), 0f);
 
             // The four corners go bottom A, bottom B, top B, top A.
             face.Vertices.Add(VertexPNT.Create(Vertex3D.Create(vertexA.x, vertexA.y, 0f), normalA));
@@ -136,9 +136,9 @@ namespace Utils.Core3D
 
             foreach (Vertex3D vertex in vertices)
             {
-                // This changes the caller's vertex objects rather than copies of them.
+                // This changes the caller's vertex objects; the face gets copies of them.
                 vertex.z = z;
-                face.Vertices.Add(VertexPNT.Create(vertex, Vertex3D.Create(0f, 0f, nz)));
+                face.Vertices.Add(VertexPNT.Create(Vertex3D.Create(vertex.x, vertex.y, z), Vertex3D.Create(0f, 0f, nz)));
             }
 
             return face;
