@@ -25,8 +25,8 @@ namespace Utils.Core3D
             G3D.Save();
             // Moves the origin to the centre of the box.
             G3D.Translate(X + Width / 2f, Y + Depth / 2f, Z + Height / 2f);
-            // A full circle of radius Width/2, centred at y = Height/2, in 15° steps.
-            path.AddArc(0f, Height / 2f, Width / 2f, 0f, 360f, 15f);
+            // A full circle of radius Width/2, centred at the origin, in 15° steps.
+            path.AddArc(0f, 0f, Width / 2f, 0f, 360f, 15f);
             Revolution.Create(path).Render(G3D);
             G3D.Restore();
         }
