@@ -74,9 +74,10 @@ namespace Utils.Geometry
           return false;
         Region empty = new Region();
         empty.MakeEmpty();
-        // This changes regionA in place, so afterwards the caller's region holds only the overlap.
-        regionA.Intersect( regionB );
-        return !regionA.Equals( empty, drawer );
+        // The overlap is taken on a copy of regionA, so the caller's region keeps its shape.
+        Region overlap = regionA.Clone();
+        overlap.Intersect( regionB );
+        return !overlap.Equals( empty, drawer );
       }
       catch(Exception)
       {
