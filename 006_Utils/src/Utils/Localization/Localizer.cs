@@ -20,13 +20,17 @@ namespace Utils.Localization
       get
       {
         // The first read on a thread stores defaultLang for that thread.
-        if (hashCurrentLang[CurrentContext()] == null)
-          hashCurrentLang[CurrentContext()] = defaultLang;
-        return (string)hashCurrentLang[CurrentContext()];
+        lock (hashCurrentLang.SyncRoot)
+        {
+          if (hashCurrentLang[CurrentContext()] == null)
+            hashCurrentLang[CurrentContext()] = defaultLang;
+          return (string)hashCurrentLang[CurrentContext()];
+        }
       }
       set
       {
-        hashCurrentLang[CurrentContext()] = value;
+        lock (hashCurrentLang.SyncRoot)
+          hashCurrentLang[CurrentContext()] = value;
       }
     }
 
