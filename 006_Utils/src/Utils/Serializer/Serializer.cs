@@ -429,6 +429,8 @@ public class Serializer : ISerializer
     private XmlElement SaveCustom(object item, string name)
     {
         var XmlElement = Document.CreateElement(name);
+        if (item == null)
+            return XmlElement;
         if (item.GetType().IsGenericType)
         {
             ClassDescriptor ClassDescriptor = GetClassDescriptor(item.GetType().GetGenericTypeDefinition());
