@@ -114,7 +114,14 @@ namespace Foundation.Platform.Windows
                 {
                     var blockReference = entity as BlockReference;
                     var block = reader.Blocks[blockReference.BlockName];
-                    ImportEntities( output, reader, block.Entities );
+                    var placed = new List<Entity>();
+                    foreach( var child in block.Entities )
+                    {
+                        var copy = (Entity)child.Clone();
+                        copy.TransformBy( blockReference.GetFullTransformation( reader.Blocks, null ) );
+                        placed.Add( copy );
+                    }
+                    ImportEntities( output, reader, placed );
                 }
 
                 if( entity is Surface )

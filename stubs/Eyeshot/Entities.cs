@@ -41,7 +41,7 @@ namespace devDept.Eyeshot.Entities
 
         public abstract void TransformBy(Transformation transformation);
 
-        internal Entity Clone()
+        public object Clone()
         {
             return (Entity)MemberwiseClone();
         }
