@@ -86,8 +86,8 @@ namespace Foundation.Platform.Windows
             foreach (var entity in entities)
             {
                 // With NestGroups the merged entities go into the enclosing group (or the model if
-                // none); otherwise they bypass any outer group.
-                if (Options.NestGroups)
+                // none); otherwise they bypass any outer group, unless a block is being built.
+                if (Options.NestGroups || CurrentBlockName != null)
                 {
                     AddEntity(entity);
                 }

@@ -141,7 +141,8 @@ public class ExportJobsTests : IDisposable
         var layers = File.ReadLines(path).Zip(File.ReadLines(path).Skip(1), (code, value) => (code, value))
             .Zip(File.ReadLines(path).Skip(2), (pair, next) => (pair.code, pair.value, next))
             .Where(x => x.code == "3DFACE" && x.value == "8").Select(x => x.next).Distinct().ToList();
-        Assert.Equal(new[] { "Floor", "Walls", "Systems" }, layers);
+        // "0": the crank handles' block, drawn where the systems insert it.
+        Assert.Equal(new[] { "Floor", "Walls", "Systems", "0" }, layers);
     }
 
     [Fact]
