@@ -71,10 +71,10 @@ namespace Foundation.Windows
         /// </summary>
         public static void Add(this TableLayout tableLayout, List<TableRow> lines)
         {
-            int columnCount = lines.Max(x => x.Controls.Count);
+            int columnCount = lines.Max(x => Enumerable.Range(0, x.Controls.Count).Sum(i => (x.Spans.Count > i) ? x.Spans[i] : 1));
             int rowCount = lines.Count;
-            // The column count uses the number of controls, not the sum of spans, so wide spans
-            // can exceed the grid.
+            // The column count uses the sum of spans, not the number of controls, so wide spans
+            // fit within the grid.
             tableLayout.SetColumnRow(columnCount + 1, rowCount + 1);
             int rowIndex = 0;
             foreach (TableRow row in lines)
