@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -17,9 +18,14 @@ namespace Utils.UI
         public CustomUI()
         {
             InitializeComponent();
-            // Translate runs after InitializeComponent because the controls and their texts only
-            // exist from that point.
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            // Translate runs on load because the controls of derived classes and their texts only
+            // exist once their constructors have finished.
             GlobalizationUI.Translate(this);
+            base.OnLoad(e);
         }
 
         /// <summary> 
