@@ -133,8 +133,8 @@ namespace Utils.Windows.WinForms
 			listView.SelectedItems.Clear();
 			foreach (ListViewItem item in listView.Items)
 			{
-				// Both sides are typed object, so this compares references.
-				if (item.Tag == Selected)
+				// Both sides are typed object, so Equals compares them by value.
+				if (Equals(item.Tag, Selected))
 					item.Selected = true;
 			}
 		}
