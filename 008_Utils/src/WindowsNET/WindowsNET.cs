@@ -73,8 +73,8 @@ namespace WindowsNET {
 		public  delegate void SelectionChangeDelegate ();
 
 		/// <summary>
-		/// True while SelectValue is running, so a selection made in code does not raise
-		/// SelectionChange.
+		/// True while SelectValue or a refill of the list is running, so a selection made in code
+		/// does not raise SelectionChange.
 		/// </summary>
 		protected bool Changing;
 
@@ -201,18 +201,20 @@ namespace WindowsNET {
 		}
 
 		private void SelectionChangeEvent () {
-			// Runs only for user changes, because SelectValue sets Changing; a selection cleared
-			// to nothing throws in GetSelectedValue.
+			// Runs only for user changes, because SelectValue and UpdateChoices set Changing.
 			Data.Assign (GetSelectedValue<T> ());
 		}
 
 		private void UpdateChoices (Foundation.Data.Data<T> data) {
-			// Clearing the list also clears the selection, which fires SelectedIndexChanged with
-			// nothing selected.
+			// Clearing the list also clears the selection, so Changing keeps that from reaching the
+			// data, and the data's value is selected again once the list is refilled.
+			Changing = true;
 			Clear ();
 			foreach (Foundation.Data.Choice<T> choice in Data.GetChoices ()) {
 				AddItem (choice.Description, choice.Value);
 			}
+			Changing = false;
+			SelectValue (Data.Value);
 		}
 	}
 
