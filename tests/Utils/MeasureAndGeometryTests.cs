@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Foundation.Drawing3D;
 using Utils.Core;
+using Utils.Core3D;
 using Utils.Geometry;
 using Xunit;
 
@@ -86,4 +87,19 @@ public class MeasureAndGeometryTests
         Assert.Equal(new[] { -1.0, 0, 0 }, new[] { frozen.Minimum.X, frozen.Minimum.Y, frozen.Minimum.Z }.Select(v => Math.Round(v, 4)));
         Assert.Equal(new[] { 11.0, 2, 6 }, new[] { frozen.Maximum.X, frozen.Maximum.Y, frozen.Maximum.Z }.Select(v => Math.Round(v, 4)));
     }
+
+    [Fact]
+    public void ExtrusionKeepsItsBottomCapAtTheFloor()
+    {
+        var path = new SketchPath();
+        path.Add(0, 0);
+        path.Add(2, 0);
+        path.Add(2, 2);
+
+        var mesh = Extrusion.Create(path, 3);
+
+        Assert.All(mesh.Faces[0].Vertices, v => Assert.Equal(0f, v.V.z));
+        Assert.All(mesh.Faces[1].Vertices, v => Assert.Equal(3f, v.V.z));
+    }
+
 }
