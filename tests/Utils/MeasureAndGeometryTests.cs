@@ -102,4 +102,17 @@ public class MeasureAndGeometryTests
         Assert.All(mesh.Faces[1].Vertices, v => Assert.Equal(3f, v.V.z));
     }
 
+    private class Wheel : IDrawable3D
+    {
+        public void Render(IDrawer3D drawer) => SphereBuilder.Create(-0.75f, -0.75f, -0.75f, 1.5f, 1.5f, 1.5f).Render(drawer);
+    }
+
+    [Fact]
+    public void SphereFillsTheBoxItIsGiven()
+    {
+        var frozen = new FrozenDrawable3D(new Wheel());
+
+        Assert.Equal(new[] { -0.75, -0.75, -0.75 }, new[] { frozen.Minimum.X, frozen.Minimum.Y, frozen.Minimum.Z }.Select(v => Math.Round(v, 4)));
+        Assert.Equal(new[] { 0.75, 0.75, 0.75 }, new[] { frozen.Maximum.X, frozen.Maximum.Y, frozen.Maximum.Z }.Select(v => Math.Round(v, 4)));
+    }
 }
