@@ -23,6 +23,15 @@ public class MeasureAndGeometryTests
     }
 
     [Fact]
+    public void AnInchLengthTypedWithoutItsInchMarkIsRefused()
+    {
+        // "300" parses to 0, so a dimension box that took it would shrink the wall to nothing.
+        var inch = new ImperialMeasureSystem();
+        Assert.False(inch.Validate("300"));
+        Assert.True(inch.Validate("300\""));
+    }
+
+    [Fact]
     public void BlockRectangleSpansAllItsElementsEvenOnOneLine()
     {
         var block = new Foundation.Canvas.Block2D();
