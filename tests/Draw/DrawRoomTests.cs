@@ -121,6 +121,17 @@ public class DrawRoomTests : IDisposable
         Assert.Single(Room.Dimensions);
     }
 
+    [Fact]
+    public void RedoAfterANewStepDoesNotBringBackWhatWasUndone()
+    {
+        MoDrawMain.Instance.AddObject(new Column());
+        UndoRedoService.Instance.Undo();
+        MoDrawMain.Instance.AddObject(new Window());
+        UndoRedoService.Instance.Redo();
+
+        Assert.Empty(Room.Columns);
+    }
+
     /// <summary>
     /// The properties of an object are edited as ObjectPropertiesCommand does it (a confirmed
     /// dialog) and undone: the undo rebinds the project, and a dimension drawn since the last save
