@@ -132,6 +132,17 @@ public class DrawRoomTests : IDisposable
         Assert.Empty(Room.Columns);
     }
 
+    [Fact]
+    public void RedoAfterATabChangeStillBringsBackWhatWasUndone()
+    {
+        MoDrawMain.Instance.AddObject(new Column());
+        UndoRedoService.Instance.Undo();
+        ViewChangeUndoAction.Do(MoDrawViewEnum.Layout, null);
+        UndoRedoService.Instance.Redo();
+
+        Assert.Single(Room.Columns);
+    }
+
     /// <summary>
     /// The properties of an object are edited as ObjectPropertiesCommand does it (a confirmed
     /// dialog) and undone: the undo rebinds the project, and a dimension drawn since the last save
