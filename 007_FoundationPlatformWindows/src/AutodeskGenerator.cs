@@ -114,11 +114,12 @@ namespace Foundation.Platform.Windows
                 {
                     var blockReference = entity as BlockReference;
                     var block = reader.Blocks[blockReference.BlockName];
+                    var transformation = blockReference.GetFullTransformation( reader.Blocks, null );
                     var placed = new List<Entity>();
                     foreach( var child in block.Entities )
                     {
                         var copy = (Entity)child.Clone();
-                        copy.TransformBy( blockReference.GetFullTransformation( reader.Blocks, null ) );
+                        copy.TransformBy( transformation );
                         placed.Add( copy );
                     }
                     ImportEntities( output, reader, placed );
