@@ -194,10 +194,8 @@ namespace WindowsNET {
 			// reads the field.
 			Data.ChoicesChange += new Foundation.Data.Data<T>.ChoicesChangeDelegate (UpdateChoices);
 			SelectionChange += new SelectionChangeDelegate (SelectionChangeEvent);
-			// The list must be filled before SelectValue, or there is no item to match the current
-			// value.
+			// Fills the list and selects the current value.
 			UpdateChoices (Data);
-			SelectValue (Data.Value);
 		}
 
 		private void SelectionChangeEvent () {
