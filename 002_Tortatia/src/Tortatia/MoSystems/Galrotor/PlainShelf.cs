@@ -20,7 +20,6 @@ namespace Tortatia.MoSystems.Galrotor
             Extrusion.Create(GetPath2DSide()).Render(G3D, 0, 0, 0, 90, 0, 0);
             Extrusion.Create(GetPath2DSide()).Render(G3D, 0, Width, 0, 90, 0, 0);
         }
-  
 
         /// <summary>
         /// Cross-section in depth/height: a 0.625 by 0.375 return fold at each end, joined by a

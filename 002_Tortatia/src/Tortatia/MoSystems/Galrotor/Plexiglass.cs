@@ -1,7 +1,7 @@
 using Foundation.Drawing3D;
+using Utils.Core3D;
 using Tortatia.MoParts;
 using Tortatia.MoDraw;
-using Utils.Core3D;
 using Extrusion = Utils.Core3D.Extrusion;
 
 namespace Tortatia.MoSystems.Galrotor
@@ -18,12 +18,13 @@ namespace Tortatia.MoSystems.Galrotor
             // with the material in place before the call.
             G3D.Save();
             {
-                Drawer3DExtensions.SetMaterial(G3D, MoDrawMaterials.Plexiglass);
+                Foundation.Drawing3D.Drawer3DExtensions.SetMaterial(G3D, MoDrawMaterials.Plexiglass);
                 var Mesh = Extrusion.Create(GetPath2D(), Width);
                 Mesh.Render(G3D, 0, Width, 0, 90, 0, 0);
             }
 
             G3D.Restore();
+
             var HingeMesh = Extrusion.Create(GetHingePath2D(), Width);
             HingeMesh.Render(G3D, 0, Width, Height, 90, 0, 0);
         }

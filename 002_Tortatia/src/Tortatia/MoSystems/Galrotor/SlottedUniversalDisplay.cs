@@ -37,7 +37,7 @@ namespace Tortatia.MoSystems.Galrotor
         {
             // Shelf slot bands from 0 to 5.5 along the fixed depth.
             mesh.AddSlottedFaces(Width, new[] {0, 3.88, 4.57, 5.5},
-                0.078, 1, 0, Width, 0, 0, 0, 0, -90);
+                0.078, 1, 0, Width, 0, 0, 0, -90);
         }
 
         private void RenderBack(Mesh3 mesh)
