@@ -42,7 +42,7 @@ public class MoClientTests : IDisposable
     /// <summary>
     /// The program shows the refusal and asks again; here the refusal itself is kept.
     /// </summary>
-    private class RefusalRecorder : MoClientProxy
+    private class RefusalRethrower : MoClientProxy
     {
         protected override void ManageException(HttpException ex, string url, string json) => throw ex;
     }
@@ -51,7 +51,7 @@ public class MoClientTests : IDisposable
     public void WrongPasswordUnknownUserOrEmptyLoginIsRefused()
     {
         var login = StandIn.AddUser("demo");
-        var proxy = new RefusalRecorder();
+        var proxy = new RefusalRethrower();
         MoClientProxy.Setup(proxy);
         var wrongPassword = Assert.Throws<HttpException>(() => proxy.SetCredentials(login, "wrong"));
         var unknownUser = Assert.Throws<HttpException>(() => proxy.SetCredentials("nobody-" + login, "secret"));
