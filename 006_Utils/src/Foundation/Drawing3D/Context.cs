@@ -22,6 +22,6 @@ internal class Context
     public Context Clone()
     {
         // Only the matrix is cloned; the material and colour are shared with the original.
-        return new Context { FillColor = this.FillColor, ForeColor = this.ForeColor, Matrix = (Matrix4x4)this.Matrix.Clone() };
+        return new Context { FillColor = this.FillColor, ForeColor = this.ForeColor, Matrix = this.Matrix.Clone() };
     }
 }

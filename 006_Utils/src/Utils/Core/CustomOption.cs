@@ -95,7 +95,7 @@ namespace Utils.Core
             Custom = source.Custom;
             // The parent is shared, not cloned, so both options follow the same parent afterwards.
             m_Parent = source.m_Parent; // *** just the reference
-            ReelValue = (T)source.ReelValue;
+            ReelValue = source.ReelValue;
         }
 
         public T GetParentValue()

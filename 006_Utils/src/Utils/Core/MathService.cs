@@ -41,12 +41,12 @@ namespace Utils.Core
         /// </summary>
         public static float Acos(float value)
         {
-            return (float)Rad2Deg(Math.Acos((double)Clamp(value)));
+            return (float)Rad2Deg(Math.Acos(Clamp(value)));
         }
 
         public static float Asin(float value)
         {
-            return (float)Rad2Deg(Math.Asin((double)Clamp(value)));
+            return (float)Rad2Deg(Math.Asin(Clamp(value)));
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace Utils.Core
 
         public static float Cos(float angle)
         {
-            return (float)Math.Cos((double)Deg2Rad(angle));
+            return (float)Math.Cos(Deg2Rad(angle));
         }
 
         public static double Deg2Rad(double angle)
@@ -275,7 +275,7 @@ namespace Utils.Core
 
         public static float Sin(float angle)
         {
-            return (float)Math.Sin((double)Deg2Rad(angle));
+            return (float)Math.Sin(Deg2Rad(angle));
         }
 
         /// <summary>
@@ -340,7 +340,7 @@ namespace Utils.Core
 
         public static float Tan(float angle)
         {
-            return (float)Math.Tan((double)Deg2Rad(angle));
+            return (float)Math.Tan(Deg2Rad(angle));
         }
 
         /// <summary>

@@ -173,21 +173,21 @@ namespace Utils.UI
 
         protected void PaintTreeBox(Graphics graphics, int x, int y, int width, int height)
         {
-            graphics.FillRectangle(Brushes.White, (int)(x - (width / 2)), (int)(y - (height / 2)), width, height);
-            graphics.DrawRectangle(Pens.DarkGray, (int)(x - (width / 2)), (int)(y - (height / 2)), width, height);
+            graphics.FillRectangle(Brushes.White, x - (width / 2), y - (height / 2), width, height);
+            graphics.DrawRectangle(Pens.DarkGray, x - (width / 2), y - (height / 2), width, height);
         }
 
         protected void PaintTreeMinus(Graphics graphics, int x, int y, int width, int height)
         {
             PaintTreeBox(graphics, x, y, width, height);
-            graphics.DrawLine(Pens.Black, (int)(x - (width / 2) + 2), (int)y, (int)(x + (width / 2) - 2), (int)y);
+            graphics.DrawLine(Pens.Black, x - (width / 2) + 2, y, x + (width / 2) - 2, y);
         }
 
         protected void PaintTreePlus(Graphics graphics, int x, int y, int width, int height)
         {
             PaintTreeBox(graphics, x, y, width, height);
-            graphics.DrawLine(Pens.Black, (int)(x - (width / 2) + 2), (int)y, (int)(x + (width / 2) - 2), (int)y);
-            graphics.DrawLine(Pens.Black, (int)x, (int)(y - (height / 2) + 2), (int)x, (int)(y + (height / 2) - 2));
+            graphics.DrawLine(Pens.Black, x - (width / 2) + 2, y, x + (width / 2) - 2, y);
+            graphics.DrawLine(Pens.Black, x, y - (height / 2) + 2, x, y + (height / 2) - 2);
         }
 
         private Rectangle AdjustBound(Rectangle bounds)
