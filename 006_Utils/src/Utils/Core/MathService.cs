@@ -95,7 +95,7 @@ namespace Utils.Core
 
         public static double Deg2Rad(double angle)
         {
-            return angle * 0.017453292519943295;
+            return angle * Deg2RadRatio;
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace Utils.Core
 
         public static double Rad2Deg(double angle)
         {
-            return angle * 57.29577951308232;
+            return angle * Rad2DegRatio;
         }
 
         public static float Round(float value, int digits)
