@@ -44,7 +44,7 @@ namespace Foundation.Canvas
         {
             // Context is a struct, so this initialises the field in place.
             Context.Initialize();
-            Context.TextHeight = 6.5f;
+            Context.TextHeight = Graphics2DContext.DefaultTextHeight;
         }
 
         public bool BeginBuffer(object anObject)

@@ -26,8 +26,8 @@ namespace Utils.Core
         {
             // Whole modules plus a "75" suffix when the rest exceeds 25, e.g. 70 gives 1 module,
             // rest 30.625, so "1M75".
-            float m = MathService.Floor(value / 39.375f);
-            float s = value - m * 39.375f;
+            float m = MathService.Floor(value / MeasureService.OneMeter);
+            float s = value - m * MeasureService.OneMeter;
             return string.Format("{0}M{1}", m, (s > 25f) ? "75" : "");
         }
 
@@ -41,7 +41,7 @@ namespace Utils.Core
         /// </summary>
         public static bool IsMeter(float value)
         {
-            return MathService.Floor(value) == MathService.Floor(39.375f);
+            return MathService.Floor(value) == MathService.Floor(MeasureService.OneMeter);
         }
 
         public const float OneMeter = 39.375f;
