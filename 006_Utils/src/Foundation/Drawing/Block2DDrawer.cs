@@ -88,14 +88,14 @@ public class Block2DDrawer : IDrawer
             return;
         }
 
-        var vector2 = points[0];
+        var previous = points[0];
         // Open polyline: segments run from point to point, and no closing segment goes back to the
         // first point.
         for (var index = 1; index < points.Length; ++index)
         {
             var point = points[index];
-            this.DrawLine(vector2.X, vector2.Y, point.X, point.Y);
-            vector2 = point;
+            this.DrawLine(previous.X, previous.Y, point.X, point.Y);
+            previous = point;
         }
     }
 

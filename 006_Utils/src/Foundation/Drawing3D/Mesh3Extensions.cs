@@ -119,20 +119,20 @@ namespace Foundation.Drawing3D
         )
         {
             var matrix = CreateMatrix(x, y, z, xrot, yrot, zrot);
-            var list1 = new List<int>();
-            var list2 = new List<int>();
+            var bottom = new List<int>();
+            var top = new List<int>();
             foreach (var v in vertices)
             {
-                list1.Add(mesh.AddVertex(matrix, v.X, v.Y));
-                list2.Add(mesh.AddVertex(matrix, v.X, v.Y, height));
+                bottom.Add(mesh.AddVertex(matrix, v.X, v.Y));
+                top.Add(mesh.AddVertex(matrix, v.X, v.Y, height));
             }
             // Stops at the last vertex, so repeat the first vertex at the end to close the wall.
-            for (int i = 0; i < list1.Count - 1; i++)
+            for (int i = 0; i < bottom.Count - 1; i++)
             {
-                var v1 = list1[i];
-                var v2 = list1[i + 1];
-                var v3 = list2[i + 1];
-                var v4 = list2[i];
+                var v1 = bottom[i];
+                var v2 = bottom[i + 1];
+                var v3 = top[i + 1];
+                var v4 = top[i];
                 mesh.AddQuad(v1, v2, v3, v4);
                 mesh.AddQuadEdges(v1, v2, v3, v4);
             }

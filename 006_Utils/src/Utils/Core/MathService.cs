@@ -192,8 +192,8 @@ namespace Utils.Core
         /// </summary>
         public static List<float> GetSections(float length, float sublength, float minlength, bool reverse = true)
         {
-            List<float> list = new List<float>();
-            float num = 0f;
+            List<float> groups = new List<float>();
+            float group = 0f;
             List<float> sections = MathService.GetSections(length, minlength);
             // Reversing puts the short leftover piece first, so it joins the first group.
             if (reverse)
@@ -206,33 +206,33 @@ namespace Utils.Core
                 // tiny piece is left at the end: 3,3,3,1 becomes 3,3,4.
                 if (sections.Count > 1)
                 {
-                    float num2 = sections.Last<float>();
-                    sections.Remove(num2);
-                    num2 += sections.Last<float>();
+                    float lastPiece = sections.Last<float>();
+                    sections.Remove(lastPiece);
+                    lastPiece += sections.Last<float>();
                     sections.Remove(sections.Last<float>());
-                    sections.Add(num2);
+                    sections.Add(lastPiece);
                 }
             }
-            foreach (float num3 in sections)
+            foreach (float piece in sections)
             {
                 // A piece that would overflow the current group starts a new one. A single piece
                 // larger than sublength still forms its own group.
-                if (num + num3 > sublength)
+                if (group + piece > sublength)
                 {
-                    list.Add(num);
-                    num = num3;
+                    groups.Add(group);
+                    group = piece;
                 }
                 else
                 {
-                    num += num3;
+                    group += piece;
                 }
             }
             // Pushes the last open group; an empty section list gives an empty result.
-            if (!num.Equals(0f))
+            if (!group.Equals(0f))
             {
-                list.Add(num);
+                groups.Add(group);
             }
-            return list;
+            return groups;
         }
 
         /// <summary>
@@ -281,7 +281,7 @@ namespace Utils.Core
         /// <summary>
         /// Splits length into pieces of at most max without leaving a remainder shorter than min.
         /// Example: 25, max 10, min 3 gives 10,10,5. 21, 10, 3 gives 10,8,3: one full piece is
-        /// given up so the tail is min and the rest is length - num*max - min.
+        /// given up so the tail is min and the rest is length - fullCount*max - min.
         /// </summary>
         public static IEnumerable<float> SplitSections(float length, float max, float min)
         {
@@ -292,36 +292,36 @@ namespace Utils.Core
             }
             else
             {
-                // Only reached when length > max, so num is at least 1.
-                int num = (int)Math.Floor((double)(length / max));
-                float num2 = length % max;
-                if (num2.Equals(0f))
+                // Only reached when length > max, so fullCount is at least 1.
+                int fullCount = (int)Math.Floor((double)(length / max));
+                float remainder = length % max;
+                if (remainder.Equals(0f))
                 {
-                    for (int i = 0; i < num; i++)
+                    for (int i = 0; i < fullCount; i++)
                     {
                         list.Add(max);
                     }
                 }
-                else if (num2 >= min)
+                else if (remainder >= min)
                 {
                     int j;
-                    for (j = 0; j < num; j++)
+                    for (j = 0; j < fullCount; j++)
                     {
                         list.Add(max);
                     }
-                    list.Add(num2);
+                    list.Add(remainder);
                 }
                 else
                 {
                     // Drops one full piece; its length plus the short remainder is shared between
                     // the last two entries.
-                    num--;
+                    fullCount--;
                     int k;
-                    for (k = 0; k < num; k++)
+                    for (k = 0; k < fullCount; k++)
                     {
                         list.Add(max);
                     }
-                    list.Add(length - (float)num * max - min);
+                    list.Add(length - (float)fullCount * max - min);
                     list.Add(min);
                 }
             }

@@ -17,16 +17,16 @@ namespace Utils.Core
         {
             try
             {
-                Bitmap image1 = new Bitmap(image);
+                Bitmap bitmap = new Bitmap(image);
                 Rectangle cropRect = Rectangle.Empty;
-                for (int i = 0; i < image1.Width; i++)
+                for (int i = 0; i < bitmap.Width; i++)
                 {
-                    for (int j = 0; j < image1.Height; j++)
+                    for (int j = 0; j < bitmap.Height; j++)
                     {
-                        if (image1.GetPixel(i, j).A != 0)
+                        if (bitmap.GetPixel(i, j).A != 0)
                         {
-                            Rectangle wo_rect = new Rectangle(i, j, 1, 1);
-                            cropRect = cropRect.IsEmpty ? wo_rect : Rectangle.Union(cropRect, wo_rect);
+                            Rectangle pixelRect = new Rectangle(i, j, 1, 1);
+                            cropRect = cropRect.IsEmpty ? pixelRect : Rectangle.Union(cropRect, pixelRect);
                         }
                     }
                 }
