@@ -160,9 +160,9 @@ namespace Utils.Core
             if (text == null)
                 return null;
 
-            int num;
-            if (Int32.TryParse(text, out num))
-                return num;
+            int value;
+            if (Int32.TryParse(text, out value))
+                return value;
 
             return null;
         }

@@ -186,19 +186,19 @@ namespace Utils.Core
                 float r = Math.Abs(value);
                 var intValue = Math.Floor(r);
                 // Fraction rounded up to 1/precision, for example 2.3 at precision 8 gives 3/8.
-                int num = (int)((Math.Ceiling((r - intValue) * precision)));
+                int numerator = (int)((Math.Ceiling((r - intValue) * precision)));
                 // Reduces the fraction, for example 4/8 becomes 1/2.
-                while ((num % 2) == 0 & num != 0)
+                while ((numerator % 2) == 0 & numerator != 0)
                 {
-                    num = num / 2;
+                    numerator = numerator / 2;
                     precision /= 2;
                 }
                 // A fraction that reduces to 1/1 carries into the whole number, for example 2.9 at
                 // precision 2 gives 3.
-                if (num == 1 & precision == 1)
+                if (numerator == 1 & precision == 1)
                 {
                     intValue++;
-                    num = 0;
+                    numerator = 0;
                     precision = 0;
                 }
                 // Zero shows as "0" only when there is no fraction, so 0.5 gives "1/2" and not "0
@@ -207,15 +207,15 @@ namespace Utils.Core
                 {
                     result.Append(string.Format("{0}", intValue));
                 }
-                else if (num == 0)
+                else if (numerator == 0)
                 {
                     result.Append(string.Format("{0}", intValue));
                 }
-                if (num != 0)
+                if (numerator != 0)
                 {
                     if (!string.IsNullOrEmpty(result.ToString()))
                         result.Append(' ');
-                    result.AppendFormat("{0}/{1}", num, precision);
+                    result.AppendFormat("{0}/{1}", numerator, precision);
                 }
                 if (sign == -1)
                     result.Insert(0, '-');
