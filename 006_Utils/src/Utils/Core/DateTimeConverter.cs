@@ -17,10 +17,10 @@ namespace Utils.Core
         public override object FromText(string text, Type type)
         {
             DateTime dt;
-            Int64 l64;
+            Int64 binary;
             // Whole numbers are taken as the binary form written by DateTimeToString.
-            if (Int64.TryParse(text, out l64))
-                return DateTime.FromBinary(l64);
+            if (Int64.TryParse(text, out binary))
+                return DateTime.FromBinary(binary);
 
             // Explicit layouts are tried in order, the first match wins, so two-digit years go
             // before four-digit ones.

@@ -114,9 +114,9 @@ namespace Utils.Core
         {
             if (value.Length == length)
             {
-                float length1 = float.Parse(value.Substring(0, length - 1));
-                float length2 = float.Parse(value.Substring(length - 1, 1)) / 8;
-                return length1 + length2;
+                float whole = float.Parse(value.Substring(0, length - 1));
+                float fraction = float.Parse(value.Substring(length - 1, 1)) / 8;
+                return whole + fraction;
             }
             return 0;
         }
