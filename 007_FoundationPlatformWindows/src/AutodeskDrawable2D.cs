@@ -157,20 +157,20 @@ namespace Foundation.Platform.Windows
             var point2 = linearDim.ExtLine2;
             // Whichever axis spans farther picks the dimension direction; a tie gives a vertical
             // dimension.
-            var dim1 = Math.Abs( point1.X - point2.X );
-            var dim2 = Math.Abs( point1.Y - point2.Y );
+            var width = Math.Abs( point1.X - point2.X );
+            var height = Math.Abs( point1.Y - point2.Y );
 
-            if( dim2 < dim1 )
+            if( height < width )
             {
                 // The offset is measured from the first extension point to the dimension line,
                 // e.g. point Y 2 and line Y 5 give offset 3.
                 var offset = linearDim.DimLinePosition.Y - point1.Y;
-                drawer.DrawDimensionHorizontal( "", point1.X, point1.Y, dim1, offset );
+                drawer.DrawDimensionHorizontal( "", point1.X, point1.Y, width, offset );
             }
             else
             {
                 var offset = linearDim.DimLinePosition.X - point1.X;
-                drawer.DrawDimensionVertical( "", point1.X, point1.Y, dim2, offset );
+                drawer.DrawDimensionVertical( "", point1.X, point1.Y, height, offset );
             }
         }
 

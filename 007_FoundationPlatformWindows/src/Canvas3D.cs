@@ -266,14 +266,14 @@ namespace Foundation.Platform.Windows
 				{
 					// There is only one pass per cache folder. It stops at the first matching .val
 					// file because that folder is deleted, and listing it further would fail.
-					foreach (var info in System.IO.Directory.GetFiles(folder, "*.val"))
+					foreach (var file in System.IO.Directory.GetFiles(folder, "*.val"))
 					{
 						try
 						{
 							// The .val files are read as UTF-16. The match ignores case because
 							// Windows paths may differ in case between the process and the cache
 							// entry.
-							if (System.IO.File.ReadAllText(info, System.Text.Encoding.Unicode).IndexOf(executablePath, StringComparison.OrdinalIgnoreCase) < 0)
+							if (System.IO.File.ReadAllText(file, System.Text.Encoding.Unicode).IndexOf(executablePath, StringComparison.OrdinalIgnoreCase) < 0)
 								continue;
 
 							System.IO.Directory.Delete(folder, true);

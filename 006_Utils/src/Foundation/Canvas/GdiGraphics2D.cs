@@ -302,8 +302,8 @@ namespace Foundation.Canvas
             // The corners are normalised because a mirrored or rotated matrix can swap their
             // order. Under rotation the result is the axis-aligned box around the two converted
             // corners.
-            var rect2 = RectangleF.FromLTRB(Math.Min(point1.X, point2.X), Math.Min(point1.Y, point2.Y), Math.Max(point1.X, point2.X), Math.Max(point1.Y, point2.Y));
-            G.SetClip(rect2);
+            var deviceRect = RectangleF.FromLTRB(Math.Min(point1.X, point2.X), Math.Min(point1.Y, point2.Y), Math.Max(point1.X, point2.X), Math.Max(point1.Y, point2.Y));
+            G.SetClip(deviceRect);
         }
 
         public override void ResetClip()

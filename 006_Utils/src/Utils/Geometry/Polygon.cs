@@ -53,10 +53,10 @@ namespace Utils.Geometry
     }
     public override string ToString()
     {
-      StringBuilder stbl = new StringBuilder();
+      StringBuilder builder = new StringBuilder();
       foreach( Vertex v in Vertices )
-        stbl.AppendFormat( v.ToString() );
-      return stbl.ToString();
+        builder.AppendFormat( v.ToString() );
+      return builder.ToString();
     }
     /// <summary>
     /// Splits this polygon into triangles through the shared clipping service.

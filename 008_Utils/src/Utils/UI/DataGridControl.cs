@@ -431,9 +431,9 @@ namespace Utils.UI
 
 
             row.ReadOnly = true;
-            using (Brush birush = new SolidBrush(Color.LightGray))
+            using (Brush brush = new SolidBrush(Color.LightGray))
             {
-                graphics.FillRectangle(birush, gridRowBounds);
+                graphics.FillRectangle(brush, gridRowBounds);
             }
             using (Pen pen = new Pen(Color.Black))
             {
