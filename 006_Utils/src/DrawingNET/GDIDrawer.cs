@@ -106,8 +106,7 @@ namespace DrawingNET {
             // change it.
             float dx = v1.X - v0.X;
             float dy = v1.Y - v0.Y;
-            float s = (float)Math.Sqrt(dx * dx + dy * dy);
-            return s;
+            return (float)Math.Sqrt(dx * dx + dy * dy);
         }
     }
 }
