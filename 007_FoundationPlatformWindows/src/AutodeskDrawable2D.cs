@@ -34,9 +34,9 @@ namespace Foundation.Platform.Windows
             var reader = new ReadAutodesk( stream, null, false, true );
             reader.DoWork();
 
-            var temps = reader.Entities;
-            var entities = new List<Entity>( temps.Length );
-            entities.AddRange( temps );
+            var readEntities = reader.Entities;
+            var entities = new List<Entity>( readEntities.Length );
+            entities.AddRange( readEntities );
             Entities = entities;
 
             // Drawing once into an empty drawer fills the point cache for every curve ahead of the

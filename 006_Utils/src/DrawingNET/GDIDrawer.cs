@@ -31,13 +31,13 @@ namespace DrawingNET {
             }
 
             // Fill first, then outline, so the edge stays visible over the fill.
-            var bb = new SolidBrush(GetColor((Color)polygon.BackColor));
+            var brush = new SolidBrush(GetColor((Color)polygon.BackColor));
             // MinimumPenWidth defaults to 0, which GDI+ draws as a one-pixel line whatever the
             // scale.
-            var bp = new Pen(GetColor(polygon.ForeColor), MinimumPenWidth);
-            bp.LineJoin = LineJoin.Bevel;
-            G.FillPolygon(bb, points.ToArray());
-            G.DrawPolygon(bp, points.ToArray());
+            var pen = new Pen(GetColor(polygon.ForeColor), MinimumPenWidth);
+            pen.LineJoin = LineJoin.Bevel;
+            G.FillPolygon(brush, points.ToArray());
+            G.DrawPolygon(pen, points.ToArray());
         }
 
         public override void DrawText(TextNode text) {
