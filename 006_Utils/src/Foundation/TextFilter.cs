@@ -25,8 +25,8 @@ namespace Foundation
         /// </summary>
         public static bool MatchesAll(IEnumerable<string> values, string[] terms)
         {
-            var arr = values.Where(x => !string.IsNullOrEmpty(x)).ToList();
-            return terms.All(term => arr.Any(value => Contains(value, term)));
+            var nonEmptyValues = values.Where(x => !string.IsNullOrEmpty(x)).ToList();
+            return terms.All(term => nonEmptyValues.Any(value => Contains(value, term)));
         }
 
         /// <summary>

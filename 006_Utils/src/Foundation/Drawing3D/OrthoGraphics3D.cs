@@ -268,7 +268,7 @@ namespace Foundation.Drawing3D
             var points = face.Vertices.Select(transform).ToList();
             foreach (var triangle in face.Triangles)
             {
-                var arr = new GenericCollection<PointF>
+                var trianglePoints = new GenericCollection<PointF>
                 {
                     points[triangle.V1],
                     points[triangle.V2],
@@ -278,7 +278,7 @@ namespace Foundation.Drawing3D
                 // target.
                 _drawer.Save();
                 _drawer.SetBackGround(face.Fill);
-                _drawer.FillPolygon(arr);
+                _drawer.FillPolygon(trianglePoints);
                 _drawer.Restore();
             }
         }

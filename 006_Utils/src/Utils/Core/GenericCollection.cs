@@ -189,10 +189,10 @@ namespace Utils.Core
 
         public GenericCollection<T> RevertedClone()
         {
-            var b = new GenericCollection<T>();
-            b.AddRange(this);
-            b.Reverse();
-            return b;
+            var clone = new GenericCollection<T>();
+            clone.AddRange(this);
+            clone.Reverse();
+            return clone;
         }
 
         public void SetSize(int size)

@@ -126,17 +126,17 @@ namespace Utils.Core
         public static string ReadHttpHeaders(System.IO.Stream stream)
         {
             byte[] buffer = new byte[4096];
-            var str = "";
-            while (!str.Contains("\r\n\r\n"))
+            var headers = "";
+            while (!headers.Contains("\r\n\r\n"))
             {
                 int count = stream.Read(buffer, 0, buffer.Length);
                 if (count == 0)
                     break;
 
-                str += System.Text.Encoding.ASCII.GetString(buffer, 0, count);
+                headers += System.Text.Encoding.ASCII.GetString(buffer, 0, count);
             }
 
-            return str;
+            return headers;
         }
 
         /// <summary>
