@@ -118,7 +118,7 @@ namespace Foundation.Platform.Windows
         {
             // Sampling spacing is 0.25 units, so a curve 10 units long gives about 41 points.
             if( !CurvePoints.ContainsKey( contour ) )
-                CurvePoints.TryAdd( contour, contour.GetPointsByLength( 0.25 ) );
+                CurvePoints.TryAdd( contour, contour.GetPointsByLength( AutodeskGenerator.ByLength ) );
             return CurvePoints[contour];
         }
 
