@@ -610,11 +610,11 @@ namespace Tortatia.SafeRAK
                 return;
             }
 
-            var num = 7.1875 + RackingHeight;
+            var systemHeight = 7.1875 + RackingHeight;
             drawer.DrawDimensionVertical("FullHeight", 0, 0, SafeRAK.CeilingHeight, -54);
-            drawer.DrawDimensionVertical("SystemHeight", 0, 0, num, -36);
+            drawer.DrawDimensionVertical("SystemHeight", 0, 0, systemHeight, -36);
             drawer.DrawDimensionVertical("ShelvingHeight", 0, 7.1875, RackingHeight, -18);
-            drawer.DrawDimensionVertical("TopGap", 0, num, 36, -18);
+            drawer.DrawDimensionVertical("TopGap", 0, systemHeight, 36, -18);
             drawer.DrawDimensionHorizontal("CarriageWidth", 0, 0, CarriageWidth2, -24);
 
             if (FlueSpacer2 > 0.0)

@@ -13,24 +13,24 @@ namespace Tortatia.SafeRAK
         /// </summary>
         public override void Calculate(Quote quote)
         {
-            double num = 36.0;
+            double startLength = 36.0;
             double leftDistance = MobileCarriage.GetLeftDistance();
-            double num2 = 0.0;
-            double num3 = 0.0;
-            int num4 = 0;
+            double lengthSoFar = 0.0;
+            double sectionCount = 0.0;
+            int motorNumber = 0;
             foreach (Section section in MobileCarriage.Sections)
             {
-                num2 += section.Length;
-                num3 += 1.0;
+                lengthSoFar += section.Length;
+                sectionCount += 1.0;
                 if (!section.HasMotor)
                 {
                     continue;
                 }
-                double num5 = num + leftDistance + num2 + 2.0 * leftDistance + num3 * 18.0;
-                num4++;
+                double cableLength = startLength + leftDistance + lengthSoFar + 2.0 * leftDistance + sectionCount * 18.0;
+                motorNumber++;
                 quote.Save();
                 quote.SetCategory("Electrical / Wires");
-                quote.AddProduct(1.0, "SR32.EW.CBL12{0}A.{1:000}", num4, num5 / 12.0);
+                quote.AddProduct(1.0, "SR32.EW.CBL12{0}A.{1:000}", motorNumber, cableLength / 12.0);
                 quote.Restore();
             }
         }

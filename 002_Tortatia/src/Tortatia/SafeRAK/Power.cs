@@ -16,37 +16,37 @@ namespace Tortatia.SafeRAK
 
         public override void Calculate(Quote quote)
         {
-            int num = SafeRAK.GetMotorCount();
+            int motorCount = SafeRAK.GetMotorCount();
 
             // Current is 2.3 per motor divided by 0.8, rounded up to a supply size of 30, 60, 100
             // or 120. Example: 12 motors give 34.5, which becomes 60. Above 120 the raw value is
             // left as it is.
-            var num2 = num * 2.3f / 0.8f;
-            if (num2 >= 0f && num2 <= 30f)
+            var current = motorCount * 2.3f / 0.8f;
+            if (current >= 0f && current <= 30f)
             {
-                num2 = 30f;
+                current = 30f;
             }
 
-            if (num2 > 30f && num2 <= 60f)
+            if (current > 30f && current <= 60f)
             {
-                num2 = 60f;
+                current = 60f;
             }
 
-            if (num2 > 60f && num2 <= 100f)
+            if (current > 60f && current <= 100f)
             {
-                num2 = 100f;
+                current = 100f;
             }
 
-            if (num2 > 100f && num2 <= 120f)
+            if (current > 100f && current <= 120f)
             {
-                num2 = 120f;
+                current = 120f;
             }
 
             // The trailing R value in the supply code is 2 for dual access and 1 otherwise.
             var curtain = SafeRAK.DualAccess ? 2 : 1;
             quote.Paint("", () =>
             {
-                quote.AddProduct(1.0, SafeRAK.IndustrialPLC ? "SR32.CBA.PWRSF.{0:00}A{1}R" : "SR32.CBA.PWRBS.{0:00}A{1}R", num2, curtain);
+                quote.AddProduct(1.0, SafeRAK.IndustrialPLC ? "SR32.CBA.PWRSF.{0:00}A{1}R" : "SR32.CBA.PWRBS.{0:00}A{1}R", current, curtain);
             });
             quote.AddProduct(1.0, "D37.560.006");
             quote.AddProduct(1.0, "SR32.SFTY.JMPR.04");
@@ -70,8 +70,8 @@ namespace Tortatia.SafeRAK
                 for (var i = 0; i < mobileCarriages.Count - 1; i++)
                 {
                     var mobileCarriage = mobileCarriages[i];
-                    var mobileCarriage2 = mobileCarriages[i + 1];
-                    CalculatePowerWireBetween(quote, mobileCarriage, mobileCarriage2);
+                    var nextCarriage = mobileCarriages[i + 1];
+                    CalculatePowerWireBetween(quote, mobileCarriage, nextCarriage);
                 }
             }
 
@@ -80,20 +80,20 @@ namespace Tortatia.SafeRAK
 
         private void CalculatePowerWireFirst(Quote quote, MobileCarriage carriage)
         {
-            var num = SafeRAK.DimC() + 24.0 + ((carriage.DimD() + SafeRAK.GetTotalAisleWidth()) * 1.1);
+            var wireLength = SafeRAK.DimC() + 24.0 + ((carriage.DimD() + SafeRAK.GetTotalAisleWidth()) * 1.1);
 
-            quote.AddProduct(1.0, "B67.319.410/{0:000}", num / 12.0);
-            quote.AddProduct(1.0, "B67.340.001/{0:000}", num / 12.0);
+            quote.AddProduct(1.0, "B67.319.410/{0:000}", wireLength / 12.0);
+            quote.AddProduct(1.0, "B67.340.001/{0:000}", wireLength / 12.0);
         }
 
         private void CalculatePowerWireBetween(Quote quote, MobileCarriage carriageA, MobileCarriage carriageB)
         {
-            var num = (2.0 * SafeRAK.DimC()) + 24.0 + ((carriageA.DimE() + SafeRAK.GetTotalAisleWidth() + carriageB.DimD()) * 1.1);
+            var wireLength = (2.0 * SafeRAK.DimC()) + 24.0 + ((carriageA.DimE() + SafeRAK.GetTotalAisleWidth() + carriageB.DimD()) * 1.1);
 
-            quote.AddProduct(1.0, "B67.319.410/{0:000}", num / 12.0);
-            quote.AddProduct(1.0, "B67.340.001/{0:000}", num / 12.0);
-            var num2 = (2.0 * SafeRAK.DimA()) + ((carriageA.DimE() + SafeRAK.GetTotalAisleWidth() + carriageB.DimD()) * 1.1) + 48.0;
-            quote.AddProduct(1.0, "SR32.EW.CBL9.{0:000}", num2 / 12.0);
+            quote.AddProduct(1.0, "B67.319.410/{0:000}", wireLength / 12.0);
+            quote.AddProduct(1.0, "B67.340.001/{0:000}", wireLength / 12.0);
+            var cableLength = (2.0 * SafeRAK.DimA()) + ((carriageA.DimE() + SafeRAK.GetTotalAisleWidth() + carriageB.DimD()) * 1.1) + 48.0;
+            quote.AddProduct(1.0, "SR32.EW.CBL9.{0:000}", cableLength / 12.0);
         }
     }
 }

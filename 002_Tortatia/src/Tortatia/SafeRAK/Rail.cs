@@ -44,23 +44,23 @@ namespace Tortatia.SafeRAK
         private List<double> GetSubRails(double length, double minLength, double maxLength)
         {
             var list = new List<double>();
-            var num = length;
+            var remaining = length;
             // The exact-equality test lets a length of exactly maxLength become a single piece.
-            while (num == maxLength || num >= minLength + maxLength)
+            while (remaining == maxLength || remaining >= minLength + maxLength)
             {
                 list.Add(maxLength);
-                num -= maxLength;
+                remaining -= maxLength;
             }
 
-            if (num > maxLength)
+            if (remaining > maxLength)
             {
                 list.Add(minLength);
-                num -= minLength;
-                list.Add(num);
+                remaining -= minLength;
+                list.Add(remaining);
             }
-            else if (num != 0.0)
+            else if (remaining != 0.0)
             {
-                list.Add(num);
+                list.Add(remaining);
             }
 
             return list;

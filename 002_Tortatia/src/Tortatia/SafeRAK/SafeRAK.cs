@@ -291,12 +291,12 @@ namespace Tortatia.SafeRAK
             drawer.Restore();
             foreach (var path in multipleDrawingPath.Paths)
             {
-                PointF[] array = path.Points.ToArray();
+                PointF[] points = path.Points.ToArray();
                 drawer.Save();
                 drawer.SetColor(Color.Black);
                 drawer.SetPenSize(3);
                 drawer.SetPenStyle(PenStyle.Solid);
-                drawer.DrawPath(array.Select(v => new Vector2(v.X, v.Y)).ToArray());
+                drawer.DrawPath(points.Select(v => new Vector2(v.X, v.Y)).ToArray());
                 drawer.Restore();
             }
         }
@@ -494,15 +494,15 @@ namespace Tortatia.SafeRAK
         public List<RailLoad> GetRailLoads()
         {
             List<RailLoad> list = new List<RailLoad>();
-            float num = 0;
+            float previousPosition = 0;
             foreach (Rail rail in this.Rails)
             {
                 RailLoad railLoad = new RailLoad
                 {
-                    Position = GenericService.Fix((float)rail.GetPosition() - num)
+                    Position = GenericService.Fix((float)rail.GetPosition() - previousPosition)
                 };
                 list.Add(railLoad);
-                num = (float)rail.GetPosition();
+                previousPosition = (float)rail.GetPosition();
             }
             return list;
         }
@@ -511,13 +511,13 @@ namespace Tortatia.SafeRAK
         /// </summary>
         public double GetShelvingWeight()
         {
-            double num = 0;
+            double weight = 0;
             foreach (MobileCarriage mobileCarriage in GetMobileCarriages())
             {
-                num += GetFramesWeight(mobileCarriage);
-                num += GetBeamsWeight(mobileCarriage);
+                weight += GetFramesWeight(mobileCarriage);
+                weight += GetBeamsWeight(mobileCarriage);
             }
-            return num;
+            return weight;
         }
         public double GetTotalAisleWidth()
         {
@@ -815,10 +815,10 @@ namespace Tortatia.SafeRAK
             });
             // One distance sensor between each pair of neighbouring mobile carriages, so n - 1.
             // None are added for a single mobile.
-            int num = GetMobileCarriages().Count - 1;
-            if (num > 0)
+            int sensorCount = GetMobileCarriages().Count - 1;
+            if (sensorCount > 0)
             {
-                quote.AddProduct(num, "SR32.DIS.SENSOR.REF", new object[0]);
+                quote.AddProduct(sensorCount, "SR32.DIS.SENSOR.REF", new object[0]);
             }
         }
         private void CalculateFees(Quote quote)
@@ -841,10 +841,10 @@ namespace Tortatia.SafeRAK
             quote.SetIncluded(LEDGuard);
             double carriageLength = GetCarriageLength();
             // One kit per side up to 360 (30 ft) of carriage length, two above that.
-            int num = (carriageLength <= 360.0) ? 1 : 2;
+            int kitsPerSide = (carriageLength <= 360.0) ? 1 : 2;
             foreach (object carriage in GetCarriages())
             {
-                quote.AddProduct(2 * num, "ELSLGCKIT", new object[0]);
+                quote.AddProduct(2 * kitsPerSide, "ELSLGCKIT", new object[0]);
                 // The part code embeds the length in feet as three digits and three decimals. A
                 // length of 864 gives 72, so the code reads "ELSLGS072.000".
                 quote.AddProduct(2.0, "ELSLGS{0:000.000}", new object[]
@@ -852,7 +852,7 @@ namespace Tortatia.SafeRAK
                     carriageLength / 12.0
                 });
             }
-            quote.AddProduct(2 * num, "ELSLGCKIT", new object[0]);
+            quote.AddProduct(2 * kitsPerSide, "ELSLGCKIT", new object[0]);
             quote.AddProduct(2.0, "ELSLGS{0:000.000}", new object[]
             {
                 carriageLength / 12.0
@@ -912,13 +912,13 @@ namespace Tortatia.SafeRAK
         /// </summary>
         private void ConfigureRails()
         {
-            double num = 0;
+            double position = 0;
             Rails.Clear();
-            Rails.Add(Tortatia.SafeRAK.Rail.Create(this.RailType, this.Rectangle.Width, num));
+            Rails.Add(Tortatia.SafeRAK.Rail.Create(this.RailType, this.Rectangle.Width, position));
             foreach (Section section in this.Sections)
             {
-                num += section.Length;
-                this.Rails.Add(Tortatia.SafeRAK.Rail.Create(this.RailType, this.Rectangle.Width, num));
+                position += section.Length;
+                this.Rails.Add(Tortatia.SafeRAK.Rail.Create(this.RailType, this.Rectangle.Width, position));
             }
         }
         private void ConfigureRows()
@@ -932,7 +932,7 @@ namespace Tortatia.SafeRAK
             // Two passes. The first sizes each row and finds the tallest, after resetting heights
             // so a previous, larger height cannot stick. The second gives every row that common
             // height. The system width is the sum of the row widths.
-            double num = 0;
+            double width = 0;
             Rectangle.Height = 0;
             foreach (Tortatia.SafeRAK.Row row in Rows)
             {
@@ -942,26 +942,26 @@ namespace Tortatia.SafeRAK
                 row.PalletsPerBay = PalletsPerBay;
                 row.Rectangle.Height = 0;
                 row.Configure();
-                num += row.Rectangle.Width;
+                width += row.Rectangle.Width;
                 Rectangle.Height = Math.Max(Rectangle.Height, row.Rectangle.Height);
             }
             foreach (Tortatia.SafeRAK.Row row in Rows)
             {
                 row.Rectangle.Height = Rectangle.Height;
             }
-            Rectangle.Width = num;
+            Rectangle.Width = width;
         }
         private void DrawDimensions(IDrawer drawer)
         {
             drawer.DrawDimensionHorizontal("Width", 0, Rectangle.Height, Rectangle.Width, 40);
             drawer.DrawDimensionVertical("Height", 0, 0, Rectangle.Height, -20);
-            double num = 0;
+            double x = 0;
             foreach (Tortatia.SafeRAK.Row row in Rows)
             {
                 // The label carries the row's index, so each row dimension has a distinct key.
                 string label = string.Format("Row:{0}:Width", Rows.IndexOf(row));
-                drawer.DrawDimensionHorizontal(label, num, Rectangle.Height, row.Rectangle.Width, 20);
-                num += row.Rectangle.Width;
+                drawer.DrawDimensionHorizontal(label, x, Rectangle.Height, row.Rectangle.Width, 20);
+                x += row.Rectangle.Width;
             }
         }
         private void DrawFrontCeiling(IDrawer drawer, double festoonLength)
@@ -1066,16 +1066,16 @@ namespace Tortatia.SafeRAK
         }
         private double GetBeamsWeight(MobileCarriage mobileCarriage)
         {
-            double num = 0;
+            double weight = 0;
             foreach (Section section in mobileCarriage.Sections)
             {
                 // Two beams per level per bay, doubled when back-to-back. A 72 beam weighs
                 // 0.347222 * 72 + 2.833333 ≈ 27.83, so 5 levels on a single carriage give 10 *
                 // 27.83 ≈ 278.3 per bay.
-                double num2 = (double)((mobileCarriage.Tandem2.Value ? 2 : 1) * 2 * this.PalletsPerBay) * GetBeamWeight(section.Length);
-                num += num2;
+                double bayWeight = (double)((mobileCarriage.Tandem2.Value ? 2 : 1) * 2 * this.PalletsPerBay) * GetBeamWeight(section.Length);
+                weight += bayWeight;
             }
-            return num;
+            return weight;
         }
         private static double GetBeamWeight(double length)
         {
@@ -1086,14 +1086,14 @@ namespace Tortatia.SafeRAK
         {
             // One frame more than bays, doubled when back-to-back. Four bays need 5 frames, or 10
             // in tandem.
-            int num = mobileCarriage.Sections.Count + 1;
-            double num2 = (double)mobileCarriage.CarriageWidth2.Value;
+            int frameCount = mobileCarriage.Sections.Count + 1;
+            double width = (double)mobileCarriage.CarriageWidth2.Value;
             double height = this.RackingHeight;
             if (mobileCarriage.Tandem2.Value)
             {
-                num *= 2;
+                frameCount *= 2;
             }
-            return num * GetFrameWeight(num2, height);
+            return frameCount * GetFrameWeight(width, height);
         }
         private static double GetFrameWeight(double width, double height)
         {
