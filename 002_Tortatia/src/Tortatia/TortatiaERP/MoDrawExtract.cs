@@ -22,21 +22,21 @@ namespace Tortatia.TortatiaERP
         {
             bool showDiscountWarning = Project.ShowDiscountWarning;
             Project.ShowDiscountWarning = false;
-            StringBuilder output1 = new StringBuilder();
-            StringBuilder output2 = new StringBuilder();
-            StringBuilder output3 = new StringBuilder();
+            StringBuilder technicOutput = new StringBuilder();
+            StringBuilder reservedOutput = new StringBuilder();
+            StringBuilder bestCaseOutput = new StringBuilder();
             // Each list is exported before any file is written, so a failure part way leaves all
             // three files as they were.
-            ExtractProjects(output3, GetExtractBestCase());
-            ExtractProjects(output1, GetExtractPreliminaryBookingTechnic());
-            ExtractProjects(output2, GetExtractPreliminaryBookingReserved());
+            ExtractProjects(bestCaseOutput, GetExtractBestCase());
+            ExtractProjects(technicOutput, GetExtractPreliminaryBookingTechnic());
+            ExtractProjects(reservedOutput, GetExtractPreliminaryBookingReserved());
             // Writes to Desktop\BI\CSV; CreateDirectory does nothing if the folder already exists,
             // and existing files are overwritten.
             var filePathOutput = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "BI", "CSV");
             Directory.CreateDirectory(filePathOutput);
-            File.WriteAllText(Path.Combine(filePathOutput, "PremilinaryBookingReserved.csv"), output2.ToString(), Encoding.UTF8);            
-            File.WriteAllText(Path.Combine(filePathOutput, "PremilinaryBookingTechnic.csv"), output1.ToString(), Encoding.UTF8);            
-            File.WriteAllText(Path.Combine(filePathOutput, "BestCase.csv"), output3.ToString(), Encoding.UTF8);            
+            File.WriteAllText(Path.Combine(filePathOutput, "PremilinaryBookingReserved.csv"), reservedOutput.ToString(), Encoding.UTF8);            
+            File.WriteAllText(Path.Combine(filePathOutput, "PremilinaryBookingTechnic.csv"), technicOutput.ToString(), Encoding.UTF8);            
+            File.WriteAllText(Path.Combine(filePathOutput, "BestCase.csv"), bestCaseOutput.ToString(), Encoding.UTF8);            
             Project.ShowDiscountWarning = showDiscountWarning;
             UIService.ShowInformation("Finished", "Finished");
         }

@@ -86,24 +86,24 @@ namespace Tortatia.MoSystems.Electrical
         void InitializeGeneralLayout()
         {
             generalLayout = Factory.Current.CreateFlowLayout(FlowLayout.DirectionEnum.HORIZONTAL);
-            FlowLayout flowLayout = Factory.Current.CreateFlowLayout(FlowLayout.DirectionEnum.VERTICAL);
-            FlowLayout flowLayout2 = Factory.Current.CreateFlowLayout(FlowLayout.DirectionEnum.VERTICAL);
+            FlowLayout leftColumn = Factory.Current.CreateFlowLayout(FlowLayout.DirectionEnum.VERTICAL);
+            FlowLayout rightColumn = Factory.Current.CreateFlowLayout(FlowLayout.DirectionEnum.VERTICAL);
             InitializePower();
             InitializeControlType();
             InitializeSafety();
             InitializeEPulse();
             InitializePowerTransmission();
-            flowLayout.Add(powerGroupBox);
-            flowLayout.Add(controltypeGroupBox);
-            flowLayout.Add(safetyGroupBox);
+            leftColumn.Add(powerGroupBox);
+            leftColumn.Add(controltypeGroupBox);
+            leftColumn.Add(safetyGroupBox);
             // Power transmission, meaning the scissor arm, is shown only for GROUND systems.
             if (ElectricalSystem == ElectricalOptionsEx.SystemEnum.SafeAisle)
             {
-                flowLayout2.Add(powertransGroupBox);
+                rightColumn.Add(powertransGroupBox);
             }
-            flowLayout2.Add(epulseGroupBox);
-            generalLayout.Add(flowLayout);
-            generalLayout.Add(flowLayout2);
+            rightColumn.Add(epulseGroupBox);
+            generalLayout.Add(leftColumn);
+            generalLayout.Add(rightColumn);
         }
 
         void InitializeExtraLayout()

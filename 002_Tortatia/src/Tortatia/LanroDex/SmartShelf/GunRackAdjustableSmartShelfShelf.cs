@@ -40,11 +40,11 @@ namespace Tortatia.MoSystems.SmartShelf
 
         public override IProduct2 CreateProduct()
         {
-            GunRackAdjustable p2 = new GunRackAdjustable();
+            GunRackAdjustable gunRack = new GunRackAdjustable();
 
-            p2.SetSize(Shelf.Width, Shelf.Depth, Shelf.Thickness);
+            gunRack.SetSize(Shelf.Width, Shelf.Depth, Shelf.Thickness);
 
-            return p2;
+            return gunRack;
         }
 
         public override string Description()

@@ -46,13 +46,13 @@ namespace Tortatia.MoSystems.SmartShelf
 
         public override IProduct2 CreateProduct()
         {
-            GunRackBase p2 = new GunRackBase();
+            GunRackBase gunRack = new GunRackBase();
 
-            p2.SetSize(Shelf.Width, Shelf.Depth, Shelf.Thickness);
-            p2.SetFullDepth(Shelf.IsFullDepth());
-            p2.SetBackHeight(GetBackHeight());
+            gunRack.SetSize(Shelf.Width, Shelf.Depth, Shelf.Thickness);
+            gunRack.SetFullDepth(Shelf.IsFullDepth());
+            gunRack.SetBackHeight(GetBackHeight());
 
-            return p2;
+            return gunRack;
         }
 
         public override string Description()

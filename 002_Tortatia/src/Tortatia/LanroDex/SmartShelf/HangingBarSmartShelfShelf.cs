@@ -60,9 +60,9 @@ namespace Tortatia.MoSystems.SmartShelf
 
         public override IProduct2 CreateProduct()
         {
-            HangingBar p2 = new HangingBar();
-            p2.SetSize(Shelf.Width, Shelf.Depth, Shelf.Thickness);
-            return p2;
+            HangingBar hangingBar = new HangingBar();
+            hangingBar.SetSize(Shelf.Width, Shelf.Depth, Shelf.Thickness);
+            return hangingBar;
         }
 
         public override void DrawFrontFullDepth(IGraphics2D drawer, float x, float y, float depth)
