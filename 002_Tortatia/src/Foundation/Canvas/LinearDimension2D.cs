@@ -91,7 +91,7 @@ namespace Foundation.Canvas
 						{
 							G.DrawLine(this.PtA.X, this.PtA.Y + this.Distance, this.PtA.X + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y);
 							G.DrawLine(this.PtA.X, this.PtA.Y + this.Distance + this.PtText.Y, this.PtA.X + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y);
-							G.DrawText(this.PtA.X + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y, Measure.Format(Math.Abs((float)(this.PtB.X - this.PtA.X))), true);
+							G.DrawText(this.PtA.X + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y, Measure.Format(Math.Abs(this.PtB.X - this.PtA.X)), true);
 							break;
 						}
 						case LinearDimension2D.ELinearDimensionAnchorType.LINEAR_DIMENSION_ANCHOR_PTB:
@@ -99,7 +99,7 @@ namespace Foundation.Canvas
 							G.DrawLine(this.PtB.X, this.PtA.Y + this.Distance, this.PtB.X + this.PtText.X, this.PtA.Y + this.Distance);
 							G.DrawLine(this.PtB.X + this.PtText.X, this.PtA.Y + this.Distance, this.PtB.X + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y);
 							G.DrawLine(this.PtA.X, this.PtA.Y + this.Distance, this.PtA.X - 3f, this.PtA.Y + this.Distance);
-							G.DrawText(this.PtB.X + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y, Measure.Format(Math.Abs((float)(this.PtB.X - this.PtA.X))), true);
+							G.DrawText(this.PtB.X + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y, Measure.Format(Math.Abs(this.PtB.X - this.PtA.X)), true);
 							break;
 						}
 						case LinearDimension2D.ELinearDimensionAnchorType.LINEAR_DIMENSION_ANCHOR_CENTER:
@@ -109,13 +109,13 @@ namespace Foundation.Canvas
 							// out to each end, at dimension-line height.
 							G.DrawLine(this.PtA.X + (this.PtB.X - this.PtA.X) / 2f + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y, this.PtA.X + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y);
 							G.DrawLine(this.PtA.X + (this.PtB.X - this.PtA.X) / 2f + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y, this.PtB.X + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y);
-							G.DrawText(this.PtA.X + (this.PtB.X - this.PtA.X) / 2f + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y, Measure.Format(Math.Abs((float)(this.PtB.X - this.PtA.X))), true);
+							G.DrawText(this.PtA.X + (this.PtB.X - this.PtA.X) / 2f + this.PtText.X, this.PtA.Y + this.Distance + this.PtText.Y, Measure.Format(Math.Abs(this.PtB.X - this.PtA.X)), true);
 							break;
 						}
 					}
 					// Spans of 10 or less, e.g. 8, swap the arrow directions. Abs makes this
 					// independent of which point lies left.
-					if ((float)Math.Abs(this.PtB.X - this.PtA.X) <= 10f)
+					if (Math.Abs(this.PtB.X - this.PtA.X) <= 10f)
 					{
 						eDirection.eDirection = Arrow.Direction.Right;
 						eDirection.Draw(G, this.PtA.X, this.PtA.Y + this.Distance);
@@ -149,7 +149,7 @@ namespace Foundation.Canvas
 							G.DrawLine(this.PtB.X + this.Distance, this.PtB.Y, this.PtB.X + this.Distance, this.PtB.Y + 2f);
 							G.DrawLine(this.PtA.X + this.Distance, this.PtA.Y, this.PtA.X + this.Distance, this.PtA.Y + this.PtText.Y);
 							G.DrawLine(this.PtA.X + this.Distance, this.PtA.Y + this.PtText.Y, this.PtA.X + this.Distance + this.PtText.X, this.PtA.Y + this.PtText.Y);
-							G.DrawText(this.PtA.X + this.Distance + this.PtText.X, this.PtA.Y + this.PtText.Y, Measure.Format(Math.Abs((float)(this.PtB.Y - this.PtA.Y))), true);
+							G.DrawText(this.PtA.X + this.Distance + this.PtText.X, this.PtA.Y + this.PtText.Y, Measure.Format(Math.Abs(this.PtB.Y - this.PtA.Y)), true);
 							break;
 						}
 						case LinearDimension2D.ELinearDimensionAnchorType.LINEAR_DIMENSION_ANCHOR_PTB:
@@ -157,7 +157,7 @@ namespace Foundation.Canvas
 							G.DrawLine(this.PtA.X + this.Distance, this.PtB.Y, this.PtA.X + this.Distance, this.PtB.Y + this.PtText.Y);
 							G.DrawLine(this.PtA.X + this.Distance, this.PtB.Y + this.PtText.Y, this.PtA.X + this.Distance + this.PtText.X, this.PtB.Y + this.PtText.Y);
 							G.DrawLine(this.PtA.X + this.Distance, this.PtA.Y, this.PtA.X + this.Distance, this.PtA.Y - 3f);
-							G.DrawText(this.PtA.X + this.Distance + this.PtText.X, this.PtB.Y + this.PtText.Y, Measure.Format(Math.Abs((float)(this.PtB.Y - this.PtA.Y))), true);
+							G.DrawText(this.PtA.X + this.Distance + this.PtText.X, this.PtB.Y + this.PtText.Y, Measure.Format(Math.Abs(this.PtB.Y - this.PtA.Y)), true);
 							break;
 						}
 						case LinearDimension2D.ELinearDimensionAnchorType.LINEAR_DIMENSION_ANCHOR_CENTER:
@@ -165,7 +165,7 @@ namespace Foundation.Canvas
 							G.DrawLine(this.PtA.X + this.Distance, this.PtA.Y, this.PtA.X + this.Distance, this.PtB.Y);
 							G.DrawLine(this.PtA.X + this.Distance, this.PtA.Y + (this.PtB.Y - this.PtA.Y) / 2f, this.PtA.X + this.Distance, this.PtA.Y + (this.PtB.Y - this.PtA.Y) / 2f + this.PtText.Y);
 							G.DrawLine(this.PtA.X + this.Distance, this.PtA.Y + (this.PtB.Y - this.PtA.Y) / 2f + this.PtText.Y, this.PtA.X + this.Distance + this.PtText.X, this.PtA.Y + (this.PtB.Y - this.PtA.Y) / 2f + this.PtText.Y);
-							G.DrawText(this.PtA.X + this.Distance + this.PtText.X, this.PtA.Y + (this.PtB.Y - this.PtA.Y) / 2f + this.PtText.Y, Measure.Format(Math.Abs((float)(this.PtB.Y - this.PtA.Y))), true);
+							G.DrawText(this.PtA.X + this.Distance + this.PtText.X, this.PtA.Y + (this.PtB.Y - this.PtA.Y) / 2f + this.PtText.Y, Measure.Format(Math.Abs(this.PtB.Y - this.PtA.Y)), true);
 							break;
 						}
 					}
@@ -192,14 +192,14 @@ namespace Foundation.Canvas
 			{
 				case LinearDimension2D.ELinearDimensionType.LINEAR_DIMENSION_HORZ:
 				{
-					return Math.Abs((float)(this.PtB.X - this.PtA.X));
+					return Math.Abs(this.PtB.X - this.PtA.X);
 				}
 				case LinearDimension2D.ELinearDimensionType.LINEAR_DIMENSION_VERT:
 				{
-					return Math.Abs((float)(this.PtB.Y - this.PtA.Y));
+					return Math.Abs(this.PtB.Y - this.PtA.Y);
 				}
 			}
-			return (float)0;
+			return 0f;
 		}
 	}
 }

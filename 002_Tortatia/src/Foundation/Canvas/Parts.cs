@@ -36,12 +36,12 @@ namespace Foundation.Canvas
 			{
 				if (IsRight)
 				{
-					X += (float)(TextSize.Height * 0.6f);
+					X += TextSize.Height * 0.6f;
 					X += 0.25f;
 				}
 				else
 				{
-					X -= (float)(TextSize.Height * 0.6f);
+					X -= TextSize.Height * 0.6f;
 					X -= 0.25f;
 				}
 			}
@@ -49,12 +49,12 @@ namespace Foundation.Canvas
 			{
 				if (IsRight)
 				{
-					Y -= (float)(TextSize.Height * 0.6f);
+					Y -= TextSize.Height * 0.6f;
 					Y -= 0.25f;
 				}
 				else
 				{
-					Y += (float)(TextSize.Height * 0.6f);
+					Y += TextSize.Height * 0.6f;
 					Y += 0.25f;
 				}
 			}

@@ -1024,7 +1024,7 @@ namespace Tortatia.SafeRAK
             // Alpha 100 draws the red text semi-transparent over the plan.
             drawer.SetFont("Arial", 32, Color.FromArgb(100, Color.Red));
             // Centred on the footprint in local coordinates.
-            drawer.DrawString("Racking not Included", (double)(Rectangle.Width / 2), (double)(Rectangle.Height / 2));
+            drawer.DrawString("Racking not Included", Rectangle.Width / 2, Rectangle.Height / 2);
         }
         private void DrawZone(IDrawer drawer)
         {
@@ -1087,7 +1087,7 @@ namespace Tortatia.SafeRAK
             // One frame more than bays, doubled when back-to-back. Four bays need 5 frames, or 10
             // in tandem.
             int frameCount = mobileCarriage.Sections.Count + 1;
-            double width = (double)mobileCarriage.CarriageWidth2.Value;
+            double width = mobileCarriage.CarriageWidth2.Value;
             double height = this.RackingHeight;
             if (mobileCarriage.Tandem2.Value)
             {
