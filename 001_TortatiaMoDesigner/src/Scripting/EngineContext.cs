@@ -103,9 +103,7 @@ namespace Tortatia.MoDesigner.Scripting
             {
                 if (!string.IsNullOrEmpty(expression))
                 {
-                    var jsExpression = expression;
-                    var result = Engine.Evaluate<T>(jsExpression);
-                    return result;
+                    return Engine.Evaluate<T>(expression);
                 }
 
                 return default(T);

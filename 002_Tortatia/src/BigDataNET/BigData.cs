@@ -137,8 +137,7 @@ namespace BigDataNET
             long index = Index.Reader.ReadInt64();
             long start = Index.Reader.ReadInt64();
             long size = Index.Reader.ReadInt64();
-            IndexStruct indexStruct = new IndexStruct() { Index = index, Start = start, Size = size };
-            return indexStruct;
+            return new IndexStruct() { Index = index, Start = start, Size = size };
         }
     }
 }

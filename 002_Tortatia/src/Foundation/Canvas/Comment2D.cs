@@ -91,8 +91,7 @@ namespace Foundation.Canvas {
         public override DialogResult ShowProperties() {
             var form = new PropertyForm();
             form.Init(new PropComment(), this);
-            DialogResult dialogResult = form.ShowDialog();
-            return dialogResult;
+            return form.ShowDialog();
         }
 
         protected virtual void DrawText(IGraphics2D drawer) {

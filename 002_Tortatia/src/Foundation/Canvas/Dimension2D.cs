@@ -236,8 +236,7 @@ namespace Foundation.Canvas {
         public override DialogResult ShowProperties() {
             var form = new PropertyForm();
             form.Init(new PropDimension(), this);
-            DialogResult dialogResult = form.ShowDialog();
-            return dialogResult;
+            return form.ShowDialog();
         }
 
         public void SetAutoDimension() {

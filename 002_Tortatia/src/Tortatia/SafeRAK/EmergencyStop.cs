@@ -111,10 +111,9 @@ namespace Tortatia.SafeRAK
             }
             else
             {
-                var lengtSection1 = firstSectionLength;
                 // A carriage with one section counts 0 for the second section length.
-                var lengtSection2 = carriage.Sections.Count > 1 ? carriage.Sections[1].Length : 0.0;
-                double length = 72 + carriage.CarriageWidth2 / 2 + lengtSection1 + lengtSection2 + 48;
+                var secondSectionLength = carriage.Sections.Count > 1 ? carriage.Sections[1].Length : 0.0;
+                double length = 72 + carriage.CarriageWidth2 / 2 + firstSectionLength + secondSectionLength + 48;
                 quote.AddProduct(1, "SR32.EW.CBL104A.{0:000}", Math.Ceiling(length / 12));
 
                 // Inner carriages run one cable per pair of sections; a trailing unpaired section
