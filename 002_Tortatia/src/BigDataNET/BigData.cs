@@ -119,7 +119,7 @@ namespace BigDataNET
             Indexes = new Dictionary<long, IndexStruct>();
             // Each entry is three Int64 values, 24 bytes; trailing bytes short of a full entry are
             // ignored.
-            long size = Index.GetSize() / 24;
+            long size = Index.GetSize() / IndexStruct.STRUCT_SIZE;
 
             Index.Seek(0);
 

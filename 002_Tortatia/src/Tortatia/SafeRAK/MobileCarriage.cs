@@ -161,7 +161,7 @@ namespace Tortatia.SafeRAK
             drawer.Save();
             // 7.1875 is the height used to lift frames and the column above the floor; the same
             // offset is used in RenderShelving and DrawFrontDimensions.
-            drawer.Translate(0, 7.1875);
+            drawer.Translate(0, CARRIAGE_HEIGHT);
             dalmetoFrame.DrawFront(new DrawerGraphics2D(drawer));
             drawer.Restore();
 
@@ -172,7 +172,7 @@ namespace Tortatia.SafeRAK
                 drawer.Translate(FlueSpacer2, 0);
                 ElevationDrawings.DrawTandem(drawer, TandemWidth2);
                 drawer.Save();
-                drawer.Translate(0, 7.1875);
+                drawer.Translate(0, CARRIAGE_HEIGHT);
                 dalmetoFrameB.DrawFront(new DrawerGraphics2D(drawer));
                 drawer.Restore();
             }
@@ -205,7 +205,7 @@ namespace Tortatia.SafeRAK
             new Bumper().DrawFront(drawer);
             drawer.Restore();
 
-            drawer.Translate(CarriageWidth2 / 2.0, 7.1875);
+            drawer.Translate(CarriageWidth2 / 2.0, CARRIAGE_HEIGHT);
             new Column().DrawFront(drawer);
 
             var festoonTube = new FestoonTube { RackingHeight = RackingHeight };
@@ -382,7 +382,7 @@ namespace Tortatia.SafeRAK
         protected void RenderShelving(IDrawer3D drawer)
         {
             drawer.Save();
-            drawer.Translate(0, 0, 7.1875);
+            drawer.Translate(0, 0, CARRIAGE_HEIGHT);
 
             // A flue spacer of exactly zero selects the cantilever shelving; any other value uses
             // four-post shelving.
@@ -610,10 +610,10 @@ namespace Tortatia.SafeRAK
                 return;
             }
 
-            var systemHeight = 7.1875 + RackingHeight;
+            var systemHeight = CARRIAGE_HEIGHT + RackingHeight;
             drawer.DrawDimensionVertical("FullHeight", 0, 0, SafeRAK.CeilingHeight, -54);
             drawer.DrawDimensionVertical("SystemHeight", 0, 0, systemHeight, -36);
-            drawer.DrawDimensionVertical("ShelvingHeight", 0, 7.1875, RackingHeight, -18);
+            drawer.DrawDimensionVertical("ShelvingHeight", 0, CARRIAGE_HEIGHT, RackingHeight, -18);
             drawer.DrawDimensionVertical("TopGap", 0, systemHeight, 36, -18);
             drawer.DrawDimensionHorizontal("CarriageWidth", 0, 0, CarriageWidth2, -24);
 

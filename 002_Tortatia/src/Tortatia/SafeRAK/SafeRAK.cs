@@ -197,12 +197,12 @@ namespace Tortatia.SafeRAK
         {
             // Clearance between the racking top plus 7.1875 and the ceiling, floored at 0. With
             // the defaults, 120 - 108 - 7.1875 = 4.8125.
-            return Math.Max(0, CeilingHeight - RackingHeight - 7.1875);
+            return Math.Max(0, CeilingHeight - RackingHeight - Carriage.CARRIAGE_HEIGHT);
         }
         public double DimF()
         {
             // Racking height plus 7.1875. With the default 108 racking this gives 115.1875.
-            return RackingHeight + 7.1875;
+            return RackingHeight + Carriage.CARRIAGE_HEIGHT;
         }
         /// <summary>
         /// The plan view is drawn in the system's local frame: translated to its position, then
