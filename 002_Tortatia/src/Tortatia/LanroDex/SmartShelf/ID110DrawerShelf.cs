@@ -160,15 +160,15 @@ namespace Tortatia.MoSystems.SmartShelf
         /// All segments but the last are floored; the last one takes the remainder. E.g. 32 split 3
         /// ways gives 10, 10, 12.
         /// </summary>
-        private List<float> SplitDividers(float length, int num)
+        private List<float> SplitDividers(float length, int count)
         {
-            float l = MathService.Floor(length / num);
+            float l = MathService.Floor(length / count);
             List<float> res = new List<float>();
-            for (int i = 0; i < num - 1; i++)
+            for (int i = 0; i < count - 1; i++)
             {
                 res.Add(l);
             }
-            res.Add(length - l * (num - 1));
+            res.Add(length - l * (count - 1));
             return res;
         }
     }

@@ -134,13 +134,13 @@ namespace Tortatia.MoSystems.SmartShelf
 		/// All pieces but the last are floored, and the last takes the remainder so the total
 		/// equals the length. E.g. 32 over 3 gives 10, 10 and 12.
 		/// </summary>
-		private List<float> SplitDividers(float length, int num)
+		private List<float> SplitDividers(float length, int count)
 		{
-			var small = MathService.Floor(length / num);
+			var small = MathService.Floor(length / count);
 			var res = new List<float>();
-			for (var i = 0; i < num - 1; i++)
+			for (var i = 0; i < count - 1; i++)
 				res.Add(small);
-			res.Add(length - small * (num - 1));
+			res.Add(length - small * (count - 1));
 			return res;
 		}
 
