@@ -244,15 +244,15 @@ namespace Tortatia.MoSystems.Electrical
         }
 
         /// <summary>
-        /// The second parameter is an x position despite its name; the width stored is y2 - x1.
+        /// The width stored is x2 - x1.
         /// </summary>
-        void Install(float x1, float y2, bool hasFixeNear)
+        void Install(float x1, float x2, bool hasFixeNear)
         {
             float y = GetYPosition(CurrentSystem);
             // The arm sits 1.5 above the top of base, carriage and default option height.
             float z = CurrentSystem.GetBaseHeight() + CurrentSystem.GetCarriageHeight() + CurrentSystem.DefaultOption.Height.Value + 1.5f;
             // The Y value is passed as both y and height.
-            ScissorArmItem scissorArm = new ScissorArmItem(x1, y, z, y2 - x1, y);
+            ScissorArmItem scissorArm = new ScissorArmItem(x1, y, z, x2 - x1, y);
             var options = ElectricalOptionsCommand.GetElectricalOptions(CurrentSystem);
             var scissorArmOption = options?.ScissorArm;
 
