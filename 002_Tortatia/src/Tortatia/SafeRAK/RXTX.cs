@@ -49,7 +49,7 @@ namespace Tortatia.SafeRAK
         {
             var leftDistance = MobileCarriage.GetLeftDistance();
             // Both side distances come from the same call, so left and right runs are symmetric.
-            var leftDistance2 = MobileCarriage.GetLeftDistance();
+            var rightDistance = MobileCarriage.GetLeftDistance();
 
             var flueSpacer = MobileCarriage.FlueSpacer2;
             var tandemWidth = MobileCarriage.TandemWidth2;
@@ -57,11 +57,11 @@ namespace Tortatia.SafeRAK
             var count = MobileCarriage.Trolleys.Count;
 
             var cblSr32Eh108A000 = Utility.Inches2Feet(60.0 + leftDistance);
-            var cblSr32Eh109A000 = Utility.Inches2Feet(60.0 + leftDistance2 + flueSpacer + tandemWidth + 24.0);
-            var cblSr32Eh110A000 = Utility.Inches2Feet(60.0 + length + (leftDistance + leftDistance2) + (leftDistance + leftDistance2) + (count * 24.0));
-            var cblSr32EwCbl107A000 = Utility.Inches2Feet(60.0 + length + (leftDistance + leftDistance2) + (leftDistance + leftDistance2) + length + tandemWidth + (count * 24.0));
+            var cblSr32Eh109A000 = Utility.Inches2Feet(60.0 + rightDistance + flueSpacer + tandemWidth + 24.0);
+            var cblSr32Eh110A000 = Utility.Inches2Feet(60.0 + length + (leftDistance + rightDistance) + (leftDistance + rightDistance) + (count * 24.0));
+            var cblSr32EwCbl107A000 = Utility.Inches2Feet(60.0 + length + (leftDistance + rightDistance) + (leftDistance + rightDistance) + length + tandemWidth + (count * 24.0));
             var cblSr32EwCbl106000 = Utility.Inches2Feet(60.0 + (length / 2.0) + leftDistance + (count * 24.0) + 24.0);
-            var cblSr32EwCbl106000B = Utility.Inches2Feet(60.0 + (length / 2.0) + leftDistance2 + flueSpacer + tandemWidth + (count * 24.0) + 24.0);
+            var cblSr32EwCbl106000B = Utility.Inches2Feet(60.0 + (length / 2.0) + rightDistance + flueSpacer + tandemWidth + (count * 24.0) + 24.0);
             quote.Save();
             quote.SetCategory("Electrical / Wires");
             quote.AddProduct(1.0, "SR32.EW.CBL108A.{0:000}", cblSr32Eh108A000);

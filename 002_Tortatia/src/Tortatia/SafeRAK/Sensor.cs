@@ -34,8 +34,8 @@ namespace Tortatia.SafeRAK
             // Both distances read GetLeftDistance.
             double distanceRight = MobileCarriage.GetLeftDistance();
 
-            double flue2 = MobileCarriage.FlueSpacer2.Value;
-            double tandem2 = MobileCarriage.TandemWidth2.Value;
+            double flueSpacer = MobileCarriage.FlueSpacer2.Value;
+            double tandemWidth = MobileCarriage.TandemWidth2.Value;
             double length = MobileCarriage.GetLength();
             int trolleyQty = MobileCarriage.Trolleys.Count;
 
@@ -44,7 +44,7 @@ namespace Tortatia.SafeRAK
             double route1 = Math.Ceiling((4 * 12 + distanceLeft + distanceRight) / 12);
             // The long route adds 60 of slack, the flue and tandem widths, the carriage length and
             // 24 per trolley, all rounded up to feet.
-            double route2 = Math.Ceiling((5 * 12 + distanceLeft + distanceRight + flue2 + tandem2 + length + trolleyQty * 24) / 12);
+            double route2 = Math.Ceiling((5 * 12 + distanceLeft + distanceRight + flueSpacer + tandemWidth + length + trolleyQty * 24) / 12);
 
             quote.Save();
             quote.SetCategory("Electrical / Wires");
