@@ -16,7 +16,7 @@ namespace Tortatia.Electrical
             drawer.Translate(-6, -9, 0);
 
             drawer.SetColor(Color.SaddleBrown);
-            drawer.DrawCube(0, 0, 0, WIDTH, LENGTH, 6d);
+            drawer.DrawCube(0, 0, 0, WIDTH, LENGTH, HEIGHT);
             drawer.Restore();
         }
     }
