@@ -142,11 +142,11 @@ namespace Tortatia.Electrical
 			// The first carriage's length stands for all carriages.
 			double carriageLength = Carriages.FirstOrDefault().Length;
 			int nmobilecarriages = Carriages.Where(x => x.IsMobile).Count();
-			double figura = Sides == SidesLevel.Two ? 2 : 1;
+			double sideCount = Sides == SidesLevel.Two ? 2 : 1;
 
 			// For example, length 240, 5 mobile carriages and both sides give 240×5×2/648≈3.7, so
 			// 4.
-			double qty = Math.Ceiling(carriageLength * nmobilecarriages * figura / (8 * 81));
+			double qty = Math.Ceiling(carriageLength * nmobilecarriages * sideCount / (8 * 81));
 			Products.Add(CustomProduct.Create(qty, "C16.116.001"));
 		}
 

@@ -90,18 +90,18 @@ namespace Tortatia.AddIns.MoDraw
 		{
 			float width = 4.57f;
 
-			float fx = 0.05f;
+			float insetX = 0.05f;
 
 			// The labels sit just above the signature lines drawn below.
-			float ffy = y + 0.12f + 0.38f;
+			float labelY = y + 0.12f + 0.38f;
 
 			DrawingCommand.AddBox(drawing, x, y + 0.12f, width, 0.4f);
-			DrawTextZone(drawing, Globalization.GetDocumentText("Approved By :"), x + fx, ffy, 0.15f);
-			DrawTextZone(drawing, Globalization.GetDocumentText("Date :"), x + fx + 3.8f, ffy, 0.15f);
+			DrawTextZone(drawing, Globalization.GetDocumentText("Approved By :"), x + insetX, labelY, 0.15f);
+			DrawTextZone(drawing, Globalization.GetDocumentText("Date :"), x + insetX + 3.8f, labelY, 0.15f);
 
 			// A zero-height box draws a line for a signature or a date.
-			DrawingCommand.AddBox(drawing, x + 0.00f + fx, y + 0.12f + 0.05f, 3.7f, 0);
-			DrawingCommand.AddBox(drawing, x + 3.80f + fx, y + 0.12f + 0.05f, 0.65f, 0);
+			DrawingCommand.AddBox(drawing, x + 0.00f + insetX, y + 0.12f + 0.05f, 3.7f, 0);
+			DrawingCommand.AddBox(drawing, x + 3.80f + insetX, y + 0.12f + 0.05f, 0.65f, 0);
 		}
 
 		private void DrawComment(TitleBlockInfos infos, Drawing drawing, float x, float y)
