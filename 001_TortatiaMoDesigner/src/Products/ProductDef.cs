@@ -109,9 +109,9 @@ namespace Tortatia.MoDesigner.Products
             // and later matches then find nothing to replace.
             foreach (System.Text.RegularExpressions.Match match in pattern.Matches(quoteLineRef.Product))
             {
-                var voidName = match.Groups["name"].Value;
+                var expression = match.Groups["name"].Value;
                 var format = match.Groups["format"].Value;
-                arglist.Add(voidName.DoubleValue());
+                arglist.Add(expression.DoubleValue());
                 // The braces are concatenated outside the interpolated string so that they do not
                 // need escaping.
                 product = product.Replace(match.Value, "{" + $"{arglist.Count - 1}:{format}" + "}");

@@ -36,10 +36,10 @@ namespace AlsaRo.SmartShelf
 
             // The one frame instance carries the extra tie-bar count and is drawn twice, at x =
             // Width and at x = 0.
-            var fD = Product.Create<Frame>(0, Size.Depth, Size.Height) as Frame;
-            fD.SetExtraTieBars(ExtraTieBars);
+            var frame = Product.Create<Frame>(0, Size.Depth, Size.Height) as Frame;
+            frame.SetExtraTieBars(ExtraTieBars);
 
-            drawing.AddDrawing( fD.CreateDefaultDrawing(), Size.Width, 0, 0 );
+            drawing.AddDrawing( frame.CreateDefaultDrawing(), Size.Width, 0, 0 );
             if(HasKickStrip)
                 {
                 // The kick strip is drawn at the section origin across the full width. Its height
@@ -48,7 +48,7 @@ namespace AlsaRo.SmartShelf
                 }
             DrawShelves( drawing );
             DrawDimensions( drawing );
-            drawing.AddDrawing( fD.CreateDefaultDrawing());
+            drawing.AddDrawing( frame.CreateDefaultDrawing());
             }
 
         }
