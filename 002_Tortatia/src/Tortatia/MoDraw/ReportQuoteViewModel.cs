@@ -342,9 +342,9 @@ namespace Tortatia.MoDraw
             project.BOM.UpdateMaterialFromServer();
             // The exploded quote supplies the per-line errors; the same error text on several
             // lines is listed once, but the count below counts every erroneous line.
-            var quote2 = MoClientProxy.Instance.Explode(quote);
+            var explodedQuote = MoClientProxy.Instance.Explode(quote);
             var productType = project.GetProductType();
-            var errors = quote2.Lines.Where(x => x.HasError).Select(x => x.Product + " : " + x.Error);
+            var errors = explodedQuote.Lines.Where(x => x.HasError).Select(x => x.Product + " : " + x.Error);
             var errorsText = string.Join("\n", errors.Distinct());
 
             UpdateModifiedBOM(item, project.BOM.Modified);
@@ -385,8 +385,8 @@ namespace Tortatia.MoDraw
             var orders = MoClientProxy.Instance.SearchOrderFromOpportunityIds(ids.ToArray()).ToLookup(x => x.SalesForce_IDNumber);
             foreach (var item in items)
             {
-                var ids2 = orders[item.OpportunityId].Select(x => x.Commande);
-                item.OrderId = string.Join("\n", ids2);
+                var orderIds = orders[item.OpportunityId].Select(x => x.Commande);
+                item.OrderId = string.Join("\n", orderIds);
             }
         }
 

@@ -261,9 +261,9 @@ namespace Tortatia.MoMoney
     /// </summary>
     public void EndProduct()
     {
-      var temp = CurrentRequest;
+      var finished = CurrentRequest;
       CurrentRequest = CurrentItemStack.Pop();
-      AddRequest( temp );
+      AddRequest( finished );
     }
 
     /// <summary>

@@ -51,24 +51,24 @@ namespace Tortatia.MoMoney
         /// </summary>
         public float GetDiscount(DateTime lastModified, string line, string discountLevel, float price)
         {
-            var tmp = DiscountUnits.Where(x => x.ProductLine == line).ToList();
-            tmp = tmp.Where(x => x.Territory == discountLevel).ToList();
+            var units = DiscountUnits.Where(x => x.ProductLine == line).ToList();
+            units = units.Where(x => x.Territory == discountLevel).ToList();
             // Units that expired before the quote's modification date are dropped; units with no
             // expiration always stay.
-            tmp = tmp.Where(x => (x.Expiration >= lastModified || !x.Expiration.HasValue)).ToList();
+            units = units.Where(x => (x.Expiration >= lastModified || !x.Expiration.HasValue)).ToList();
             // Dated units sort first, earliest expiration first, so the soonest-expiring matching
             // band wins over an undated one.
-            tmp.Sort(Expiration);
+            units.Sort(Expiration);
             // A minimum is inclusive and a maximum exclusive, so a price equal to a band boundary
             // falls into the upper band.
-            var firstUnit = tmp.FirstOrDefault(x => price >= x.VolumeMinimum && (price < x.VolumeMaximum || x.VolumeMaximum.Equals(0f)));
+            var firstUnit = units.FirstOrDefault(x => price >= x.VolumeMinimum && (price < x.VolumeMaximum || x.VolumeMaximum.Equals(0f)));
 
             if (firstUnit == null)
                 return 0;
 
             // The next band is the one whose minimum equals this band's maximum; an open-ended
             // band never has a next band, so its rate is returned flat.
-            var nextUnit = tmp.FirstOrDefault(x => firstUnit.VolumeMaximum.Equals(x.VolumeMinimum) && !firstUnit.VolumeMaximum.Equals(0f));
+            var nextUnit = units.FirstOrDefault(x => firstUnit.VolumeMaximum.Equals(x.VolumeMinimum) && !firstUnit.VolumeMaximum.Equals(0f));
 
             if (nextUnit == null)
                 return firstUnit.Discount/100;

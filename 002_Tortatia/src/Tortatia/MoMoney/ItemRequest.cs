@@ -250,9 +250,9 @@ namespace Tortatia.MoMoney
 			{
 				return false;
 			}
-			for (int num = 0; num < this.SubRequests.Length; num++)
+			for (int i = 0; i < this.SubRequests.Length; i++)
 			{
-				if (!this.SubRequests[num].EqualsProduct(item.SubRequests[num]) || !this.SubRequests[num].EqualsCount(item.SubRequests[num]))
+				if (!this.SubRequests[i].EqualsProduct(item.SubRequests[i]) || !this.SubRequests[i].EqualsCount(item.SubRequests[i]))
 				{
 					return false;
 				}

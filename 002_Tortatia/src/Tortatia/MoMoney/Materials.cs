@@ -308,13 +308,13 @@ namespace Tortatia.MoMoney
     /// </summary>
     Material GetLastMaterial(string system)
     {
-      Material temp = null;
+      Material last = null;
       foreach (var i in this)
       {
         if (i.SystemName == system)
-          temp = i;
+          last = i;
       }
-      return temp;
+      return last;
     }
     /// <summary>
     /// Only a positive score counts, so null means no original had any resemblance; on a tie the

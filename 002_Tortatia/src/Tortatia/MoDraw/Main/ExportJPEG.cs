@@ -38,10 +38,10 @@ namespace Tortatia.MoDraw.Main
 		public void ExportPage(GenericPage page, Bitmap bitmap)
 		{
 			var transformation = new Matrix3x3();
-			var globic = System.Drawing.Graphics.FromImage(bitmap);
-			globic.FillRectangle(System.Drawing.Brushes.White, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
+			var bitmapGraphics = System.Drawing.Graphics.FromImage(bitmap);
+			bitmapGraphics.FillRectangle(System.Drawing.Brushes.White, new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height));
 
-			var graphics = new GdiGraphics2D(globic, System.Drawing.Color.White) { IsPrinter = true };
+			var graphics = new GdiGraphics2D(bitmapGraphics, System.Drawing.Color.White) { IsPrinter = true };
 			page.Print(graphics, transformation, GetMargins(bitmap.Size));
 		}
 

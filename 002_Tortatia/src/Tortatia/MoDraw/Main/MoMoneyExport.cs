@@ -22,13 +22,13 @@ namespace Tortatia.MoDraw.Main
         /// </summary>
         public static string GetExportFileName(Project Project)
         {
-            string text = Project.Name;
+            string fileName = Project.Name;
             char[] invalidFileNameChars = Path.GetInvalidFileNameChars();
             foreach (char c in invalidFileNameChars)
             {
-                text = text.Replace(c, '_');
+                fileName = fileName.Replace(c, '_');
             }
-            return text;
+            return fileName;
         }
 
         /// <summary>

@@ -451,7 +451,7 @@ namespace Tortatia.MoDraw.Main
         private void UpgradeGrowRak()
         {
             GenericCollection<SystemRef> systemRefs = GetSystems();
-            var products1 = systemRefs
+            var growRakSystems = systemRefs
                 .Where(x => x.SystemTortatia.GetType() == typeof(FixedUnitSystem))
                 .Where(x => (x.SystemTortatia as FixedUnitSystem).ShelvingId == "Agriculture4D")
                 .Select(x => x.SystemTortatia)
@@ -460,7 +460,7 @@ namespace Tortatia.MoDraw.Main
 
             Dictionary<CoreSystem, CoreSystem> replacements = new Dictionary<CoreSystem, CoreSystem>();
 
-            foreach (BaseSystem system in products1)
+            foreach (BaseSystem system in growRakSystems)
             {
                 GrowRakSystem newSystem = new GrowRakSystem();
                 newSystem.CopyConfig(system);

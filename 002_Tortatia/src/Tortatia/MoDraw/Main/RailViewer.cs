@@ -51,11 +51,11 @@ namespace Tortatia.MoDraw.Main
         /// </summary>
         public override void ZoomFit()
         {
-            var temp = (Room) MainObject;
+            var room = (Room) MainObject;
             MoDrawMain.Instance.BeginRoom(RoomView.View.Rails);
             // Room bounds are measured inside the Rails view and grown by 25 units so edges are
             // not flush with the canvas.
-            Canvas.ViewArea = Utils.Geometry.GeometryService.IncreaseRect(temp.GetRectangle(), 25);
+            Canvas.ViewArea = Utils.Geometry.GeometryService.IncreaseRect(room.GetRectangle(), 25);
             MoDrawMain.Instance.EndRoom();
             Canvas.Redraw();
         }

@@ -205,8 +205,8 @@ namespace Tortatia.MoDraw.Main
             drawer.Save();
             var drawing = context.CreateISODrawing();
             // The isometric drawing needs an adapter around the canvas drawer.
-            var drawer2 = new Graphics2DDrawer(drawer);
-            drawing.Draw(drawer2);
+            var isoDrawer = new Graphics2DDrawer(drawer);
+            drawing.Draw(isoDrawer);
             drawer.Restore();
         }
     }

@@ -28,12 +28,12 @@ namespace Tortatia.MoDraw.Menus
         private static void ShowDateTime()
         {
             string now = string.Format(Globalization.GetText("MoDrawForm.Help.DateTime.Computer"), Clock.ComputerNow);
-            string text = string.Format(Globalization.GetText("MoDrawForm.Help.DateTime.MoDraw"), Clock.Now);
+            string moDrawTime = string.Format(Globalization.GetText("MoDrawForm.Help.DateTime.MoDraw"), Clock.Now);
             // A null offset means the clock was never synchronized with the server.
             TimeSpan? offset = Clock.Offset;
             string message = !offset.HasValue ? Globalization.GetText("MoDrawForm.Help.DateTime.NotSynchronized") : string.Format(Globalization.GetText("MoDrawForm.Help.DateTime.Offset"), offset);
 
-            UIService.ShowInformation(now + "\n" + text + "\n\n" + message, Globalization.GetText("MoDrawForm.Help.DateTime"));
+            UIService.ShowInformation(now + "\n" + moDrawTime + "\n\n" + message, Globalization.GetText("MoDrawForm.Help.DateTime"));
         }
 
         private void Setting3D()
@@ -66,12 +66,12 @@ namespace Tortatia.MoDraw.Menus
             {
                 string userName = MoClientProxy.Instance.ConnectedUser.Fullname;
                 string userEmail = MoClientProxy.Instance.ConnectedUser.EMail;
-                string text = "3D REPORT MODRAW: " + userName;
+                string subject = "3D REPORT MODRAW: " + userName;
                 string description = $"From: {userName} <{userEmail}>" + "\n\n" + Canvas3DConfigForm.BuildReport(canvas3D);
 
                 // A false return means the send was refused, while exceptions are shown and then
                 // reported separately.
-                bool sent = MoDrawSession.MoDrawFeedback(text, description);
+                bool sent = MoDrawSession.MoDrawFeedback(subject, description);
                 if (sent)
                 {
                     System.Windows.Forms.MessageBox.Show("3D report successfully sent", "3D Report", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
@@ -99,10 +99,10 @@ namespace Tortatia.MoDraw.Menus
                 string userName = MoClientProxy.Instance.ConnectedUser.Fullname;
                 string userEmail = MoClientProxy.Instance.ConnectedUser.EMail;
                 string user = $"From: {userName} <{userEmail}>";
-                string text2 = "3D REPORT ERROR MODRAW";
+                string subject = "3D REPORT ERROR MODRAW";
                 string description = user + "\n\n" + "Message: " + ex.Message + "\n\n" + "StackTrace:\n" + ex.StackTrace;
 
-                MoDrawSession.MoDrawFeedback(text2, description);
+                MoDrawSession.MoDrawFeedback(subject, description);
             }
             catch (Exception)
             {

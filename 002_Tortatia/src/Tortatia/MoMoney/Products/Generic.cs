@@ -559,7 +559,7 @@ namespace Tortatia.MoMoney.Products
 		{
 			try
 			{
-				var params2 = new List<string>();
+				var paramTexts = new List<string>();
 				var value = new GenericValue();
 
 				foreach (var x in lookup.Params.Values)
@@ -569,13 +569,13 @@ namespace Tortatia.MoMoney.Products
 						? FormatEnum.Format_NumberWithSupNumber
 						: FormatEnum.Format_Letter;
 
-					params2.Add(value.Text);
+					paramTexts.Add(value.Text);
 				}
 
 				return string.Format(
 					DescriptionFormatter.Provider,
 					FormatDescription(description),
-					params2.ToArray());
+					paramTexts.ToArray());
 			}
 			catch (Exception)
 			{

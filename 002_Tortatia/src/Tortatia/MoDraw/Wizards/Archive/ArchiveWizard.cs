@@ -131,19 +131,19 @@ namespace Tortatia.MoDraw.Wizards.Archive
         private static IEnumerable<float> GetSections(float length, float[] values)
         {
             List<float> resultat = new List<float>();
-            float num = length;
+            float remaining = length;
             var descendingList = values.OrderByDescending(x => x);
             float smallest = values.Min();
             // A remainder exactly equal to the smallest size stops the loop, so that section is
             // not added.
-            while (num > smallest)
+            while (remaining > smallest)
             {
                 foreach (float number in descendingList)
                 {
-                    if (num >= number)
+                    if (remaining >= number)
                     {
                         resultat.Add(number);
-                        num -= number;
+                        remaining -= number;
                         break;
                     }
                 }

@@ -125,17 +125,17 @@ namespace Tortatia.MoDraw.Wizards.Golf
         private static IEnumerable<float> GetSections(float length, float[] values)
         {
             List<float> resultat = new List<float>();
-            float num = length;
+            float remaining = length;
             var descendingList = values.OrderByDescending(x => x);
             float smallest = values.Min();
-            while (num > smallest)
+            while (remaining > smallest)
             {
                 foreach (float number in descendingList)
                 {
-                    if (num >= number)
+                    if (remaining >= number)
                     {
                         resultat.Add(number);
-                        num -= number;
+                        remaining -= number;
                         break;
                     }
                 }
