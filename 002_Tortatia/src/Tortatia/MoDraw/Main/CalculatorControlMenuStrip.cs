@@ -304,7 +304,7 @@ namespace Tortatia.MoDraw.Main
             ToolStripDropDownButtonInvoice = new ToolStripDropDownButton
             {
                 DisplayStyle = ToolStripItemDisplayStyle.ImageAndText,
-                Image = ((Image)MoDrawResources.document_invoice).WithNewBadge(),
+                Image = MoDrawResources.document_invoice.WithNewBadge(),
                 ImageTransparentColor = Color.Magenta,
                 Text = "Invoice",
             };

@@ -26,7 +26,7 @@ namespace Tortatia.MoDraw.Main
 
         public override string GetName()
         {
-            return "Front System " + ((Object2D)System).GetName();
+            return "Front System " + System.GetName();
         }
 
         public override void Print(IGraphics2D drawer, Matrix3x3 matrix, Rectangle margins, bool showExtra, bool adjust)
@@ -46,7 +46,7 @@ namespace Tortatia.MoDraw.Main
 
             if (showExtra)
             {
-                PrintLayout(drawer, matrix, margins, "Front View", "SYSTEM " + ((Object2D)System).GetName(), false);
+                PrintLayout(drawer, matrix, margins, "Front View", "SYSTEM " + System.GetName(), false);
 
                 RectangleF SystemRect = system.GetElevationFullSize(system.GetElevationUtility().GetCurrentSection());
                 RectangleF RelRect = new RectangleF(0, 0, SystemRect.Width, SystemRect.Height);

@@ -67,7 +67,7 @@ namespace Tortatia.MoDraw.Main
             // The room is drawn with PrintRegion turned off while this delegate runs.
             PrintRegion.RunDisabled(delegate
             {
-                ((Object2D)Room).Draw(drawer);
+                Room.Draw(drawer);
             });
 
             drawer.ResetClip();

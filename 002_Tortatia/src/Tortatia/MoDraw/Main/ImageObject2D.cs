@@ -28,7 +28,7 @@ namespace Tortatia.MoDraw.Main
             if (Image is null) { return; }
             // The picture keeps its own size and is centred in the object bounds, with no scaling
             // to fit.
-            var rect = Utility.CenterRectangle(new SizeF(Image.Width, Image.Height), (SizeF)new SizeF(Width, Height));
+            var rect = Utility.CenterRectangle(new SizeF(Image.Width, Image.Height), new SizeF(Width, Height));
             drawer.DrawPicture(Image, rect.X, rect.Y, rect.Width, rect.Height);
         }
         public void SetContent(string name)

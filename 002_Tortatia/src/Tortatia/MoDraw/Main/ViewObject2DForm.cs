@@ -48,10 +48,10 @@ namespace Tortatia.MoDraw.Main
             this.InitializeElevations();
             this.viewComboBox.SelectedValue = this.ViewObject.View;
             this.elevationComboBox.SelectedValue = this.ViewObject.SectionUUID ?? "";
-            this.xValue.Value = (object)this.ViewObject.X;
-            this.yValue.Value = (object)this.ViewObject.Y;
-            this.widthValue.Value = (object)this.ViewObject.Width;
-            this.heightValue.Value = (object)this.ViewObject.Height;
+            this.xValue.Value = this.ViewObject.X;
+            this.yValue.Value = this.ViewObject.Y;
+            this.widthValue.Value = this.ViewObject.Width;
+            this.heightValue.Value = this.ViewObject.Height;
         }
 
         private void InitializeElevations()
@@ -61,7 +61,7 @@ namespace Tortatia.MoDraw.Main
             {
                 comboBoxItemList.Add(new ComboBoxItem(current.GetUUID(), current.GetName()));
             }
-            this.elevationComboBox.DataSource = (object)comboBoxItemList;
+            this.elevationComboBox.DataSource = comboBoxItemList;
             this.elevationComboBox.ValueMember = "Value";
             this.elevationComboBox.DisplayMember = "Display";
         }
@@ -69,10 +69,10 @@ namespace Tortatia.MoDraw.Main
         private void InitializeViews()
         {
             List<ComboBoxItem> comboBoxItemList = new List<ComboBoxItem>();
-            comboBoxItemList.Add(new ComboBoxItem((object)ViewObject2D.ViewEnum.Elevation, "Elevation"));
-            comboBoxItemList.Add(new ComboBoxItem((object)ViewObject2D.ViewEnum.ISO, "ISO View"));
-            comboBoxItemList.Add(new ComboBoxItem((object)ViewObject2D.ViewEnum.FrontView, "Front View"));
-            this.viewComboBox.DataSource = (object)comboBoxItemList;
+            comboBoxItemList.Add(new ComboBoxItem(ViewObject2D.ViewEnum.Elevation, "Elevation"));
+            comboBoxItemList.Add(new ComboBoxItem(ViewObject2D.ViewEnum.ISO, "ISO View"));
+            comboBoxItemList.Add(new ComboBoxItem(ViewObject2D.ViewEnum.FrontView, "Front View"));
+            this.viewComboBox.DataSource = comboBoxItemList;
             this.viewComboBox.ValueMember = "Value";
             this.viewComboBox.DisplayMember = "Display";
         }
@@ -142,7 +142,7 @@ namespace Tortatia.MoDraw.Main
             this.xValue.String = "0";
             this.xValue.TabIndex = 14;
             this.xValue.Type = Utils.UI.ValueControl.TypeEnum.Single;
-            this.xValue.Value = (object)0.0f;
+            this.xValue.Value = 0.0f;
             this.yValue.Format = Utils.UI.ValueControl.FormatEnum.Dimension;
             this.yValue.Location = new System.Drawing.Point(316, 42);
             this.yValue.Maximum = 3.402823E+38f;
@@ -154,7 +154,7 @@ namespace Tortatia.MoDraw.Main
             this.yValue.String = "0";
             this.yValue.TabIndex = 15;
             this.yValue.Type = Utils.UI.ValueControl.TypeEnum.Single;
-            this.yValue.Value = (object)0.0f;
+            this.yValue.Value = 0.0f;
             this.label2.Location = new System.Drawing.Point(244, 16);
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(65, 23);
@@ -208,7 +208,7 @@ namespace Tortatia.MoDraw.Main
             this.heightValue.String = "0";
             this.heightValue.TabIndex = 27;
             this.heightValue.Type = Utils.UI.ValueControl.TypeEnum.Single;
-            this.heightValue.Value = (object)0.0f;
+            this.heightValue.Value = 0.0f;
             this.widthValue.Format = Utils.UI.ValueControl.FormatEnum.Dimension;
             this.widthValue.Location = new System.Drawing.Point(316, 68);
             this.widthValue.Maximum = 3.402823E+38f;
@@ -220,24 +220,24 @@ namespace Tortatia.MoDraw.Main
             this.widthValue.String = "0";
             this.widthValue.TabIndex = 26;
             this.widthValue.Type = Utils.UI.ValueControl.TypeEnum.Single;
-            this.widthValue.Value = (object)0.0f;
+            this.widthValue.Value = 0.0f;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(463, 181);
-            this.Controls.Add((Control)this.label4);
-            this.Controls.Add((Control)this.label5);
-            this.Controls.Add((Control)this.heightValue);
-            this.Controls.Add((Control)this.widthValue);
-            this.Controls.Add((Control)this.label6);
-            this.Controls.Add((Control)this.elevationComboBox);
-            this.Controls.Add((Control)this.label1);
-            this.Controls.Add((Control)this.viewComboBox);
-            this.Controls.Add((Control)this.label3);
-            this.Controls.Add((Control)this.label2);
-            this.Controls.Add((Control)this.yValue);
-            this.Controls.Add((Control)this.xValue);
-            this.Controls.Add((Control)this.cancelButton);
-            this.Controls.Add((Control)this.okButton);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.heightValue);
+            this.Controls.Add(this.widthValue);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.elevationComboBox);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.viewComboBox);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.yValue);
+            this.Controls.Add(this.xValue);
+            this.Controls.Add(this.cancelButton);
+            this.Controls.Add(this.okButton);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

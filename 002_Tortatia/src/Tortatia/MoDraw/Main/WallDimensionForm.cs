@@ -145,7 +145,7 @@ namespace Tortatia.MoDraw.Main
             valDimension.String = "0";
             valDimension.TabIndex = 0;
             valDimension.Type = Utils.UI.ValueControl.TypeEnum.Single;
-            valDimension.Value = (object)0.0f;
+            valDimension.Value = 0.0f;
             Label1.AutoSize = true;
             Label1.Location = new Point(12, 12);
             Label1.Name = "Label1";

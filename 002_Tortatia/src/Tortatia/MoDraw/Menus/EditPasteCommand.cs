@@ -40,7 +40,7 @@ public class EditPasteCommand : MenuCommand
             sysRef.BeforeSave(true);
         }
 
-        Object2D pasteObj = MoDrawSerializer.Instance.Clone((Object2D)ActionCopy.Object2D);
+        Object2D pasteObj = MoDrawSerializer.Instance.Clone(ActionCopy.Object2D);
 
         if (pasteObj == null)
             return;

@@ -15,13 +15,10 @@ public class ObjectNewDoorCommand : Utils.UI.MenuCommand
         SetEnabled(() => MoClientAccess.CanEditDocument() && CheckEnabled());
     }
 
-    /// <summary>
-    /// The cast makes the Object2D ShowProperties the one that is called.
-    /// </summary>
     protected override void OnAction()
     {
         Door door = new Door();
-        if (((Object2D)door).ShowProperties() == System.Windows.Forms.DialogResult.OK)
+        if (door.ShowProperties() == System.Windows.Forms.DialogResult.OK)
         {
             MoDrawMain.Instance.AddObject(door);
         }
