@@ -584,7 +584,7 @@ namespace Tortatia.MoMoney
     {
       if (MoClientAccess.HasColorManagement)
       {
-        return ColorListService.Instance.GetSerie(color) == "Metallic";
+        return ColorListService.Instance.GetSerie(color) == ColorListService.SerieMetallic;
       }
       else
       {
@@ -596,7 +596,7 @@ namespace Tortatia.MoMoney
     {
       if (MoClientAccess.HasColorManagement)
       {
-        return ColorListService.Instance.GetSerie(color) == "Custom";
+        return ColorListService.Instance.GetSerie(color) == ColorListService.SerieCustom;
       }
       else
       {
@@ -608,7 +608,7 @@ namespace Tortatia.MoMoney
     {
       if (MoClientAccess.HasColorManagement)
       {
-        return ColorListService.Instance.GetSerie(color) == "CustomMetallic";
+        return ColorListService.Instance.GetSerie(color) == ColorListService.SerieCustomMetallic;
       }
       else
       {

@@ -450,7 +450,7 @@ namespace Tortatia.MoDraw.Main
             };
 
             Project.SetCulture(Globalization.GetDefaultProjectCulture());
-            RoomTemplate.CreateRoom(2);
+            RoomTemplate.CreateRoom(RoomTemplate.Rectangle);
             RebindCanvas();
             Project.AfterLoading();
             ZoomFitAll();

@@ -1057,8 +1057,8 @@ namespace Tortatia.MoMoney.Products
 		{
 			AppendProductError(
 				material,
-				"NO PRICE AVAILABLE",
-				"PRIX NON DISPONIBLE");
+				Products.Factory.NO_PRICE_AVAILABLE_EN,
+				Products.Factory.NO_PRICE_AVAILABLE_FR);
 		}
 
 		private void UpdatePricingSurface(Material material, Lookup lookup)

@@ -65,7 +65,7 @@ namespace Tortatia.MoMoney.Products.Telletra
             buffer.Append("MP");
             buffer.Append(Carriage);
             buffer.Append(KeyBoard);
-            buffer.Append("W");
+            buffer.Append(PanelWood);
             buffer.Append(WoodKind);
             buffer.Append(Measure.Format8th(Width));
             buffer.Append(".");
