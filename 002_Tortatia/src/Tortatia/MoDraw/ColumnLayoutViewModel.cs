@@ -161,13 +161,13 @@ namespace Tortatia.MoDraw
 			var columns = Columns.ToDictionary(x => x.Key);
 			Columns.Clear();
 
-			foreach (var default0 in _Defaults)
+			foreach (var defaultColumn in _Defaults)
 			{
 				Column column;
 
-				if (columns.TryGetValue(default0.Key, out column))
+				if (columns.TryGetValue(defaultColumn.Key, out column))
 				{
-					column.Visible = default0.Visible;
+					column.Visible = defaultColumn.Visible;
 					Columns.Add(column);
 				}
 			}

@@ -1223,10 +1223,10 @@ namespace Tortatia.MoDraw.Main
 
         private void RefreshSumsProductType()
         {
-            (Color foreColor, Color backColor, string line1) = _currentProject.GetProductTypeInfo();
+            (Color foreColor, Color backColor, string description) = _currentProject.GetProductTypeInfo();
             ProductTypeText.ForeColor = foreColor;
             ProductTypeText.BackColor = backColor;
-            ProductTypeText.Text = line1;
+            ProductTypeText.Text = description;
         }
         /// <summary>
         /// Rebuild the BOM if ether the option or project has been modified AND the BOM has not yet been modified.
@@ -1708,16 +1708,16 @@ namespace Tortatia.MoDraw.Main
 
         private void MoveMaterial(int offset)
         {
-            Material m1 = BOMControl.GetSelectedMaterial();
+            Material selected = BOMControl.GetSelectedMaterial();
 
-            if (m1 == null)
+            if (selected == null)
             {
                 return;
             }
 
             // The selection can hold a line that is no longer in the BOM's list. Moving it would
             // have no index to work from.
-            if (!_currentProject.BOM.Materials.Contains(m1))
+            if (!_currentProject.BOM.Materials.Contains(selected))
             {
                 return;
             }
@@ -1725,25 +1725,25 @@ namespace Tortatia.MoDraw.Main
             // GetSafe gives no neighbour when index + offset is outside the list. In that case the
             // line goes to the end when moving down, or to the start when moving up. For example,
             // moving the first line (index 0) up with offset -1 calls MoveFirst.
-            int index = _currentProject.BOM.Materials.IndexOfByRef(m1);
-            Material m2 = _currentProject.BOM.Materials.GetSafe(index + offset);
+            int index = _currentProject.BOM.Materials.IndexOfByRef(selected);
+            Material neighbour = _currentProject.BOM.Materials.GetSafe(index + offset);
 
-            if (m2 != null)
+            if (neighbour != null)
             {
-                _currentProject.BOM.Materials.MoveTo(m1, m2);
+                _currentProject.BOM.Materials.MoveTo(selected, neighbour);
             }
             else if (offset > 0)
             {
-                _currentProject.BOM.Materials.MoveLast(m1);
+                _currentProject.BOM.Materials.MoveLast(selected);
             }
             else
             {
-                _currentProject.BOM.Materials.MoveFirst(m1);
+                _currentProject.BOM.Materials.MoveFirst(selected);
             }
 
             BOMControl.UpdateOrder();
             BOMControl.UpdateLineNum();
-            BOMControl.SelectMaterial(m1);
+            BOMControl.SelectMaterial(selected);
         }
 
         private void PaintUpChargeButtonClick(object sender, EventArgs e)
@@ -2212,16 +2212,16 @@ namespace Tortatia.MoDraw.Main
             // edits do not fetch them again.
             if (_updatedPrice) { return; }
 
-            void Update(Material material, Material material2)
+            void Update(Material material, Material latestMaterial)
             {
-                if (!BOM.CanUpdate(material, material2)) { return; }
+                if (!BOM.CanUpdate(material, latestMaterial)) { return; }
 
                 // The price is replaced only when it differs by more than 0.001. For example,
                 // 10.0004 against 10.0 is left alone, but 10.01 is replaced. This avoids redrawing
                 // rows for float noise.
-                if (!material.Price.AlmostEqualsTo(material2.Price, 0.001f))
+                if (!material.Price.AlmostEqualsTo(latestMaterial.Price, 0.001f))
                 {
-                    material.Price = material2.Price;
+                    material.Price = latestMaterial.Price;
                     BOMControl.UpdateMaterial(material);
                 }
             }

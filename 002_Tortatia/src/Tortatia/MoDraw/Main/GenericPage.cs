@@ -65,9 +65,9 @@ namespace Tortatia.MoDraw.Main
         /// </summary>
         protected void ConfigMatrix(Matrix3x3 matrix, RectangleF printRect, RectangleF viewRect)
         {
-            float w0 = printRect.Width / viewRect.Width;
-            float h0 = printRect.Height / viewRect.Height;
-            float scale = Math.Min(w0, h0);
+            float scaleX = printRect.Width / viewRect.Width;
+            float scaleY = printRect.Height / viewRect.Height;
+            float scale = Math.Min(scaleX, scaleY);
             float w = printRect.Width / scale;
             float h = printRect.Height / scale;
 

@@ -437,13 +437,13 @@ public class Room : GroupObject2D
   {
     // The selected sub-object is saved before the base hit test, which may change it. It is
     // restored when only one system is shown.
-    var t = SubObject;
+    var selectedSubObject = SubObject;
 
     var res = base.HitTest(x, y, buttons);
 
     if (MoDrawMain.Instance.Project.ShowOneSystem)
     {
-      SelectObject(t);
+      SelectObject(selectedSubObject);
     }
 
     return res;

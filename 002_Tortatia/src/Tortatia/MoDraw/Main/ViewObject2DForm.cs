@@ -57,9 +57,9 @@ namespace Tortatia.MoDraw.Main
         private void InitializeElevations()
         {
             List<ComboBoxItem> comboBoxItemList = new List<ComboBoxItem>();
-            foreach (ElevationContext current in this.ViewObject.GetElevationContexts())
+            foreach (ElevationContext context in this.ViewObject.GetElevationContexts())
             {
-                comboBoxItemList.Add(new ComboBoxItem(current.GetUUID(), current.GetName()));
+                comboBoxItemList.Add(new ComboBoxItem(context.GetUUID(), context.GetName()));
             }
             this.elevationComboBox.DataSource = comboBoxItemList;
             this.elevationComboBox.ValueMember = "Value";

@@ -48,11 +48,11 @@ namespace Tortatia.MoMoney.Products
         /// </summary>
         public FormatEnum GetFormat(string format)
         {
-            foreach (FormatEnum enum2 in this.Codes.Keys)
+            foreach (FormatEnum key in this.Codes.Keys)
             {
-                if (this.Codes[enum2] == format)
+                if (this.Codes[key] == format)
                 {
-                    return enum2;
+                    return key;
                 }
             }
             return FormatEnum.Format_Value;

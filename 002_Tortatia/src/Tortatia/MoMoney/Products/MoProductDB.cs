@@ -83,16 +83,16 @@ namespace Tortatia.MoMoney.Products
             List<DiscountUnit> list = new List<DiscountUnit>();
             base.ReloadTable("New_Discount");
             base.ReloadTable("Discount_Date");
-            DataTable dt = GetProductsDataSet().Tables["New_Discount"];
-            DataTable dt2 = GetProductsDataSet().Tables["Discount_Date"];
+            DataTable discountTable = GetProductsDataSet().Tables["New_Discount"];
+            DataTable dateTable = GetProductsDataSet().Tables["Discount_Date"];
             var discountCodes = MoMoneyDB.Instance.GetDiscountInfos();
             string filter = "Expiration > #" + lastModified.Date.ToString(CultureInfo.InvariantCulture) + "# OR Expiration IS NULL";
             // Each discount row is repeated once per territory code, so the result size is dates x
             // rows x codes; with no discount codes it is empty.
-            foreach (DataRow dateRow in this.SelectDataRows(dt2, filter))
+            foreach (DataRow dateRow in this.SelectDataRows(dateTable, filter))
             {
                 uint id = dateRow.Field<uint>("ID");
-                foreach (DataRow row in this.SelectDataRows(dt, $"DateID = {id}"))
+                foreach (DataRow row in this.SelectDataRows(discountTable, $"DateID = {id}"))
                 {
                     foreach (var discountCode in discountCodes)
                     {
