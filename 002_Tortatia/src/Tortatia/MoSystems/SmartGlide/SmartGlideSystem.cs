@@ -91,7 +91,7 @@ namespace Tortatia.MoSystems.SmartGlide
 
 		public void AddSmartGlideSmartSpaceBrasGuideMobile2(BOM quote, SmartGlideSections smartGlideSections, float depth)
 		{
-			foreach (float num in smartGlideSections.Sections)
+			foreach (float floorSection in smartGlideSections.Sections)
 			{
 				// Two guides are added per floor-section entry, each coded with the depth rounded
 				// to a whole number.
@@ -137,20 +137,20 @@ namespace Tortatia.MoSystems.SmartGlide
 			}
 			// The fixed carriage needs at least one section, because First and Last throw on an
 			// empty list.
-			List<float> list = (from x in this.FixedCarriage().Sections
+			List<float> lengths = (from x in this.FixedCarriage().Sections
 			select x.Length).ToList<float>();
-			float item = list.First<float>();
-			List<float> list2 = list.Skip(1).Take(list.Count - 2).ToList<float>();
-			float item2 = list.Last<float>();
+			float firstLength = lengths.First<float>();
+			List<float> middleLengths = lengths.Skip(1).Take(lengths.Count - 2).ToList<float>();
+			float lastLength = lengths.Last<float>();
 			this.Floor.Sections.Clear();
 			// The first floor piece is 3 shorter and the last is 3 longer, so the total run is
 			// unchanged. For example, lengths 40, 40, 40 become 37, 40, 43.
-			this.Floor.Sections.Add(item - 3f);
-			foreach (float item3 in list2)
+			this.Floor.Sections.Add(firstLength - 3f);
+			foreach (float length in middleLengths)
 			{
-				this.Floor.Sections.Add(item3);
+				this.Floor.Sections.Add(length);
 			}
-			this.Floor.Sections.Add(item2 + 3f);
+			this.Floor.Sections.Add(lastLength + 3f);
 		}
 
 		public override void Calculate(BOM quote)
@@ -186,12 +186,12 @@ namespace Tortatia.MoSystems.SmartGlide
 
 		private void CalculateArmAndGuides(BOM quote)
 		{
-			foreach (float num in (from x in this.FixedCarriage().Sections
+			foreach (float length in (from x in this.FixedCarriage().Sections
 			select x.Length).ToList<float>())
 			{
 				quote.AddProduct(1, BOM.Format("SSPL.412.{0:8TH}", new object[]
 				{
-					num
+					length
 				}));
 			}
 			if (this.MobileCarriage(1) == null)
@@ -201,12 +201,12 @@ namespace Tortatia.MoSystems.SmartGlide
 			// The guide code carries the front mobile carriage's shelf depth, but the quantity
 			// comes from the section count of the rear mobile carriage. That gives 2 per section
 			// of the rear mobile carriage.
-			float item = this.MobileCarriage(0).ShelfDepth.Value;
+			float frontMobileDepth = this.MobileCarriage(0).ShelfDepth.Value;
 			foreach (Section section in this.MobileCarriage(1).Sections)
 			{
 				quote.AddProduct(2, BOM.Format("SSPL.310.{0:8TH}", new object[]
 				{
-					item
+					frontMobileDepth
 				}));
 			}
 		}
@@ -217,60 +217,60 @@ namespace Tortatia.MoSystems.SmartGlide
 			{
 			case SmartGlideSystem.SmartGlideRailsEnum.PlywoodFloor:
 			{
-				List<float> list = (from x in this.FixedCarriage().Sections
+				List<float> lengths = (from x in this.FixedCarriage().Sections
 				select x.Length).ToList<float>();
 				// The end-piece lengths use the same -3 and +3 shift as BuildSmartShelfFloor. The
 				// middle pieces keep their section length.
-				float item = list.First<float>();
-				List<float> list2 = list.Skip(1).Take(list.Count - 2).ToList<float>();
-				float item2 = list.Last<float>();
-				float item3 = this.MobileCarriage(0).ShelfDepth.Value;
+				float firstLength = lengths.First<float>();
+				List<float> middleLengths = lengths.Skip(1).Take(lengths.Count - 2).ToList<float>();
+				float lastLength = lengths.Last<float>();
+				float frontMobileDepth = this.MobileCarriage(0).ShelfDepth.Value;
 				// With a second mobile carriage the floor codes carry both shelf depths and use
 				// the 183/184/185 series. Otherwise they carry one depth and use the 180/181/182
 				// series.
 				if (this.MobileCarriage(1) != null)
 				{
-					float item4 = this.MobileCarriage(1).ShelfDepth.Value;
+					float rearMobileDepth = this.MobileCarriage(1).ShelfDepth.Value;
 					quote.AddProduct(1, BOM.Format("SSPL.183.{0:00}.{1:00}.{2:8TH}", new object[]
 					{
-						item3,
-						item4,
-						item - 3f
+						frontMobileDepth,
+						rearMobileDepth,
+						firstLength - 3f
 					}));
-					foreach (float val in list2)
+					foreach (float length in middleLengths)
 					{
 						quote.AddProduct(1, BOM.Format("SSPL.184.{0:00}.{1:00}.{2:8TH}", new object[]
 						{
-							item3,
-							item4,
-							val
+							frontMobileDepth,
+							rearMobileDepth,
+							length
 						}));
 					}
 					quote.AddProduct(1, BOM.Format("SSPL.185.{0:00}.{1:00}.{2:8TH}", new object[]
 					{
-						item3,
-						item4,
-						item2 + 3f
+						frontMobileDepth,
+						rearMobileDepth,
+						lastLength + 3f
 					}));
 					return;
 				}
 				quote.AddProduct(1, BOM.Format("SSPL.180.{0:00}.{1:8TH}", new object[]
 				{
-					item3,
-					item - 3f
+					frontMobileDepth,
+					firstLength - 3f
 				}));
-				foreach (float val2 in list2)
+				foreach (float length in middleLengths)
 				{
 					quote.AddProduct(1, BOM.Format("SSPL.181.{0:00}.{1:8TH}", new object[]
 					{
-						item3,
-						val2
+						frontMobileDepth,
+						length
 					}));
 				}
 				quote.AddProduct(1, BOM.Format("SSPL.182.{0:00}.{1:8TH}", new object[]
 				{
-					item3,
-					item2 + 3f
+					frontMobileDepth,
+					lastLength + 3f
 				}));
 				return;
 			}
@@ -278,12 +278,12 @@ namespace Tortatia.MoSystems.SmartGlide
 			{
 				// The rail length is taken from the fixed carriage height, which is the run
 				// direction in this layout.
-				float value = this.FixedCarriage().Height;
-				foreach (double val3 in value.SubLengths(24.0, 48.0))
+				float fixedHeight = this.FixedCarriage().Height;
+				foreach (double length in fixedHeight.SubLengths(24.0, 48.0))
 				{
 					quote.AddProduct(2, BOM.Format("SSP.450.{0:0000_8TH}", new object[]
 					{
-						val3
+						length
 					}));
 					// Each rail piece is added once more for the second mobile carriage, with the
 					// same length and a quantity of 2.
@@ -291,21 +291,21 @@ namespace Tortatia.MoSystems.SmartGlide
 					{
 						quote.AddProduct(2, BOM.Format("SSP.450.{0:0000_8TH}", new object[]
 						{
-							val3
+							length
 						}));
 					}
 				}
-				foreach (double val4 in value.SubLengths(12.0, 54.0))
+				foreach (double length in fixedHeight.SubLengths(12.0, 54.0))
 				{
 					quote.AddProduct(2, BOM.Format("SSP.601.401.{0:0000_8TH}", new object[]
 					{
-						val4
+						length
 					}));
 					if (this.MobileCarriage(1) != null)
 					{
 						quote.AddProduct(2, BOM.Format("SSP.601.401.{0:0000_8TH}", new object[]
 						{
-							val4
+							length
 						}));
 					}
 				}
@@ -319,17 +319,17 @@ namespace Tortatia.MoSystems.SmartGlide
 		private void CalculateSmartShelf(BOM quote)
 		{
 			GenericCollection<Section> sections = this.FixedCarriage().Sections;
-			float value = this.FixedCarriage().ShelvingHeight.Value;
-			float value2 = this.FixedCarriage().ShelfDepth.Value;
-			float value3 = this.MobileCarriage(0).ShelvingHeight.Value;
+			float fixedShelvingHeight = this.FixedCarriage().ShelvingHeight.Value;
+			float fixedShelfDepth = this.FixedCarriage().ShelfDepth.Value;
+			float frontMobileShelvingHeight = this.MobileCarriage(0).ShelvingHeight.Value;
 			quote.PushDefaultColor(base.GetShelvingColor());
 			this.CalculateSmarthShelfShelving(quote, this.FixedCarriage());
 			// The 0.125 added to the depth appears on every 66.722.418 and 66.722.107 code, for
 			// both the fixed and the mobile carriages.
 			quote.AddProduct(2, BOM.Format("66.722.418.{0:8TH}.{1:0000_8TH}", new object[]
 			{
-				value2 + 0.125f,
-				value
+				fixedShelfDepth + 0.125f,
+				fixedShelvingHeight
 			}));
 			foreach (Section section in sections)
 			{
@@ -344,55 +344,55 @@ namespace Tortatia.MoSystems.SmartGlide
 				quote.AddProduct(1, BOM.Format("QS.FLATBP.{0:NNDDD}.{1:NNNDDD}", new object[]
 				{
 					section.Length + 1.25f,
-					value
+					fixedShelvingHeight
 				}));
 			}
 			this.CalculateSmarthShelfShelving(quote, this.MobileCarriage(0));
-			foreach (Section section2 in this.MobileCarriage(0).Sections)
+			foreach (Section frontSection in this.MobileCarriage(0).Sections)
 			{
 				quote.AddProduct(2, BOM.Format("SSPL.100.{0:8TH}", new object[]
 				{
-					section2.Width + 0.125f
+					frontSection.Width + 0.125f
 				}));
 				quote.AddProduct(2, BOM.Format("SSPL.102.{0:8TH}", new object[]
 				{
-					section2.Length + 1.25f
+					frontSection.Length + 1.25f
 				}));
 				quote.AddProduct(2, BOM.Format("66.722.418.{0:8TH}.{1:0000_8TH}", new object[]
 				{
-					section2.Width + 0.125f,
-					value3
+					frontSection.Width + 0.125f,
+					frontMobileShelvingHeight
 				}));
 				quote.AddProduct(1, BOM.Format("QS.FLATBP.{0:NNDDD}.{1:NNNDDD}", new object[]
 				{
-					section2.Length + 1.25f,
-					value3
+					frontSection.Length + 1.25f,
+					frontMobileShelvingHeight
 				}));
 			}
 			if (this.MobileCarriage(1) != null)
 			{
 				this.CalculateSmarthShelfShelving(quote, this.MobileCarriage(1));
 				GenericCollection<Section> sections2 = this.MobileCarriage(1).Sections;
-				float value4 = this.MobileCarriage(1).ShelvingHeight.Value;
-				foreach (Section section3 in sections2)
+				float rearMobileShelvingHeight = this.MobileCarriage(1).ShelvingHeight.Value;
+				foreach (Section rearSection in sections2)
 				{
 					quote.AddProduct(2, BOM.Format("SSPL.100.{0:8TH}", new object[]
 					{
-						section3.Width + 0.125f
+						rearSection.Width + 0.125f
 					}));
 					quote.AddProduct(2, BOM.Format("SSPL.102.{0:8TH}", new object[]
 					{
-						section3.Length + 1.25f
+						rearSection.Length + 1.25f
 					}));
 					quote.AddProduct(2, BOM.Format("66.722.418.{0:8TH}.{1:0000_8TH}", new object[]
 					{
-						section3.Width + 0.125f,
-						value4
+						rearSection.Width + 0.125f,
+						rearMobileShelvingHeight
 					}));
 					quote.AddProduct(1, BOM.Format("QS.FLATBP.{0:NNDDD}.{1:NNNDDD}", new object[]
 					{
-						section3.Length + 1.25f,
-						value4
+						rearSection.Length + 1.25f,
+						rearMobileShelvingHeight
 					}));
 				}
 			}
@@ -402,21 +402,21 @@ namespace Tortatia.MoSystems.SmartGlide
 		private void CalculateCabinetStyle(BOM quote)
 		{
 			GenericCollection<Section> sections = this.MobileCarriage(0).Sections;
-			float value = this.MobileCarriage(0).ShelvingHeight.Value;
-			float value3 = this.FixedCarriage().ShelvingHeight.Value;
-			float value4 = this.FixedCarriage().ShelfDepth.Value;
+			float frontMobileShelvingHeight = this.MobileCarriage(0).ShelvingHeight.Value;
+			float fixedShelvingHeight = this.FixedCarriage().ShelvingHeight.Value;
+			float fixedShelfDepth = this.FixedCarriage().ShelfDepth.Value;
 			int count = this.FixedCarriage().Sections.Count;
 			// The 2 here are the end panels. The count - 1 below are the panels between adjacent
 			// sections. For example, 3 sections give 2 end panels and 2 inner panels.
 			quote.AddProduct(2, BOM.Format("66.722.107.{0:8TH}.{1:0000_8TH}", new object[]
 			{
-				value4 + 0.125f,
-				value3
+				fixedShelfDepth + 0.125f,
+				fixedShelvingHeight
 			}));
 			quote.AddProduct(count - 1, BOM.Format("66.722.106.{0:8TH}.{1:0000_8TH}", new object[]
 			{
-				value4 + 0.125f,
-				value3
+				fixedShelfDepth + 0.125f,
+				fixedShelvingHeight
 			}));
 			foreach (Section section in this.FixedCarriage().Sections)
 			{
@@ -434,7 +434,7 @@ namespace Tortatia.MoSystems.SmartGlide
 				quote.AddProduct(1, BOM.Format("66.722.010.{0:8TH}.{1:0000_8TH}", new object[]
 				{
 					section.Length - 1.25f,
-					value3
+					fixedShelvingHeight
 				}));
 				SmartGlideSystem.CalculateCabinetStyleTop(quote, section);
 				quote.AddProduct(1, BOM.Format("66.722.014.{0:8TH}", new object[]
@@ -442,60 +442,60 @@ namespace Tortatia.MoSystems.SmartGlide
 					section.Length
 				}));
 			}
-			foreach (Section section2 in sections)
+			foreach (Section frontSection in sections)
 			{
 				quote.AddProduct(2, BOM.Format("SSPL.101.{0:8TH}", new object[]
 				{
-					section2.Width + 0.125f
+					frontSection.Width + 0.125f
 				}));
 				quote.AddProduct(2, BOM.Format("SSPL.102.{0:8TH}", new object[]
 				{
-					section2.Length
+					frontSection.Length
 				}));
 				quote.AddProduct(2, BOM.Format("66.722.107.{0:8TH}.{1:0000_8TH}", new object[]
 				{
-					section2.Width + 0.125f,
-					value
+					frontSection.Width + 0.125f,
+					frontMobileShelvingHeight
 				}));
-				SmartGlideSystem.CalculateCabinetStyleTop(quote, section2);
+				SmartGlideSystem.CalculateCabinetStyleTop(quote, frontSection);
 				quote.AddProduct(1, BOM.Format("66.722.010.{0:8TH}.{1:0000_8TH}", new object[]
 				{
-					section2.Length - 1.25f,
-					value
+					frontSection.Length - 1.25f,
+					frontMobileShelvingHeight
 				}));
 			}
-			foreach (float num in (from x in this.MobileCarriage(0).Sections
+			foreach (float length in (from x in this.MobileCarriage(0).Sections
 			select x.Length).ToList<float>())
 			{
 				quote.AddProduct(1, BOM.Format("SSPL.416.{0:8TH}", new object[]
 				{
-					num
+					length
 				}));
 			}
 			if (this.MobileCarriage(1) != null)
 			{
 				GenericCollection<Section> sections2 = this.MobileCarriage(1).Sections;
-				float value5 = this.MobileCarriage(1).ShelvingHeight.Value;
-				foreach (Section section3 in sections2)
+				float rearMobileShelvingHeight = this.MobileCarriage(1).ShelvingHeight.Value;
+				foreach (Section rearSection in sections2)
 				{
 					quote.AddProduct(2, BOM.Format("SSPL.101.{0:8TH}", new object[]
 					{
-						section3.Width + 0.125f
+						rearSection.Width + 0.125f
 					}));
 					quote.AddProduct(2, BOM.Format("SSPL.102.{0:8TH}", new object[]
 					{
-						section3.Length
+						rearSection.Length
 					}));
 					quote.AddProduct(2, BOM.Format("66.722.107.{0:8TH}.{1:0000_8TH}", new object[]
 					{
-						section3.Width + 0.125f,
-						value5
+						rearSection.Width + 0.125f,
+						rearMobileShelvingHeight
 					}));
-					SmartGlideSystem.CalculateCabinetStyleTop(quote, section3);
+					SmartGlideSystem.CalculateCabinetStyleTop(quote, rearSection);
 					quote.AddProduct(1, BOM.Format("66.722.010.{0:8TH}.{1:0000_8TH}", new object[]
 					{
-						section3.Length - 1.25f,
-						value5
+						rearSection.Length - 1.25f,
+						rearMobileShelvingHeight
 					}));
 				}
 			}
@@ -567,8 +567,8 @@ namespace Tortatia.MoSystems.SmartGlide
 		public override void DrawElevationFull(IGraphics2D drawer)
 		{
 			SmartGlideElevationDrawer smartGlideElevationDrawer = null;
-			float num = 0f;
-			float num2 = 0f;
+			float offset = 0f;
+			float baseLength = 0f;
 			drawer.Save();
 			// Everything is shifted by the distance offset. Main canvas options are hidden while
 			// drawing and shown again before Restore.
@@ -577,26 +577,26 @@ namespace Tortatia.MoSystems.SmartGlide
 			foreach (Section section in base.ManagerRows.Rows.First.Carriages.First.Sections)
 			{
 				smartGlideElevationDrawer = new SmartGlideElevationDrawer(this, section);
-				smartGlideElevationDrawer.DrawFront(drawer, num, 0f);
-				num += section.Height;
-				num2 += section.GetHeight();
+				smartGlideElevationDrawer.DrawFront(drawer, offset, 0f);
+				offset += section.Height;
+				baseLength += section.GetHeight();
 			}
 			// The concrete base spans the summed GetHeight values, not the section heights, and
 			// extends by the distance at each end.
-			num = num2;
+			offset = baseLength;
 			if (smartGlideElevationDrawer != null)
 			{
-				smartGlideElevationDrawer.DrawFront_Base_Concrete(drawer, -this.GetDistance(), 0f, num + this.GetDistance() * 2f, false);
+				smartGlideElevationDrawer.DrawFront_Base_Concrete(drawer, -this.GetDistance(), 0f, offset + this.GetDistance() * 2f, false);
 			}
-			drawer.DrawRectangle((double)(-4f - this.GetDistance()), -0.5, (double)(num + 8f + this.GetDistance() * 2f), 0.5, Color.Black, Color.Black);
+			drawer.DrawRectangle((double)(-4f - this.GetDistance()), -0.5, (double)(offset + 8f + this.GetDistance() * 2f), 0.5, Color.Black, Color.Black);
 			// The last row starts at -distance and advances by GetHeight plus the carriage section
 			// offset.
-			num = -this.GetDistance();
-			foreach (Section section2 in base.ManagerRows.Rows.Last.Carriages.First.Sections)
+			offset = -this.GetDistance();
+			foreach (Section lastRowSection in base.ManagerRows.Rows.Last.Carriages.First.Sections)
 			{
-				smartGlideElevationDrawer = new SmartGlideElevationDrawer(this, section2);
-				smartGlideElevationDrawer.DrawFront(drawer, num, 0f);
-				num += section2.GetHeight() + section2.Carriage.SectionOffset;
+				smartGlideElevationDrawer = new SmartGlideElevationDrawer(this, lastRowSection);
+				smartGlideElevationDrawer.DrawFront(drawer, offset, 0f);
+				offset += lastRowSection.GetHeight() + lastRowSection.Carriage.SectionOffset;
 			}
 			CanvasOptions.Main.Show();
 			drawer.Restore();
@@ -653,35 +653,35 @@ namespace Tortatia.MoSystems.SmartGlide
 			// In cabinet style (distance 1) the margin is 5 + 0, doubled to 10. In SmartShelf it
 			// is 5 - 2 = 3, doubled to 6. With cabinet style, a height of 40 and no doors, the
 			// width is 10 + 25 + 40 + 55 = 130. Doors add another 25 + 40.
-			float num = 5f;
-			num += this.GetDistance() * 2f - 2f;
-			num += num;
-			num += 25f;
-			num += section.Height;
+			float width = 5f;
+			width += this.GetDistance() * 2f - 2f;
+			width += width;
+			width += 25f;
+			width += section.Height;
 			if (section.CabinetDoors.Value)
 			{
-				num += 25f;
-				num += section.Height;
+				width += 25f;
+				width += section.Height;
 			}
-			num += 55f;
-			return new RectangleF(0f, 0f, num, section.ShelvingHeight.Value + 5f);
+			width += 55f;
+			return new RectangleF(0f, 0f, width, section.ShelvingHeight.Value + 5f);
 		}
 
 		public float GetLengthAisle()
 		{
-			float num = 0f;
+			float sectionsLength = 0f;
 			if (this.MobileCarriage(0) == null)
 			{
-				return this.GetLengthRails() - num;
+				return this.GetLengthRails() - sectionsLength;
 			}
 			foreach (Section section in this.MobileCarriage(0).Sections)
 			{
 				// Each mobile section takes its height plus 0.625 on each side plus a 0.5 gap,
 				// which is height + 1.75. Sections of 36 and 36 on a rail of 76 leave an aisle of
 				// 76 - 75.5 = 0.5.
-				num += 0.625f + section.Height + 0.625f + 0.5f;
+				sectionsLength += 0.625f + section.Height + 0.625f + 0.5f;
 			}
-			return this.GetLengthRails() - num;
+			return this.GetLengthRails() - sectionsLength;
 		}
 
 		public override Shelf GetTopShelf(Section section)
@@ -937,11 +937,11 @@ namespace Tortatia.MoSystems.SmartGlide
 				}
 				if (carriage.IsMobile)
 				{
-					foreach (Section section3 in carriage.Sections)
+					foreach (Section mobileSection in carriage.Sections)
 					{
-						section3.NoBase = true;
-						section3.ExtraLeft = 0f;
-						section3.ExtraRight = 0f;
+						mobileSection.NoBase = true;
+						mobileSection.ExtraLeft = 0f;
+						mobileSection.ExtraRight = 0f;
 					}
 				}
 				return;
@@ -954,12 +954,12 @@ namespace Tortatia.MoSystems.SmartGlide
 			{
 				carriage.ExtraFront = 0f;
 				carriage.ExtraBack = 0f;
-				foreach (Section section2 in carriage.Sections)
+				foreach (Section mobileSection in carriage.Sections)
 				{
 					// The 0.625 on each side of a mobile SmartShelf section is the same offset the
 					// 3D view applies before drawing the frames.
-					section2.ExtraLeft = 0.625f;
-					section2.ExtraRight = 0.625f;
+					mobileSection.ExtraLeft = 0.625f;
+					mobileSection.ExtraRight = 0.625f;
 				}
 			}
 			switch (this.SmartGlideRails)
@@ -969,11 +969,11 @@ namespace Tortatia.MoSystems.SmartGlide
 				{
 					return;
 				}
-				foreach (Section section4 in carriage.Sections)
+				foreach (Section fixedSection in carriage.Sections)
 				{
 					// The fixed SmartShelf carriage on a plywood floor gets a 3-high kick strip,
 					// and its shelving is raised by 2. On floor-mounted rails it is raised by 1.
-					section4.KickStrip.SetCustomValue(new KickStripOption
+					fixedSection.KickStrip.SetCustomValue(new KickStripOption
 					{
 						Exists = true,
 						Height = 3f
@@ -1090,17 +1090,17 @@ namespace Tortatia.MoSystems.SmartGlide
 		{
 			// The rail length is the floor sections plus 2. For example, floor sections 38 and 36
 			// give 76.
-			float num = 2f;
-			foreach (float num2 in this.Floor.Sections)
+			float length = 2f;
+			foreach (float floorSection in this.Floor.Sections)
 			{
-				num += num2;
+				length += floorSection;
 			}
-			return num;
+			return length;
 		}
 
-		private static bool IsCovering(float telleTra, float mobileWidth, float fixedX, float fixedWidth)
+		private static bool IsCovering(float mobileX, float mobileWidth, float fixedX, float fixedWidth)
 		{
-			return MathService.IsBMaskA(fixedX, fixedWidth, telleTra, mobileWidth);
+			return MathService.IsBMaskA(fixedX, fixedWidth, mobileX, mobileWidth);
 		}
 
 		private void ShowAllSectionDimensions()
@@ -1171,11 +1171,11 @@ namespace Tortatia.MoSystems.SmartGlide
 			{
 				drawer.Translate(0.0, (double)this.GetDistance(), 0.0);
 			}
-			float num = 0f;
+			float offset = 0f;
 			foreach (Section section in carriage.Sections)
 			{
 				drawer.Save();
-				drawer.Translate(0.0, (double)num, 0.0);
+				drawer.Translate(0.0, (double)offset, 0.0);
 				if (this.SmartGlideShelving() == SmartGlideSystem.SmartGlideShelvingEnum.SmartShelf)
 				{
 					SmartShelfShelving.RenderFrames(drawer, section);
@@ -1193,7 +1193,7 @@ namespace Tortatia.MoSystems.SmartGlide
 				drawer.DrawCube((double)section.GetShelfDepth(), 0.0, 1.5, 1.5, (double)section.Height, 0.10000000149011612);
 				drawer.DrawCube((double)(section.GetShelfDepth() + 1.5f), 0.0, 0.5, 0.10000000149011612, (double)section.Height, 1.0);
 				drawer.Restore();
-				num += section.Height;
+				offset += section.Height;
 			}
 			drawer.Restore();
 			return carriage.GetCarriageWidth();
@@ -1201,16 +1201,16 @@ namespace Tortatia.MoSystems.SmartGlide
 
 		private void RenderFloor(IDrawer3D drawer)
 		{
-			float num = this.SectionsFixed.Depth;
-			this.RenderMobileFloor(drawer, num, this.SectionsMobileA);
+			float x = this.SectionsFixed.Depth;
+			this.RenderMobileFloor(drawer, x, this.SectionsMobileA);
 			if (!this.MobileB)
 			{
 				return;
 			}
 			// Mobile B's floor starts after mobile A's depth plus the same 2 gap used between
 			// carriages.
-			num += this.SectionsMobileA.Depth + 2f;
-			this.RenderMobileFloor(drawer, num, this.SectionsMobileB);
+			x += this.SectionsMobileA.Depth + 2f;
+			this.RenderMobileFloor(drawer, x, this.SectionsMobileB);
 		}
 
 		private void RenderLateralPanel(IDrawer3D drawer, Section section)
@@ -1254,7 +1254,7 @@ namespace Tortatia.MoSystems.SmartGlide
 		private float RenderMobileSections(IDrawer3D drawer, int mobileCarriage, int supportStyle)
 		{
 			SmartGlideCarriage smartGlideCarriage = new SmartGlideCarriage();
-			float num = 0f;
+			float offset = 0f;
 			Carriage carriage = (from x in this.GetAllRows()
 			where x.IsMobileCarriage()
 			select x).ToList<Row>()[mobileCarriage].Carriages.First;
@@ -1271,10 +1271,10 @@ namespace Tortatia.MoSystems.SmartGlide
 					case SmartGlideSystem.SmartGlideRailsEnum.PlywoodFloor:
 						// A plywood floor lifts the carriage base by 2, and floor-mounted rails by
 						// 0.375.
-						drawer.Translate(0.0, (double)num, 2.0);
+						drawer.Translate(0.0, (double)offset, 2.0);
 						break;
 					case SmartGlideSystem.SmartGlideRailsEnum.FloorMountedRail:
-						drawer.Translate(0.0, (double)num, 0.375);
+						drawer.Translate(0.0, (double)offset, 0.375);
 						break;
 					}
 					break;
@@ -1285,10 +1285,10 @@ namespace Tortatia.MoSystems.SmartGlide
 					switch (this.SmartGlideRails)
 					{
 					case SmartGlideSystem.SmartGlideRailsEnum.PlywoodFloor:
-						drawer.Translate(0.0, (double)num, 2.0);
+						drawer.Translate(0.0, (double)offset, 2.0);
 						break;
 					case SmartGlideSystem.SmartGlideRailsEnum.FloorMountedRail:
-						drawer.Translate(0.0, (double)num, 0.375);
+						drawer.Translate(0.0, (double)offset, 0.375);
 						break;
 					}
 					break;
@@ -1330,7 +1330,7 @@ namespace Tortatia.MoSystems.SmartGlide
 				}
 				case 1:
 				{
-					float num2 = 0f;
+					float postDrop = 0f;
 					drawer.DrawCube(0.0, 0.0, 0.0, 4.0, 3.0, 3.0);
 					// Support style 1 draws a handle bar at each end of the section, reaching 8 in
 					// front of mobile A's depth.
@@ -1340,16 +1340,16 @@ namespace Tortatia.MoSystems.SmartGlide
 					case SmartGlideSystem.SmartGlideRailsEnum.PlywoodFloor:
 						// The post drops deeper on floor-mounted rails (5) than on plywood (3),
 						// and is always 2 longer than the drop.
-						num2 = 3f;
+						postDrop = 3f;
 						break;
 					case SmartGlideSystem.SmartGlideRailsEnum.FloorMountedRail:
-						num2 = 5f;
+						postDrop = 5f;
 						break;
 					}
-					drawer.DrawCylinder(-this.SectionsMobileA.Depth - 6.5f, 1.5f, -num2, 1f, 1f, num2 + 2f);
+					drawer.DrawCylinder(-this.SectionsMobileA.Depth - 6.5f, 1.5f, -postDrop, 1f, 1f, postDrop + 2f);
 					drawer.DrawCube(0.0, (double)(section.Height - 3f), 0.0, 4.0, 3.0, 3.0);
 					drawer.DrawCube((double)(-this.SectionsMobileA.Depth - 8f), (double)(section.Height - 3f), 0.5, (double)(this.SectionsMobileA.Depth + 12f), 2.0, 2.5);
-					drawer.DrawCylinder(-this.SectionsMobileA.Depth - 6.5f, section.Height - 2.5f, -num2, 1f, 1f, num2 + 2f);
+					drawer.DrawCylinder(-this.SectionsMobileA.Depth - 6.5f, section.Height - 2.5f, -postDrop, 1f, 1f, postDrop + 2f);
 					break;
 				}
 				}
@@ -1359,12 +1359,12 @@ namespace Tortatia.MoSystems.SmartGlide
 				{
 					if (smartGlideSystemShelving == SmartGlideSystem.SmartGlideShelvingEnum.SmartShelf)
 					{
-						num += section.Height + 1.25f + carriage.SectionOffset;
+						offset += section.Height + 1.25f + carriage.SectionOffset;
 					}
 				}
 				else
 				{
-					num += section.Height + carriage.SectionOffset;
+					offset += section.Height + carriage.SectionOffset;
 				}
 			}
 			return carriage.GetCarriageWidth();
@@ -1373,12 +1373,12 @@ namespace Tortatia.MoSystems.SmartGlide
 		private void RenderMobileStandardFloor(IDrawer3D drawer, float x, SmartGlideSections mobileSections)
 		{
 			SmartGlideFloorMobile smartGlideFloorMobile = new SmartGlideFloorMobile();
-			float num = 0f;
-			foreach (float num2 in this.Floor.Sections)
+			float offset = 0f;
+			foreach (float floorSection in this.Floor.Sections)
 			{
-				smartGlideFloorMobile.SetSize(num2, mobileSections.Depth, -1f);
-				smartGlideFloorMobile.Render(drawer, x, num, 0f);
-				num += num2;
+				smartGlideFloorMobile.SetSize(floorSection, mobileSections.Depth, -1f);
+				smartGlideFloorMobile.Render(drawer, x, offset, 0f);
+				offset += floorSection;
 			}
 		}
 
@@ -1386,19 +1386,19 @@ namespace Tortatia.MoSystems.SmartGlide
 		{
 			// The mobile carriage is placed after the fixed width plus a 2 gap. The second mobile
 			// carriage is drawn only when a second mobile row exists, with another 2 gap.
-			float num = this.RenderFixedSections(drawer);
-			num += 2f;
+			float x = this.RenderFixedSections(drawer);
+			x += 2f;
 			drawer.Save();
-			drawer.Translate((double)num, 0.0, 0.0);
-			num += this.RenderMobileSections(drawer, 0, 0);
+			drawer.Translate((double)x, 0.0, 0.0);
+			x += this.RenderMobileSections(drawer, 0, 0);
 			drawer.Restore();
-			num += 2f;
+			x += 2f;
 			if (base.ManagerRows.GetRows(RowFilterEnum.MOBILE).GetSafe(1) == null)
 			{
 				return;
 			}
 			drawer.Save();
-			drawer.Translate((double)num, 0.0, 0.0);
+			drawer.Translate((double)x, 0.0, 0.0);
 			this.RenderMobileSections(drawer, 1, 1);
 			drawer.Restore();
 		}
