@@ -981,21 +981,21 @@ namespace Tortatia.MoSystems.Pullout
 
         private void DrawLayoutMeshes(IGraphics2D G)
         {
-            foreach (float num in GenericService.GetFloatsCount(0, GetMeshOffset(), RailsCount.Value))
+            foreach (float y in GenericService.GetFloatsCount(0, GetMeshOffset(), RailsCount.Value))
             {
-                DrawPlan_Mesh(G, 0, num, ShelvingWidthLeft.Value);
+                DrawPlan_Mesh(G, 0, y, ShelvingWidthLeft.Value);
                 if (this.DualShelving)
                 {
-                    DrawPlan_Mesh(G, GetLeftWidth() + AisleWidth.Value, num, this.ShelvingWidthRight.Value);
+                    DrawPlan_Mesh(G, GetLeftWidth() + AisleWidth.Value, y, this.ShelvingWidthRight.Value);
                 }
             }
         }
 
         private void DrawLayoutRails(IGraphics2D G)
         {
-            foreach (float num in GenericService.GetFloatsCount(0, GetMeshOffset(), RailsCount.Value))
+            foreach (float y in GenericService.GetFloatsCount(0, GetMeshOffset(), RailsCount.Value))
             {
-                DrawPlan_Rail(G, 0, num);
+                DrawPlan_Rail(G, 0, y);
             }
         }
 
@@ -1041,15 +1041,15 @@ namespace Tortatia.MoSystems.Pullout
             // The first pass draws the sections end to end. The second pass places a joint after
             // each section except the last, where the running total reaches Length.
             float _offset = 0f;
-            foreach (float num in brace.Lengths)
+            foreach (float length in brace.Lengths)
             {
-                G.DrawRectangle(brace.X + _offset, brace.Y - 0.5f, num, 1, Color.Black, Color.FromArgb(200, Color.DarkOrange));
-                _offset += num;
+                G.DrawRectangle(brace.X + _offset, brace.Y - 0.5f, length, 1, Color.Black, Color.FromArgb(200, Color.DarkOrange));
+                _offset += length;
             }
             _offset = 0f;
-            foreach (float num2 in brace.Lengths)
+            foreach (float length in brace.Lengths)
             {
-                _offset += num2;
+                _offset += length;
                 if (_offset == brace.Length)
                 {
                     return;
@@ -1062,10 +1062,10 @@ namespace Tortatia.MoSystems.Pullout
         {
             // The same Length - depth shift as RenderThread aligns the thread circles within the
             // rotated brace frame.
-            float num = brace.Length - GetSystemDepth();
-            foreach (float num2 in brace.Threads)
+            float shift = brace.Length - GetSystemDepth();
+            foreach (float threadPosition in brace.Threads)
             {
-                G.DrawCircle(brace.X + num + num2, brace.Y, 1f, Color.Black, Color.Black);
+                G.DrawCircle(brace.X + shift + threadPosition, brace.Y, 1f, Color.Black, Color.Black);
             }
         }
 
@@ -1101,21 +1101,21 @@ namespace Tortatia.MoSystems.Pullout
         private void DrawLayoutGuide(IGraphics2D G, CeilingSupport.Guide guide)
         {
             float _offset = 0f;
-            float num;
+            float length;
             for (int i = 0; i < guide.Lengths.Count; i++)
             {
-                num = guide.Lengths[i];
-                G.DrawRectangle(guide.X + _offset, guide.Y - 0.2f, num, 0.4f, Color.Black, Color.FromArgb(100, Color.DarkGreen));
-                _offset += num;
+                length = guide.Lengths[i];
+                G.DrawRectangle(guide.X + _offset, guide.Y - 0.2f, length, 0.4f, Color.Black, Color.FromArgb(100, Color.DarkGreen));
+                _offset += length;
             }
             _offset = 0f;
             // There is one joint marker between consecutive sections, so Count - 1 markers. A
             // single section draws none.
             for (int j = 0; j < guide.Lengths.Count - 1; j++)
             {
-                num = guide.Lengths[j];
-                G.DrawCircle(guide.X + _offset + num, guide.Y, 1f, Color.Black, Color.FromArgb(200, Color.DarkBlue));
-                _offset += num;
+                length = guide.Lengths[j];
+                G.DrawCircle(guide.X + _offset + length, guide.Y, 1f, Color.Black, Color.FromArgb(200, Color.DarkBlue));
+                _offset += length;
             }
         }
 
