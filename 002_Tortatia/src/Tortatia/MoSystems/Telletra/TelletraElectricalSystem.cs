@@ -496,9 +496,9 @@ namespace Tortatia.MoSystems.Telletra
 
         private static void CalculateExtrusionBumper(NewCarriage newCarriage, BOM quote)
         {
-            double length1 = 0;
-            double length2 = 0;
-            double length3 = 0;
+            double starterLength = 0;
+            double enderLength = 0;
+            double uniqueLength = 0;
             const int secondQuantity = 2;
             const string Extrusion12 = "ELS.SAP.12.{0:NNNDDD}";
             const string Extrusion13 = "ELS.SAP.13.{0:NNNDDD}";
@@ -514,33 +514,33 @@ namespace Tortatia.MoSystems.Telletra
                 switch (qty)
                 {
                     case 1:
-                        length3 = newCarriage.CarriageSections.FirstOrDefault(x => x.Carriage == NewCarriageSection.CarriageEnum.UNIQUE).GetLength() - 3;
-                        quote.AddProduct(2, BOM.Format(Extrusion13, length3), "", "");
+                        uniqueLength = newCarriage.CarriageSections.FirstOrDefault(x => x.Carriage == NewCarriageSection.CarriageEnum.UNIQUE).GetLength() - 3;
+                        quote.AddProduct(2, BOM.Format(Extrusion13, uniqueLength), "", "");
                         return;
                     case 2:
-                        length1 = newCarriage.CarriageSections.FirstOrDefault(x => x.Carriage == NewCarriageSection.CarriageEnum.STARTER).GetLength() - 1.5;
-                        length2 = newCarriage.CarriageSections.FirstOrDefault(x => x.Carriage == NewCarriageSection.CarriageEnum.ENDER).GetLength() - 1.5;
-                        quote.AddProduct(secondQuantity, BOM.Format(Extrusion12, length1), "", "");
-                        quote.AddProduct(secondQuantity, BOM.Format(Extrusion10, length2), "", "");
+                        starterLength = newCarriage.CarriageSections.FirstOrDefault(x => x.Carriage == NewCarriageSection.CarriageEnum.STARTER).GetLength() - 1.5;
+                        enderLength = newCarriage.CarriageSections.FirstOrDefault(x => x.Carriage == NewCarriageSection.CarriageEnum.ENDER).GetLength() - 1.5;
+                        quote.AddProduct(secondQuantity, BOM.Format(Extrusion12, starterLength), "", "");
+                        quote.AddProduct(secondQuantity, BOM.Format(Extrusion10, enderLength), "", "");
                         // Each end length is quoted in both profile 10 and profile 12, two of
                         // each.
-                        quote.AddProduct(secondQuantity, BOM.Format(Extrusion10, length1), "", "");
-                        quote.AddProduct(secondQuantity, BOM.Format(Extrusion12, length2), "", "");
+                        quote.AddProduct(secondQuantity, BOM.Format(Extrusion10, starterLength), "", "");
+                        quote.AddProduct(secondQuantity, BOM.Format(Extrusion12, enderLength), "", "");
                         return;
                 }
                 return;
             }
 
-            length1 = newCarriage.CarriageSections.FirstOrDefault(x => x.Carriage == NewCarriageSection.CarriageEnum.STARTER).GetLength() - 1.5;
-            length2 = newCarriage.CarriageSections.FirstOrDefault(x => x.Carriage == NewCarriageSection.CarriageEnum.ENDER).GetLength() - 1.5;
-            var length = newCarriage.CarriageSections.Where(x => x.Carriage == NewCarriageSection.CarriageEnum.ADDER).ToList();
-            quote.AddProduct(secondQuantity, BOM.Format(Extrusion12, length1), "", "");
-            quote.AddProduct(secondQuantity, BOM.Format(Extrusion10, length2), "", "");
-            quote.AddProduct(secondQuantity, BOM.Format(Extrusion10, length1), "", "");
-            quote.AddProduct(secondQuantity, BOM.Format(Extrusion12, length2), "", "");
-            foreach (var len in length)
+            starterLength = newCarriage.CarriageSections.FirstOrDefault(x => x.Carriage == NewCarriageSection.CarriageEnum.STARTER).GetLength() - 1.5;
+            enderLength = newCarriage.CarriageSections.FirstOrDefault(x => x.Carriage == NewCarriageSection.CarriageEnum.ENDER).GetLength() - 1.5;
+            var adderSections = newCarriage.CarriageSections.Where(x => x.Carriage == NewCarriageSection.CarriageEnum.ADDER).ToList();
+            quote.AddProduct(secondQuantity, BOM.Format(Extrusion12, starterLength), "", "");
+            quote.AddProduct(secondQuantity, BOM.Format(Extrusion10, enderLength), "", "");
+            quote.AddProduct(secondQuantity, BOM.Format(Extrusion10, starterLength), "", "");
+            quote.AddProduct(secondQuantity, BOM.Format(Extrusion12, enderLength), "", "");
+            foreach (var adderSection in adderSections)
             {
-                quote.AddProduct(secondQuantity, BOM.Format(Extrusion11, len.GetLength()), "", "");
+                quote.AddProduct(secondQuantity, BOM.Format(Extrusion11, adderSection.GetLength()), "", "");
             }
         }
     }

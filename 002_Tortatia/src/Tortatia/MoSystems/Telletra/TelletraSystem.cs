@@ -596,21 +596,21 @@ namespace Tortatia.MoSystems.Telletra
 
         protected override void OnDrawRail(IGraphics2D drawer, float x, float y, bool showDimensions)
         {
-            var num = 0f;
+            var previousPosition = 0f;
             var sRailLength = GetRailLength();
             x += GetRailOffset();
             foreach (var rail in Rails)
             {
                 rail.DrawRail(drawer, x, y, sRailLength, Rails.IndexOf(rail) == 0);
                 // Connecting lines are drawn only when there is a floor and a previous rail
-                // exists. num is zero before the first rail, and also when a rail really sits at
+                // exists. previousPosition is zero before the first rail, and also when a rail really sits at
                 // 0.
-                if (GeneralOption.FloorOption.Exists && MathService.NotEquals(num, 0f))
+                if (GeneralOption.FloorOption.Exists && MathService.NotEquals(previousPosition, 0f))
                 {
-                    drawer.DrawLine(x + sRailLength, y + rail.Position, x + sRailLength, y + num);
-                    drawer.DrawLine(x, y + rail.Position, x, y + num);
+                    drawer.DrawLine(x + sRailLength, y + rail.Position, x + sRailLength, y + previousPosition);
+                    drawer.DrawLine(x, y + rail.Position, x, y + previousPosition);
                 }
-                num = rail.Position;
+                previousPosition = rail.Position;
             }
             var view = RoomView.Current;
             if ((view == RoomView.View.Plywood || view == RoomView.View.Rails) && Rails.Count == 0)
@@ -817,20 +817,20 @@ namespace Tortatia.MoSystems.Telletra
         /// </summary>
         private static float GetGroutBag(Rail rail, float railLength)
         {
-            float num;
+            float bags;
             if (rail.HasAntiTip)
             {
-                num = railLength / 12f / 25f * 2f;
+                bags = railLength / 12f / 25f * 2f;
             }
             else
             {
-                num = railLength / 12f / 25f * 1f;
+                bags = railLength / 12f / 25f * 1f;
             }
             if (rail.HasSmartTrack)
             {
-                num += railLength / 12f / 25f * 3.3f;
+                bags += railLength / 12f / 25f * 3.3f;
             }
-            return num;
+            return bags;
         }
 
         /// <summary>
@@ -1214,11 +1214,11 @@ namespace Tortatia.MoSystems.Telletra
             }
             Rails.Clear();
             newCarriage.Build();
-            foreach (var num2 in newCarriage.Rails)
+            foreach (var position in newCarriage.Rails)
             {
                 Rails.Add(new Rail
                 {
-                    Position = num2
+                    Position = position
                 });
             }
             InitializeAntiTips();
@@ -1294,25 +1294,25 @@ namespace Tortatia.MoSystems.Telletra
             var carriageWidth = carriage.GetCarriageWidth();
             var code = $"00.320.024/{carriageWidth}";
             var comment = string.Format(Globalization.GetDocumentText("MECH. FOOT LOCK ASS'Y {0}"), UnitSystem.Measure.Format(carriageWidth));
-            var num2 = 0;
+            var tier = 0;
             var length = carriage.CarriageLength.Value.Length;
-            // These three ranges cover every length with no overlap, so num2 is always 1, 2 or 3.
+            // These three ranges cover every length with no overlap, so tier is always 1, 2 or 3.
             if (length <= 180f)
             {
-                num2 = 1;
+                tier = 1;
             }
             if (length > 180f && length < 420f)
             {
-                num2 = 2;
+                tier = 2;
             }
             if (length >= 420f)
             {
-                num2 = 3;
+                tier = 3;
             }
             // The price is the carriage length in feet, times 2, times 10.5, plus 900 per tier.
             // The tiers are 1 up to 180, 2 for 181 to 419, and 3 from 420. Example: length 240
             // gives 20 × 2 × 10.5 + 2 × 900 = 2220.
-            var price = carriage.CarriageLength.Value.Length / 12f * 2f * 10.5f + num2 * 900;
+            var price = carriage.CarriageLength.Value.Length / 12f * 2f * 10.5f + tier * 900;
             quote.AddDirectProduct(1, code, comment, "ME", price, 0, "");
         }
 
