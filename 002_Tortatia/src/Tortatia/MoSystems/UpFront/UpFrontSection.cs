@@ -81,8 +81,8 @@ namespace Tortatia.MoSystems.UpFront
 
         public void DrawSide(IGraphics2D drawer, FrontRearPanel panel, float x, float y, bool sideA)
         {
-            float width1 = GetSection().Carriage.CarriageHeight();
-            float width2 = GetUpFrontDepth();
+            float carriageHeight = GetSection().Carriage.CarriageHeight();
+            float upFrontDepth = GetUpFrontDepth();
             float height = GetUpFrontHeight();
             float frontRearPanelDepth = panel.GetDepth();
 
@@ -96,9 +96,9 @@ namespace Tortatia.MoSystems.UpFront
             }
 
             // Shifted left by the front/rear panel depth so the section sits outside the panel.
-            drawer.DrawRectangle(x - frontRearPanelDepth, y, width2, height, Color.Black, System.Drawing.Color.White);
+            drawer.DrawRectangle(x - frontRearPanelDepth, y, upFrontDepth, height, Color.Black, System.Drawing.Color.White);
 
-            UpFrontDrawer2D.DrawSide(drawer, x - frontRearPanelDepth, y, width2, width1, panel.Depth);
+            UpFrontDrawer2D.DrawSide(drawer, x - frontRearPanelDepth, y, upFrontDepth, carriageHeight, panel.Depth);
 
             drawer.Restore();
         }
