@@ -809,9 +809,9 @@ namespace Tortatia.MoSystems.QuadraL
 			}
 			return sizes;
 		}
-		private static bool IsCovering(float telleTra, float mobileWidth, float fixedX, float fixedWidth)
+		private static bool IsCovering(float mobileX, float mobileWidth, float fixedX, float fixedWidth)
 		{
-			return MathService.IsBMaskA(fixedX, fixedWidth, telleTra, mobileWidth);
+			return MathService.IsBMaskA(fixedX, fixedWidth, mobileX, mobileWidth);
 		}
 		private static string SectionPrefix(Section section, bool hasPrefix)
 		{
