@@ -30,7 +30,7 @@ namespace Tortatia.MoSystems.Electrical
             G.Save();
 
             // Works in coordinates local to the section; Save and Restore undo the translation.
-            G.TranslateRotate((float)x, (float)y, 0);
+            G.TranslateRotate(x, y, 0);
 
             // On side B the sensors sit at x 5 and 9 from the left; otherwise they are mirrored
             // from the right edge, with each 4 wide.

@@ -20,12 +20,12 @@ namespace Tortatia.MoSystems.UpFront
       // Places the top member 1 below panel.Height so it stays within the panel's height.
       float _ThicknessNya = -1;
 
-      drawer.DrawCube(0, -_Depth, (float) (panel.Height + _ThicknessNya), (float) (_Width), (float) (_UpDepth), 1);
-      drawer.DrawCube(0, -_Depth, 0, (float) (_Width), (float) (_UpDepth), 1);
-      drawer.DrawCube(0, -_Depth, 0, 1, (float) (_UpDepth), panel.Height);
-      drawer.DrawCube(_Width - 1, -_Depth, 0, 1, (float) (_UpDepth), panel.Height);
+      drawer.DrawCube(0, -_Depth, panel.Height + _ThicknessNya, _Width, _UpDepth, 1);
+      drawer.DrawCube(0, -_Depth, 0, _Width, _UpDepth, 1);
+      drawer.DrawCube(0, -_Depth, 0, 1, _UpDepth, panel.Height);
+      drawer.DrawCube(_Width - 1, -_Depth, 0, 1, _UpDepth, panel.Height);
       // The middle rail sits at a fixed 36 here, unlike the 2D view, which uses GetPositionY.
-      drawer.DrawCube(1, -_Depth, 36, (float) (_Width - 2), (float) (_UpDepth), 6.8125);
+      drawer.DrawCube(1, -_Depth, 36, _Width - 2, _UpDepth, 6.8125);
 
       drawer.Save();
       drawer.Translate(0, -panel.Depth, 1.25f);

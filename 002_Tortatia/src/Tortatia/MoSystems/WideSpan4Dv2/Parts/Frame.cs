@@ -50,9 +50,9 @@ namespace Tortatia.MoSystems.WideSpan4Dv2.Parts
         {
             // The section's height becomes the frame's width, which sets the spacing of the two
             // side-view posts.
-            Width = (float)section.Height;
-            Depth = (float)section.Carriage.GetCarriageWidth();
-            Height = (float)section.ShelvingHeight.Value;
+            Width = section.Height;
+            Depth = section.Carriage.GetCarriageWidth();
+            Height = section.ShelvingHeight.Value;
             // Two sections give one diagonal per half of the frame above the first line.
             SecCount = 2;
         }
