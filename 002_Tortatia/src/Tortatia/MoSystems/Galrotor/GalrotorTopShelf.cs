@@ -171,15 +171,15 @@ public class GalrotorTopShelf : GalrotorShelf, IProduct2
          else
          {
             // The combined depth is both faces plus 3/8.
-            var temp = leftShelfDepth + rightShelfDepth + 0.375f;
-            result.Add(BOM.Format("ACTD{0:8TH}.{1:8TH}{2}A", sectionHeight, temp, bookCode));
+            var combinedDepth = leftShelfDepth + rightShelfDepth + 0.375f;
+            result.Add(BOM.Format("ACTD{0:8TH}.{1:8TH}{2}A", sectionHeight, combinedDepth, bookCode));
          }
       }
       else
       {
-         var adjust2 = 1f;
+         var depthAdjust = 1f;
          // For a single face, the depth is the carriage width plus the extra panels minus 1.
-         var finalDepth = GenericService.Fix(carriageWidth + bothExtraWidth - adjust2);
+         var finalDepth = GenericService.Fix(carriageWidth + bothExtraWidth - depthAdjust);
          if (section.ShelvingHeight.Value > 66)
          {
             result.Add(BOM.Format("ACTS{0:8TH}.{1:8TH}{2}A", sectionHeight, finalDepth, bookCode));

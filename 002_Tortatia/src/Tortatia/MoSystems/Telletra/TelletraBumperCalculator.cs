@@ -47,13 +47,13 @@ public class TelletraBumperCalculator
 	private static String GetBumperProduct(Carriage carriage, float bumperSize, bool newBumpers)
 	{
 		var mechanicalSafetyBrake = HasMechanicalSafetyBrake(carriage);
-		var bumperSize2 = GetBumperSize(bumperSize);
+		var bumperSizeCode = GetBumperSize(bumperSize);
 		// Only the new bumper part numbers carry the ".MS" suffix; the older "BUMPS." parts ignore
 		// the brake.
 		var suffix = mechanicalSafetyBrake ? ".MS" : "";
 		if (newBumpers)
-			return "MOCBUMPS." + bumperSize2 + suffix;
-		return "BUMPS." + bumperSize2;
+			return "MOCBUMPS." + bumperSizeCode + suffix;
+		return "BUMPS." + bumperSizeCode;
 	}
 
 	private static bool HasMechanicalSafetyBrake(Carriage carriage)

@@ -959,14 +959,14 @@ namespace Tortatia.MoSystems.Telletra
             var length = extraFrontBack + lastCarriage.GetCarriageLengthInches() + extraFrontBack;
             var distance = GetCarriageBackDistance();
 
-            var telletraFloor2 = new TelletraFloor();
-            telletraFloor2.Width = 47.375f;
-            telletraFloor2.Y = py;
+            var lastFloor = new TelletraFloor();
+            lastFloor.Width = 47.375f;
+            lastFloor.Y = py;
             // The height runs from the last rail's back edge to the full carriage depth plus the
             // back clearance. It is measured from the same origin as py, so py is subtracted.
-            telletraFloor2.Height = length - py + distance;
-            telletraFloor2.Correct();
-            floors.Add(telletraFloor2);
+            lastFloor.Height = length - py + distance;
+            lastFloor.Correct();
+            floors.Add(lastFloor);
             return floors;
         }
 
