@@ -765,14 +765,14 @@ namespace Tortatia.MoSystems.ArtRack
 
         private void DrawFrontRails(IGraphics2D G)
         {
-            G.DrawRectangle(-5.0000, 0, 32.21f, 1.375, Color.Black, Color.White);
+            G.DrawRectangle(-5.0000, 0, 32.21f, RAIL_HEIGHT, Color.Black, Color.White);
         }
 
         private void DrawFrontTrolley(IGraphics2D G)
         {
             G.DrawCircle(4f, RAIL_HEIGHT, 2f, Color.Black, Color.Black);
             G.DrawCircle(18.210f, RAIL_HEIGHT, 2f, Color.Black, Color.Black);
-            G.DrawRectangle(0, 0, 22.21f, 4.5, Color.Black, Color.White);
+            G.DrawRectangle(0, 0, TROLLEY_WIDTH, TROLLEY_HEIGHT, Color.Black, Color.White);
         }
 
         private void DrawSideCarriage(IGraphics2D G)

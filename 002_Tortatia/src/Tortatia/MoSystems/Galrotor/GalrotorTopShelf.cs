@@ -126,7 +126,7 @@ public class GalrotorTopShelf : GalrotorShelf, IProduct2
       bracket1.SetSize(0, Depth, 0);
       drawing.PushContext();
       // Everything is drawn 1.5 lower, so the top sits under the origin.
-      drawing.Translate(0, 0, -1.5f);
+      drawing.Translate(0, 0, -DefaultThickness);
       drawing.AddDrawing(bracket1.CreateDefaultDrawing(), GetRightOffset(), 0, 0);
       drawing.AddDrawing(shelf0.CreateDefaultDrawing(), GetLeftOffset(), 0, 0);
       // The left bracket is placed just outside the shelf's left edge, using the bracket's own
@@ -137,7 +137,7 @@ public class GalrotorTopShelf : GalrotorShelf, IProduct2
    }
    protected override void DrawFrontStandard(IGraphics2D g, float x, float y, float depth)
    {
-      g.DrawRectangle(x + 1, y - DefaultThickness, Shelf.Depth, 1.5f, global::System.Drawing.Color.Black, global::System.Drawing.Color.LightGray);
+      g.DrawRectangle(x + 1, y - DefaultThickness, Shelf.Depth, DefaultThickness, global::System.Drawing.Color.Black, global::System.Drawing.Color.LightGray);
       g.DrawRectangle(x + 1, y - DefaultThickness - DefaultThickness, 1.5f, 1.5f, global::System.Drawing.Color.Black, global::System.Drawing.Color.LightGray);
    }
 
