@@ -143,8 +143,8 @@ namespace Tortatia.MoSystems.CabinetStyle
     {
       GenericCollection<float> lst = new GenericCollection<float>();
       // Every whole inch from 32 to 88 inclusive, giving 57 heights.
-      for (float tmp = 32; tmp <= 88; tmp++)
-        lst.Add(tmp);
+      for (float height = 32; height <= 88; height++)
+        lst.Add(height);
       return lst;
     }
     public override IEnumerable<Shelf> GetAvailableShelfs()

@@ -102,12 +102,12 @@ namespace Tortatia.MoSystems.SmartShelf
             // field by field so callers holding this instance see the change.
             if (WelderCondition)
             {
-                var TmpOption = supportOption.FullDepth ? ShelfSupportOption.FullDepthHooked() : ShelfSupportOption.BackToBackHooked();
-                supportOption.SupportType = TmpOption.SupportType;
-                supportOption.FullDepth   = TmpOption.FullDepth;
-                supportOption.SlotSize    = TmpOption.SlotSize;
-                supportOption.HasGauge    = TmpOption.HasGauge;
-                supportOption.Gauge       = TmpOption.Gauge;
+                var hookedOption = supportOption.FullDepth ? ShelfSupportOption.FullDepthHooked() : ShelfSupportOption.BackToBackHooked();
+                supportOption.SupportType = hookedOption.SupportType;
+                supportOption.FullDepth   = hookedOption.FullDepth;
+                supportOption.SlotSize    = hookedOption.SlotSize;
+                supportOption.HasGauge    = hookedOption.HasGauge;
+                supportOption.Gauge       = hookedOption.Gauge;
             }
         }
 

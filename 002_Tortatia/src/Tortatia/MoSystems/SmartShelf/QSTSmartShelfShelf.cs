@@ -263,11 +263,11 @@ namespace Tortatia.MoSystems.SmartShelf
             float WIDTH = Thickness + ExtraZoneThickness;
             float BACK_HEIGHT = Thickness + GetBackHeight();
             float FRONT_STOP_HEIGHT = GetFrontStopHeight();
-            float DIVIDER_HEIGTH = HasDividers && !isSide ? GetDividerHeight() : 0;
-            float tmp = Math.Max(WIDTH, BACK_HEIGHT);
-            tmp = Math.Max(tmp, FRONT_STOP_HEIGHT);
-            tmp = Math.Max(tmp, DIVIDER_HEIGTH);
-            return new RectangleF(0, 0, 1, tmp);
+            float DIVIDER_HEIGHT = HasDividers && !isSide ? GetDividerHeight() : 0;
+            float height = Math.Max(WIDTH, BACK_HEIGHT);
+            height = Math.Max(height, FRONT_STOP_HEIGHT);
+            height = Math.Max(height, DIVIDER_HEIGHT);
+            return new RectangleF(0, 0, 1, height);
         }
 
         protected override string ProductCode()
