@@ -127,7 +127,7 @@ namespace Tortatia.MoSystems.QuadraL
 				case QuadraLShelvingEnum.SmartShelf:
 				{
 					quote.PushDefaultColor(GetShelvingColor());
-					CalculateSmarthShelfShelving(quote, FixedCarriage());
+					CalculateSmartShelfShelving(quote, FixedCarriage());
 					// Glides come in pairs at every frame, and a carriage with n sections has n +
 					// 1 frames. For example, 3 sections need 8 glides.
 					quote.AddProduct((FixedCarriage().Sections.Count + 1) * 2, "QS.ZGLIDE");
@@ -143,7 +143,7 @@ namespace Tortatia.MoSystems.QuadraL
 					AddQuadralSmartShelfFloor(quote, MobileCarriage(0), true);
 					AddQuadralSmartShelfCarriage(quote, MobileCarriage(0));
 					quote.PushDefaultColor(GetShelvingColor());
-					CalculateSmarthShelfShelving(quote, MobileCarriage(0));
+					CalculateSmartShelfShelving(quote, MobileCarriage(0));
 					quote.PopDefaultColor();
 
 					if(MobileLateralPanel)
@@ -154,7 +154,7 @@ namespace Tortatia.MoSystems.QuadraL
 					if(MobileCarriage(1) != null)
 					{
 						quote.PushDefaultColor(GetShelvingColor());
-						CalculateSmarthShelfShelving(quote, MobileCarriage(1));
+						CalculateSmartShelfShelving(quote, MobileCarriage(1));
 						quote.PopDefaultColor();
 						AddQuadralSmartShelfFloor(quote, MobileCarriage(1), false);
 						AddQuadralSmartShelfCarriage(quote, MobileCarriage(1));
@@ -604,18 +604,18 @@ namespace Tortatia.MoSystems.QuadraL
 			}
 
 		}
-		private void CalculateSmarthShelfShelving(BOM quote, Carriage carriage)
+		private void CalculateSmartShelfShelving(BOM quote, Carriage carriage)
 		{
 			if(carriage.IsMobile)
 			{
-				CalculateSmarthShelfShelvingMobile(quote, carriage);
+				CalculateSmartShelfShelvingMobile(quote, carriage);
 			}
 			else
 			{
 				CalculateShelving(quote, carriage, true);
 			}
 		}
-		private void CalculateSmarthShelfShelvingMobile(BOM quote, Carriage carriage)
+		private void CalculateSmartShelfShelvingMobile(BOM quote, Carriage carriage)
 		{
 			FrameSection frameSection = FrameService.Build(carriage)[0];
 			for(int i=0; i<(carriage.Sections.Count)*2; i++)

@@ -323,7 +323,7 @@ namespace Tortatia.MoSystems.SmartGlide
 			float fixedShelfDepth = this.FixedCarriage().ShelfDepth.Value;
 			float frontMobileShelvingHeight = this.MobileCarriage(0).ShelvingHeight.Value;
 			quote.PushDefaultColor(base.GetShelvingColor());
-			this.CalculateSmarthShelfShelving(quote, this.FixedCarriage());
+			this.CalculateSmartShelfShelving(quote, this.FixedCarriage());
 			// The 0.125 added to the depth appears on every 66.722.418 and 66.722.107 code, for
 			// both the fixed and the mobile carriages.
 			quote.AddProduct(2, BOM.Format("66.722.418.{0:8TH}.{1:0000_8TH}", new object[]
@@ -347,7 +347,7 @@ namespace Tortatia.MoSystems.SmartGlide
 					fixedShelvingHeight
 				}));
 			}
-			this.CalculateSmarthShelfShelving(quote, this.MobileCarriage(0));
+			this.CalculateSmartShelfShelving(quote, this.MobileCarriage(0));
 			foreach (Section frontSection in this.MobileCarriage(0).Sections)
 			{
 				quote.AddProduct(2, BOM.Format("SSPL.100.{0:8TH}", new object[]
@@ -371,7 +371,7 @@ namespace Tortatia.MoSystems.SmartGlide
 			}
 			if (this.MobileCarriage(1) != null)
 			{
-				this.CalculateSmarthShelfShelving(quote, this.MobileCarriage(1));
+				this.CalculateSmartShelfShelving(quote, this.MobileCarriage(1));
 				GenericCollection<Section> sections2 = this.MobileCarriage(1).Sections;
 				float rearMobileShelvingHeight = this.MobileCarriage(1).ShelvingHeight.Value;
 				foreach (Section rearSection in sections2)
@@ -888,17 +888,17 @@ namespace Tortatia.MoSystems.SmartGlide
 			quote.AddProduct(count, this.HasDifferentKeys() ? "QMQLLOCKD" : "QMQLLOCK");
 		}
 
-		private void CalculateSmarthShelfShelving(BOM quote, Carriage carriage)
+		private void CalculateSmartShelfShelving(BOM quote, Carriage carriage)
 		{
 			if (carriage.IsMobile)
 			{
-				this.CalculateSmarthShelfShelvingMobile(quote, carriage);
+				this.CalculateSmartShelfShelvingMobile(quote, carriage);
 				return;
 			}
 			this.CalculateShelving(quote, carriage, true);
 		}
 
-		private void CalculateSmarthShelfShelvingMobile(BOM quote, Carriage carriage)
+		private void CalculateSmartShelfShelvingMobile(BOM quote, Carriage carriage)
 		{
 			FrameSection frameSection = FrameService.Build(carriage)[0];
 			// Two SmartShelf frame sets are added per section, all built from the carriage's first
