@@ -249,24 +249,24 @@ namespace Tortatia.MoSystems.Electrical
 
         private static List<float> GetPositions(float length)
         {
-            List<float> reval = new List<float>();
+            List<float> positions = new List<float>();
             // Number of positions, endpoints included. For example, 100 in gives 3 positions:
             // 0.625, 50 and 96.375.
             int count = (int)MathService.Ceiling(length / DISTANCE_INCHES) + 1;
 
             // The first and last positions are inset by 0.625 in; the last also allows for the 3
             // in detector size.
-            reval.Add(0.625f);
+            positions.Add(0.625f);
 
             // The inner positions are spread evenly over the whole length and do not take the end
             // insets into account.
             for (int ix = 1; ix < count - 1; ix++)
             {
-                reval.Add(ix * (length / (count - 1)));
+                positions.Add(ix * (length / (count - 1)));
             }
-            reval.Add((length - 3) - 0.625f);
+            positions.Add((length - 3) - 0.625f);
 
-            return reval;
+            return positions;
         }
 
         private static bool HasOption(BaseSystem system)

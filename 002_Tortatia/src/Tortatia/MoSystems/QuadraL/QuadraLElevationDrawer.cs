@@ -228,7 +228,7 @@ namespace Tortatia.MoSystems.QuadraL
         {
             // The unshifted X is kept so the vertical dimension lines up with the carriage edge
             // and not the inset shelving.
-            float Temp = X;
+            float UnshiftedX = X;
             switch (this.System.QuadraLShelving())
             {
                 case QuadraLSystem.QuadraLShelvingEnum.SmartShelf:
@@ -254,7 +254,7 @@ namespace Tortatia.MoSystems.QuadraL
 
                 // The total height is shown only when something lifts the shelving. At Y=0 it
                 // would duplicate the outer dimension.
-                if (Y != 0) DrawingHelper.DrawVertDimension(G, Temp, Y, __abstractShelving.GetSectionShelvingHeight(Section), -5);
+                if (Y != 0) DrawingHelper.DrawVertDimension(G, UnshiftedX, Y, __abstractShelving.GetSectionShelvingHeight(Section), -5);
             }
             switch (this.System.QuadraLShelving())
             {

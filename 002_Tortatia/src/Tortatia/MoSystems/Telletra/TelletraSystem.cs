@@ -847,7 +847,7 @@ namespace Tortatia.MoSystems.Telletra
         /// rail as seismic. Any other zone leaves all three counts untouched, so they stay at the
         /// caller's zero and no rails are quoted.
         /// </summary>
-        private void GetRailsCount(ref int defaultCount, ref int antiTipCount, ref int sismicCount)
+        private void GetRailsCount(ref int defaultCount, ref int antiTipCount, ref int seismicCount)
         {
             switch (SeismicZone.Value)
             {
@@ -862,7 +862,7 @@ namespace Tortatia.MoSystems.Telletra
                     return;
                 case 3:
                 case 4:
-                    sismicCount = Rails.Count;
+                    seismicCount = Rails.Count;
                     return;
                 default:
                     return;
@@ -908,14 +908,14 @@ namespace Tortatia.MoSystems.Telletra
         {
             int defaultCount = 0;
             int antiTipCount = 0;
-            int sismicCount = 0;
-            GetRailsCount(ref defaultCount, ref antiTipCount, ref sismicCount);
+            int seismicCount = 0;
+            GetRailsCount(ref defaultCount, ref antiTipCount, ref seismicCount);
             float railLength = GetRailLength();
             CalculateRail(quote, defaultCount, GetProductFormat(false, false), railLength);
             CalculateRail(quote, antiTipCount, GetProductFormat(true, false), railLength);
-            CalculateRail(quote, sismicCount, GetProductFormat(true, true), railLength);
+            CalculateRail(quote, seismicCount, GetProductFormat(true, true), railLength);
             // Seismic rails use the anti-tip cover code, so they are added to the anti-tip count.
-            CalculateRailsCover(quote, defaultCount, antiTipCount + sismicCount);
+            CalculateRailsCover(quote, defaultCount, antiTipCount + seismicCount);
         }
 
         private string GetProductFormat(bool isAntiTip, bool isSeismic)
@@ -1606,14 +1606,14 @@ namespace Tortatia.MoSystems.Telletra
         private TelletraFloor GetFloorInfos(int rail1, int rail2)
         {
             var telletraFloor = new TelletraFloor();
-            var rail2a = Rails[rail1];
-            var rail2b = Rails[rail2];
+            var rail1Info = Rails[rail1];
+            var rail2Info = Rails[rail2];
             telletraFloor.Width = 47.375f;
             // Only the first rail passes true to GetPosB, so its edge is measured differently from
             // the rest. Y and Height must use the same call so the strip starts where it is
             // measured from.
-            telletraFloor.Height = rail2b.GetPosA(false) - rail2a.GetPosB(rail1 == 0);
-            telletraFloor.Y = rail2a.GetPosB(rail1 == 0);
+            telletraFloor.Height = rail2Info.GetPosA(false) - rail1Info.GetPosB(rail1 == 0);
+            telletraFloor.Y = rail1Info.GetPosB(rail1 == 0);
             telletraFloor.Correct();
             return telletraFloor;
         }
