@@ -41,12 +41,12 @@ public class TelletraNewCarriageCalculator
 	{
 		// The "T2" suffix applies only when the system is a TelletraSystem with TargetSafetyBrake
 		// set.
-		var mColorTarget = (carriage.System as TelletraSystem)?.TargetSafetyBrake ?? false ? "T2" : "";
+		var targetSuffix = (carriage.System as TelletraSystem)?.TargetSafetyBrake ?? false ? "T2" : "";
 		// Part number encodes the section length in eighths of an inch via Measure.Format8th.
-		var mColor = "00.320.434." + Measure.Format8th("{0:000}{1:0}", length) + mColorTarget;
+		var partNumber = "00.320.434." + Measure.Format8th("{0:000}{1:0}", length) + targetSuffix;
 		var color = carriage.System.GetCarriageColor();
 
-		BOM.AddProduct(2, mColor, "", color);
+		BOM.AddProduct(2, partNumber, "", color);
 	}
 
 	public static System.Collections.Generic.List<float> CreateBreakSections(float length)
