@@ -105,23 +105,23 @@ namespace Tortatia.MoSystems.ArtRack
         /// </summary>
         public List<ArtRackFloorRectangle> GetFloorLengths()
         {
-            List<ArtRackFloorRectangle> list = new List<ArtRackFloorRectangle>();
+            List<ArtRackFloorRectangle> rectangles = new List<ArtRackFloorRectangle>();
 
             try
             {
-                GenericCollection<ArtRackRail> systems = ArtRackSystem.GetAllRails();
+                GenericCollection<ArtRackRail> rails = ArtRackSystem.GetAllRails();
 
-                for (int i = 0; i < systems.Count - 1; ++i)
+                for (int i = 0; i < rails.Count - 1; ++i)
                 {
-                    ArtRackRail rail1 = systems[i];
-                    ArtRackRail rail2 = systems[i + 1];
-                    list.Add(new ArtRackFloorRectangle(0, rail1.GetPosB(), ArtRackSystem.GetRailWidth(), rail2.GetPosA() - rail1.GetPosB()));
+                    ArtRackRail rail1 = rails[i];
+                    ArtRackRail rail2 = rails[i + 1];
+                    rectangles.Add(new ArtRackFloorRectangle(0, rail1.GetPosB(), ArtRackSystem.GetRailWidth(), rail2.GetPosA() - rail1.GetPosB()));
                 }
             }
             catch (Exception)
             {
             }
-            return list;
+            return rectangles;
         }
         public void Render(IDrawer3D G3D)
         {

@@ -57,12 +57,12 @@ namespace Tortatia.MoSystems.Core
 
 		public override GenericCollection<float> GetAvailableWidths()
 		{
-			GenericCollection<float> genericCollection = new GenericCollection<float>();
-			genericCollection.Add(24f);
-			genericCollection.Add(30f);
-			genericCollection.Add(36f);
-			genericCollection.Add(42f);
-			return genericCollection;
+			GenericCollection<float> widths = new GenericCollection<float>();
+			widths.Add(24f);
+			widths.Add(30f);
+			widths.Add(36f);
+			widths.Add(42f);
+			return widths;
 		}
 
 		public override float GetThickness()

@@ -1076,13 +1076,13 @@ namespace Tortatia.MoSystems.Pullout
 
         private void DrawLayoutBraceJoint(IGraphics2D G, float x, float y)
         {
-            GenericCollection<PointF> genericCollection = new GenericCollection<PointF>();
-            genericCollection.Add(new PointF(-2f, -1f));
-            genericCollection.Add(new PointF(2f, -1f));
-            genericCollection.Add(new PointF(0f, 2f));
+            GenericCollection<PointF> points = new GenericCollection<PointF>();
+            points.Add(new PointF(-2f, -1f));
+            points.Add(new PointF(2f, -1f));
+            points.Add(new PointF(0f, 2f));
             G.Save();
             G.Translate(x, y);
-            G.DrawPolygon(genericCollection, Color.Black, Color.Black);
+            G.DrawPolygon(points, Color.Black, Color.Black);
             G.Restore();
         }
 

@@ -640,8 +640,8 @@ namespace Tortatia.MoSystems.SmartGlide
 			// Configure runs first so the zone reflects the current options. A null section or an
 			// unset shelving height falls back to 5.
 			this.Configure();
-			RectangleF rectangleF = GenericService.Get(this.GetZone());
-			return new RectangleF(0f, 0f, rectangleF.Height, (section != null) ? (section.ShelvingHeight?.Value ?? 5f) : 5f);
+			RectangleF zone = GenericService.Get(this.GetZone());
+			return new RectangleF(0f, 0f, zone.Height, (section != null) ? (section.ShelvingHeight?.Value ?? 5f) : 5f);
 		}
 
 		public override RectangleF GetElevationSize(Section section)

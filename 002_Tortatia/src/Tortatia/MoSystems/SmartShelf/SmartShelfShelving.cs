@@ -167,29 +167,29 @@ namespace Tortatia.MoSystems.SmartShelf
 
         public override GenericCollection<float> GetAvailableDepths()
         {
-            GenericCollection<float> genericCollection = new GenericCollection<float>();
+            GenericCollection<float> depths = new GenericCollection<float>();
 
             if (MoClientAccess.IsTortatia())
             {
-                genericCollection.AddRange(Utils.Core.GenericService.GetFloats(8F, 36F, 1));
+                depths.AddRange(Utils.Core.GenericService.GetFloats(8F, 36F, 1));
             }
             else
             {
-                genericCollection.Add(8F);
-                genericCollection.Add(9F);
-                genericCollection.Add(10F);
-                genericCollection.Add(11F);
-                genericCollection.Add(12F);
-                genericCollection.Add(13F);
-                genericCollection.Add(15F);
-                genericCollection.Add(16F);
-                genericCollection.Add(17F);
-                genericCollection.Add(18F);
-                genericCollection.Add(20F);
-                genericCollection.Add(24F);
+                depths.Add(8F);
+                depths.Add(9F);
+                depths.Add(10F);
+                depths.Add(11F);
+                depths.Add(12F);
+                depths.Add(13F);
+                depths.Add(15F);
+                depths.Add(16F);
+                depths.Add(17F);
+                depths.Add(18F);
+                depths.Add(20F);
+                depths.Add(24F);
             }
 
-            return genericCollection;
+            return depths;
         }
 
         public override GenericCollection<float> GetAvailableHeights()
@@ -329,35 +329,35 @@ namespace Tortatia.MoSystems.SmartShelf
 
         public override GenericCollection<float> GetAvailableWidths()
         {
-            var genericCollection = new GenericCollection<float>();
+            var widths = new GenericCollection<float>();
 
             if (MoClientAccess.IsTortatia())
             {
-                genericCollection.AddRange(Utils.Core.GenericService.GetFloats(12F, (float)120, 1f));
+                widths.AddRange(Utils.Core.GenericService.GetFloats(12F, (float)120, 1f));
                 // 39 is swapped for 39.375 so this list matches the fixed list below. Sort puts
                 // the value back in order after the Add.
-                genericCollection.Remove(39f);
-                genericCollection.Add(39.375f);
-                genericCollection.Sort();
+                widths.Remove(39f);
+                widths.Add(39.375f);
+                widths.Sort();
             }
             else
             {
-                genericCollection.Add(24.0f);
-                genericCollection.Add(30.0f);
-                genericCollection.Add(36.0f);
-                genericCollection.Add(39.375f);
-                genericCollection.Add(42.0f);
-                genericCollection.Add(48.0f);
+                widths.Add(24.0f);
+                widths.Add(30.0f);
+                widths.Add(36.0f);
+                widths.Add(39.375f);
+                widths.Add(42.0f);
+                widths.Add(48.0f);
 
                 // 54 is offered only when the system allows 11-type shelves and the default shelf
                 // type supports 54. Validate flags other 54 shelves.
                 if (SystemHasQS11(this.System) && HasShelfWidth54(this.System.DefaultOption.ShelfType))
                 {
-                    genericCollection.Add(54.0f);
+                    widths.Add(54.0f);
                 }
             }
 
-            return genericCollection;
+            return widths;
         }
 
         public override String GetImageLink()

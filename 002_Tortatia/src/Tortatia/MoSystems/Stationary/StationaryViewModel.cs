@@ -295,27 +295,27 @@ namespace Tortatia.MoSystems.Stationary
 
         private IEnumerable<Choice<FixedUnitSystem.PanelTypeEnum>> GetPanelTypeChoices(AbstractShelving shelving)
         {
-            List<Choice<FixedUnitSystem.PanelTypeEnum>> list = new List<Choice<FixedUnitSystem.PanelTypeEnum>>();
+            List<Choice<FixedUnitSystem.PanelTypeEnum>> choices = new List<Choice<FixedUnitSystem.PanelTypeEnum>>();
             if (shelving.HasOption("TexturedPanels"))
             {
-                list.Add(new Choice<FixedUnitSystem.PanelTypeEnum>(FixedUnitSystem.PanelTypeEnum.Textured,
+                choices.Add(new Choice<FixedUnitSystem.PanelTypeEnum>(FixedUnitSystem.PanelTypeEnum.Textured,
                     Globalization.SysString("Textured")));
             }
             // Steel is always offered. The other panel types depend on shelving options and client
             // settings.
-            list.Add(new Choice<FixedUnitSystem.PanelTypeEnum>(FixedUnitSystem.PanelTypeEnum.Plain,
+            choices.Add(new Choice<FixedUnitSystem.PanelTypeEnum>(FixedUnitSystem.PanelTypeEnum.Plain,
                 Globalization.SysString("Steel")));
             if (shelving.HasOption("SlatPanels") && WorkingSystem.IsFixedOnFloor())
             {
-                list.Add(new Choice<FixedUnitSystem.PanelTypeEnum>(FixedUnitSystem.PanelTypeEnum.SlatWall,
+                choices.Add(new Choice<FixedUnitSystem.PanelTypeEnum>(FixedUnitSystem.PanelTypeEnum.SlatWall,
                     Globalization.SysString("Slat Wall")));
             }
             if (!MoClientAccess.NoWoodPanelsAndTopsOption)
             {
-                list.Add(new Choice<FixedUnitSystem.PanelTypeEnum>(FixedUnitSystem.PanelTypeEnum.WoodOnly,
+                choices.Add(new Choice<FixedUnitSystem.PanelTypeEnum>(FixedUnitSystem.PanelTypeEnum.WoodOnly,
                     Globalization.SysString("Wood Only")));
             }
-            return list;
+            return choices;
         }
 
         private static IEnumerable<Choice<bool>> GetFaceChoices()

@@ -60,13 +60,13 @@ public class TelletraCustomize
 			new[] { new Choice(new MyRail(), "Rail") });
 		
 		// A value of 0 stands for the default panel height.
-		var list = new List<Choice> { new Choice(0.0f, "Default") };
+		var heightChoices = new List<Choice> { new Choice(0.0f, "Default") };
 		var carriageHeight = system.GetCarriageHeight();
 		var shelvingHeight = system.GetHighestShelvingHeight();
 		// Panel height choices run from 12 up to carriage height plus the tallest shelving.
-		list.AddRange(Choice.CreateDimensionsFloat(12, carriageHeight + shelvingHeight));
+		heightChoices.AddRange(Choice.CreateDimensionsFloat(12, carriageHeight + shelvingHeight));
 		if (MoClientAccess.CanCustomizePanelHeight())
-			uiform.AddComboBox(myTelletra, "CustomPanelHeight", "Other", "Panel Height", list);
+			uiform.AddComboBox(myTelletra, "CustomPanelHeight", "Other", "Panel Height", heightChoices);
 
 		if (uiform.Open())
 		{
