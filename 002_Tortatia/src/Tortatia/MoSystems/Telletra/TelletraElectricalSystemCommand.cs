@@ -16,7 +16,7 @@ namespace Tortatia.MoSystems.Telletra
 			// works on the output of the one before.
 			List<float> value = system.GetAvailableBumpers();
 
-			value = TelletraSystem.MechnicalSafetyBrakeFilterBumpers(system, value);
+			value = TelletraSystem.MechanicalSafetyBrakeFilterBumpers(system, value);
 			value = ElectricalSystemCommand.FilterBumpers(system, value);
 
 			return value;

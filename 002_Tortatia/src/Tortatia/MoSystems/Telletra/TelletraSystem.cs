@@ -72,7 +72,7 @@ namespace Tortatia.MoSystems.Telletra
 
         private static List<float> GetAvailableBumpers(BaseSystem system)
         {
-            return MechnicalSafetyBrakeFilterBumpers(system, system.GetAvailableBumpers());
+            return MechanicalSafetyBrakeFilterBumpers(system, system.GetAvailableBumpers());
         }
 
         public static GenericCollection<string> GetAvailableShelvings(BaseSystem system)
@@ -217,7 +217,7 @@ namespace Tortatia.MoSystems.Telletra
         /// A mechanical brake removes bumper sizes below 1.25. The brake also requires 1.25 or more
         /// to customise section doors.
         /// </summary>
-        public static List<float> MechnicalSafetyBrakeFilterBumpers(BaseSystem system, List<float> bumpers)
+        public static List<float> MechanicalSafetyBrakeFilterBumpers(BaseSystem system, List<float> bumpers)
         {
             if (HasMechanicalSafetyBrake(system))
             {
