@@ -96,14 +96,14 @@ namespace Tortatia.MoSystems.SmartGlide
         {
             LabeledControlCollection optionCollection = new LabeledControlCollection();
 
-            FlowLayout value = Factory.Current.CreateFlowLayout(FlowLayout.DirectionEnum.Vertical);
+            FlowLayout layout = Factory.Current.CreateFlowLayout(FlowLayout.DirectionEnum.Vertical);
 
             optionCollection.Add(LabeledControlFactory.CreateLabledComboBox<SmartGlideSystem.SmartGlideRailsEnum>("Rails/Floor", SystemProperty.Rails));
             optionCollection.Add(LabeledControlFactory.CreateLabledComboBox<string>("Color", SystemProperty.Color));
             optionCollection.Add(null, Factory.Current.CreateCheckBox("Floor Lock With Key", SystemProperty.FloorLock));
 
-            value.Add(optionCollection.CreateTable());
-            return value;
+            layout.Add(optionCollection.CreateTable());
+            return layout;
         }
 
         private static void AddRow(TableLayout table, int row, SmartGlideSectionsControl sectionsControl)

@@ -246,17 +246,17 @@ namespace Tortatia.MoSystems.Stationary
         public PanelTypeEnum GetPanelType(bool isFront)
         {
             // The rear uses the front type unless a rear type other than SameAsFront is set.
-            PanelTypeEnum value = isFront || this.RearPanelType == PanelTypeEnum.SameAsFront ? this.PanelType : this.RearPanelType;
+            PanelTypeEnum panelType = isFront || this.RearPanelType == PanelTypeEnum.SameAsFront ? this.PanelType : this.RearPanelType;
 
             // Slat wall needs a floor-fixed unit; otherwise it falls back to Default.
-            if (value == PanelTypeEnum.SlatWall && !IsFixedOnFloor())
+            if (panelType == PanelTypeEnum.SlatWall && !IsFixedOnFloor())
             {
-                value = PanelTypeEnum.Default;
+                panelType = PanelTypeEnum.Default;
             }
 
-            if (value != PanelTypeEnum.Default)
+            if (panelType != PanelTypeEnum.Default)
             {
-                return value;
+                return panelType;
             }
 
             // Default resolves to Textured only when the shelving offers textured panels,

@@ -27,7 +27,7 @@ namespace Tortatia.MoSystems.Telletra
 
 		public override NewCarriage CreateNewTelletraCarriage()
 		{
-			var value = base.CreateNewTelletraCarriage();
+			var newCarriage = base.CreateNewTelletraCarriage();
 
 			if (Carriage().IsMobile)
 			{
@@ -35,19 +35,19 @@ namespace Tortatia.MoSystems.Telletra
 				// mobile carriages get E with those electrical options.
 				if (Carriage().IsTandem)
 				{
-					value.Carriage = "MA";
+					newCarriage.Carriage = "MA";
 				}
 				else
 				{
-					value.Carriage = "E";
+					newCarriage.Carriage = "E";
 					// This cast requires the carriage's system to be a TelletraElectricalSystem,
 					// and otherwise it throws.
-					value.Ratchet = ((TelletraElectricalSystem)Carriage().System).ElectricalOptionsEx.Ratchet;
-					value.PowerTrack = ((TelletraElectricalSystem)Carriage().System).ElectricalOptionsEx.PowerTrack;
+					newCarriage.Ratchet = ((TelletraElectricalSystem)Carriage().System).ElectricalOptionsEx.Ratchet;
+					newCarriage.PowerTrack = ((TelletraElectricalSystem)Carriage().System).ElectricalOptionsEx.PowerTrack;
 				}
 			}
 
-			return value;
+			return newCarriage;
 		}
 
 		protected override int GetMotorsCode()

@@ -14,12 +14,12 @@ namespace Tortatia.MoSystems.Telletra
 		{
 			// Two filters run in order, mechanical safety brake first and then electrical, so each
 			// works on the output of the one before.
-			List<float> value = system.GetAvailableBumpers();
+			List<float> bumpers = system.GetAvailableBumpers();
 
-			value = TelletraSystem.MechanicalSafetyBrakeFilterBumpers(system, value);
-			value = ElectricalSystemCommand.FilterBumpers(system, value);
+			bumpers = TelletraSystem.MechanicalSafetyBrakeFilterBumpers(system, bumpers);
+			bumpers = ElectricalSystemCommand.FilterBumpers(system, bumpers);
 
-			return value;
+			return bumpers;
 		}
 	}
 }

@@ -166,7 +166,7 @@ namespace Tortatia.MoSystems.Telletra
 
 		private static TelletraHandle CreateTelletraHandle(Carriage carriage, FrontRearPanel panel)
 		{
-			var value = new TelletraHandle();
+			var handle = new TelletraHandle();
 
 			// no handle ?
 			if (!panel.Handle.Exists)
@@ -176,25 +176,25 @@ namespace Tortatia.MoSystems.Telletra
 				return null;
 			}
 
-			value.NewCarriage = carriage.System.NewCarriage();
-			value.Width = carriage.GetCarriageWidth();
+			handle.NewCarriage = carriage.System.NewCarriage();
+			handle.Width = carriage.GetCarriageWidth();
 
 			if (panel.IsFront)
 			{
 				// A front handle checks the first section and a rear handle checks the last, and
 				// either is back to back only on a double-faced carriage.
-				value.BackToBack = carriage.Sections.First.IsBackToBack() && carriage.IsDoubleFace;
+				handle.BackToBack = carriage.Sections.First.IsBackToBack() && carriage.IsDoubleFace;
 			}
 			else
 			{
-				value.BackToBack = carriage.Sections.Last.IsBackToBack() && carriage.IsDoubleFace;
+				handle.BackToBack = carriage.Sections.Last.IsBackToBack() && carriage.IsDoubleFace;
 			}
 
-			value.Wood = panel.HasWoodPanel();
+			handle.Wood = panel.HasWoodPanel();
 
 			if (carriage.HasNoShelving())
 			{
-				value.Shelving = TelletraHandle.ShelvingEnum.None;
+				handle.Shelving = TelletraHandle.ShelvingEnum.None;
 			}
 			else
 			{
@@ -203,7 +203,7 @@ namespace Tortatia.MoSystems.Telletra
 				{
 					case "Galrotor":
 					{
-						value.Shelving = TelletraHandle.ShelvingEnum.Galrotor;
+						handle.Shelving = TelletraHandle.ShelvingEnum.Galrotor;
 						break;
 					}
 
@@ -212,7 +212,7 @@ namespace Tortatia.MoSystems.Telletra
 					case "Lockers":
 					case "GreenRak":
 					{
-						value.Shelving = TelletraHandle.ShelvingEnum.SmartShelf;
+						handle.Shelving = TelletraHandle.ShelvingEnum.SmartShelf;
 						break;
 					}
 				}
@@ -220,15 +220,15 @@ namespace Tortatia.MoSystems.Telletra
 
 			if (carriage.HasColumn())
 			{
-				value.Column = true;
-				value.ColumnCover = true;
+				handle.Column = true;
+				handle.ColumnCover = true;
 			}
 			else
 			{
 				// With no column, the Column flag is set only when the carriage has no shelving,
 				// and there is never a column cover.
-				value.Column = carriage.HasNoShelving();
-				value.ColumnCover = false;
+				handle.Column = carriage.HasNoShelving();
+				handle.ColumnCover = false;
 			}
 
 			// Closing partitions affect only SmartShelf and Hybria. REAR marks only the back-panel
@@ -242,13 +242,13 @@ namespace Tortatia.MoSystems.Telletra
 						case ClosingPartitionOption.ClosingPartitionEnum.ALL:
 						case ClosingPartitionOption.ClosingPartitionEnum.BOTH:
 						{
-							value.Closing = true;
+							handle.Closing = true;
 							break;
 						}
 
 						case ClosingPartitionOption.ClosingPartitionEnum.REAR:
 						{
-							value.Closing = !panel.IsFront;
+							handle.Closing = !panel.IsFront;
 							break;
 						}
 					}
@@ -262,47 +262,47 @@ namespace Tortatia.MoSystems.Telletra
 				case "HBP":
 				case "HMM":
 				{
-					value.Handle = TelletraHandle.HandleEnum.BlackProw;
-					value.Size = TelletraHandle.SizeEnum.Normal;
-					value.PanelColor = carriage.System.GetPanelColor();
-					value.HandleColor = carriage.HandleOption.Value.Color + "T";
-					value.LockPin = false;
+					handle.Handle = TelletraHandle.HandleEnum.BlackProw;
+					handle.Size = TelletraHandle.SizeEnum.Normal;
+					handle.PanelColor = carriage.System.GetPanelColor();
+					handle.HandleColor = carriage.HandleOption.Value.Color + "T";
+					handle.LockPin = false;
 					break;
 				}
 
 				case "HSBP":
 				case "HSMM":
 				{
-					value.Handle = TelletraHandle.HandleEnum.BlackProw;
-					value.Size = TelletraHandle.SizeEnum.Short;
-					value.PanelColor = carriage.System.GetPanelColor();
-					value.HandleColor = carriage.HandleOption.Value.Color + "T";
-					value.LockPin = false;
+					handle.Handle = TelletraHandle.HandleEnum.BlackProw;
+					handle.Size = TelletraHandle.SizeEnum.Short;
+					handle.PanelColor = carriage.System.GetPanelColor();
+					handle.HandleColor = carriage.HandleOption.Value.Color + "T";
+					handle.LockPin = false;
 					break;
 				}
 
 				case "HSC":
 				{
-					value.Handle = TelletraHandle.HandleEnum.SafeCrank;
-					value.Size = TelletraHandle.SizeEnum.Normal;
-					value.PanelColor = carriage.System.GetPanelColor();
-					value.HandleColor = carriage.HandleOption.Value.Color + "T";
-					value.LockPin = false;
+					handle.Handle = TelletraHandle.HandleEnum.SafeCrank;
+					handle.Size = TelletraHandle.SizeEnum.Normal;
+					handle.PanelColor = carriage.System.GetPanelColor();
+					handle.HandleColor = carriage.HandleOption.Value.Color + "T";
+					handle.LockPin = false;
 					break;
 				}
 
 				case "HSSC":
 				{
-					value.Handle = TelletraHandle.HandleEnum.SafeCrank;
-					value.Size = TelletraHandle.SizeEnum.Short;
-					value.PanelColor = carriage.System.GetPanelColor();
-					value.HandleColor = carriage.HandleOption.Value.Color + "T";
-					value.LockPin = false;
+					handle.Handle = TelletraHandle.HandleEnum.SafeCrank;
+					handle.Size = TelletraHandle.SizeEnum.Short;
+					handle.PanelColor = carriage.System.GetPanelColor();
+					handle.HandleColor = carriage.HandleOption.Value.Color + "T";
+					handle.LockPin = false;
 					break;
 				}
 			}
 
-			return value;
+			return handle;
 		}
 
 		private static IEnumerable<TelletraHandle> CreateTelletraHandles(Carriage carriage)
@@ -311,18 +311,18 @@ namespace Tortatia.MoSystems.Telletra
 			var result = new List<TelletraHandle>();
 
 			// first
-			var value = CreateTelletraHandle(carriage, carriage.FrontPanel);
-			if (value != null)
+			var handle = CreateTelletraHandle(carriage, carriage.FrontPanel);
+			if (handle != null)
 			{
-				result.Add(value);
+				result.Add(handle);
 			}
 
 
 			// second
-			value = CreateTelletraHandle(carriage, carriage.BackPanel);
-			if (value != null)
+			handle = CreateTelletraHandle(carriage, carriage.BackPanel);
+			if (handle != null)
 			{
-				result.Add(value);
+				result.Add(handle);
 			}
 
 			return result;
