@@ -100,14 +100,14 @@ public class GalrotorShelf : AbstractShelf
       // parsed.
       this.SetDividerChoice();
       // A choice is "<size>" or "<size>-<gauge>". With no gauge part, the gauge defaults to 20.
-      var spt = this.Shelf.DividerOption.Choice.Split('-');
-      var dividerGauge = float.Parse(spt[0]);
+      var choiceParts = this.Shelf.DividerOption.Choice.Split('-');
+      var dividerSize = float.Parse(choiceParts[0]);
       var DivDepth = MathService.Floor(depth);
-      var DivGauge = spt.Length > 1 ? int.Parse(spt[1]) : 20;
+      var DivGauge = choiceParts.Length > 1 ? int.Parse(choiceParts[1]) : 20;
 
       // A 6" divider at a floored depth of 16 or more is forced to 18 gauge. For example, "6" at
       // depth 16.4 gives "F615-18".
-      if (dividerGauge == 6 && DivDepth >= 16)
+      if (dividerSize == 6 && DivDepth >= 16)
       {
          DivGauge = 18;
       }
@@ -118,13 +118,13 @@ public class GalrotorShelf : AbstractShelf
             // For 9" dividers the code has no "-18" suffix. For example, "9-18" at depth 12 gives
             // "F911".
             quote.AddProduct(1,
-               dividerGauge == 9 ? BOM.Format("F{0:0}{1:#}", dividerGauge, DivDepth - 1) : BOM.Format("F{0:0}{1:#}-18", dividerGauge, DivDepth - 1),
+               dividerSize == 9 ? BOM.Format("F{0:0}{1:#}", dividerSize, DivDepth - 1) : BOM.Format("F{0:0}{1:#}-18", dividerSize, DivDepth - 1),
                install,
                color);
             break;
          // Only gauges 18 and 20 add a product. Any other parsed gauge adds nothing.
          case 20:
-            quote.AddProduct(1, BOM.Format("F{0:0}{1:#}", dividerGauge, DivDepth - 1), install, color);
+            quote.AddProduct(1, BOM.Format("F{0:0}{1:#}", dividerSize, DivDepth - 1), install, color);
             break;
       }
    }
