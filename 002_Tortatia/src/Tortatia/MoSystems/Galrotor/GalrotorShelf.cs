@@ -377,9 +377,9 @@ public class GalrotorShelf : AbstractShelf
       return Math.Max(this.BackHeight(), this.GetDividerHeight());
    }
 
-   protected void ConfigDivider(bool optDivier, float x, float z, float angle, Part divider)
+   protected void ConfigDivider(bool optDivider, float x, float z, float angle, Part divider)
    {
-      this.DividerHelper.HasOptDivider = optDivier;
+      this.DividerHelper.HasOptDivider = optDivider;
       this.DividerHelper.DividerX = x;
       this.DividerHelper.DividerZ = z;
       this.DividerHelper.DividerAngle = angle;
