@@ -606,7 +606,7 @@ namespace Tortatia.MoSystems.ArtRack
             
             DrawFrontRails(G);
 
-            G.Translate(0, 2);
+            G.Translate(0, FLOOR_HEIGHT);
             DrawFrontTrolley(G);
 
             G.Translate(0, 6);
@@ -636,7 +636,7 @@ namespace Tortatia.MoSystems.ArtRack
 
             // The side view stacks floor (2), trolley (4.5) and carriage (1.5), matching the 3D
             // offsets.
-            G.Translate(0, 2);
+            G.Translate(0, FLOOR_HEIGHT);
             DrawSideTrolleys(G);
             G.Translate(0, TROLLEY_HEIGHT);
             DrawSideCarriage(G);
