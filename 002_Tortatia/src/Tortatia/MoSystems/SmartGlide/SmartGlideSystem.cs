@@ -83,8 +83,8 @@ namespace Tortatia.MoSystems.SmartGlide
 			{
 				// One anti-tip part is added per section, coded by the section height in eighths
 				// after Fix.
-				string item = Tortatia.MoMoney.Products.Measure.Format8th(GenericService.Fix(section.Height));
-				string code = "66.722.303." + item;
+				string heightCode = Tortatia.MoMoney.Products.Measure.Format8th(GenericService.Fix(section.Height));
+				string code = "66.722.303." + heightCode;
 				quote.AddProduct(1, code, SmartGlideSystem.Name);
 			}
 		}
