@@ -372,9 +372,9 @@ namespace Tortatia.MoSystems.SmartGlide
 			if (this.MobileCarriage(1) != null)
 			{
 				this.CalculateSmartShelfShelving(quote, this.MobileCarriage(1));
-				GenericCollection<Section> sections2 = this.MobileCarriage(1).Sections;
+				GenericCollection<Section> rearSections = this.MobileCarriage(1).Sections;
 				float rearMobileShelvingHeight = this.MobileCarriage(1).ShelvingHeight.Value;
-				foreach (Section rearSection in sections2)
+				foreach (Section rearSection in rearSections)
 				{
 					quote.AddProduct(2, BOM.Format("SSPL.100.{0:8TH}", new object[]
 					{
@@ -474,9 +474,9 @@ namespace Tortatia.MoSystems.SmartGlide
 			}
 			if (this.MobileCarriage(1) != null)
 			{
-				GenericCollection<Section> sections2 = this.MobileCarriage(1).Sections;
+				GenericCollection<Section> rearSections = this.MobileCarriage(1).Sections;
 				float rearMobileShelvingHeight = this.MobileCarriage(1).ShelvingHeight.Value;
-				foreach (Section rearSection in sections2)
+				foreach (Section rearSection in rearSections)
 				{
 					quote.AddProduct(2, BOM.Format("SSPL.101.{0:8TH}", new object[]
 					{
