@@ -103,7 +103,7 @@ namespace Tortatia.Products.Shared
             d.PtA.Create((float)x, (float)y);
             d.PtB.Create((float)x + (float)size, (float)y);
             d.SetDefaultTextPosition(0f, (float)offset);
-            d.Text = (string)text;
+            d.Text = text;
             d.Draw(G);
 
             // Each draw appends again, so SubObjects grows by one on every call and is never
@@ -127,7 +127,7 @@ namespace Tortatia.Products.Shared
             d.PtA.Create((float)x, (float)y);
             d.PtB.Create((float)x, (float)y + (float)size);
             d.SetDefaultTextPosition((float)offset, 0f);
-            d.Text = (string)text;
+            d.Text = text;
             d.Draw(G);
 
             SubObjects.Add(d);

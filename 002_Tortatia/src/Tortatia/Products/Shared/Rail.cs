@@ -108,7 +108,7 @@ namespace Tortatia.Products.Shared
             drawer.SetMaterial(MoDrawMaterials.RailsMaterial);
             // The cube sits below floor level, from -FloorHeight up to 0, with width GetPosB minus
             // GetPosA, e.g. 17/16 + 17/16 = 2.125 for a plain rail.
-            drawer.DrawCube(0, GetPosA(this.IsFront), -this.FloorHeight, (float)Length, GetPosB(this.IsFront) - GetPosA(this.IsFront), this.FloorHeight);
+            drawer.DrawCube(0, GetPosA(this.IsFront), -this.FloorHeight, Length, GetPosB(this.IsFront) - GetPosA(this.IsFront), this.FloorHeight);
         }
     }
 }

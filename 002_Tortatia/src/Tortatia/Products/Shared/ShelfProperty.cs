@@ -239,7 +239,7 @@ namespace Tortatia.Products.Shared
             DrawerHeightProperty.Clear();
             List<float> availableDrawerHeights = CurrentShelf.GetAvailableDrawerHeights();
             // One choice per height the current shelf allows, labelled in the active unit system.
-            foreach (float height in (List<float>)availableDrawerHeights)
+            foreach (float height in availableDrawerHeights)
                 DrawerHeightProperty.Add(height, Foundation.UnitSystem.Measure.Format(height));
             DrawerHeightProperty.UpdateChoices();
         }
@@ -248,7 +248,7 @@ namespace Tortatia.Products.Shared
         {
             FrontStopHeightProperty.Clear();
             List<float> availableFrontStopHeights = CurrentShelf.GetAvailableFrontStopHeights();
-            foreach (float height in (List<float>)availableFrontStopHeights)
+            foreach (float height in availableFrontStopHeights)
                 FrontStopHeightProperty.Add(height, Foundation.UnitSystem.Measure.Format(height));
             FrontStopHeightProperty.UpdateChoices();
         }

@@ -71,8 +71,8 @@ namespace Tortatia.Products.Shared
             varShelfSupportOption.Clear();
             // Keeps only the styles the shelf allows that the system also offers, compared by
             // Equals so Name and image do not matter.
-            foreach (ShelfSupportOption option in (List<ShelfSupportOption>)options)
-                if (((List<ShelfSupportOption>)availableShelfSupportOptions).Contains(option))
+            foreach (ShelfSupportOption option in options)
+                if (availableShelfSupportOptions.Contains(option))
                     varShelfSupportOption.Add(option, new Utils.Data.PropertyChoice(option.GetImageLink(), option.Name));
             varShelfSupportOption.UpdateChoices();
         }
