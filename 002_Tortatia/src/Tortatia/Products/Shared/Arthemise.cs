@@ -119,11 +119,11 @@ namespace Tortatia.Products.Shared
            bool OnlySmallParts)
         {
             //Cree tableau des raidisseurs
-            var array = new int[((vnbSec1 + vnbSec2) * 2) + 1];
+            var stiffenerPositions = new int[((vnbSec1 + vnbSec2) * 2) + 1];
             // The stiffener array has slot 0 equal to 0, then for each section its midpoint at the
             // odd index and its end at the even index. For example, two sections of 36 give
             // [0,18,36,54,72].
-            jchCreeRecomm(vnbSec1, vSec1, vnbSec2, vSec2, array);
+            jchCreeRecomm(vnbSec1, vSec1, vnbSec2, vSec2, stiffenerPositions);
 
             //Cherche la position
             int vPosRef;
@@ -139,7 +139,7 @@ namespace Tortatia.Products.Shared
             {
                 // Otherwise the split is the first stiffener position beyond half the length plus
                 // 12, found by jchProchPos.
-                jchProchPos(vposCue + 12, ref array, out vPosRef);
+                jchProchPos(vposCue + 12, ref stiffenerPositions, out vPosRef);
             }
             if (vPosRef == 0)
             {
@@ -178,8 +178,8 @@ namespace Tortatia.Products.Shared
            bool OnlySmallParts)
         {
             //Cree tableau des raidisseurs
-            var array = new int[((vnbSec1 + vnbSec2) * 2) + 1];
-            jchCreeRecomm(vnbSec1, vSec1, vnbSec2, vSec2, array);
+            var stiffenerPositions = new int[((vnbSec1 + vnbSec2) * 2) + 1];
+            jchCreeRecomm(vnbSec1, vSec1, vnbSec2, vSec2, stiffenerPositions);
 
             //Cherche la position
             int vPosRef;
@@ -191,7 +191,7 @@ namespace Tortatia.Products.Shared
             }
             else
             {
-                jchProchPos(vposCue + 12, ref array, out vPosRef);
+                jchProchPos(vposCue + 12, ref stiffenerPositions, out vPosRef);
             }
             if (vPosRef == 0)
             {
@@ -226,9 +226,9 @@ namespace Tortatia.Products.Shared
            bool OnlySmallParts)
         {
             //Cree tableau des raidisseurs
-            var array = new int[((vnbSec1 + vnbSec2) * 2) + 1];
+            var stiffenerPositions = new int[((vnbSec1 + vnbSec2) * 2) + 1];
             int vnbcar;
-            jchPlaceChariot(vnbSec1, vSec1, vnbSec2, vSec2, vLongChariot, vTRAVMAX, pmChariots, pPosRails, out vnbcar, ref array);
+            jchPlaceChariot(vnbSec1, vSec1, vnbSec2, vSec2, vLongChariot, vTRAVMAX, pmChariots, pPosRails, out vnbcar, ref stiffenerPositions);
 
             if (bGalbetia)
             {
@@ -264,12 +264,12 @@ namespace Tortatia.Products.Shared
            bool OnlySmallParts)
         {
             //Cree tableau des raidisseurs
-            var array = new int[((vnbSec1 + vnbSec2) * 2) + 1];
+            var stiffenerPositions = new int[((vnbSec1 + vnbSec2) * 2) + 1];
             if (OnlySmallParts)
             {
                 // Only in small-parts mode does this range split into two carriages as in the
                 // 120–192 case. Otherwise it keeps a single carriage with 18 end segments.
-                jchCreeRecomm(vnbSec1, vSec1, vnbSec2, vSec2, array);
+                jchCreeRecomm(vnbSec1, vSec1, vnbSec2, vSec2, stiffenerPositions);
                 int vposCue = vLongChariot / 2;
 
                 int vPosRef;
@@ -279,7 +279,7 @@ namespace Tortatia.Products.Shared
                 }
                 else
                 {
-                    jchProchPos(vposCue + 12, ref array, out vPosRef);
+                    jchProchPos(vposCue + 12, ref stiffenerPositions, out vPosRef);
                 }
                 if (vPosRef == 0)
                 {
@@ -408,7 +408,7 @@ namespace Tortatia.Products.Shared
             var Indrec2 = new int[17];
             var posrecCum = new int[17];
             int derlong, RetourProchInd;
-            int computrechar;
+            int carriageIndex;
 
             // PosRec : Postions des raidisseurs
             // pLonCar : Tableau des longueurs des chariots
@@ -424,28 +424,28 @@ namespace Tortatia.Products.Shared
 
             //' ---- Amont Maximum
             jchProchInd(resteapave, PosRec, out RetourProchInd);
-            int computrechar2;
-            int computrechar4 = RetourProchInd;
+            int startIndex;
+            int endIndex = RetourProchInd;
             do
             {
-                computrechar2 = computrechar4;
-                jchProchInd(PosRec[computrechar2] + vTRAVMAX, PosRec, out RetourProchInd);
-                computrechar4 = RetourProchInd;
+                startIndex = endIndex;
+                jchProchInd(PosRec[startIndex] + vTRAVMAX, PosRec, out RetourProchInd);
+                endIndex = RetourProchInd;
                 i++;
-                Indrec[i] = computrechar2;
-            } while (PosRec[computrechar4] + derlong < vlongchariot);
+                Indrec[i] = startIndex;
+            } while (PosRec[endIndex] + derlong < vlongchariot);
 
-            if (vlongchariot - PosRec[computrechar4] < derlong & PosRec[computrechar4 - 1] - PosRec[computrechar2] >= longmax)
+            if (vlongchariot - PosRec[endIndex] < derlong & PosRec[endIndex - 1] - PosRec[startIndex] >= longmax)
             {
-                computrechar4--;
-                if ((PosRec[computrechar4] - PosRec[computrechar2]) > (PosRec[computrechar2] - PosRec[Indrec[i - 1]]))
+                endIndex--;
+                if ((PosRec[endIndex] - PosRec[startIndex]) > (PosRec[startIndex] - PosRec[Indrec[i - 1]]))
                 {
-                    computrechar2--;
-                    Indrec[i] = computrechar2;
+                    startIndex--;
+                    Indrec[i] = startIndex;
                 }
             }
             i++;
-            Indrec[i] = computrechar4;
+            Indrec[i] = endIndex;
             i++;
             // The last boundary is always the final stiffener index, 2 times the total number of
             // sections.
@@ -455,46 +455,46 @@ namespace Tortatia.Products.Shared
             //'--- Aval Maximum : si impossible amont
             // renversement et chariots en retour
             jchProchInd(resteapave, PosRec, out RetourProchInd);
-            computrechar4 = RetourProchInd;
+            endIndex = RetourProchInd;
             // Second pass, working downstream. It prefers carriage boundaries on section ends,
             // which are even indexes, over midpoints, which are odd indexes. Its result goes into
             // Indrec2.
             do
             {
-                computrechar2 = computrechar4;
-                jchProchInd(PosRec[computrechar2] + vTRAVMAX, PosRec, out RetourProchInd);
-                computrechar4 = RetourProchInd;
+                startIndex = endIndex;
+                jchProchInd(PosRec[startIndex] + vTRAVMAX, PosRec, out RetourProchInd);
+                endIndex = RetourProchInd;
 
                 //'Sensibilisation au placement correct des premiers et derniers chariots
-                if ((computrechar2 % 2 != 0 || ii == 0) & computrechar4 % 2 != 0)
+                if ((startIndex % 2 != 0 || ii == 0) & endIndex % 2 != 0)
                 {
-                    jchProchInd(PosRec[computrechar2 - 1] + vTRAVMAX, PosRec, out RetourProchInd);
-                    int computrechar5 = RetourProchInd;
-                    int computrechar6 = PosRec[computrechar5] - PosRec[computrechar2 - 1];
-                    bool computrechar7 = computrechar6 >= PosRec[computrechar4] - PosRec[computrechar2];
-                    computrechar7 &= computrechar6 > longmax;
-                    if (computrechar5 % 2 == 0 & computrechar7)
+                    jchProchInd(PosRec[startIndex - 1] + vTRAVMAX, PosRec, out RetourProchInd);
+                    int earlierEndIndex = RetourProchInd;
+                    int earlierLength = PosRec[earlierEndIndex] - PosRec[startIndex - 1];
+                    bool earlierIsBetter = earlierLength >= PosRec[endIndex] - PosRec[startIndex];
+                    earlierIsBetter &= earlierLength > longmax;
+                    if (earlierEndIndex % 2 == 0 & earlierIsBetter)
                     {
-                        computrechar2--;
-                        computrechar4 = computrechar5;
+                        startIndex--;
+                        endIndex = earlierEndIndex;
                     }
                 }
 
-                if (PosRec[computrechar4] + derlong >= vlongchariot)
+                if (PosRec[endIndex] + derlong >= vlongchariot)
                 {
-                    if (ii > 2 && PosRec[computrechar2] - PosRec[Indrec2[ii]] > (PosRec[computrechar4] - PosRec[computrechar2]))
+                    if (ii > 2 && PosRec[startIndex] - PosRec[Indrec2[ii]] > (PosRec[endIndex] - PosRec[startIndex]))
                     {
-                        computrechar2--;
-                        jchProchInd(PosRec[computrechar2] + vTRAVMAX, PosRec, out RetourProchInd);
-                        computrechar4 = RetourProchInd;
+                        startIndex--;
+                        jchProchInd(PosRec[startIndex] + vTRAVMAX, PosRec, out RetourProchInd);
+                        endIndex = RetourProchInd;
                     }
                 }
                 ii++;
-                Indrec2[ii] = computrechar2;
-            } while (PosRec[computrechar4] + derlong < vlongchariot);
+                Indrec2[ii] = startIndex;
+            } while (PosRec[endIndex] + derlong < vlongchariot);
 
             ii++;
-            Indrec2[ii] = computrechar4;
+            Indrec2[ii] = endIndex;
             ii++;
             Indrec2[ii] = (vnbsec1 + vnbsec2) * 2;
             jchReequilibre(Indrec2, PosRec, ref ii, derlong, vTRAVMAX);
@@ -503,27 +503,27 @@ namespace Tortatia.Products.Shared
             {
                 int jj = 0;
                 int kk = 0;
-                int computrechar8 = 99;
+                int minSpan = 99;
                 int ll = 99;
-                for (computrechar = 1; computrechar <= i; computrechar++)
+                for (carriageIndex = 1; carriageIndex <= i; carriageIndex++)
                 {
-                    jj += Indrec[computrechar] % 2;
-                    kk += Indrec2[computrechar] % 2;
+                    jj += Indrec[carriageIndex] % 2;
+                    kk += Indrec2[carriageIndex] % 2;
 
-                    if (computrechar8 > (Indrec[computrechar] - Indrec[computrechar - 1]))
+                    if (minSpan > (Indrec[carriageIndex] - Indrec[carriageIndex - 1]))
                     {
-                        computrechar8 = Indrec[computrechar] - Indrec[computrechar - 1];
+                        minSpan = Indrec[carriageIndex] - Indrec[carriageIndex - 1];
                     }
-                    if (ll > (Indrec2[computrechar] - Indrec2[computrechar - 1]))
+                    if (ll > (Indrec2[carriageIndex] - Indrec2[carriageIndex - 1]))
                     {
-                        ll = Indrec2[computrechar] - Indrec2[computrechar - 1];
+                        ll = Indrec2[carriageIndex] - Indrec2[carriageIndex - 1];
                     }
                 }
-                if (ll >= computrechar8 | kk < jj)
+                if (ll >= minSpan | kk < jj)
                 {
-                    for (computrechar = 1; computrechar <= i; computrechar++)
+                    for (carriageIndex = 1; carriageIndex <= i; carriageIndex++)
                     {
-                        Indrec[computrechar] = Indrec2[computrechar];
+                        Indrec[carriageIndex] = Indrec2[carriageIndex];
                     }
                     i = ii;
                 }
@@ -535,11 +535,11 @@ namespace Tortatia.Products.Shared
             //'       On ajoute les  18" de raidisseurs d'about
             pPosRails.Add(18f);
 
-            for (computrechar = 1; computrechar <= i; computrechar++)
+            for (carriageIndex = 1; carriageIndex <= i; carriageIndex++)
             {
-                posrecCum[computrechar] = PosRec[Indrec[computrechar]];
-                pLonCar.Add(posrecCum[computrechar] - posrecCum[computrechar - 1]);
-                pPosRails.Add(pLonCar[computrechar - 1]);
+                posrecCum[carriageIndex] = PosRec[Indrec[carriageIndex]];
+                pLonCar.Add(posrecCum[carriageIndex] - posrecCum[carriageIndex - 1]);
+                pPosRails.Add(pLonCar[carriageIndex - 1]);
             }
 
             // The first and last carriage lengths give up 18 to the end segments. The rail list is
