@@ -11,8 +11,8 @@ namespace Tortatia.Products.Shared
             var quantity = hasAda ? 2 : 1;
             // The length is rounded up first, so 47.2 becomes 48, and "#" then prints it without
             // decimals.
-            var length2 = MathService.Ceiling(length);
-            quote.AddProduct(quantity, BOM.Format("00.601.441/{0:#}", length2));
+            var roundedLength = MathService.Ceiling(length);
+            quote.AddProduct(quantity, BOM.Format("00.601.441/{0:#}", roundedLength));
         }
     }
 }

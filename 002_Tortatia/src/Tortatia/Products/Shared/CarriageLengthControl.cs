@@ -54,12 +54,12 @@ namespace Tortatia.Products.Shared
         /// Builds separate layouts over the default and the custom length values, and hands both to
         /// the custom option control.
         /// </summary>
-        public static CustomLabeledControl Create(CarriageProperty carriateProperty)
+        public static CustomLabeledControl Create(CarriageProperty carriageProperty)
         {
             CustomOptionProperty<CarriageLength> carriageLengthOption =
-                carriateProperty.CarriageLength;
-            FlowLayout defaultLayout = Create(carriateProperty, carriageLengthOption.DefaultValue.Value);
-            FlowLayout customLayout = Create(carriateProperty, carriageLengthOption.CustomValue.Value);
+                carriageProperty.CarriageLength;
+            FlowLayout defaultLayout = Create(carriageProperty, carriageLengthOption.DefaultValue.Value);
+            FlowLayout customLayout = Create(carriageProperty, carriageLengthOption.CustomValue.Value);
             return CustomOptionControlFactory. 
                 CreateCustomOption(carriageLengthOption, "Carriage Length", defaultLayout, customLayout);
         }

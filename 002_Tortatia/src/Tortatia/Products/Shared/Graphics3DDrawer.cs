@@ -23,11 +23,11 @@ namespace Tortatia.Products.Shared
 			Face face = new Face();
 			foreach (Vector3 vector in polygon.Vectors)
 			{
-				Vector3 vector2 = CreateVector(vector);
+				Vector3 vertex = CreateVector(vector);
 				face.FillColor = polygon.BackColor;
 				face.ForeColor = polygon.ForeColor;
 
-				face.AddVertex(vector2.X, vector2.Y, vector2.Z);
+				face.AddVertex(vertex.X, vertex.Y, vertex.Z);
 			}
 
 			// Face is rendered only after all vertices are added.

@@ -70,18 +70,18 @@ namespace Tortatia.Products.Shared
         }
         private void DrawElevationDimensionHeight(IGraphics2D G, float x, float y)
         {
-            Dimension2D obj = new Dimension2D
+            Dimension2D dimension = new Dimension2D
             {
                 eDimension = Foundation.Canvas.Dimension2D.EnumDimension.Vertical
             };
             // Runs from the floor height up to the top of the SpaceFront.
-            obj.PtA.Create(x, Section.GetSystem().GetFloorHeight());
-            obj.PtB.Create(x, Section.GetSystem().GetFloorHeight() + UpFrontSection.GetUpFrontHeight());
-            obj.SetDefaultTextPosition();
+            dimension.PtA.Create(x, Section.GetSystem().GetFloorHeight());
+            dimension.PtB.Create(x, Section.GetSystem().GetFloorHeight() + UpFrontSection.GetUpFrontHeight());
+            dimension.SetDefaultTextPosition();
             // Offset 10 to the left so the dimension sits clear of the front.
-            obj.PtOffset.X = -10f;
-            obj.PtOffset.Y = 0f;
-            obj.Draw(G);
+            dimension.PtOffset.X = -10f;
+            dimension.PtOffset.Y = 0f;
+            dimension.Draw(G);
         }
         private void DrawElevationFloor(IGraphics2D G, float x, float y)
         {
@@ -119,28 +119,28 @@ namespace Tortatia.Products.Shared
             // The left edge of the SpaceFront: the side origin minus the carriage's extra front,
             // the panel depth and the SpaceFront depth.
             float x2 = x - section.Carriage.ExtraFront - frontPanel.Depth - UpFrontSection.GetUpFrontDepth();
-            Dimension2D obj = new Dimension2D
+            Dimension2D dimension = new Dimension2D
             {
                 eDimension = Foundation.Canvas.Dimension2D.EnumDimension.Horizontal
             };
-            obj.PtA.Create(x2, section.GetSystem().GetFloorHeight() + UpFrontSection.GetUpFrontHeight());
-            obj.PtB.Create(x2 + UpFrontSection.GetUpFrontDepth(), section.GetSystem().GetFloorHeight() + UpFrontSection.GetUpFrontHeight());
-            obj.SetDefaultTextPosition();
-            obj.PtOffset.X = 0f;
-            obj.PtOffset.Y = 5f;
-            obj.Draw(G);
+            dimension.PtA.Create(x2, section.GetSystem().GetFloorHeight() + UpFrontSection.GetUpFrontHeight());
+            dimension.PtB.Create(x2 + UpFrontSection.GetUpFrontDepth(), section.GetSystem().GetFloorHeight() + UpFrontSection.GetUpFrontHeight());
+            dimension.SetDefaultTextPosition();
+            dimension.PtOffset.X = 0f;
+            dimension.PtOffset.Y = 5f;
+            dimension.Draw(G);
             // A second dimension, set 5 higher, that adds the front panel depth to the SpaceFront
             // depth.
-            obj = new Dimension2D
+            dimension = new Dimension2D
             {
                 eDimension = Foundation.Canvas.Dimension2D.EnumDimension.Horizontal
             };
-            obj.PtA.Create(x2, section.GetSystem().GetFloorHeight() + UpFrontSection.GetUpFrontHeight());
-            obj.PtB.Create(x2 + UpFrontSection.GetUpFrontDepth() + frontPanel.Depth, section.GetSystem().GetFloorHeight() + UpFrontSection.GetUpFrontHeight());
-            obj.SetDefaultTextPosition();
-            obj.PtOffset.X = 0f;
-            obj.PtOffset.Y = 10f;
-            obj.Draw(G);
+            dimension.PtA.Create(x2, section.GetSystem().GetFloorHeight() + UpFrontSection.GetUpFrontHeight());
+            dimension.PtB.Create(x2 + UpFrontSection.GetUpFrontDepth() + frontPanel.Depth, section.GetSystem().GetFloorHeight() + UpFrontSection.GetUpFrontHeight());
+            dimension.SetDefaultTextPosition();
+            dimension.PtOffset.X = 0f;
+            dimension.PtOffset.Y = 10f;
+            dimension.Draw(G);
         }
     }
 }

@@ -119,18 +119,18 @@ namespace Tortatia.Products.Shared
         /// </summary>
         private float GetDepth()
         {
-            float num = MathService.Floor(Depth);
+            float flooredDepth = MathService.Floor(Depth);
             if (Code == "W")
             {
-                if (num <= 9f)
+                if (flooredDepth <= 9f)
                 {
                     return 8f;
                 }
-                if (num <= 12f)
+                if (flooredDepth <= 12f)
                 {
                     return 12f;
                 }
-                if (num <= 16f)
+                if (flooredDepth <= 16f)
                 {
                     return 16f;
                 }
