@@ -998,10 +998,10 @@ public class Section : BaseObject, ICustomObject, IRenderer
         switch (ClosingSide.Value)
         {
             case Shared.ClosingSide.Side.Left:
-                DrawFullBack(drawer, x - 0.5f, y, 0.5f, length);
+                DrawFullBack(drawer, x - FullBackWidth, y, FullBackWidth, length);
                 break;                            
             case Shared.ClosingSide.Side.Right:
-                DrawFullBack(drawer, x + Width, y, 0.5f, length);
+                DrawFullBack(drawer, x + Width, y, FullBackWidth, length);
                 break;
         }
 

@@ -20,7 +20,7 @@ namespace Tortatia.Products.Shared
 			"19.260.553.01",
 			"MULTI-PURPOSE SHELF",
 			90,
-			2,
+			TwoRows,
 			() => MoDrawResources.SlatWallShelf,
 			() => MoDrawResources.SlatWallShelfImage);
 
@@ -28,7 +28,7 @@ namespace Tortatia.Products.Shared
 			"19.260.553.02",
 			"MULTI-PURPOSE SHELF WITH HOLE",
 			90,
-			2,
+			TwoRows,
 			() => MoDrawResources.SlatWallShelfWithHole,
 			() => MoDrawResources.SlatWallShelfWithHoleImage);
 
@@ -36,25 +36,25 @@ namespace Tortatia.Products.Shared
 			"19.260.556.01",
 			"15 DEGREES INCLINED DISPLAY",
 			90,
-			1,
+			OneRow,
 			() => MoDrawResources.SlatWallDisplaySingle,
 			() => MoDrawResources.SlatWallDisplaySingleImage,
-			15);
+			DisplayIncline);
 
 		public static readonly SlatWallAccessory DisplayDouble = new SlatWallAccessory(
 			"19.260.556.02",
 			"15 DEGREES INCLINED DISPLAY 20\" X 12\"",
 			90,
-			2,
+			TwoRows,
 			() => MoDrawResources.SlatWallDisplayDouble,
 			() => MoDrawResources.SlatWallDisplayDoubleImage,
-			15);
+			DisplayIncline);
 
 		public static readonly SlatWallAccessory LabelHolder = new SlatWallAccessory(
 			"19.260.557.01",
 			"LABEL HOLDER",
 			90,
-			1,
+			OneRow,
 			() => MoDrawResources.SlatWallLabelHolder,
 			() => MoDrawResources.SlatWallLabelHolderImage);
 
@@ -62,7 +62,7 @@ namespace Tortatia.Products.Shared
 			"19.260.557.02",
 			"LABEL HOLDER 1/4\"",
 			90,
-			1,
+			OneRow,
 			() => MoDrawResources.SlatWallLabelHolderQuarter,
 			() => MoDrawResources.SlatWallLabelHolderQuarterImage);
 
@@ -284,7 +284,7 @@ namespace Tortatia.Products.Shared
 		/// <summary>
 		/// Any part spanning more than one row needs a double-face panel.
 		/// </summary>
-		public bool RequiresDoubleFace => RowSpan > 1;
+		public bool RequiresDoubleFace => RowSpan > OneRow;
 
 		private const double HookThreshold = 0.05;
 		private const double PanelClearance = 0.25;

@@ -25,11 +25,11 @@ namespace Tortatia.Products.Shared
                 // Any unknown code shows the S image.
                 switch (Code)
                 {
-                    case "V":
+                    case VType:
                         return PackageManager.Instance.GetImage("Tortatia/Resources/WireBook_V.png");
-                    case "W":
+                    case WType:
                         return PackageManager.Instance.GetImage("Tortatia/Resources/WireBook_W.png");
-                    case "S":
+                    case SType:
                         return PackageManager.Instance.GetImage("Tortatia/Resources/WireBook_S.png");
                     default:
                         return PackageManager.Instance.GetImage("Tortatia/Resources/WireBook_S.png");
@@ -59,14 +59,14 @@ namespace Tortatia.Products.Shared
         {
             switch (Code)
             {
-                case "V":
-                case "W":
+                case VType:
+                case WType:
                     if (!shelf.IsDrawer && !shelf.IsBaseShelf())
                     {
                         return !shelf.IsBottomShelf();
                     }
                     break;
-                case "S":
+                case SType:
                     if (!shelf.IsDrawer)
                     {
                         return !shelf.IsTop;
@@ -92,9 +92,9 @@ namespace Tortatia.Products.Shared
                 return;
             }
             string code = Code;
-            if (!(code == "V"))
+            if (!(code == VType))
             {
-                if (!(code == "W"))
+                if (!(code == WType))
                 {
                     return;
                 }
@@ -120,7 +120,7 @@ namespace Tortatia.Products.Shared
         private float GetDepth()
         {
             float flooredDepth = MathService.Floor(Depth);
-            if (Code == "W")
+            if (Code == WType)
             {
                 if (flooredDepth <= 9f)
                 {
