@@ -36,10 +36,10 @@ namespace Tortatia.Products.Shared
             TypeProperty.Changed += delegate
             {
                 ColorProperty.Clear();
-                var colorDescriptions2 = handleOption.GetColors();
-                foreach (var colorDescription2 in colorDescriptions2)
-                    ColorProperty.Add(colorDescription2.Name,
-                        new PropertyChoice(colorDescription2.GetImageLink(), colorDescription2.GetDescription()));
+                var typeColors = handleOption.GetColors();
+                foreach (var typeColor in typeColors)
+                    ColorProperty.Add(typeColor.Name,
+                        new PropertyChoice(typeColor.GetImageLink(), typeColor.GetDescription()));
 
                 ColorProperty.UpdateChoices();
                 // When the pin comes with the type, the value is forced on to match the disabled,
