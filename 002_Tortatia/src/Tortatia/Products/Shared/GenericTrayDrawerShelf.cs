@@ -196,9 +196,7 @@ namespace Tortatia.Products.Shared
 
 		protected override string ProductCode()
 		{
-			string s;
-			s = BOM.Format(PrivateProductCode, Shelf.DrawerHeight, Shelf.Width, Shelf.Depth);
-			return s;
+			return BOM.Format(PrivateProductCode, Shelf.DrawerHeight, Shelf.Width, Shelf.Depth);
 		}
 
 		/// <summary>
