@@ -472,8 +472,8 @@ namespace Tortatia.Products.Shared
         {
             var extraFront = GetExtraFrontBack();
             var extraBack = GetExtraFrontBack();
-            var mg_length = extraFront + carriage.Height + extraBack;
-            drawer.DrawRectangle(0, -extraFront, carriage.GetCarriageWidth(), mg_length, Color.Black, Color.White);
+            var outlineLength = extraFront + carriage.Height + extraBack;
+            drawer.DrawRectangle(0, -extraFront, carriage.GetCarriageWidth(), outlineLength, Color.Black, Color.White);
         }
 
         /// <summary>
