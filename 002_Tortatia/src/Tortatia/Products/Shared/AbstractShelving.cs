@@ -578,7 +578,7 @@ namespace Tortatia.Products.Shared
 
             public int GetHashCode(Shelf shelf)
             {
-                return ((object) shelf.ShelfType)?.GetHashCode() ?? 0;
+                return shelf.ShelfType?.GetHashCode() ?? 0;
             }
         }
 
