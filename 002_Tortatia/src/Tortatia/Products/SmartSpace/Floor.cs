@@ -59,11 +59,11 @@ namespace Tortatia.Products.SmartSpace
 
         public string GetLegendDescription()
         {
-            double num = Width;
+            double width = Width;
             // Plywood runs 2.375 shorter than the floor, matching the 1.0 tube and 1.5 deck trims
             // below: 1.0 + 1.5 - 0.125?
-            double num2 = Length - 2.375;
-            return "PLYWOOD " + Measure.FormatInches(num) + " X " + Measure.FormatInches(num2);
+            double length = Length - 2.375;
+            return "PLYWOOD " + Measure.FormatInches(width) + " X " + Measure.FormatInches(length);
         }
 
         public override void Render(IDrawer3D drawer)
@@ -103,18 +103,18 @@ namespace Tortatia.Products.SmartSpace
         void ConfigureTubes()
         {
             Tubes.Clear();
-            int num = GetTubesCount() - 1;
-            double num2 = Width - 0.75;
-            for (int i = 0; i < num; i++)
+            int count = GetTubesCount() - 1;
+            double x = Width - 0.75;
+            for (int i = 0; i < count; i++)
             {
                 var floorTube = FloorTube.Create(Length - 1.0);
-                floorTube.Location.SetLocation(num2, 0.0, 0.0);
+                floorTube.Location.SetLocation(x, 0.0, 0.0);
                 Tubes.Add(floorTube);
-                num2 -= 12.0;
+                x -= 12.0;
             }
-            var floorTube2 = FloorTube.Create(Length - 1.0);
-            floorTube2.Location.SetLocation(0.75, 0.0, 0.0);
-            Tubes.Add(floorTube2);
+            var leftTube = FloorTube.Create(Length - 1.0);
+            leftTube.Location.SetLocation(0.75, 0.0, 0.0);
+            Tubes.Add(leftTube);
         }
 
         void DrawPlywood(IDrawer drawer)

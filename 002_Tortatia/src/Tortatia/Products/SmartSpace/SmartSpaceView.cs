@@ -341,12 +341,12 @@ namespace Tortatia.Products.SmartSpace
 			// The format string is looked up for translation before the two bounds are formatted
 			// in the current measure units, so the message follows the user's language and unit
 			// system.
-			string text = Globalization.GetText("Valid carriage length are ({0} to {1})");
-			string text2 = UnitSystem.Measure.Format(validCarriageRange.Minimum);
-			string text3 = UnitSystem.Measure.Format(validCarriageRange.Maximum);
-			string message = string.Format(text, text2, text3);
-			string text4 = Globalization.GetText("Error");
-			MessageBox.Show(message, text4, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			string format = Globalization.GetText("Valid carriage length are ({0} to {1})");
+			string minimum = UnitSystem.Measure.Format(validCarriageRange.Minimum);
+			string maximum = UnitSystem.Measure.Format(validCarriageRange.Maximum);
+			string message = string.Format(format, minimum, maximum);
+			string caption = Globalization.GetText("Error");
+			MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			// Truncate clamps the length into the range and SetCarriageLength writes it back. That
 			// write can change section values and fire this handler again, but the clamped length
 			// should then pass the range check and return early.
