@@ -164,7 +164,7 @@ namespace Tortatia.Products.BulkNRoll
 			system.GeneralOption.Shelving = Racking.Value;
 			system.GeneralOption.CarriageLength.Value = CarriageLength.GetCarriageLength();
 			system.DefaultOption.Height.Value = RackingHeight.Value;
-			system.DefaultOption.Tiers = (int)LevelsPerBay.Value;
+			system.DefaultOption.Tiers = LevelsPerBay.Value;
 			system.DefaultOption.ShelfType = BeamType.Value;
 			system.DefaultOption.ShelfDepth.Value = RackingDepth.Value;
 			system.GeneralOption.CanopyTopType.Value = TopBeam.Value ? CanopyTop.TypeEnum.Steel : CanopyTop.TypeEnum.NoTop;

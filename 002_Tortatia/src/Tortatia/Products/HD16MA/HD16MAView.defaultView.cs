@@ -282,7 +282,7 @@ namespace Tortatia.Products.HD16MA
         {
             // The double-face mobile count is passed because Konstant allows wider flue spacers
             // only when there are double-face mobile rows.
-            return GetFlueSpacerChoices(Racking.Value, (int)this.AddingRows.CountDoubleFaceMobile.Value);
+            return GetFlueSpacerChoices(Racking.Value, this.AddingRows.CountDoubleFaceMobile.Value);
         }
         
         public IList<IChoice> GetFlueSpacerChoices(string racking, int doubleFace = 0 )

@@ -485,7 +485,7 @@ namespace Tortatia.Products.LoopAirs
     private void RenderCylinderForLoopAir(IDrawer3D drawer, float length, bool fanUnder = false)
     {
       drawer.Save();
-      float semi = (float)this.Shelf.LoopAirOptions.Value.TubeDiameter / 2;
+      float semi = this.Shelf.LoopAirOptions.Value.TubeDiameter / 2;
       drawer.Translate(semi, 0, semi);
       drawer.Rotate(-90, 1, 0, 0);
       // The tube runs along y for the whole section length after the -90 degree turn about x.

@@ -1030,7 +1030,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
         public override bool Wizard()
         {
             var form = new global::MoDraw.UIForm();
-            var viewModel = new SafeRAK60Gen2ViewModel() as SafeRAK60Gen2ViewModel;
+            var viewModel = new SafeRAK60Gen2ViewModel();
 
             form.SetTitle("SAFERAK® 60 Gen2 Wizard");
             ConfigureUI(form, viewModel, true);

@@ -210,13 +210,13 @@ namespace Tortatia.Products.SmartSpace
                 // At least 4 stops, rounded up to an even count: 5 rails give 6 and 2 rails give
                 // 4.
                 var count = Math.Max(4, 2 * (int)Math.Ceiling((Rails.Count / 2.0)));
-                quote.AddProduct((int)count, "SSP.601.099.01");
+                quote.AddProduct(count, "SSP.601.099.01");
             } else
             {
                 // Without a floor there are two stops per rail gap. 6 rails give 10, and one rail
                 // or none gives 0.
                 var count = 2 * Math.Max(0, (Rails.Count - 1));
-                quote.AddProduct((int)count, "SSP.160.003");
+                quote.AddProduct(count, "SSP.160.003");
             }
         }
 

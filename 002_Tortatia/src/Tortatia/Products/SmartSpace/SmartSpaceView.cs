@@ -185,16 +185,14 @@ namespace Tortatia.Products.SmartSpace
 
 		/// <summary>
 		/// Copies every edited value back to the system, then for a new system builds its default
-		/// rows, and finally rebuilds. The sections list is cast to List&lt;float&gt; and refilled
-		/// in place, so Sections must really be a List&lt;float&gt; or this throws
-		/// InvalidCastException.
+		/// rows, and finally rebuilds. The sections list is refilled in place.
 		/// </summary>
 		public void Save()
 		{
 			SmartSpaceSystem.Shelving.Value = Shelving.Value;
 			SmartSpaceSystem.ShelfSupport.Value = ShelfSupport.Value;
-			((List<float>)SmartSpaceSystem.Sections).Clear();
-			((List<float>)SmartSpaceSystem.Sections).AddRange(CarriageLength.GetSections());
+			SmartSpaceSystem.Sections.Clear();
+			SmartSpaceSystem.Sections.AddRange(CarriageLength.GetSections());
 			SmartSpaceSystem.ShelvingHeight.Value = ShelvingHeight.Value;
 			SmartSpaceSystem.BumperSize.Value = BumperSize.Value;
 			SmartSpaceSystem.IsPreassembledShelving = IsBulkRakBoltedPreassembled.Value;
