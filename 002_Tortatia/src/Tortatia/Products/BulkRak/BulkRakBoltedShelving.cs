@@ -86,8 +86,7 @@ namespace Tortatia.Products.BulkRak
         {
             // The list starts with 12, 14, 15 and 16, then the loop adds the range 18 to 48 in
             // steps of 6.
-            var temp1 = new GenericCollection<float> { 12, 14, 15, 16 };
-            var result = temp1;
+            var result = new GenericCollection<float> { 12, 14, 15, 16 };
 
             result.AddRange(GenericService.GetFloats(18f, 48f, 6f));
 

@@ -36,8 +36,7 @@ namespace Tortatia.Products.BulkRak
         public override IEnumerable<float> GetAvailableDepths()
         {
             // Keep this list the same as the depths in BulkRakBoltedShelving.GetAvailableDepths.
-            var temp1 = new GenericCollection<float> { 12, 14, 15, 16 };
-            var result = temp1;
+            var result = new GenericCollection<float> { 12, 14, 15, 16 };
 
             result.AddRange(GenericService.GetFloats(18f, 48f, 6f));
 

@@ -390,20 +390,19 @@ namespace Tortatia.Products.GrowRak {
             DrawFrontMissingTieBars(drawer, section);
 
             foreach (Shelf shelf in groupShelf.Shelfs) {
-                var dupShelf = shelf;
                 var collides = IsShelfCollisionTieBars(shelf);
                 var savedWidth = shelf.Width;
                 var savedZoneHeight = shelf.Zone.Height;
-                dupShelf.Width = shelf.Depth - uprightWidth * 2;
-                dupShelf.Zone.Height += 1.835f + LoopAir.GetFanDiameter(LoopAirOpt.FanType, LoopAirOpt.TubeDiameter);
+                shelf.Width = shelf.Depth - uprightWidth * 2;
+                shelf.Zone.Height += 1.835f + LoopAir.GetFanDiameter(LoopAirOpt.FanType, LoopAirOpt.TubeDiameter);
                 drawer.DrawRectangle(uprightWidth, shelf.Position + 9.4f, shelf.Depth - uprightWidth * 2, 5);
 
                 if (collides) {
-                    GroupShelf.DrawSideShelfCollision(drawer, dupShelf, uprightWidth, dupShelf.Position + 9.4f);
+                    GroupShelf.DrawSideShelfCollision(drawer, shelf, uprightWidth, shelf.Position + 9.4f);
                 }
 
-                dupShelf.Width = savedWidth;
-                dupShelf.Zone.Height = savedZoneHeight;
+                shelf.Width = savedWidth;
+                shelf.Zone.Height = savedZoneHeight;
             }
 
             drawer.Restore();

@@ -781,9 +781,8 @@ namespace Tortatia.Products.HybriaCurve
                 new PointF(0, ExternalWidth )
             };
 
-            var shelfCollection = collection;
             drawer.Save();
-            drawer.DrawPolygon(shelfCollection);
+            drawer.DrawPolygon(collection);
             drawer.Restore();
         }
         private void DrawBackPanel(Foundation.Canvas.IGraphics2D drawer)
@@ -806,9 +805,8 @@ namespace Tortatia.Products.HybriaCurve
                 new PointF(0, ExternalWidth )
             };
 
-            var shelfCollection = collection;
             drawer.Save();
-            drawer.DrawPolygon(shelfCollection);
+            drawer.DrawPolygon(collection);
             drawer.Restore();
         }
         private void DrawLastEndPanel(Foundation.Canvas.IGraphics2D drawer)

@@ -574,14 +574,13 @@ namespace Tortatia.Products.LoopAirs
             var collision = IsShelfCollisionTieBars(shelf) || IsShelfCollisionBetween(shelf, groupShelf);
             var originalWidth = shelf.Width;
             var originalZoneHeight = shelf.Zone.Height;
-            var shelfCopy = shelf;
-            shelfCopy.Width = shelf.Depth - uW * 2;
-            shelfCopy.Zone.Height += GetFanDiameter(LoopAirOpt.FanType, LoopAirOpt.TubeDiameter) + LowerBracketHeight +
+            shelf.Width = shelf.Depth - uW * 2;
+            shelf.Zone.Height += GetFanDiameter(LoopAirOpt.FanType, LoopAirOpt.TubeDiameter) + LowerBracketHeight +
                                      (UnderShelf ? 0 : 5);
             if (collision)
-                GroupShelf.DrawSideShelfCollision(drawer, shelfCopy, uW, shelfCopy.Position + (UnderShelf ? -2.1f : 5));
-            shelfCopy.Width = originalWidth;
-            shelfCopy.Zone.Height = originalZoneHeight;
+                GroupShelf.DrawSideShelfCollision(drawer, shelf, uW, shelf.Position + (UnderShelf ? -2.1f : 5));
+            shelf.Width = originalWidth;
+            shelf.Zone.Height = originalZoneHeight;
         }
 
         private void DrawFrontMissingTieBars(IGraphics2D drawer, Section section)
@@ -710,11 +709,10 @@ namespace Tortatia.Products.LoopAirs
         {
             var groupShelf = section.GetGroupShelf();
             var uW = (float)Upright.Width;
-            var shelfCopy = shelf;
-            shelfCopy.Width = section.Height - uW * 2;
-            shelfCopy.Zone.Height += GetFanDiameter(LoopAirOpt.FanType, LoopAirOpt.TubeDiameter) + LowerBracketHeight - 15;
+            shelf.Width = section.Height - uW * 2;
+            shelf.Zone.Height += GetFanDiameter(LoopAirOpt.FanType, LoopAirOpt.TubeDiameter) + LowerBracketHeight - 15;
             if (IsShelfCollisionTieBars(shelf) || IsShelfCollisionBetween(shelf, groupShelf))
-                GroupShelf.DrawSideShelfCollision(drawer, shelfCopy, uW, shelfCopy.Position + (UnderShelf ? -2.1f : 5));
+                GroupShelf.DrawSideShelfCollision(drawer, shelf, uW, shelf.Position + (UnderShelf ? -2.1f : 5));
         }
 
         private void DrawRectangle(IGraphics2D drawer, Section section, bool fanUnder = false)
