@@ -96,7 +96,7 @@ namespace Tortatia.Products
             public static void RenderOne(IDrawer3D drawer)
             {
                 drawer.Save();
-                drawer.DrawCube(48, 22, 0.75);
+                drawer.DrawCube(Width, Depth, Height);
                 drawer.Restore();
             }
 

@@ -23,10 +23,6 @@ namespace Tortatia.Products.CloneVegCart
     {
         private const string Title = "Clone & Veg Cart";
 
-        /// <summary>
-        /// Plan and elevation dimension code repeats 51.5, 24 and 80 as literals, so changing these
-        /// constants alone leaves the drawn dimensions stale.
-        /// </summary>
         public const float SystemWidth = 51.5f;
         public const float SystemDepth = 24f;
         public const float SystemHeight = 80f;
@@ -51,7 +47,7 @@ namespace Tortatia.Products.CloneVegCart
 
             // Shelving height is the 80 overall height less the 7.75 base, the same offset the
             // side view translates by before drawing shelving.
-            DefaultOption.Height.Value = 80 - 7.75f;
+            DefaultOption.Height.Value = SystemHeight - 7.75f;
             DefaultOption.ShelfDepth.Value = SystemWidth;
             DefaultOption.ShelfSupportOption.Value.SlotSize = 1.5f;
 
@@ -194,8 +190,8 @@ namespace Tortatia.Products.CloneVegCart
         private static void DrawDimensionFullWidth(IGraphics2D drawer, Dimension2D dimension)
         {
             dimension.eDimension = Dimension2D.EnumDimension.Horizontal;
-            dimension.PtA.Create(0f, 24f);
-            dimension.PtB.Create(51.5f, 24f);
+            dimension.PtA.Create(0f, SystemDepth);
+            dimension.PtB.Create(SystemWidth, SystemDepth);
             dimension.SetDefaultTextPosition();
             dimension.PtText.Y += 10f;
             dimension.Draw(drawer);
@@ -204,7 +200,7 @@ namespace Tortatia.Products.CloneVegCart
         {
             dimension.eDimension = Dimension2D.EnumDimension.Vertical;
             dimension.PtA.Create(0f, 0f);
-            dimension.PtB.Create(0f, 24f);
+            dimension.PtB.Create(0f, SystemDepth);
             dimension.SetDefaultTextPosition();
             dimension.PtText.X -= 10f;
             dimension.Draw(drawer);
@@ -354,7 +350,7 @@ namespace Tortatia.Products.CloneVegCart
             dim = new Dimension2D();
             dim.eDimension = Dimension2D.EnumDimension.Horizontal;
             dim.PtA.Create(0f, 0f);
-            dim.PtB.Create(24f, 0f);
+            dim.PtB.Create(SystemDepth, 0f);
             dim.SetDefaultTextPosition();
             dim.Y = dim.Y + 79;
             dim.PtText.Y += 9f;

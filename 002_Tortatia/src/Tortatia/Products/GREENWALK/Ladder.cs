@@ -56,9 +56,9 @@ namespace Tortatia.Products.GREENWALK
 
         public void RenderLadder(IDrawer3D drawer)
         {
-            // Same 19.5 degrees as DefaultRotation; sin(19.5°) is about 0.334, so a 24 rail drops
+            // sin(DefaultRotation) = sin(19.5°) is about 0.334, so a 24 rail drops
             // the ladder by about 8.0 before the tilt.
-            double rotationInRadians = (19.5d * Math.PI) / 180d;
+            double rotationInRadians = (DefaultRotation * Math.PI) / 180d;
             double topLadderOffset = Math.Sin(rotationInRadians);
             double topLadderHeight = LadderHeight * topLadderOffset;
 
@@ -83,7 +83,7 @@ namespace Tortatia.Products.GREENWALK
 
         public void RenderLadderOld(IDrawer3D drawer)
         {
-            double rotationInRadians = (19.5d * Math.PI) / 180d;
+            double rotationInRadians = (DefaultRotation * Math.PI) / 180d;
             double topLadderOffset = Math.Sin(rotationInRadians);
             double topLadderHeight = LadderHeight * topLadderOffset;
             // Length along the tilted rail: height over sin(70.5°), e.g. 24 / 0.943 gives about

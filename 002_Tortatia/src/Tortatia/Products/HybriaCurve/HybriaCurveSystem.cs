@@ -185,7 +185,7 @@ namespace Tortatia.Products.HybriaCurve
                     }
                     // Joint panel at the inflection point. Dividing by cos(OffsetAngle) stretches
                     // 1.5 to about 1.546, the length along the slant, before projecting it.
-                    curveLength += InBetweenPanelDepth / (float)MathHelper.CosDeg(14.036F) * (float)MathHelper.CosDeg(90 - OffsetAngle * (SectionsCount / 2 - 1) * 2);
+                    curveLength += InBetweenPanelDepth / (float)MathHelper.CosDeg(OffsetAngle) * (float)MathHelper.CosDeg(90 - OffsetAngle * (SectionsCount / 2 - 1) * 2);
 
                     for (int iSection = (SectionsCount / 2) - 1; iSection > 0; iSection--)
                     {
@@ -237,7 +237,7 @@ namespace Tortatia.Products.HybriaCurve
                         curveLength += InBetweenPanelDepth * (float)MathHelper.SinDeg(90 - OffsetAngle * (iSection * 2 - 1));
                         curveLength += ExternalWidth * (float)MathHelper.SinDeg(90 - OffsetAngle * (iSection * 2));
                     }
-                    curveLength += InBetweenPanelDepth / (float)MathHelper.CosDeg(14.036F) * (float)MathHelper.SinDeg(90 - OffsetAngle * (SectionsCount / 2 - 1) * 2);
+                    curveLength += InBetweenPanelDepth / (float)MathHelper.CosDeg(OffsetAngle) * (float)MathHelper.SinDeg(90 - OffsetAngle * (SectionsCount / 2 - 1) * 2);
 
                     for (int iSection = (SectionsCount / 2) - 1; iSection > 0 ; iSection--)
                     {

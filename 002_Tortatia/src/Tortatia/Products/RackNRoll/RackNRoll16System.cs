@@ -239,7 +239,7 @@ namespace Tortatia.Products.RackNRoll
 			// The front reaches past the shelving by the bumper depth (4) plus the handle depth.
 			// The rear adds the handle depth only with dual access. Example: with no extras, a
 			// mobile row extends 8.375 in front.
-			float extraFront = carriage.ExtraFront + 4 + HandleDepth;
+			float extraFront = carriage.ExtraFront + FrontBumperDepth + HandleDepth;
 			float extraBack = carriage.ExtraBack + 4 + (DualAccess ? HandleDepth : 0);
 			rect.Y -= extraFront;
 			rect.Height += extraFront + extraBack;
@@ -922,7 +922,7 @@ namespace Tortatia.Products.RackNRoll
 		{
             drawer.Save();
 			drawer.Translate((carriage.GetCarriageWidth() - ColumnWidth) / 2, -3);
-			drawer.DrawRectangle(0, 0, 11, 48, Color.Black, Color.White);
+			drawer.DrawRectangle(0, 0, ColumnWidth, ColumnHeight, Color.Black, Color.White);
             MechanicalHandle.DrawElevationA(drawer, 5.5f, HandleHeight, false, false);
 			drawer.Restore();
 		}

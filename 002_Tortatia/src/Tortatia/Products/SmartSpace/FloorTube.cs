@@ -22,7 +22,7 @@ namespace Tortatia.Products.SmartSpace
             drawer.Save();
             Place(drawer);
             drawer.SetColor(Color.LightGray);
-            drawer.DrawCube(-0.75, 0.0, 0.0, 1.5, Length, 0.75);
+            drawer.DrawCube(-0.75, 0.0, 0.0, Width, Length, 0.75);
             drawer.Restore();
         }
     }

@@ -221,12 +221,11 @@ namespace Tortatia.Products.SmartSpace
         }
 
         /// <summary>
-        /// Saved files always record the latest version; keep this equal to LatestVersion so
-        /// AfterOpen doesn't re-run upgrades.
+        /// Saved files always record the latest version, so AfterOpen doesn't re-run upgrades.
         /// </summary>
         public override void BeforeSave()
         {
-            this.Version = 3;
+            this.Version = LatestVersion;
         }
 
         public void Build()

@@ -78,8 +78,7 @@ namespace Tortatia.Products.BulkNRoll.Components
 		{
 			drawer.Save();
 			drawer.SetOrigin(-7, 39.319f, 2.51, 0, 0, 0);
-			// These sizes repeat the LOGO_BULK_ROLL label constants and have to match them.
-			drawer.DrawImage(TortatiaResources.LOGO_BULK_ROLL, 8.756f, 1.37f);
+			drawer.DrawImage(TortatiaResources.LOGO_BULK_ROLL, LOGO_BULK_ROLL_LabelWidth, LOGO_BULK_ROLL_LabelHeight);
 			drawer.Restore();
 		}
 	}

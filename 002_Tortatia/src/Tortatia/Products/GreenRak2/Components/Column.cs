@@ -128,7 +128,7 @@ namespace Tortatia.Products.GreenRak2.Components
             drawer.Translate(-1, 0);
             // The column is drawn 1.5 deep, starting 1 unit further left from the translation, so
             // it spans -2.5 to -1.
-            drawer.DrawRectangle(-1.5, 0, 1.5, ColumnHeight);
+            drawer.DrawRectangle(-1.5, 0, ColumnDepth, ColumnHeight);
             drawer.Restore();
         }
 
