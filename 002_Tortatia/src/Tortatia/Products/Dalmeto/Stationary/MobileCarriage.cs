@@ -190,11 +190,11 @@ namespace Tortatia.Products.Dalmeto.Stationary
 			if ( StationaryDalmeto.Rows.OfType< MobileCarriage >( ).FirstOrDefault( ) != this )
 				return;
 			double bottomOfSubFrame = 0;
-			double twIssue = bottomOfSubFrame + RackingHeight;
+			double systemHeight = bottomOfSubFrame + RackingHeight;
 			switch ( StationaryDalmeto.WizardInfo.Dalmeto.RackingSupplier )
 			{
 				case RackingSupplierEnum.Others:
-					drawer.DrawDimensionVertical( "SystemHeight", 0, 0, twIssue, -36 );
+					drawer.DrawDimensionVertical( "SystemHeight", 0, 0, systemHeight, -36 );
 					break;
 				case RackingSupplierEnum.Tortatia:
 					bottomOfSubFrame = 0;
@@ -446,9 +446,9 @@ namespace Tortatia.Products.Dalmeto.Stationary
 			if ( StationaryDalmeto.Rows.OfType< MobileCarriage >( ).FirstOrDefault( ) != this )
 				return;
 			double bottomOfSubFrame = 0;
-			double twIssue = bottomOfSubFrame + RackingHeight;
+			double systemHeight = bottomOfSubFrame + RackingHeight;
 			drawer.DrawDimensionVertical( "FullHeight", 0, 0, StationaryDalmeto.CeilingHeight, -54 );
-			drawer.DrawDimensionVertical( "SystemHeight", 0, 0, twIssue, -36 );
+			drawer.DrawDimensionVertical( "SystemHeight", 0, 0, systemHeight, -36 );
 			drawer.DrawDimensionHorizontal( "CarriageWidth", 0, 0, CarriageWidth2, -24 );
 			if ( FlueSpacer2 > 0 )
 				drawer.DrawDimensionHorizontal( "FlueSpacer", CarriageWidth2, 0, FlueSpacer2, -36 );
@@ -459,8 +459,8 @@ namespace Tortatia.Products.Dalmeto.Stationary
 			if ( StationaryDalmeto.Rows.OfType< MobileCarriage >( ).FirstOrDefault( ) != this )
 				return;
 			double bottomOfSubFrame = 0;
-			double twIssue = bottomOfSubFrame + RackingHeight;
-			drawer.DrawDimensionVertical( "SystemHeight", 0, 0, twIssue, -36 );
+			double systemHeight = bottomOfSubFrame + RackingHeight;
+			drawer.DrawDimensionVertical( "SystemHeight", 0, 0, systemHeight, -36 );
 			drawer.DrawDimensionHorizontal( "CarriageWidth", 0, 0, CarriageWidth2, -24 );
 			if ( Tandem2.Value && FlueSpacer2 > 0 )
 				drawer.DrawDimensionHorizontal( "FlueSpacer", CarriageWidth2, 0, FlueSpacer2, -36 );
