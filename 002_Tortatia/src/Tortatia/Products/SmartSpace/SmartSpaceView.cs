@@ -616,7 +616,7 @@ namespace Tortatia.Products.SmartSpace
 			TopShelfOptionsGroupBox.MinimumSize = new System.Drawing.Size(150, 0);
 			// Set directly here because UpdateTopShelfOptions may already have run before this
 			// group box existed; it skips a null group box.
-			TopShelfOptionsGroupBox.Visible = (Shelving.Value == "BoltedBULKRAK"); // [CAB-168168] | Top Shelf Options Visible
+			TopShelfOptionsGroupBox.Visible = (Shelving.Value == "BoltedBULKRAK");
 
 			master.Add(
 			[
@@ -1044,12 +1044,10 @@ namespace Tortatia.Products.SmartSpace
 			{
 				list.Add(Choices.Instance.Support4DWideSpan);
 			}
-            // [CAB-171478] [START]
             if (Shelving.Value.Equals(Choices.Instance.Shelving4DWideSpanOld.Value))
             {
                 list.Add(Choices.Instance.Support4DWideSpanOld);
             }
-            // [CAB-171478] [END]
             return list;
 		}
 
@@ -1171,7 +1169,7 @@ namespace Tortatia.Products.SmartSpace
 				CarriageLength.Sec3Range.SetChoices(GetShelfLengths());
 				ShelfType.SetChoices(GetShelfTypes());
 				ShelfDepth.SetChoices(GetShelfDepths());
-				IsBulkRakBoltedPreassembled.Visible = Shelving.Value == "BoltedBULKRAK";// [CAB-168168] | Set Visible equal to Bolted BULKRAK value equals is 'BoltedBULKRAK'
+				IsBulkRakBoltedPreassembled.Visible = Shelving.Value == "BoltedBULKRAK";
 				UpdateDoubleFaceAvailability();
 				UpdateShelvingOptionsAvailability();
 			};
@@ -1202,8 +1200,8 @@ namespace Tortatia.Products.SmartSpace
 			RearPanel.ValueChanged += Update;
 			RearWoodPanel.ValueChanged += Update;
 			Mechanism.ValueChanged += Update;
-			FrontRampType.ValueChanged += FrontAntiSlipPaintEvent; // [CAB-167489] FrontAndRearAntislipPaintEvent
-			RearRampType.ValueChanged += RearAntiSlipPaintEvent; // [CAB-167322] RearAntiSlidePaintEvent
+			FrontRampType.ValueChanged += FrontAntiSlipPaintEvent;
+			RearRampType.ValueChanged += RearAntiSlipPaintEvent;
 
 			CarriageLength.Sec1Count.ValueChanged += CarriageLengthChanged;
 			CarriageLength.Sec2Count.ValueChanged += CarriageLengthChanged;
@@ -1237,9 +1235,7 @@ namespace Tortatia.Products.SmartSpace
 		/// </summary>
 		private void UpdateDoubleFaceAvailability()
 		{
-            // [CAB-167838] Changed Bulkrak to BoltedBULKRAK [START]
             var isBulkRak = Shelving.Value == "BoltedBULKRAK";
-            // [CAB-167838] Changed Bulkrak to BoltedBULKRAK [END]
             if (isBulkRak)
 			{
 				AddingRowsView.CountDoubleFaceMobile.Value = 0;
@@ -1256,9 +1252,7 @@ namespace Tortatia.Products.SmartSpace
 		/// </summary>
 		private void UpdateShelvingOptionsAvailability()
 		{
-            // [CAB-168168] | Visible on Shelvings [START]
             var isBulkRak = Shelving.Value == "BoltedBULKRAK";
-            // [CAB-168168] | Visible on Shelvings [END]
             if (isBulkRak)
 			{
 				ClosingPartition.Value = SmartSpaceSystem.ClosurePanelEnum.None;
@@ -1328,9 +1322,7 @@ namespace Tortatia.Products.SmartSpace
 		/// </summary>
 		private void UpdateTopShelfOptions()
 		{
-            // [CAB-168168] | Visible on Shelving [START]
             var isBulkRak = Shelving.Value == "BoltedBULKRAK";
-            // [CAB-168168] | Visible on Shelving [END]
             if (TopShelfOptionsGroupBox != null)
 			{
 				TopShelfOptionsGroupBox.Visible = isBulkRak;
@@ -1338,7 +1330,6 @@ namespace Tortatia.Products.SmartSpace
 
 			if (isBulkRak)
 			{
-                // [CAB-168292] Change var to ShelfSupportOption
                 ShelfSupportOption shelfSupportOption = Choices.Instance.GetShelfSupportOption(ShelfSupport.Value);
 				// Top shelf choices are based on the shelving's default top shelf, not on the
 				// selected shelf type.
@@ -1483,7 +1474,7 @@ namespace Tortatia.Products.SmartSpace
 			// so exactly one of the two is visible for each mechanism choice.
 			FloorLatchSafety.Visible = Mechanism.Value == SmartSpaceSystem.MechanismEnum.Manual;
 			Handle.Visible = Mechanism.Value == SmartSpaceSystem.MechanismEnum.Mechanical;
-            IsBulkRakBoltedPreassembled.Visible = Shelving.Value == "BoltedBULKRAK"; // [CAB-168168] Changed Bulkrak to BoltedBULKRAK
+            IsBulkRakBoltedPreassembled.Visible = Shelving.Value == "BoltedBULKRAK";
 			// Ends by refreshing shelf options, which also refreshes top shelf options and wire
 			// mesh availability, so every Update call cascades through the whole shelf tab.
 			UpdateShelfOptions();
