@@ -625,8 +625,7 @@ namespace Tortatia.Products.SmartSpace
 					TopShelfOptionsGroupBox
 				]
 			], 1, 1);
-			TableLayout tableLayout2 = master;
-			return tableLayout2;
+			return master;
 		}
 
 		/// <summary>
