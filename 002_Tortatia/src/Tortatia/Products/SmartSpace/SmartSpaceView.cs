@@ -552,15 +552,15 @@ namespace Tortatia.Products.SmartSpace
 				]
 			], 1, 1);
 
-			TableLayout table2Layout = new();
-			table2Layout.Add(
+			TableLayout outerLayout = new();
+			outerLayout.Add(
 			[
 				[
 					tableLayout,
 					panelsLayout
 				]
 			], 1, 1);
-			return table2Layout;
+			return outerLayout;
 		}
 
 		private TableLayout CreateShelfOptionsLayout()
