@@ -831,8 +831,8 @@ namespace Tortatia.Products.WheelBase
             }
 
             double locationX = GeneralOption.Shelving == "Galrotor" ? -0.35 : 0;
-            // Despite the name, this is the Z height of the top, placed on top of the shelving.
-            double locationY = ShelvingZPosition + section.ShelvingHeight.Value;
+            // The top is placed on top of the shelving.
+            double locationZ = ShelvingZPosition + section.ShelvingHeight.Value;
 
             // Only the first section's top reaches over the front panels, and only the last
             // section's top reaches over the rear panels. A wood panel sits outside a metal one,
@@ -862,7 +862,7 @@ namespace Tortatia.Products.WheelBase
                 Location = new Point(
                     locationX,
                     sectionY,
-                    locationY),
+                    locationZ),
                 Width = section.Carriage.GetCarriageWidth() + locationXCorrection,
                 Length = length,
                 ShelvingHeight = section.ShelvingHeight.Value,
