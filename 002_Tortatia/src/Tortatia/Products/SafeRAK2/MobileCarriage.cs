@@ -266,8 +266,8 @@ namespace Tortatia.Products.SafeRAK2
             drawer.Restore();
             drawer.Translate(CarriageWidth2 / 2, 7 + 3 / 16.0);
 
-            var c2 = new Column();
-            c2.DrawFront(drawer);
+            var column = new Column();
+            column.DrawFront(drawer);
             var ft = new FestoonTube
             {
                 RackingHeight = RackingHeight,

@@ -1359,10 +1359,10 @@ namespace Tortatia.Products.SafeRAK2
                 mobileCarriage.Master = isMaster;
                 isMaster = false;
             }
-            var mobileCarriage1 = mobileCarriages.LastOrDefault();
-            if (mobileCarriage1 != null)
+            var lastCarriage = mobileCarriages.LastOrDefault();
+            if (lastCarriage != null)
             {
-                mobileCarriage1.Last = true;
+                lastCarriage.Last = true;
             }
         }
 
