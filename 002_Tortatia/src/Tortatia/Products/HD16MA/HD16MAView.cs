@@ -52,12 +52,12 @@ namespace Tortatia.Products.HD16MA
         {
             var tabView = new TabView();
 
-            var table1 = new TableLayout();
-            table1.SetContent(new ListOfList<Control>{
+            var generalLayout = new TableLayout();
+            generalLayout.SetContent(new ListOfList<Control>{
                 {AisleWidth.CreateLabel(), AisleWidth.CreateComboBox(), null},
                 {new Control[0]}});
 
-            tabView.AddPage("General", table1);
+            tabView.AddPage("General", generalLayout);
 
             return tabView;
         }
@@ -125,14 +125,14 @@ namespace Tortatia.Products.HD16MA
         {
             var tabView = new TabView();
 
-            var table1 = new TableLayout();
-            table1.SetContent(new ListOfList<Control>{
+            var generalLayout = new TableLayout();
+            generalLayout.SetContent(new ListOfList<Control>{
                 {RackingDepth.CustomCheckBox, RackingDepth.Label, RackingDepth.Control, null},
                 {FlueSpacer.CustomCheckBox, FlueSpacer.Label, FlueSpacer.Control, null},
                 {null, BackToBack.CreateCheckBox()},
                 {new Control[0]}});
 
-            tabView.AddPage("General", table1);
+            tabView.AddPage("General", generalLayout);
 
             return tabView;
         }

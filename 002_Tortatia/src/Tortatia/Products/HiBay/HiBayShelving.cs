@@ -761,17 +761,17 @@ namespace Tortatia.Products.HiBay
             var x = (20 - (size * 2)) * lengthDiff;
             var z = 41.925;
 
-            var length2 = Math.Sqrt(Math.Pow(x, 2) + Math.Pow(z, 2));
-            var angle = MathHelper.RadiansToDegrees(Math.Asin(z / length2));
+            var tubeLength = Math.Sqrt(Math.Pow(x, 2) + Math.Pow(z, 2));
+            var angle = MathHelper.RadiansToDegrees(Math.Asin(z / tubeLength));
 
             // Left angled tube
             drawer.Save();
             drawer.SetOrigin(0, size, 18.188, angle, 0, 0);
-            drawer.DrawCube(size, length2, size);
+            drawer.DrawCube(size, tubeLength, size);
             drawer.Translate(length - xLength - size, 0, 0);
             
             // Right angled tube
-            drawer.DrawCube(size, length2, size);
+            drawer.DrawCube(size, tubeLength, size);
             drawer.Restore();
         }
 

@@ -47,29 +47,29 @@ namespace Tortatia.Products.SafeRAK2
         {
             List <double> result = new List < double >();
 
-			var length1 = length;
+			var remaining = length;
 
             // Stopping at minLength + maxLength leaves enough length that no final piece is cut
             // shorter than minLength, as long as the input is at least minLength.
-            while (length1 == maxLength || length1 >= minLength + maxLength)
+            while (remaining == maxLength || remaining >= minLength + maxLength)
             {
                 // aggiungi un maxLength
                 result.Add(maxLength);
-                length1 -= maxLength;
+                remaining -= maxLength;
             }
 
-            if (length1 > maxLength)
+            if (remaining > maxLength)
             {
                 // aggiungi il minLenght
                 result.Add(minLength);
-                length1 -= minLength;
+                remaining -= minLength;
 
                 // aggiungi maxSection
-                result.Add(length1);
+                result.Add(remaining);
             }
-            else if (length1 != 0)
+            else if (remaining != 0)
             {
-                result.Add(length1);
+                result.Add(remaining);
             }
 
             return result;
