@@ -1000,7 +1000,7 @@ namespace Tortatia.Products.GreenRak2
 		{
 			drawer.Save();
 			drawer.MirrorAxisY();
-			drawer.Translate(1f, 36.388f);
+			drawer.Translate(1f, Components.ManualHandle.LocationZ);
 			Components.ManualHandle.Side?.Draw(new ExtensionDrawer(drawer, this));
 			drawer.Restore();
 		}
@@ -1025,7 +1025,7 @@ namespace Tortatia.Products.GreenRak2
 			float w = carriage.GetCarriageWidth();
 
 			drawer.Save();
-			drawer.Translate(0, 36.388f);
+			drawer.Translate(0, ManualHandle.LocationZ);
 			// The 48-wide manual plate is stretched to the carriage width. For example, a width of
 			// 96 gives a scale of 2.
 			drawer.Scale(w / manualHandleSize, 1);
@@ -2244,7 +2244,7 @@ namespace Tortatia.Products.GreenRak2
 			float manualHandleWidth = 9.5f;
 
 			drawer.Save();
-			drawer.SetOrigin(width / 2.0f + manualHandleWidth / 2.0f, -4.25f, 41.319f, 0f, 0f, 90f);
+			drawer.SetOrigin(width / 2.0f + manualHandleWidth / 2.0f, -4.25f, ManualHandle.CenterLocationZ, 0f, 0f, 90f);
 			ManualHandle.Handle?.Render(drawer);
 			drawer.Restore();
 		}

@@ -1732,9 +1732,8 @@ namespace Tortatia.Products.PersonalLocker
                 case LockableBoxPositionEnum.Right:
                     drawer.Translate(Width - LockableBoxSideOffset, BaseHeight + LockerHeight - LockableBoxTopOffset - 12f);
                     drawer.DrawRectangle(0, LockableBoxHolderOffset, LockableBoxSideOffset, LockableBoxHolderHeight);
-                    // 8.68 equals LockableBoxWidth; it moves from the holder plate to the left
-                    // edge of the box.
-                    drawer.Translate(-8.68f, 0);
+                    // Moves from the holder plate to the left edge of the box.
+                    drawer.Translate(-LockableBoxWidth, 0);
                     drawer.DrawRectangle(0, 0, LockableBoxWidth, LockableBoxHeight);
                     break;
             }
