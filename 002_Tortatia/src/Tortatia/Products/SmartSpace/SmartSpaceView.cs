@@ -329,10 +329,10 @@ namespace Tortatia.Products.SmartSpace
 		/// </summary>
 		private void CarriageLengthChanged()
 		{
-			Tortatia.Products.Shared.CarriageLength carraigeLength = CarriageLength.GetCarriageLength();
+			Tortatia.Products.Shared.CarriageLength carriageLength = CarriageLength.GetCarriageLength();
 			VRange validCarriageRange = SmartSpaceSystem.GetValidCarriageRange(Mechanism.Value);
 			// Whether the bounds themselves count as valid is decided by VRange.IsBetween.
-			if (validCarriageRange.IsBetween(carraigeLength.Length))
+			if (validCarriageRange.IsBetween(carriageLength.Length))
 			{
 				return;
 			}
@@ -348,8 +348,8 @@ namespace Tortatia.Products.SmartSpace
 			// Truncate clamps the length into the range and SetCarriageLength writes it back. That
 			// write can change section values and fire this handler again, but the clamped length
 			// should then pass the range check and return early.
-			carraigeLength.Truncate(validCarriageRange);
-			CarriageLength.SetCarriageLength(carraigeLength);
+			carriageLength.Truncate(validCarriageRange);
+			CarriageLength.SetCarriageLength(carriageLength);
 		}
 
 		private static IChoice CreateChoice(Shelf shelf)
