@@ -1,5 +1,5 @@
 // Stand-in for devDept Eyeshot, the paid 3D renderer and CAD file library that MoDraw's platform
-// (007_FoundationPlatformWindows) draws and reads CAD files with. No registry serves it, so this
+// (FoundationPlatformWindows) draws and reads CAD files with. No registry serves it, so this
 // folder holds a plain stand-in with only the members that the project calls, written from those
 // calls:
 // - the model classes (document, entities, blocks, layers, materials, lights) hold what the code

@@ -16,7 +16,7 @@ namespace Tests.Pricing;
 /// <summary>
 /// Pricing on the server side, as the MoClient server does it: its data folder holds the shipped
 /// Configurator file, MoMoneyDB.Initialize loads it and the products of moproducts (schema and seed
-/// of 002_Tortatia/Database), and ServerMoMoneyProvider answers the requests.
+/// of Tortatia/Database), and ServerMoMoneyProvider answers the requests.
 /// </summary>
 public partial class ServerPricingTests : IDisposable
 {
@@ -25,7 +25,7 @@ public partial class ServerPricingTests : IDisposable
     public ServerPricingTests()
     {
         Directory.CreateDirectory(Folder);
-        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_Tortatia/Database/V2Product.configurator"),
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../Tortatia/Database/V2Product.configurator"),
             Path.Combine(Folder, "V2Product.configurator"));
         MoMoneyDB.Initialize(Folder, false);
     }
