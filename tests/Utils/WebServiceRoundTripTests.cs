@@ -175,6 +175,41 @@ public class WebServiceRoundTripTests : IDisposable
     }
 
     [Fact]
+    public void GetWithCredentialsLeavesLaterRequestsOfTheClientWithoutThem()
+    {
+        // This server answers each request with the Authorization header it got, as a JSON string.
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
+        probe.Stop();
+        using var echo = new HttpListener();
+        echo.Prefixes.Add(url);
+        echo.Start();
+        new Thread(() =>
+        {
+            try
+            {
+                while (echo.IsListening)
+                {
+                    var context = echo.GetContext();
+                    var body = Encoding.UTF8.GetBytes("\"" + context.Request.Headers["Authorization"] + "\"");
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            }
+            catch (Exception)
+            {
+                // the listener was closed
+            }
+        }) { IsBackground = true }.Start();
+        using var client = new System.Net.Http.HttpClient();
+
+        Assert.Equal(HttpServiceProxy<ProjectService>.CreateAuthorizationValue("anna", "secret"),
+            Foundation.HttpClientExtension.GetAsync<string>(client, url, "anna", "secret").Result);
+        Assert.Equal("\"\"", client.GetStringAsync(url).Result);
+    }
+
+    [Fact]
     public void PostWithoutBodyIsRefusedAndNothingEscapesProcess()
     {
         var uri = new Uri(BaseUrl);

@@ -12,13 +12,14 @@ public static class HttpClientExtension
     //-----------------------------------------------------------------------------------------------------
     public static async Task<T> GetAsync<T>(this HttpClient client, string url, string user, string password)
     {
-        // This sets the header on the shared client, so it changes every later request made with
-        // that client, not only this one.
-        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.ASCII.GetBytes(user + ":" + password)));
+        // The header goes on this request only, so the shared client's other requests do not carry it.
+        using var request = new HttpRequestMessage(HttpMethod.Get, url);
+        request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.ASCII.GetBytes(user + ":" + password)));
 
-        // A non-success status makes GetStringAsync throw; a successful body is deserialized with
+        // A non-success status throws HttpRequestException; a successful body is deserialized with
         // Newtonsoft.
-        var result = await client.GetStringAsync(url);
+        using var response = await client.SendAsync(request);
+        var result = await response.EnsureSuccessStatusCode().Content.ReadAsStringAsync();
         return JsonConvert.DeserializeObject<T>(result);
     }
 }
