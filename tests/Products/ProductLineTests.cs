@@ -83,6 +83,20 @@ public class ProductLineTests
         Assert.Contains(MessageManager.Instance.GetMessages(), x => x.Title.StartsWith("SmartSpace Light-Duty Storage System: cannot be longer than"));
     }
 
+    class Drawable(MoDraw.Product product) : Foundation.Drawing3D.IDrawable3D
+    {
+        public void Render(Foundation.Drawing3D.IDrawer3D drawer) => product.Render(drawer);
+    }
+
+    [Fact]
+    public void AgricultureBeamHookIsAnLOfItsPlate()
+    {
+        // The first hook's bottom face: a 2.1 by 0.1 arm on a 0.1 by 1 leg.
+        var face = new Foundation.Drawing3D.FrozenDrawable3D(new Drawable(new Tortatia.Products.Agriculture4D.Beam { Width = 48, HookHeight = 2 })).Vertices.Take(6).ToList();
+        var area = face.Select((v, i) => v.X * face[(i + 1) % 6].Y - face[(i + 1) % 6].X * v.Y).Sum() / 2;
+        Assert.Equal(0.31, System.Math.Abs(area), 6);
+    }
+
     [Fact]
     public void CarriageLengthTextInModulesOrInches()
     {

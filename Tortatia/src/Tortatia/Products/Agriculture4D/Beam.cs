@@ -33,12 +33,12 @@ namespace Tortatia.Products.Agriculture4D
         private void RenderHook(IDrawer3D drawer, double x, double y, double z, bool inverted)
         {
             Point[] hook = new[] {
-                new Point(0, -1),
+                new Point(0, 0),
                 new Point(2, 0),
                 new Point(2, 0.1),
                 new Point(-0.1, 0.1),
                 new Point(-0.1, -1),
-                new Point(0, 0),
+                new Point(0, -1),
             };
             drawer.Save();
             drawer.Translate(x, y, z);
