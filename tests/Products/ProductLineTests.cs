@@ -98,6 +98,14 @@ public class ProductLineTests
     }
 
     [Fact]
+    public void OpenedGussetFrontStandsAtItsHeight()
+    {
+        var bounds = new BoundsGraphics2D(false);
+        new Tortatia.Products.WheelBase.GussetOpened { Location = new MoDraw.Point(0, 0, 7.086), Width = 20 }.DrawFront(new ExtensionDrawer(bounds));
+        Assert.Equal(7.086f, bounds.GetBounds().Top, 3);
+    }
+
+    [Fact]
     public void CarriageLengthTextInModulesOrInches()
     {
         Assert.Equal("3M75", new CarriageLength(3, 39.375f, 1, 30).LengthText);

@@ -27,9 +27,11 @@ namespace Tortatia.Products.WheelBase
         public override void DrawFront(IDrawer drawer)
         {
             var pts = GetVertices().Select(v => new Vector2(v.X, v.Y));
-            // This front view applies no vertical translation, unlike the closed gusset; both Save
-            // calls are balanced by the two Restore calls.
             drawer.Save();
+
+            // Only vertical placement applies in the front view; vertices start at x = 0.
+            drawer.Translate(0, this.Location.Z);
+
             drawer.Save();
             drawer.SetPenStyle(PenStyle.Dotted);
             drawer.DrawPath(pts.ToArray());
