@@ -297,6 +297,29 @@ public class SystemsTests
         Assert.Equal(new[] { rows[2], rows[0], rows[1] }, safeRak.Rows);
     }
 
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void RackAndGrowNRollRowsStartWhereThePreviousRowEnds(bool grow)
+    {
+        // Three double-face mobile carriages and an aisle, laid out once.
+        var system = (GenericSystem)(grow ? SystemTemplate.CreateGrowNRoll16() : SystemTemplate.CreateRackNRoll16());
+        _ = new SystemRef(system);
+        system.Initialize();
+        system.AddCarriages(3, true, true);
+        system.AddAisles(1, 36);
+        system.Configure();
+        var rows = system.ManagerRows.Rows;
+        var width = rows[0].Carriages[0].GetFullWidth();
+        Assert.Equal(new[] { 0, width, 2 * width, 3 * width }, rows.Select(x => x.Zone.X));
+
+        // Deeper shelves widen the carriages: the next configure places the rows by the new width.
+        system.DefaultOption.ShelfDepth.Value += 6;
+        system.Configure();
+        width = rows[0].Carriages[0].GetFullWidth();
+        Assert.Equal(new[] { 0, width, 2 * width, 3 * width }, rows.Select(x => x.Zone.X));
+    }
+
     class Tolerance : IEqualityComparer<(float, float)>, IEqualityComparer<(float, float, float)>
     {
         static bool Near(float a, float b) => System.Math.Abs(a - b) < 0.001f;

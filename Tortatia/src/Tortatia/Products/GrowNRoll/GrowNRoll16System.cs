@@ -933,7 +933,7 @@ namespace Tortatia.Products.GrowNRoll
 			{
 				return;
 			}
-			float width = carriage.Zone.Width;
+			float width = carriage.GetFullWidth();
 			if (row.IsTandem() && !carriage.IsTandem)
 			{
 				width += carriage.FlueSpacer.Value;
