@@ -828,9 +828,7 @@ namespace Tortatia.Products.RackNRoll
             var carriage = row.Carriages.FirstOrDefault();
             if (carriage == null) return;
 
-            var currentWidth = carriage.Zone.Width;
-            // currentWidth is read before ConfigureCarriage resets the zone width, so it holds the
-            // width from the previous pass.
+            var currentWidth = carriage.GetFullWidth();
             if (row.IsTandem() && !carriage.IsTandem) currentWidth += carriage.FlueSpacer.Value;
 
             ConfigureCarriage(carriage, positionX);
