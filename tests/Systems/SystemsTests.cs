@@ -320,6 +320,21 @@ public class SystemsTests
         Assert.Equal(new[] { 0, width, 2 * width, 3 * width }, rows.Select(x => x.Zone.X));
     }
 
+    [Fact]
+    public void AltDragOfASystemWhoseCarriagesDoNotDragLeavesItWhereItIs()
+    {
+        // RACK&ROLL leaves CarriageDraggable off.
+        var system = SystemTemplate.CreateRackNRoll16();
+        system.Initialize();
+        system.Configure();
+        var item = new SystemRef(system);
+        item.SetOrigin(new System.Drawing.PointF(100, 50));
+
+        item.BeginCustomDrag(0, 0);
+        item.CustomDrag(0, 10, System.Windows.Forms.MouseButtons.Left);
+        Assert.Equal(new System.Drawing.PointF(100, 50), item.GetOrigin());
+    }
+
     class Tolerance : IEqualityComparer<(float, float)>, IEqualityComparer<(float, float, float)>
     {
         static bool Near(float a, float b) => System.Math.Abs(a - b) < 0.001f;

@@ -55,6 +55,11 @@ namespace Tortatia.Products.Shared
         }
         public void OnCustomDrag(float X, float Y, MouseButtons Buttons)
         {
+            // OnBeginCustomDrag stored no origin nor zone Y for a system whose carriages do not drag.
+            if (!System.GetBoolean("CarriageDraggable"))
+            {
+                return;
+            }
             // With no dragged carriages this stays at float.MaxValue, so the first term of
             // Calculate is 0.
             var minimumY = float.MaxValue;
