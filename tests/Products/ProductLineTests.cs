@@ -106,6 +106,15 @@ public class ProductLineTests
     }
 
     [Fact]
+    public void NoShelfSupportIsNeitherHookedNorEqualToAHookedStyle()
+    {
+        var none = ShelfSupportOption.NoSupport();
+        Assert.Equal(ShelfSupport.SupportType.NONE, none.SupportType);
+        Assert.False(none.Equals(ShelfSupportOption.BackToBackHooked()));
+        Assert.False(none.Equals(ShelfSupportOption.GrowRakDefault()));
+    }
+
+    [Fact]
     public void CarriageLengthTextInModulesOrInches()
     {
         Assert.Equal("3M75", new CarriageLength(3, 39.375f, 1, 30).LengthText);

@@ -100,7 +100,7 @@ namespace Tortatia.Products.Shared
         public static ShelfSupportOption NoSupport()
         {
             // Has no image, so its picker entry shows no picture.
-            return new ShelfSupportOption("None", ShelfSupport.SupportType.HOOKED, false, false, 0, 1, null);
+            return new ShelfSupportOption("None", ShelfSupport.SupportType.NONE, false, false, 0, 1, null);
         }
 
         public static ShelfSupportOption BackToBackSupported()
