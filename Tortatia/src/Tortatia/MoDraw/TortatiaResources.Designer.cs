@@ -1640,6 +1640,16 @@ namespace Tortatia.MoDraw {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        public static global::System.Drawing.Bitmap Shelf_4D_500 {
+            get {
+                object obj = ResourceManager.GetObject("Shelf_4D_500", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         public static global::System.Drawing.Bitmap Shelf_4D_310 {
             get {
                 object obj = ResourceManager.GetObject("Shelf_4D_310", resourceCulture);

@@ -150,7 +150,7 @@ namespace Tortatia.Products
             xPackage.AddContent(@"Tortatia/Resources/Shelves/InfinityTray.png", MoDraw.TortatiaResources.Shelf_InfinityTray);
             xPackage.AddContent(@"Tortatia/Resources/Shelves/4D-1000.png", MoDraw.TortatiaResources.Shelf_4D_1000);
             xPackage.AddContent(@"Tortatia/Resources/Shelves/4D-1500.png", MoDraw.TortatiaResources.Shelf_4D_1500);
-            xPackage.AddContent(@"Tortatia/Resources/Shelves/4D-500.png", MoDraw.TortatiaResources.Shelf_4D_1500);
+            xPackage.AddContent(@"Tortatia/Resources/Shelves/4D-500.png", MoDraw.TortatiaResources.Shelf_4D_500);
             xPackage.AddContent(@"Tortatia/Resources/Shelves/F3611FDA.png", MoDraw.TortatiaResources.Shelf_F3611FDA);
             xPackage.AddContent(@"Tortatia/Resources/Shelves/F36DTDA.png", MoDraw.TortatiaResources.Shelf_F36DTDA);
             xPackage.AddContent(@"Tortatia/Resources/Shelves/F36MSBA.png", MoDraw.TortatiaResources.Shelf_F36MSBA);
