@@ -159,8 +159,10 @@ namespace Utils.Database
           {
             adapter.SetTransaction(transaction);
             adapter.SaveData(ds);
-            // If the save fails, the adapter handles the error itself, so Commit still runs.
-            transaction.Commit();
+            // The adapter reports a failed update itself and leaves that row changed; the
+            // transaction is then not committed, and disposing it rolls back the rows saved before.
+            if (ds.Tables[adapter.GetTableName()]?.GetChanges() == null)
+              transaction.Commit();
           }
         }
         catch (Exception ex)
