@@ -11,7 +11,7 @@ public class Platform : Foundation.Windows.Platform.IPlatform
             return new Button() as T;
 
         if (typeof(T) == typeof(RadioButton.IRadioButton))
-            return new RadioButton() as T;
+            return new WinForms.RadioButton() as T;
 
         if (typeof(T) == typeof(Windows.CheckBox.ICheckBox))
             return new CheckBox() as T;
@@ -29,19 +29,19 @@ public class Platform : Foundation.Windows.Platform.IPlatform
             return new Label() as T;
 
         if (typeof(T) == typeof(TextBox.ITextBox))
-            return new TextBox() as T;
+            return new WinForms.TextBox() as T;
 
         if (typeof(T) == typeof(Windows.Picture.IPicture))
             return new Picture() as T;
 
         if (typeof(T) == typeof(TableLayout.ITableLayout))
-            return new TableLayout() as T;
+            return new WinForms.TableLayout() as T;
 
         if (typeof(T) == typeof(TabView.ITabView))
-            return new TabView() as T;
+            return new WinForms.TabView() as T;
 
         if (typeof(T) == typeof(Window.IWindow))
-            return new Window() as T;
+            return new WinForms.Window() as T;
 
         return default;
     }
