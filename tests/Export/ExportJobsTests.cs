@@ -174,6 +174,25 @@ public class ExportJobsTests : IDisposable
         }
     }
 
+    // The plywood drawing exported while the room view is shown: its legend stands by the plywood
+    // view's room, not by a dimension that only the room view shows, far to the right.
+    [Fact]
+    public void PlywoodExportedAsSvg_PlacesTheLegendByThePlywoodRoom()
+    {
+        var dimension = new Dimension2D { ViewID = (int)RoomView.View.Room };
+        dimension.PtA.Create(0, 0);
+        dimension.PtB.Create(2000, 0);
+        dimension.PtText.Create(1000, -30);
+        Project.CurrentRoom.Dimensions.Add(dimension);
+        RoomView.Current = RoomView.View.Room;
+
+        ExportHtmlProject.ExportPlywood(Project.CurrentRoom, Path.Combine(Folder, "plywood.svg"));
+
+        Assert.True(Legend.Instance.IsVisible());
+        var box = File.ReadAllText(Path.Combine(Folder, "plywood.svg")).Split('"')[3].Split(' ').Select(float.Parse).ToArray();
+        Assert.True(box[0] + box[2] < 1000, string.Join(" ", box));
+    }
+
     // Printing the elevation pages of a context other than the one on screen leaves the screen on its own.
     [Fact]
     public void PrintingTheElevationPagesOfAnotherContextKeepsTheContextShown()

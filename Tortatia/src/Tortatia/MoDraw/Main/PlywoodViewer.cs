@@ -18,9 +18,9 @@ public class PlywoodViewer : Viewer
     /// </summary>
     public override void Draw(IGraphics2D G)
     {
-        var rect = ((Room)MainObject).GetRectangle();
         // Every BeginRoom for the plywood view is paired with an EndRoom in the same method.
         MoDrawMain.Instance.BeginRoom(RoomView.View.Plywood);
+        var rect = ((Room)MainObject).GetRectangle();
         if (MoDrawMain.Instance.Project.ShowGrid)
             DrawingHelper.DrawGrid(G, Canvas.ViewArea);
         Legend.Instance.Clear();
