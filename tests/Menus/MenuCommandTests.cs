@@ -78,6 +78,41 @@ public class MenuCommandTests : IDisposable
     }
 
     /// <summary>
+    /// Object -> Rotation -> Edit: the angle typed in the dialog turns the selected column and Edit
+    /// -> Undo turns it back, as the other rotation entries do; a locked column is not turned.
+    /// </summary>
+    [Fact]
+    public void EditedRotationIsUndoneAndLeavesALockedObject()
+    {
+        Canvas.SetViewer(new RoomViewer(Project.CurrentRoom));
+        var column = new Column { X = 50, Y = 50 };
+        MoDrawMain.Instance.AddObject(column);
+        Project.CurrentRoom.SelectObject(column);
+        void Edit()
+        {
+            using var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, args) =>
+            {
+                var form = Application.OpenForms.OfType<EditAngleForm>().FirstOrDefault(x => x.Visible);
+                if (form == null) return;
+                timer.Stop();
+                form.udAngle.DoubleValue = 45;
+                form.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+            new ObjectRotationEditCommand().Run();
+        }
+
+        Edit();
+        Assert.Equal(45, column.Angle);
+        global::Utils.Core.UndoRedoService.Instance.Undo();
+        Assert.Equal(0, column.Angle);
+        column.IsLocked = true;
+        Edit();
+        Assert.Equal(0, column.Angle);
+    }
+
+    /// <summary>
     /// Tools -> Split Rooms: each room answered Yes is saved as its own project, holding that
     /// room's walls and systems and no other room; the open project keeps both rooms.
     /// </summary>

@@ -23,7 +23,8 @@ namespace Tortatia.MoDraw.Menus
         {
             var dialog = new EditAngleForm();
             var obj = MoDrawMain.Instance.GetSelectedObject();
-            if (obj == null)
+            // Objects that cannot move are not rotated either.
+            if (obj == null || !obj.CanMove)
             {
                 return;
             }
@@ -36,8 +37,9 @@ namespace Tortatia.MoDraw.Menus
                 return;
             }
 
-            // This assignment goes straight to the object and does not pass through the undo
-            // service.
+            // The rotation goes through the undo service, then the angle is set to exactly the
+            // value entered.
+            UndoRedoService.Instance.DoAction(new UndoActionRotation(obj, (float)dialog.udAngle.DoubleValue - obj.Angle));
             obj.Angle = (float)dialog.udAngle.DoubleValue;
             CanvasEnvironment.Redraw(false);
         }
