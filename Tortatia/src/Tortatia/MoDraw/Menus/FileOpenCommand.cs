@@ -19,14 +19,20 @@ namespace Tortatia.MoDraw.Menus
         {
             FileSaveCommand.AskToSaveCurrentProject();
 
-            // Goes back to the default user so another dealer's project list is not shown.
+            // Goes back to the default user so another dealer's project list is not shown; the
+            // previous user comes back if the list is cancelled or opening fails.
+            string user = MoDrawMain.Instance.GetCurrentUser();
             MoDrawMain.Instance.SetDefaultUser();
             ProjectListForm p = new ProjectListForm();
 
             if (p.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+            {
+                MoDrawMain.Instance.SetOtherUser(user);
                 return;
+            }
             
-            MoDrawMain.Instance.Open(p.Project);
+            if (!MoDrawMain.Instance.Open(p.Project))
+                MoDrawMain.Instance.SetOtherUser(user);
 
             MoDrawMain.Instance.Redraw();
         }
