@@ -113,6 +113,49 @@ public class MenuCommandTests : IDisposable
     }
 
     /// <summary>
+    /// Answers the first dialog of type T that opens with OK, its list's first line chosen.
+    /// </summary>
+    private static System.Windows.Forms.Timer ChooseFirst<T>() where T : Form
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (sender, args) =>
+        {
+            var form = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+            if (form == null) return;
+            timer.Stop();
+            form.Controls.OfType<ListView>().Single().Items[0].Selected = true;
+            form.DialogResult = DialogResult.OK;
+        };
+        timer.Start();
+        return timer;
+    }
+
+    /// <summary>
+    /// File -> Open and File -> Import Room while another dealer's project is open: with the list
+    /// of one's own projects cancelled, or a room of one of them imported, the other dealer is the
+    /// active user again, the one the open project is saved for.
+    /// </summary>
+    [Fact]
+    public void OpenAndImportRoomGiveTheOpenProjectBackToItsDealer()
+    {
+        Project.Market = "OTH";
+        Assert.True(MoDrawMain.Instance.SaveProject());
+        var dealer = StandIn.AddUser("dealer");
+        MoDrawMain.Instance.SetOtherUser(dealer);
+
+        using (Answer<ProjectListForm>(DialogResult.Cancel))
+            new FileOpenCommand().Run();
+        Assert.Equal(dealer, MoDrawMain.Instance.GetCurrentUser());
+        using (Answer<ProjectListForm>(DialogResult.Cancel))
+            new FileImportRoomCommand().Run();
+        Assert.Equal(dealer, MoDrawMain.Instance.GetCurrentUser());
+        using (ChooseFirst<ProjectListForm>())
+        using (ChooseFirst<RoomListForm>())
+            new FileImportRoomCommand().Run();
+        Assert.Equal(dealer, MoDrawMain.Instance.GetCurrentUser());
+    }
+
+    /// <summary>
     /// Tools -> Split Rooms: each room answered Yes is saved as its own project, holding that
     /// room's walls and systems and no other room; the open project keeps both rooms.
     /// </summary>

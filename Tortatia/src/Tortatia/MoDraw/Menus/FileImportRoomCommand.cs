@@ -23,14 +23,20 @@ namespace Tortatia.MoDraw.Menus
             RoomListForm importRoom = new RoomListForm();
             GenericCollection<Project> projects = new GenericCollection<Project>();
 
-            // Switches to the default user so the list shows the user's own projects.
+            // Switches to the default user so the list shows the user's own projects; the previous
+            // user comes back once the chosen project is read or the list is cancelled.
+            string user = MoDrawMain.Instance.GetCurrentUser();
             MoDrawMain.Instance.SetDefaultUser();            
             ProjectListForm projectForm = new ProjectListForm();
 
             if (projectForm.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+            {
+                MoDrawMain.Instance.SetOtherUser(user);
                 return;
+            }
 
             projects.Add(MoDrawMain.Instance.OpenProject(projectForm.Project));
+            MoDrawMain.Instance.SetOtherUser(user);
 
             importRoom.Initialize(projects, false, false);
 
