@@ -35,9 +35,10 @@ public class MenuCommandTests : IDisposable
     public void Dispose() => Server.Dispose();
 
     /// <summary>
-    /// Answers the first dialog of type T that opens with the given result.
+    /// Answers the first dialog of type T that opens with the given result, once fill has set its
+    /// fields.
     /// </summary>
-    private static System.Windows.Forms.Timer Answer<T>(DialogResult result) where T : Form
+    private static System.Windows.Forms.Timer Answer<T>(DialogResult result, Action<T> fill = null) where T : Form
     {
         var timer = new System.Windows.Forms.Timer { Interval = 100 };
         timer.Tick += (sender, args) =>
@@ -45,6 +46,7 @@ public class MenuCommandTests : IDisposable
             var form = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
             if (form == null) return;
             timer.Stop();
+            fill?.Invoke(form);
             form.DialogResult = result;
         };
         timer.Start();
@@ -90,17 +92,8 @@ public class MenuCommandTests : IDisposable
         Project.CurrentRoom.SelectObject(column);
         void Edit()
         {
-            using var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (sender, args) =>
-            {
-                var form = Application.OpenForms.OfType<EditAngleForm>().FirstOrDefault(x => x.Visible);
-                if (form == null) return;
-                timer.Stop();
-                form.udAngle.DoubleValue = 45;
-                form.DialogResult = DialogResult.OK;
-            };
-            timer.Start();
-            new ObjectRotationEditCommand().Run();
+            using (Answer<EditAngleForm>(DialogResult.OK, form => form.udAngle.DoubleValue = 45))
+                new ObjectRotationEditCommand().Run();
         }
 
         Edit();
@@ -110,24 +103,6 @@ public class MenuCommandTests : IDisposable
         column.IsLocked = true;
         Edit();
         Assert.Equal(0, column.Angle);
-    }
-
-    /// <summary>
-    /// Answers the first dialog of type T that opens with OK, its list's first line chosen.
-    /// </summary>
-    private static System.Windows.Forms.Timer ChooseFirst<T>() where T : Form
-    {
-        var timer = new System.Windows.Forms.Timer { Interval = 100 };
-        timer.Tick += (sender, args) =>
-        {
-            var form = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
-            if (form == null) return;
-            timer.Stop();
-            form.Controls.OfType<ListView>().Single().Items[0].Selected = true;
-            form.DialogResult = DialogResult.OK;
-        };
-        timer.Start();
-        return timer;
     }
 
     /// <summary>
@@ -149,10 +124,12 @@ public class MenuCommandTests : IDisposable
         using (Answer<ProjectListForm>(DialogResult.Cancel))
             new FileImportRoomCommand().Run();
         Assert.Equal(dealer, MoDrawMain.Instance.GetCurrentUser());
-        using (ChooseFirst<ProjectListForm>())
-        using (ChooseFirst<RoomListForm>())
+        using (Answer<ProjectListForm>(DialogResult.OK, ChooseFirstLine))
+        using (Answer<RoomListForm>(DialogResult.OK, ChooseFirstLine))
             new FileImportRoomCommand().Run();
         Assert.Equal(dealer, MoDrawMain.Instance.GetCurrentUser());
+
+        static void ChooseFirstLine(Form form) => form.Controls.OfType<ListView>().Single().Items[0].Selected = true;
     }
 
     /// <summary>
