@@ -118,7 +118,7 @@ namespace Tortatia.MoSystems.UpFront
             Section.ShelvingHeight.SetCustomValue(Carriage.FrontPanel.Height);
             Section.SetCustomDepth(Options.Value.Depth);
 
-            // Only the Default shelving choice forces cabinet-style shelving; an existing
+            // The CabinetStyle shelving choice forces cabinet-style shelving; an existing
             // CabinetStyle shelving is kept so its state is not lost.
             if (Options.Value.Shelving.Equals(UpFrontOptions.ShelvingEnum.CabinetStyle))
             {
