@@ -80,6 +80,31 @@ public class MenuCommandTests : IDisposable
     }
 
     /// <summary>
+    /// Object -> New -> Wall in the room view of a read-only project is disabled, as the other
+    /// new-object entries are.
+    /// </summary>
+    [Fact]
+    public void NewWallIsDisabledInTheRoomViewOfAReadOnlyProject()
+    {
+        var form = new MoDrawForm();
+        MoDrawMain.Instance.FormMain = form;
+        try
+        {
+            // The room page, first of the view's tabs, registered as the form's Load registers it.
+            form.moDrawView.ViewPages.Add(MoDrawViewEnum.Room, form.moDrawView.Controls.OfType<TabControl>().Single().TabPages[0]);
+            form.SetView(MoDrawViewEnum.Room);
+            Project.AddReason("read-only");
+            ObjectNewWallCommand.Instance.UpdateUI();
+            Assert.False(ObjectNewWallCommand.Instance.GetToolStripItem().Enabled);
+        }
+        finally
+        {
+            MoDrawMain.Instance.FormMain = null;
+            form.Dispose();
+        }
+    }
+
+    /// <summary>
     /// Object -> Rotation -> Edit: the angle typed in the dialog turns the selected column and Edit
     /// -> Undo turns it back, as the other rotation entries do; a locked column is not turned.
     /// </summary>

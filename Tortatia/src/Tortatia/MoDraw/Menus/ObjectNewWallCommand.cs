@@ -2,6 +2,7 @@ namespace Tortatia.MoDraw.Menus
 {
     using Globalization = Foundation.Globalization;
     using Main;
+    using MoClient;
     using Utils.UI;
 
     /// <summary>
@@ -20,7 +21,7 @@ namespace Tortatia.MoDraw.Menus
             this.SetTitle(Globalization.GetText("MoDrawForm.Object.New.Wall"));
             this.SetIcon(MoDrawResources.IconWall);
             this.SetToolTip(Globalization.GetText("MoDrawForm.Object.New.Wall.ToolTip"));
-            this.SetEnabled(CheckEnabled);
+            this.SetEnabled(() => MoClientAccess.CanEditDocument() && CheckEnabled());
             this.SetChecked(CheckChecked);
         }
 
