@@ -130,6 +130,18 @@ public class SystemsTests
     }
 
     [Fact]
+    public void PersonalLockerQuotesTheDocumentHolderItsElevationLegendLabels()
+    {
+        var locker = SystemTemplate.CreateLockersPersonal();
+        locker.Door = true;
+        locker.DocumentHolder = 1;
+
+        var holder = Quote(locker).Count.Keys.Single(x => x.StartsWith("LK.270.45"));
+        locker.DrawElevation(new Foundation.Canvas.BoundsGraphics2D(false), null);
+        Assert.True(Foundation.Canvas.Legend.Instance.IsExist(holder + "\r\nDOCUMENTS HOLDER"), holder);
+    }
+
+    [Fact]
     public void PulloutBracesLongerThanOnePieceAreQuotedWithTheirJoint()
     {
         // Twelve rails 12" apart: each brace is 132" deep, ordered as two pieces joined once.

@@ -438,7 +438,7 @@ namespace Tortatia.Products.PersonalLocker
             // ignored.
             if (Door && DocumentHolder > 0)
             {
-                quote.AddProduct(DocumentHolder, "LK.270.458.001", "", "");
+                quote.AddProduct(DocumentHolder, "LK.270.456.001", "", "");
             }
             if (VentilatedLiningSloped)
             {
