@@ -289,10 +289,10 @@ public class Serializer : ISerializer
         var Type = GetElementTypeAttribute(element, "type") ?? GetNameType(element.Name);
         if (Type == null)
             return null;
-        if (!Type.IsGenericType)
+        if (!Type.IsGenericTypeDefinition)
             return Type;
         var GenericType = GetElementTypeAttribute(element, "generic");
-        return Type.MakeGenericType(GenericType);
+        return GenericType != null ? Type.MakeGenericType(GenericType) : null;
     }
     private Type GetElementTypeAttribute(XmlElement element, string attribute)
     {
