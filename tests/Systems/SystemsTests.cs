@@ -102,6 +102,15 @@ public class SystemsTests
     }
 
     [Fact]
+    public void GalrotorSlopedShelfLabelsItsCommentOnItsOwnSlope()
+    {
+        // The comment sits 5.548 along the sloped face: lower on the 23° shelf than on its 35° counterpart.
+        var y23 = new Tortatia.MoSystems.Galrotor.LS36UD23A().GetCommentPoint().Y;
+        var y35 = new Tortatia.MoSystems.Galrotor.LS36UDA().GetCommentPoint().Y;
+        Assert.Equal((2.168f, 3.182f), (y23, y35), new Tolerance());
+    }
+
+    [Fact]
     public void ModulArtPricesItsStarterAndEachAdderAndGrowsBySize()
     {
         var system = (ModulArtSystem)SystemTemplate.CreateModulArt();

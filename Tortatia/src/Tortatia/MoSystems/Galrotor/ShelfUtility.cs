@@ -5,12 +5,9 @@ using Utils.Core;
 
 public class ShelfUtility
 {
-   /// <summary>
-   /// The Angle parameter is not used; the rotation is always 35, whatever value the caller passes.
-   /// </summary>
    public static PointF GetPoint(float X, float Y, float Angle, PointF Point)
    {
-      return Matrix3x3.NewXYA(X, Y, 35).Transform(Point);
+      return Matrix3x3.NewXYA(X, Y, Angle).Transform(Point);
    }
 
    public static float GetThickness(float X, float Y, float Angle, float Height)
