@@ -41,4 +41,12 @@ public partial class ServerPricingTests
         // Its floor rail of 47" at 38 a foot.
         Assert.Equal((96, 148.83f), lines.Where(line => line.Product == "SR60.455.47.000").Select(line => (line.Count, line.UnitPrice())).Single());
     }
+
+    [Fact]
+    public void SafeRak60Gen2QuotesTheAlarmInterfaceItsDialogTicks()
+    {
+        // Its dialog keeps the Alarm Interface box ticked and locked: one interface a system.
+        var lines = Quote(Placed(() => MoDrawMain.Instance.AddSystem(SystemTemplate.CreateSafeRAK60Gen2())));
+        Assert.Equal((1, 420f), lines.Where(line => line.Product == "EALARMINT").Select(line => (line.Count, line.UnitPrice())).Single());
+    }
 }

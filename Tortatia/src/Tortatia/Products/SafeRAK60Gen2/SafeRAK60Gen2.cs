@@ -184,6 +184,7 @@ namespace Tortatia.Products.SafeRAK60Gen2
             CalculateSecurityPerimeter(quote);
             CalculateLEDGuard(quote);
             CalculateCurtain(quote);
+            CalculateAlarm(quote);
             // Ratchet, extra, laser, fees and firmware lines default to Other. CalculateExtra
             // switches category itself and restores it afterwards.
             quote.SetCategory(OtherCategory);
