@@ -79,14 +79,21 @@ public class WebServiceRoundTripTests : IDisposable
     // a bare thread, so an escaping exception ends the server.
     private readonly BlockingCollection<Exception> Escaped = new();
 
-    public WebServiceRoundTripTests()
+    /// <summary>
+    /// The address of a loopback port that is free now.
+    /// </summary>
+    private static string FreeLoopbackUrl()
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         var port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
+        return $"http://127.0.0.1:{port}";
+    }
 
-        BaseUrl = $"http://127.0.0.1:{port}";
+    public WebServiceRoundTripTests()
+    {
+        BaseUrl = FreeLoopbackUrl();
         Listener.Prefixes.Add(BaseUrl + "/");
         Listener.Start();
         var service = new ProjectService();
@@ -155,10 +162,7 @@ public class WebServiceRoundTripTests : IDisposable
     public void AnHtmlErrorPageReachesTheCallerAsAnHttpException()
     {
         // A gateway in front of the service answers with its own HTML page, not an HttpError.
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}";
-        probe.Stop();
+        var url = FreeLoopbackUrl();
         using var gateway = new HttpListener();
         gateway.Prefixes.Add(url + "/");
         gateway.Start();
@@ -178,10 +182,7 @@ public class WebServiceRoundTripTests : IDisposable
     public void GetWithCredentialsLeavesLaterRequestsOfTheClientWithoutThem()
     {
         // This server answers each request with the Authorization header it got, as a JSON string.
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
-        probe.Stop();
+        var url = FreeLoopbackUrl() + "/";
         using var echo = new HttpListener();
         echo.Prefixes.Add(url);
         echo.Start();
